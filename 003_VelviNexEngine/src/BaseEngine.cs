@@ -332,21 +332,26 @@ namespace VelviNex.Engine
                 return _groupInitiator.Handler;
             }
 
-            // EnqueueItem also sets the task to Awaiting, which raises its StateChanged event.
-            ProcessingQueue.EnqueueItem(item);
-
-            Log.DebugFormat("Adding '{0}' to processing queue", item.Name);
-
-            // A thread that has finished cannot be restarted, so a new one is created. It copies
-            // the caller's cultures so jobs format and parse values the same way the caller does.
-            if (!_thread.IsAlive)
+            // Enqueued under the queue lock, so a worker that has just found the queue empty has
+            // also dropped its thread and a new one is started for this item.
+            lock (ProcessingQueue)
             {
-                _thread = new Thread(ThreadRoutine)
+                // EnqueueItem also sets the task to Awaiting, which raises its StateChanged event.
+                ProcessingQueue.EnqueueItem(item);
+
+                Log.DebugFormat("Adding '{0}' to processing queue", item.Name);
+
+                // A thread that has finished cannot be restarted, so a new one is created. It copies
+                // the caller's cultures so jobs format and parse values the same way the caller does.
+                if (_thread == null || !_thread.IsAlive)
                 {
-                    CurrentCulture = Thread.CurrentThread.CurrentCulture,
-                    CurrentUICulture = Thread.CurrentThread.CurrentUICulture
-                };
-                _thread.Start();
+                    _thread = new Thread(ThreadRoutine)
+                    {
+                        CurrentCulture = Thread.CurrentThread.CurrentCulture,
+                        CurrentUICulture = Thread.CurrentThread.CurrentUICulture
+                    };
+                    _thread.Start();
+                }
             }
 
             OnTaskEnqueued(EventArgs.Empty);
@@ -412,6 +417,7 @@ namespace VelviNex.Engine
                     if (ProcessingQueue.Count == 0)
                     {
                         State = EngineState.Awaiting;
+                        _thread = null;
                         break;
                     }
                     SetCurrentItem(ProcessingQueue.Dequeue());
@@ -538,12 +544,12 @@ namespace VelviNex.Engine
 
             var attribute = (EngineTaskDataAttribute) attributes[0];
 
-            var task = _registeredTasks.Find(t => t.RegisteredName == attribute.ТaskName);
+            var task = _registeredTasks.Find(t => t.RegisteredName == attribute.TaskName);
 
             if (task != null)
                 task.ExpectedData = type;
             else
-                _registeredTasks.Add(new TaskRegistration(type, null, attribute.ТaskName));
+                _registeredTasks.Add(new TaskRegistration(type, null, attribute.TaskName));
         }
 
         /// <summary>

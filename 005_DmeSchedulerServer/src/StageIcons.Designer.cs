@@ -43,7 +43,7 @@ internal sealed class StageIcons {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapCo() {
+    internal static System.Drawing.Bitmap IconHourglassNotStarted() {
         object obj = GetResourceManager().GetObject(StatusMessages.DecodeString(-113465078), resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -51,7 +51,7 @@ internal sealed class StageIcons {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapAe() {
+    internal static System.Drawing.Bitmap IconHourglassInProgress() {
         object obj = GetResourceManager().GetObject(StatusMessages.DecodeString(-113464966), resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -59,7 +59,7 @@ internal sealed class StageIcons {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapAf() {
+    internal static System.Drawing.Bitmap IconTaskCompleted() {
         object obj = GetResourceManager().GetObject(StatusMessages.DecodeString(-113464982), resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -67,7 +67,7 @@ internal sealed class StageIcons {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapAg() {
+    internal static System.Drawing.Bitmap IconTaskFailed() {
         object obj = GetResourceManager().GetObject(StatusMessages.DecodeString(-113464993), resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -75,7 +75,7 @@ internal sealed class StageIcons {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapAh() {
+    internal static System.Drawing.Bitmap IconTaskCanceled() {
         object obj = GetResourceManager().GetObject(StatusMessages.DecodeString(-113465012), resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -83,7 +83,7 @@ internal sealed class StageIcons {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmapAi() {
+    internal static System.Drawing.Bitmap IconWarning() {
         object obj = GetResourceManager().GetObject(StatusMessages.DecodeString(-113465166), resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }

@@ -15,6 +15,8 @@ namespace VelviNex.Engine.Tasks
 
     private static readonly log4net.ILog ev = log4net.LogManager.GetLogger("Performance");
 
+    private const string PerfMetricMsg = "Performance of '{0}'";
+
     /// <summary>
     /// Execute each task in the <see cref="P:VelviNex.Engine.Tasks.TaskGroupWithResults.ProcessingGroup" />.
     /// </summary>

@@ -38,6 +38,11 @@ namespace VelviNex.Engine.Tasks
     Executed,
 
     /// <summary>
+    /// Task finished successfully (same as Executed)
+    /// </summary>
+    Done = Executed,
+
+    /// <summary>
     /// Cancel pending
     /// </summary>
     [Description("Cancel pending")]

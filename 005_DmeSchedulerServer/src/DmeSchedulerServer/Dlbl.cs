@@ -77,16 +77,17 @@ namespace DmeSchedulerServer.CommandParser
             // On every false return, stage stays null.
             stage = null;
 
-            if (!string.IsNullOrEmpty(command) && command.StartsWith(StatusMessages.DecodeString(-113464526), StringComparison.OrdinalIgnoreCase))
+            string prefix = StatusMessages.DecodeString(-113464526);
+            if (!string.IsNullOrEmpty(command) && command.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
             {
-                // The body starts at a fixed offset of 19 characters, so a command of 19
-                // characters or fewer has no body and is rejected.
-                if (command.Length <= 19)
+                // The body starts after the prefix, so a command no longer than the prefix has no
+                // body and is rejected.
+                if (command.Length <= prefix.Length)
                 {
                     return false;
                 }
 
-                string body = command.Substring(19);
+                string body = command.Substring(prefix.Length);
                 // Only the first comma splits the body. Everything after it is the status, so for
                 // body "A,B" the separator is 1 and the status length is 3 - 1 - 1 = 1.
                 int separator = body.IndexOf(',');

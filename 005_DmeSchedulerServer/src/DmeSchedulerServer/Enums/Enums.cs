@@ -10,7 +10,14 @@ namespace DmeSchedulerServer.Enums
         Success,
         Fail,
         Warning,
-        Cancelled
+        Cancelled,
+
+        // Names the scheduled run reports under
+        Running = InProgress,
+        Finished = Success,
+        Failed = Fail,
+        FailedForNext = Warning,
+        Canceled = Cancelled
     }
 
     /// <summary>
@@ -32,7 +39,34 @@ namespace DmeSchedulerServer.Enums
         OverwriteResults,
         ExportMatchedData,
         ExportFormattedData,
-        ExportSummaryReport
+        ExportSummaryReport,
+
+        // Names the scheduled run reports under
+        Init = CheckRegistration,
+        OpenTask = LoadTaskData,
+        CheckTask = CheckIfTaskCanBeExecuted,
+        LoadProjectData = LoadProject,
+        DataProfiling = ExportDataProfile,
+        Transformation = TransformData,
+        ExportCleanedData = ExportTransformedData,
+        MatchInitProcess = CreateMatchEngine,
+        MatchIndexing = IndexData,
+        MatchMatching = MatchData,
+        MatchResultsProcessing = ProcessFinalResults,
+        ResultOverwrite = OverwriteResults,
+
+        // Names the agent's stage list uses
+        LoadParametersDocument = CheckRegistration,
+        PerformDataPreparation = LoadTaskData,
+        CreateDiscardCriteria = CheckIfTaskCanBeExecuted,
+        PowerCleanse = LoadProject,
+        ReloadDataSources = TransformData,
+        ExportCleansedData = ExportTransformedData,
+        LoadMatchDefinitions = CreateMatchEngine,
+        PrepareLoading = IndexData,
+        MatchRecords = MatchData,
+        PrepareExport = ProcessFinalResults,
+        ExportResults = OverwriteResults
     }
 
 }
