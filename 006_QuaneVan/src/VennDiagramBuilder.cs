@@ -97,10 +97,11 @@ namespace QuaneVan
         /// <param name="circleData">The circle data.</param>
         public VennDiagramBuilder(DataTable circleData)
         {
+            // Each row is one data source, so Count is the row count. It is set first because the
+            // DataSource setter checks the columns by it and throws ArgumentException before
+            // anything is stored.
+            this.Count = circleData.Rows.Count;
             this.DataSource = circleData;
-            // Each row is one data source, so Count is the row count. The DataSource setter checks
-            // columns first and throws ArgumentException before anything is stored.
-            this.Count = this.DataSource.Rows.Count;
             this.CircleData = new List<DataCircle>();
             this.Marks = new List<TextPoint>();
             // Names start empty here and are filled by Build() from each row's DataSourceName
@@ -157,30 +158,30 @@ namespace QuaneVan
         /// <returns>The string built.</returns>
         private string BuildScript()
         {
-            // The script defines a global venn object, which the VennDiagram call appended at the
+            // The script defines a global sets object, which the VennDiagram call appended at the
             // end consumes.
-            var reportFields = new StringBuilder("var venn = {}");
+            var reportFields = new StringBuilder("var sets = {}");
             reportFields.AppendLine();
-            reportFields.AppendLine(string.Format("venn.{0} = {1};", 0, this.SourceNames[0], this.countA));
-            reportFields.AppendLine(string.Format("venn.{0} = {1};", 1, this.SourceNames[1], this.countB));
+            reportFields.AppendLine(string.Format("sets[\"{1}\"] = {2};", 0, this.SourceNames[0], this.countA));
+            reportFields.AppendLine(string.Format("sets[\"{1}\"] = {2};", 1, this.SourceNames[1], this.countB));
 
             if (this.Count == 3)
             {
-                reportFields.AppendLine(string.Format("venn.{0} = {1};", 2, this.SourceNames[2], this.countC));
+                reportFields.AppendLine(string.Format("sets[\"{1}\"] = {2};", 2, this.SourceNames[2], this.countC));
             }
 
-            reportFields.AppendLine(string.Format("venn.{0} = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]), this.countAB));
+            reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]), this.countAB));
 
             if (this.Count == 3)
             {
-                reportFields.AppendLine(string.Format("venn.{0} = {1};", (this.SourceNames[0] + "&" + this.SourceNames[2]), this.countAC));
-                reportFields.AppendLine(string.Format("venn.{0} = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]), this.countBC));
-                reportFields.AppendLine(string.Format("venn.{0} = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]) + "&" + (this.SourceNames[2]), this.countABC));
+                reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[2]), this.countAC));
+                reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[1] + "&" + this.SourceNames[2]), this.countBC));
+                reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]) + "&" + (this.SourceNames[2]), this.countABC));
             }
 
             // A 600 by 600 layout matches the renderer's bitmap, so the returned coordinates can
             // be used directly as pixel positions.
-            reportFields.AppendLine("VennDiagram().width(600).height(600).fontSize(\"20px\")(venn);");
+            reportFields.AppendLine("VennDiagram().width(600).height(600).fontSize(\"20px\")(sets);");
             return reportFields.ToString();
         }
 
@@ -191,25 +192,25 @@ namespace QuaneVan
         /// <returns>The string built.</returns>
         private string BuildScript(DataTable reportDataTable)
         {
-            var reportFields = new StringBuilder("var venn = {}");
+            var reportFields = new StringBuilder("var sets = {}");
             reportFields.AppendLine();
             for (var i = 0; i < this.Count; i++)
             {
                 // Counts are read by column position: column 1 holds each source's own count.
-                reportFields.AppendLine(string.Format("venn.{0} = {1};", i, this.SourceNames[i], reportDataTable.Rows[i][1]));
+                reportFields.AppendLine(string.Format("sets[\"{1}\"] = {2};", i, this.SourceNames[i], reportDataTable.Rows[i][1]));
             }
 
             // Overlap counts also come by position from columns 3 to 5, so the table's column
             // order matters, not only its column names.
-            reportFields.AppendLine(string.Format("venn.{0} = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]), reportDataTable.Rows[0][3]));
+            reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]), reportDataTable.Rows[0][3]));
             if (this.Count == 3)
             {
-                reportFields.AppendLine(string.Format("venn.{0} = {1};", (this.SourceNames[0] + "&" + this.SourceNames[2]), reportDataTable.Rows[0][4]));
-                reportFields.AppendLine(string.Format("venn.{0} = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]), reportDataTable.Rows[1][4]));
-                reportFields.AppendLine(string.Format("venn.{0} = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]) + "&" + (this.SourceNames[2]), reportDataTable.Rows[0][5]));
+                reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[2]), reportDataTable.Rows[0][4]));
+                reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[1] + "&" + this.SourceNames[2]), reportDataTable.Rows[1][4]));
+                reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]) + "&" + (this.SourceNames[2]), reportDataTable.Rows[0][5]));
             }
 
-            reportFields.AppendLine("VennDiagram().width(600).height(600).fontSize(\"20px\")(venn);");
+            reportFields.AppendLine("VennDiagram().width(600).height(600).fontSize(\"20px\")(sets);");
             return reportFields.ToString();
         }
         
@@ -241,20 +242,19 @@ namespace QuaneVan
                 jsFileContent2 = s1.ReadToEnd() ?? string.Empty;
             }
 
-            // All pieces run as a single program, in this order: the two venn scripts, then the
-            // generated data lines, then the d3 content.
+            // All pieces run as a single program, in this order: the d3 content, the two venn
+            // scripts, then the generated data lines ending with the VennDiagram call.
             var script = new StringBuilder();
+            script.AppendLine(jsFileContent);
             script.AppendLine(jsFileContent2);
             script.AppendLine(jsFileContent1);
             script.AppendLine(reportDataTable);
-            script.AppendLine(jsFileContent);
             string scriptNew = script.ToString();
-            
-            engine.Execute(scriptNew);
 
-            // The layout result is read back as nested dictionaries with "Sets" and "Columns"
-            // keys; a different shape makes these casts throw InvalidCastException.
-            var jsonResult = (IDictionary<string, object>)engine.GetValue("JSON.stringify(d3.selectAll('g.venn-area').data())").ToObject();
+            // The layout result is the value of the closing VennDiagram call, read back as nested
+            // dictionaries with "Sets" and "Columns" keys; a different shape makes these casts
+            // throw InvalidCastException.
+            var jsonResult = (IDictionary<string, object>)engine.Evaluate(scriptNew).ToObject();
             var logList = (IDictionary<string, object>)jsonResult["Sets"];
             var logList1 = (IDictionary<string, object>)jsonResult["Columns"];
             // Each Sets entry supplies one circle's centre and radius.
