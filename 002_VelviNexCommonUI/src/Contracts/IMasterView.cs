@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using VelviNex.Common.UI.Commands;
 using VelviNex.Common.UI.Enums;
 
 namespace VelviNex.Common.UI.Contracts

@@ -1,0 +1,9 @@
+namespace VelviNex.Common.UI.Commands
+{
+    /// <summary>
+    /// A command that a view registers with its host window (IMasterView).
+    /// </summary>
+    public class UICommand
+    {
+    }
+}
