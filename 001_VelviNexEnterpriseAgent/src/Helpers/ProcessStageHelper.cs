@@ -11,7 +11,7 @@ namespace VelviNexEnterpriseAgent.Helpers
         /// Lists the progress stages in the order the task's job runs them, including only the
         /// optional exports it has enabled. A null task or job gives an empty list.
         /// </summary>
-        public static List<ProcessStage> GetStagesByTask(ProjectTask task)
+        public static List<ProcessStage> GetStagesByTask(this ProjectTask task)
         {
             List<ProcessStage> result = new List<ProcessStage>();
             if (task?.Jobs != null)

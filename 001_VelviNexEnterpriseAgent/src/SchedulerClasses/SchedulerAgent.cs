@@ -302,6 +302,9 @@ namespace VelviNexEnterpriseAgent.SchedulerClasses
                                     serverStageInfo.PostCancelCommand();
                                 }
                             }
+                            // Waits for the end of the asynchronous output too, so the last lines
+                            // are logged before the handler is removed.
+                            proc.WaitForExit();
                             proc.OutputDataReceived -= Process_OutputDataReceived;
                             var exeCutionResult = proc.ExitCode;
                             proc.Close();

@@ -57,3 +57,8 @@ namespace DevExpress.Utils
         }
     }
 }
+
+namespace DevExpress.Utils
+{
+    public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
+}

@@ -41,6 +41,10 @@ namespace DevExpress.XtraGrid
 
         public ViewRepositoryCollection ViewCollection { get; } = new ViewRepositoryCollection();
 
+        public GridLevelTree LevelTree { get; } = new GridLevelTree();
+
+        public ControlNavigator EmbeddedNavigator { get; } = new ControlNavigator();
+
         public BaseView MainView
         {
             get => _mainView;

@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using VelviNex.Core.Helpers;
 using VelviNex.Engine.Tasks;
-using VelviNex.ProcessingEngine.EventArgs;
 using gardelio.Data;
 using gardelio.Data.FixedWidth;
 using gardelio.Globalization;

@@ -2,6 +2,7 @@
 // description (field, caption, width, visibility) that the view turns into a DataGridView column.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid.Columns
@@ -15,6 +16,9 @@ namespace DevExpress.XtraGrid.Columns
         public string FieldName { get; set; }
         public int Width { get; set; } = 75;
         public ColumnView View { get; internal set; }
+
+        /// <summary>How the column's cells are shown and edited; null shows text.</summary>
+        public RepositoryItem ColumnEdit { get; set; }
 
         /// <summary>The place among the shown columns; -1 hides the column.</summary>
         public int VisibleIndex

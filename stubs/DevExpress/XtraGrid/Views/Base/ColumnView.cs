@@ -4,6 +4,7 @@ using System;
 using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 
 namespace DevExpress.XtraGrid.Views.Base
@@ -15,22 +16,33 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public abstract class BaseView : Component, ISupportInitialize
     {
-        public GridControl GridControl { get; private set; }
+        private GridControl _gridControl;
+
+        /// <summary>The grid that shows this view; setting it makes the view the grid's main view.</summary>
+        public GridControl GridControl
+        {
+            get => _gridControl;
+            set
+            {
+                if (value != null && value.MainView != this)
+                    value.MainView = this;
+            }
+        }
 
         public string Name { get; set; }
 
         internal void Attach(GridControl grid)
         {
-            GridControl = grid;
+            _gridControl = grid;
             OnAttached(grid.Grid);
             Rebuild();
         }
 
         internal void Detach()
         {
-            if (GridControl != null)
-                OnDetached(GridControl.Grid);
-            GridControl = null;
+            if (_gridControl != null)
+                OnDetached(_gridControl.Grid);
+            _gridControl = null;
         }
 
         protected virtual void OnAttached(DataGridView grid)
@@ -67,6 +79,12 @@ namespace DevExpress.XtraGrid.Views.Base
         }
     }
 
+    public class ColumnViewOptionsBehavior
+    {
+        public bool Editable { get; set; } = true;
+        public bool ReadOnly { get; set; }
+    }
+
     public class ColumnView : BaseView
     {
         private bool _building;
@@ -77,6 +95,27 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         public GridColumnCollection Columns { get; }
+
+        public ColumnViewOptionsBehavior OptionsBehavior { get; } = new ColumnViewOptionsBehavior();
+
+        /// <summary>The data object of the focused row, or null.</summary>
+        public object GetFocusedRow()
+        {
+            return GridControl?.Grid.CurrentRow?.DataBoundItem;
+        }
+
+        internal override void ApplyOptions()
+        {
+            var grid = GridControl?.Grid;
+            if (grid != null)
+                grid.ReadOnly = OptionsBehavior.ReadOnly || !OptionsBehavior.Editable;
+        }
+
+        /// <summary>Sizes every column to its content.</summary>
+        public void BestFitColumns()
+        {
+            GridControl?.Grid.AutoResizeColumns(DataGridViewAutoSizeColumnsMode.AllCells);
+        }
 
         internal void ColumnsChanged()
         {
@@ -132,6 +171,10 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The DataGridView column that shows a view column.</summary>
         protected virtual DataGridViewColumn CreateGridColumn(GridColumn column)
         {
+            if (column.ColumnEdit is RepositoryItemPictureEdit)
+                return new DataGridViewImageColumn { ImageLayout = DataGridViewImageCellLayout.Zoom };
+            if (column.ColumnEdit is RepositoryItemButtonEdit)
+                return new DataGridViewButtonColumn();
             return new DataGridViewTextBoxColumn();
         }
 

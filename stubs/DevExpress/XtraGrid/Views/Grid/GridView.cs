@@ -1,10 +1,12 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the table view. Its
 // options and appearances become the DataGridView's settings and styles; dragging a column header
 // moves the column, or hides it when dropped outside the header row.
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 
@@ -52,11 +54,26 @@ namespace DevExpress.XtraGrid.Views.Grid
         public event DragObjectOverEventHandler DragObjectOver;
         public event DragObjectDropEventHandler DragObjectDrop;
 
+        /// <summary>The height of the column header row.</summary>
+        public int ColumnPanelRowHeight { get; set; } = -1;
+
+        /// <summary>Raised for each cell before it is shown; a handler may change its DisplayText.</summary>
+        public event RowCellCustomDrawEventHandler CustomDrawCell;
+
         internal override void ApplyOptions()
         {
+            base.ApplyOptions();
             var grid = GridControl?.Grid;
             if (grid == null)
                 return;
+            if (ColumnPanelRowHeight > 0)
+            {
+                grid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+                grid.ColumnHeadersHeight = ColumnPanelRowHeight;
+            }
+            grid.ColumnHeadersDefaultCellStyle.WrapMode = Appearance.HeaderPanel.TextOptions.WordWrap == WordWrap.Wrap
+                ? DataGridViewTriState.True
+                : DataGridViewTriState.NotSet;
             grid.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth
                 ? DataGridViewAutoSizeColumnsMode.Fill
                 : DataGridViewAutoSizeColumnsMode.None;
@@ -70,6 +87,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.MouseDown += Grid_MouseDown;
             grid.MouseMove += Grid_MouseMove;
             grid.MouseUp += Grid_MouseUp;
+            grid.CellFormatting += Grid_CellFormatting;
+            grid.CellContentClick += Grid_CellContentClick;
         }
 
         protected override void OnDetached(DataGridView grid)
@@ -77,6 +96,28 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.MouseDown -= Grid_MouseDown;
             grid.MouseMove -= Grid_MouseMove;
             grid.MouseUp -= Grid_MouseUp;
+            grid.CellFormatting -= Grid_CellFormatting;
+            grid.CellContentClick -= Grid_CellContentClick;
+        }
+
+        private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
+        {
+            var column = ViewColumn(GridControl.Grid.Columns[e.ColumnIndex]);
+            if (CustomDrawCell == null || column == null || e.RowIndex < 0 || column.ColumnEdit is RepositoryItemPictureEdit)
+                return;
+            var args = new RowCellCustomDrawEventArgs(e.RowIndex, column, e.Value, Convert.ToString(e.Value));
+            CustomDrawCell(this, args);
+            e.Value = args.DisplayText;
+            e.FormattingApplied = true;
+        }
+
+        private void Grid_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex >= 0 && ViewColumn(GridControl.Grid.Columns[e.ColumnIndex])?.ColumnEdit is RepositoryItemButtonEdit buttonEdit)
+            {
+                GridControl.Grid.CurrentCell = GridControl.Grid[e.ColumnIndex, e.RowIndex];
+                buttonEdit.RaiseButtonClick(buttonEdit);
+            }
         }
 
         private void Grid_MouseDown(object sender, MouseEventArgs e)
