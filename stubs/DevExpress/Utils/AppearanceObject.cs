@@ -2,6 +2,8 @@
 // as plain properties, which the stand-in controls apply to their WinForms base.
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
@@ -35,11 +37,22 @@ namespace DevExpress.Utils
 
     public class AppearanceObject
     {
+        private Font _font;
+
         public Color BackColor { get; set; }
         public Color BackColor2 { get; set; }
         public Color ForeColor { get; set; }
         public Color BorderColor { get; set; }
-        public Font Font { get; set; }
+
+        /// <summary>The font; until one is set, the default WinForms font.</summary>
+        public Font Font
+        {
+            get => _font ?? Control.DefaultFont;
+            set => _font = value;
+        }
+
+        /// <summary>True once a font has been set.</summary>
+        internal bool IsFontSet => _font != null;
         public int FontSizeDelta { get; set; }
         public FontStyle FontStyleDelta { get; set; }
         public LinearGradientMode GradientMode { get; set; }
@@ -50,10 +63,33 @@ namespace DevExpress.Utils
         /// <summary>The font to show: the set font, or the given one, changed by the size and style deltas.</summary>
         public Font GetFont(Font baseFont)
         {
-            var font = Font ?? baseFont;
+            var font = _font ?? baseFont;
             if (FontSizeDelta == 0 && FontStyleDelta == FontStyle.Regular)
                 return font;
             return new Font(font.FontFamily, font.Size + FontSizeDelta, font.Style | FontStyleDelta);
+        }
+
+        /// <summary>Draws text in the bounds with this appearance's font, colour and alignment.</summary>
+        public void DrawString(GraphicsCache cache, string text, Rectangle bounds)
+        {
+            var flags = TextFormatFlags.NoPrefix;
+            switch (TextOptions.HAlignment)
+            {
+                case HorzAlignment.Center: flags |= TextFormatFlags.HorizontalCenter; break;
+                case HorzAlignment.Far: flags |= TextFormatFlags.Right; break;
+                default: flags |= TextFormatFlags.Left; break;
+            }
+            switch (TextOptions.VAlignment)
+            {
+                case VertAlignment.Top: flags |= TextFormatFlags.Top; break;
+                case VertAlignment.Bottom: flags |= TextFormatFlags.Bottom; break;
+                default: flags |= TextFormatFlags.VerticalCenter; break;
+            }
+            flags |= TextOptions.WordWrap == WordWrap.Wrap ? TextFormatFlags.WordBreak : TextFormatFlags.SingleLine;
+            if (TextOptions.Trimming != Trimming.None)
+                flags |= TextFormatFlags.EndEllipsis;
+            var color = ForeColor.IsEmpty ? SystemColors.ControlText : ForeColor;
+            TextRenderer.DrawText(cache.Graphics, text ?? "", GetFont(Control.DefaultFont), bounds, color, flags);
         }
     }
 }

@@ -3,8 +3,6 @@ using System.Threading;
 using System.Windows.Forms;
 using gardelio.ApplicationSettings;
 using gardelio.ApplicationSettingsGui;
-using VelviNex.Connectors.Data.Results;
-using VelviNex.Core.HelperClasses;
 using log4net;
 
 namespace gardelio.Data

@@ -40,6 +40,15 @@ namespace gardelio.Data
                     case SourceDb.XLSX:
                         reader = new Excel2007();
                         break;
+                    case SourceDb.DBF:
+                        reader = new DBaseHelper();
+                        break;
+                    case SourceDb.XML:
+                        reader = new VelviNex.Connectors.Data.Compatibility.Readers.XmlCompatibilityReader();
+                        break;
+                    case SourceDb.JSON:
+                        reader = new VelviNex.Connectors.Data.Compatibility.Readers.JsonCompatibilityReader();
+                        break;
                     default:
                         error = "No reader for the data source type '" + readerConfiguration.DataSourceTypeDescription + "'";
                         return null;

@@ -102,7 +102,7 @@ namespace gardelio.DataSources
             // The order argument sets position within a category; gaps such as 7, 9 and 10 in
             // databases, or 2 in other, leave room and only relative order matters.
             AddItemToCategory(recentCategory, "Delimited Text File", 0, SourceDb.TextDelimited);
-            AddItemToCategory(recentCategory, "Excel (.xlsx)", 1, SourceDb.Excel);
+            AddItemToCategory(recentCategory, "Excel (.xlsx)", 1, SourceDb.Excel2007);
             AddItemToCategory(recentCategory, "Excel 97-2003 (.xls)", 2, SourceDb.Excel97);
             AddItemToCategory(recentCategory, "Fixed Width Text File", 3, SourceDb.FixedWidth);
 
@@ -187,7 +187,7 @@ namespace gardelio.DataSources
                     return GetImageFromResources(IconDBase);
                 case SourceDb.Excel97:
                     return Properties.Resources.c_excel_16;
-                case SourceDb.Excel:
+                case SourceDb.Excel2007:
                     return Properties.Resources.c_excel2007_16;
                 case SourceDb.FixedWidth:
                     return GetImageFromResources(IconFixedWidth);
@@ -253,7 +253,7 @@ namespace gardelio.DataSources
                     return Properties.Resources.dbase_32;
                 case SourceDb.Excel97:
                     return Properties.Resources.excel_32;
-                case SourceDb.Excel:
+                case SourceDb.Excel2007:
                     return Properties.Resources.excel2007_32;
                 case SourceDb.FixedWidth:
                     return GetImageFromDxRepository(IconFixedWidthLarge);

@@ -11,6 +11,11 @@ namespace gardelio.Globalization
     /// </summary>
     public static class Localizer
     {
+        public static class Common
+        {
+            public static string GridColumnCountSummaryText = resManager.GetString("Common.GridColumnCountSummaryText");
+        }
+
         public static class PopUps
         {
             public static class Problem

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -28,6 +29,34 @@ namespace gardelio.Matching
         {
             get => Get(nameof(TempDataPath), Path.Combine(Paths.Root, "Temp") + Path.DirectorySeparatorChar);
             set => Values[nameof(TempDataPath)] = value;
+        }
+
+        /// <summary>The least free space, in gigabytes, left on the data drive before an operation pauses.</summary>
+        public static int MinFreeSpaceOnDriveInGB
+        {
+            get => int.Parse(Get(nameof(MinFreeSpaceOnDriveInGB), "1"));
+            set => Values[nameof(MinFreeSpaceOnDriveInGB)] = value.ToString();
+        }
+
+        /// <summary>The least free space, in percent, left on the data drive before an operation pauses.</summary>
+        public static double MinFreeSpaceOnDriveInPercents
+        {
+            get => double.Parse(Get(nameof(MinFreeSpaceOnDriveInPercents), "1"), CultureInfo.InvariantCulture);
+            set => Values[nameof(MinFreeSpaceOnDriveInPercents)] = value.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>As MinFreeSpaceOnDriveInGB, for the drive of the temp data folder.</summary>
+        public static int MinFreeSpaceOnTempDriveInGB
+        {
+            get => int.Parse(Get(nameof(MinFreeSpaceOnTempDriveInGB), "1"));
+            set => Values[nameof(MinFreeSpaceOnTempDriveInGB)] = value.ToString();
+        }
+
+        /// <summary>As MinFreeSpaceOnDriveInPercents, for the drive of the temp data folder.</summary>
+        public static double MinFreeSpaceOnTempDriveInPercents
+        {
+            get => double.Parse(Get(nameof(MinFreeSpaceOnTempDriveInPercents), "1"), CultureInfo.InvariantCulture);
+            set => Values[nameof(MinFreeSpaceOnTempDriveInPercents)] = value.ToString(CultureInfo.InvariantCulture);
         }
 
         /// <summary>Reads the saved settings; without a settings file every setting keeps its default.</summary>

@@ -17,10 +17,10 @@ using DrawingImage = System.Drawing.Image;
 
 namespace gardelio.XtraGridHelper
 {
-    class MiscRoutines
+    static class MiscRoutines
     {
 
-        public static bool IsDataRowHandle(int rowHandle)
+        public static bool IsDataRowHandle(this int rowHandle)
         {
             // Only the handles listed here count as non-data rows; any other handle, negative ones
             // included, is treated as a data row.
@@ -79,7 +79,7 @@ namespace gardelio.XtraGridHelper
             }
         }
 
-        public static void MakeColumnsReadOnly(GridView gridView)
+        public static void MakeColumnsReadOnly(this GridView gridView)
         {
             for (int col = 0; col < gridView.Columns.Count; col++)
             {
@@ -395,7 +395,7 @@ namespace gardelio.XtraGridHelper
             return repositoryItemProgressBar;
         }
 
-        public static RepositoryItemSpinEdit SetColumnAsSpinEdit(GridView view, int colIndex, bool isFloatValue)
+        public static RepositoryItemSpinEdit SetColumnAsSpinEdit(this GridView view, int colIndex, bool isFloatValue)
         {
             RepositoryItemSpinEdit repositoryItemSpinEdit = new RepositoryItemSpinEdit();
             repositoryItemSpinEdit.IsFloatValue = isFloatValue;
@@ -614,7 +614,7 @@ namespace gardelio.XtraGridHelper
             }
         }
 
-        public static void RefreshDataExceptFocusedRow(GridView view)
+        public static void RefreshDataExceptFocusedRow(this GridView view)
         {
             for (int i = 0; i < view.RowCount; i++)
             {

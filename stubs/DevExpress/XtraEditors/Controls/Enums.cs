@@ -8,11 +8,48 @@ namespace DevExpress.XtraEditors.Controls
 {
     public enum PictureStoreMode { Default, Image, ByteArray }
 
+    /// <summary>Raised when a button of a button editor is clicked; Button is the clicked one.</summary>
     public class ButtonPressedEventArgs : System.EventArgs
     {
+        public ButtonPressedEventArgs(EditorButton button)
+        {
+            Button = button;
+        }
+
+        public EditorButton Button { get; }
     }
 
     public delegate void ButtonPressedEventHandler(object sender, ButtonPressedEventArgs e);
+
+    /// <summary>What a button shows: an ellipsis, a drop-down arrow, or its Image (else its Caption).</summary>
+    public enum ButtonPredefines { Ellipsis, Combo, Glyph }
+
+    /// <summary>The border of editor buttons (the stand-in draws WinForms buttons).</summary>
+    public enum BorderStyles { Default, UltraFlat }
+
+    /// <summary>Standard lets the text be edited; DisableTextEditor shows it but only the buttons work.</summary>
+    public enum TextEditStyles { Standard, DisableTextEditor }
+
+    /// <summary>UserDefined shows the check editor's pictures instead of a check box.</summary>
+    public enum CheckStyles { Standard, UserDefined }
+
+    /// <summary>Drawn as a continuous bar by the stand-in.</summary>
+    public enum ProgressViewStyle { Solid, Broken }
+
+    /// <summary>Raised before an editor's value is shown; a handler may change DisplayText.</summary>
+    public class CustomDisplayTextEventArgs : System.EventArgs
+    {
+        public CustomDisplayTextEventArgs(object value, string displayText)
+        {
+            Value = value;
+            DisplayText = displayText;
+        }
+
+        public object Value { get; }
+        public string DisplayText { get; set; }
+    }
+
+    public delegate void CustomDisplayTextEventHandler(object sender, CustomDisplayTextEventArgs e);
 }
 
 namespace DevExpress.XtraEditors

@@ -1,33 +1,138 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): a grid column is a
-// description (field, caption, width, visibility) that the view turns into a DataGridView column.
+// description (field, caption, width, visibility, editor, appearance, totals) that the view turns
+// into a DataGridView column.
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
 
 namespace DevExpress.XtraGrid.Columns
 {
+    /// <summary>
+    /// What may be done with a column's cells. With AllowEdit off no editor opens; with ReadOnly on
+    /// (and AllowEdit on) the editor opens so text can be selected and copied, but not changed.
+    /// </summary>
+    public class OptionsColumn
+    {
+        public bool AllowEdit { get; set; } = true;
+        public bool ReadOnly { get; set; }
+        public bool ShowInCustomizationForm { get; set; } = true;
+    }
+
     public class GridColumn : Component
     {
         private int _visibleIndex = -1;
+        private int _groupIndex = -1;
+        private int _width = 75;
+        private int _minWidth;
+        private string _caption;
+        private RepositoryItem _columnEdit;
+        private ShowButtonModeEnum _showButtonMode;
+
+        public GridColumn()
+        {
+            Summary = new GridColumnSummaryItemCollection(this);
+        }
 
         public string Name { get; set; }
-        public string Caption { get; set; }
         public string FieldName { get; set; }
-        public int Width { get; set; } = 75;
         public ColumnView View { get; internal set; }
 
-        /// <summary>How the column's cells are shown and edited; null shows text.</summary>
-        public RepositoryItem ColumnEdit { get; set; }
+        public string Caption
+        {
+            get => _caption;
+            set
+            {
+                _caption = value;
+                View?.ColumnLayoutChanged(this);
+            }
+        }
 
-        /// <summary>The place among the shown columns; -1 hides the column.</summary>
+        /// <summary>The width in pixels; never less than MinWidth.</summary>
+        public int Width
+        {
+            get => _width;
+            set
+            {
+                _width = System.Math.Max(value, _minWidth);
+                View?.ColumnLayoutChanged(this);
+            }
+        }
+
+        /// <summary>The width the user cannot make the column narrower than.</summary>
+        public int MinWidth
+        {
+            get => _minWidth;
+            set
+            {
+                _minWidth = System.Math.Max(0, value);
+                if (_width < _minWidth)
+                    _width = _minWidth;
+                View?.ColumnLayoutChanged(this);
+            }
+        }
+
+        /// <summary>How the column's cells are shown and edited; null shows text.</summary>
+        public RepositoryItem ColumnEdit
+        {
+            get => _columnEdit;
+            set
+            {
+                _columnEdit = value;
+                View?.ColumnsChanged();
+            }
+        }
+
+        /// <summary>When a button editor's buttons are shown: always, or in the focused cell only.</summary>
+        public ShowButtonModeEnum ShowButtonMode
+        {
+            get => _showButtonMode;
+            set
+            {
+                _showButtonMode = value;
+                View?.ColumnLayoutChanged(this);
+            }
+        }
+
+        public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
+
+        /// <summary>Colours and font of the column's cells.</summary>
+        public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
+
+        /// <summary>Colours and font of the column's header.</summary>
+        public AppearanceObject AppearanceHeader { get; } = new AppearanceObject();
+
+        /// <summary>How values are turned into the cells' text.</summary>
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
+
+        /// <summary>The totals shown under the column in the view's footer.</summary>
+        public GridColumnSummaryItemCollection Summary { get; }
+
+        /// <summary>The column's first total (created when there is none).</summary>
+        public GridColumnSummaryItem SummaryItem
+        {
+            get
+            {
+                if (Summary.Count == 0)
+                    Summary.Add(new GridColumnSummaryItem());
+                return Summary[0];
+            }
+        }
+
+        /// <summary>
+        /// The place among the shown columns; -1 hides the column. Setting it inserts the column at
+        /// that place and moves the columns from there on one place to the right.
+        /// </summary>
         public int VisibleIndex
         {
             get => _visibleIndex;
             set
             {
-                _visibleIndex = value;
-                View?.ColumnsChanged();
+                if (View == null)
+                    _visibleIndex = value;
+                else
+                    View.MoveColumn(this, value);
             }
         }
 
@@ -41,9 +146,29 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
+        /// <summary>
+        /// The column's level among the grouping columns; -1 does not group. Grouping columns are
+        /// shown first, and a run of equal values down a grouping column is shown once.
+        /// </summary>
+        public int GroupIndex
+        {
+            get => _groupIndex;
+            set
+            {
+                _groupIndex = value < 0 ? -1 : value;
+                View?.ColumnsChanged();
+            }
+        }
+
         internal void SetVisibleIndex(int index)
         {
             _visibleIndex = index;
+        }
+
+        /// <summary>Takes the width the user gave the shown column.</summary>
+        internal void SetShownWidth(int width)
+        {
+            _width = System.Math.Max(width, _minWidth);
         }
 
         /// <summary>The caption shown: the set one, else the field name.</summary>
@@ -92,12 +217,15 @@ namespace DevExpress.XtraGrid.Columns
 
         protected override void RemoveItem(int index)
         {
+            this[index].View = null;
             base.RemoveItem(index);
             _view.ColumnsChanged();
         }
 
         protected override void ClearItems()
         {
+            foreach (var column in this)
+                column.View = null;
             base.ClearItems();
             _view.ColumnsChanged();
         }

@@ -1,10 +1,17 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the table view. Its
 // options and appearances become the DataGridView's settings and styles; dragging a column header
-// moves the column, or hides it when dropped outside the header row.
+// moves the column, or hides it when dropped outside the header row. Cells get their text from
+// the column's display format, the editor's CustomDisplayText and the view's CustomDrawCell;
+// headers can be drawn by CustomDrawColumnHeader; the footer shows the columns' totals.
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -14,33 +21,63 @@ namespace DevExpress.XtraGrid.Views.Grid
 {
     public class GridOptionsView
     {
+        private bool _showFooter;
+
+        /// <summary>Called when an option that shows at once changes.</summary>
+        internal Action Changed;
+
         public bool ShowGroupPanel { get; set; } = true;
         public bool ColumnAutoWidth { get; set; } = true;
         public bool EnableAppearanceEvenRow { get; set; }
         public bool EnableAppearanceOddRow { get; set; }
         public bool AllowCellMerge { get; set; }
         public FilterButtonShowMode HeaderFilterButtonShowMode { get; set; }
+
+        /// <summary>Shows the strip with the columns' totals under the rows.</summary>
+        public bool ShowFooter
+        {
+            get => _showFooter;
+            set
+            {
+                _showFooter = value;
+                Changed?.Invoke();
+            }
+        }
     }
 
-    public class GridViewAppearances
+    /// <summary>The view's appearances; enumerating them gives each one.</summary>
+    public class GridViewAppearances : IEnumerable<AppearanceObject>
     {
         public AppearanceObject EvenRow { get; } = new AppearanceObject();
         public AppearanceObject OddRow { get; } = new AppearanceObject();
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject Row { get; } = new AppearanceObject();
+
+        public IEnumerator<AppearanceObject> GetEnumerator()
+        {
+            yield return EvenRow;
+            yield return OddRow;
+            yield return HeaderPanel;
+            yield return Row;
+        }
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class GridView : ColumnView
     {
+        private static readonly Regex HtmlTag = new Regex("<[^>]*>");
+
         private GridColumn _dragged;
         private Point _dragFrom;
         private bool _dragging;
 
         public GridView()
         {
+            OptionsView.Changed = ApplyOptions;
         }
 
-        public GridView(GridControl grid)
+        public GridView(GridControl grid) : this()
         {
             grid.MainView = this;
         }
@@ -57,8 +94,24 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>The height of the column header row.</summary>
         public int ColumnPanelRowHeight { get; set; } = -1;
 
+        /// <summary>The height of a data row in pixels.</summary>
+        public int RowHeight => GridControl?.Grid.RowTemplate.Height ?? -1;
+
+        /// <summary>The form for showing hidden columns while it is open; the stand-in has none, so null.</summary>
+        public Form CustomizationForm => null;
+
         /// <summary>Raised for each cell before it is shown; a handler may change its DisplayText.</summary>
         public event RowCellCustomDrawEventHandler CustomDrawCell;
+
+        /// <summary>Raised before a column header is drawn; a handler that draws it sets Handled.</summary>
+        public event ColumnHeaderCustomDrawEventHandler CustomDrawColumnHeader;
+
+        /// <summary>Shows every row of every group; the stand-in never collapses groups, so all rows are shown already.</summary>
+        public void ExpandAllGroups()
+        {
+        }
+
+        internal override bool FooterShown => OptionsView.ShowFooter;
 
         internal override void ApplyOptions()
         {
@@ -74,50 +127,244 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.ColumnHeadersDefaultCellStyle.WrapMode = Appearance.HeaderPanel.TextOptions.WordWrap == WordWrap.Wrap
                 ? DataGridViewTriState.True
                 : DataGridViewTriState.NotSet;
-            grid.AutoSizeColumnsMode = OptionsView.ColumnAutoWidth
+            var sizeMode = OptionsView.ColumnAutoWidth
                 ? DataGridViewAutoSizeColumnsMode.Fill
                 : DataGridViewAutoSizeColumnsMode.None;
+            if (grid.AutoSizeColumnsMode != sizeMode)
+            {
+                grid.AutoSizeColumnsMode = sizeMode;
+                if (sizeMode == DataGridViewAutoSizeColumnsMode.None)
+                    ApplyColumnWidths();
+            }
             grid.ScrollBars = HorzScrollVisibility == ScrollVisibility.Never ? ScrollBars.Vertical : ScrollBars.Both;
             grid.RowsDefaultCellStyle.BackColor = OptionsView.EnableAppearanceEvenRow ? Appearance.EvenRow.BackColor : Color.Empty;
             grid.AlternatingRowsDefaultCellStyle.BackColor = OptionsView.EnableAppearanceOddRow ? Appearance.OddRow.BackColor : Color.Empty;
+            if (Appearance.Row.IsFontSet && grid.DefaultCellStyle.Font != Appearance.Row.Font)
+                grid.DefaultCellStyle.Font = Appearance.Row.Font;
+            if (Appearance.HeaderPanel.IsFontSet && grid.ColumnHeadersDefaultCellStyle.Font != Appearance.HeaderPanel.Font)
+                grid.ColumnHeadersDefaultCellStyle.Font = Appearance.HeaderPanel.Font;
+
+            var footer = GridControl.Footer;
+            if (OptionsView.ShowFooter)
+                footer.UpdateHeight();
+            footer.Visible = OptionsView.ShowFooter;
+            footer.Invalidate();
         }
 
         protected override void OnAttached(DataGridView grid)
         {
+            base.OnAttached(grid);
             grid.MouseDown += Grid_MouseDown;
             grid.MouseMove += Grid_MouseMove;
             grid.MouseUp += Grid_MouseUp;
             grid.CellFormatting += Grid_CellFormatting;
+            grid.CellPainting += Grid_CellPainting;
             grid.CellContentClick += Grid_CellContentClick;
+            grid.CellMouseClick += Grid_CellMouseClick;
+            grid.CurrentCellChanged += Grid_CurrentCellChanged;
         }
 
         protected override void OnDetached(DataGridView grid)
         {
+            base.OnDetached(grid);
             grid.MouseDown -= Grid_MouseDown;
             grid.MouseMove -= Grid_MouseMove;
             grid.MouseUp -= Grid_MouseUp;
             grid.CellFormatting -= Grid_CellFormatting;
+            grid.CellPainting -= Grid_CellPainting;
             grid.CellContentClick -= Grid_CellContentClick;
+            grid.CellMouseClick -= Grid_CellMouseClick;
+            grid.CurrentCellChanged -= Grid_CurrentCellChanged;
         }
 
         private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
-            var column = ViewColumn(GridControl.Grid.Columns[e.ColumnIndex]);
-            if (CustomDrawCell == null || column == null || e.RowIndex < 0 || column.ColumnEdit is RepositoryItemPictureEdit)
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
                 return;
-            var args = new RowCellCustomDrawEventArgs(e.RowIndex, column, e.Value, Convert.ToString(e.Value));
-            CustomDrawCell(this, args);
-            e.Value = args.DisplayText;
+            var column = ViewColumn(GridControl.Grid.Columns[e.ColumnIndex]);
+            if (column == null)
+                return;
+            var cellAppearance = column.AppearanceCell;
+            if (!cellAppearance.BackColor.IsEmpty)
+                e.CellStyle.BackColor = cellAppearance.BackColor;
+            if (!cellAppearance.ForeColor.IsEmpty)
+                e.CellStyle.ForeColor = cellAppearance.ForeColor;
+            if (cellAppearance.IsFontSet)
+                e.CellStyle.Font = cellAppearance.Font;
+
+            var item = column.ColumnEdit;
+            if (item is RepositoryItemPictureEdit || item is RepositoryItemCheckEdit || item is RepositoryItemProgressBar
+                || item is RepositoryItemImageComboBox || GridControl.Grid.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn
+                || GridControl.Grid.Columns[e.ColumnIndex] is DataGridViewImageColumn)
+                return;
+
+            var grouped = column.GroupIndex >= 0 && e.RowIndex > 0 && SameGroupAsRowAbove(column, e.RowIndex);
+            var format = column.DisplayFormat;
+            var formatted = format.FormatType != FormatType.None && !string.IsNullOrEmpty(format.FormatString) && e.Value is IFormattable;
+            var html = item != null && item.AllowHtmlDraw == DefaultBoolean.True;
+            if (!grouped && !formatted && !html && CustomDrawCell == null && item?.HasCustomDisplayText != true)
+                return;
+
+            string text;
+            if (grouped)
+                text = "";
+            else
+            {
+                text = formatted
+                    ? ((IFormattable)e.Value).ToString(format.FormatString, CultureInfo.CurrentCulture)
+                    : e.Value is DBNull ? "" : Convert.ToString(e.Value, CultureInfo.CurrentCulture);
+                if (item != null)
+                    text = item.RaiseCustomDisplayText(e.Value, text);
+                if (CustomDrawCell != null)
+                {
+                    var args = new RowCellCustomDrawEventArgs(e.RowIndex, column, e.Value, text);
+                    CustomDrawCell(this, args);
+                    text = args.DisplayText;
+                }
+                if (html)
+                    text = System.Net.WebUtility.HtmlDecode(HtmlTag.Replace(text ?? "", ""));
+            }
+            e.Value = text;
             e.FormattingApplied = true;
         }
 
+        /// <summary>True when the row holds the same values as the row above in this and every outer grouping column.</summary>
+        private bool SameGroupAsRowAbove(GridColumn column, int rowIndex)
+        {
+            foreach (var groupColumn in Columns)
+            {
+                if (groupColumn.GroupIndex < 0 || groupColumn.GroupIndex > column.GroupIndex)
+                    continue;
+                if (!Equals(GetListValue(rowIndex, groupColumn.FieldName), GetListValue(rowIndex - 1, groupColumn.FieldName)))
+                    return false;
+            }
+            return true;
+        }
+
+        /// <summary>Lets CustomDrawColumnHeader draw a header; a header with its own colours is drawn in them.</summary>
+        private void Grid_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+        {
+            if (e.RowIndex != -1 || e.ColumnIndex < 0)
+                return;
+            var grid = GridControl.Grid;
+            var column = ViewColumn(grid.Columns[e.ColumnIndex]);
+            if (column == null)
+                return;
+            var own = column.AppearanceHeader;
+            var colored = !own.BackColor.IsEmpty || !own.ForeColor.IsEmpty || !own.BorderColor.IsEmpty;
+            if (CustomDrawColumnHeader == null && !colored)
+                return;
+
+            using (var cache = new GraphicsCache(e.Graphics))
+            {
+                var appearance = HeaderAppearance(column, e.CellStyle);
+                var info = new HeaderObjectInfoArgs { Bounds = e.CellBounds, Cache = cache, Caption = column.GetCaption() };
+                var captionRect = Rectangle.Inflate(e.CellBounds, -4, -2);
+                if (grid.SortedColumn != null && grid.SortedColumn.Index == e.ColumnIndex && grid.SortOrder != SortOrder.None)
+                {
+                    var glyph = new SortGlyphInfoArgs
+                    {
+                        Bounds = new Rectangle(e.CellBounds.Right - 16, e.CellBounds.Y, 12, e.CellBounds.Height),
+                        Ascending = grid.SortOrder == SortOrder.Ascending,
+                        Color = appearance.ForeColor
+                    };
+                    info.InnerElements.Add(new DrawElementInfo(new SortGlyphPainter(), glyph));
+                    captionRect.Width -= 16;
+                }
+                info.CaptionRect = captionRect;
+                var args = new ColumnHeaderCustomDrawEventArgs(column, e.CellBounds, cache, appearance, info);
+                CustomDrawColumnHeader?.Invoke(this, args);
+                if (!args.Handled && colored)
+                {
+                    DrawHeader(args);
+                    args.Handled = true;
+                }
+                e.Handled = args.Handled;
+            }
+        }
+
+        /// <summary>The header's look: the column's own header colours and font over the view's.</summary>
+        private AppearanceObject HeaderAppearance(GridColumn column, DataGridViewCellStyle style)
+        {
+            var own = column.AppearanceHeader;
+            var panel = Appearance.HeaderPanel;
+            var appearance = new AppearanceObject
+            {
+                BackColor = !own.BackColor.IsEmpty ? own.BackColor : !panel.BackColor.IsEmpty ? panel.BackColor : style.BackColor,
+                BackColor2 = !own.BackColor.IsEmpty ? own.BackColor2 : panel.BackColor2,
+                ForeColor = !own.ForeColor.IsEmpty ? own.ForeColor : !panel.ForeColor.IsEmpty ? panel.ForeColor : style.ForeColor,
+                BorderColor = !own.BorderColor.IsEmpty ? own.BorderColor : panel.BorderColor,
+                GradientMode = own.GradientMode,
+                Font = own.IsFontSet ? own.Font : panel.IsFontSet ? panel.Font : style.Font
+            };
+            appearance.TextOptions.WordWrap = panel.TextOptions.WordWrap;
+            appearance.TextOptions.HAlignment = own.TextOptions.HAlignment;
+            return appearance;
+        }
+
+        private static void DrawHeader(ColumnHeaderCustomDrawEventArgs e)
+        {
+            var back = e.Appearance.BackColor.IsEmpty ? SystemColors.Control : e.Appearance.BackColor;
+            var bounds = e.Bounds;
+            bounds.Inflate(-1, -1);
+            e.Graphics.FillRectangle(e.Cache.GetGradientBrush(bounds, back, e.Appearance.BackColor2, e.Appearance.GradientMode), bounds);
+            e.Appearance.DrawString(e.Cache, e.Info.Caption, e.Info.CaptionRect);
+            foreach (var inner in e.Info.InnerElements)
+                ObjectPainter.DrawObject(e.Cache, inner.ElementPainter, inner.ElementInfo);
+            if (e.Appearance.BorderColor.IsEmpty)
+                ControlPaint.DrawBorder3D(e.Graphics, e.Bounds, Border3DStyle.Etched);
+            else
+                ControlPaint.DrawBorder(e.Graphics, e.Bounds, e.Appearance.BorderColor, ButtonBorderStyle.Solid);
+        }
+
+        /// <summary>A click that is not the mouse's (the keyboard, or code) presses the button editor's first shown button.</summary>
         private void Grid_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex >= 0 && ViewColumn(GridControl.Grid.Columns[e.ColumnIndex])?.ColumnEdit is RepositoryItemButtonEdit buttonEdit)
-            {
-                GridControl.Grid.CurrentCell = GridControl.Grid[e.ColumnIndex, e.RowIndex];
-                buttonEdit.RaiseButtonClick(buttonEdit);
-            }
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
+                return;
+            var column = ViewColumn(GridControl.Grid.Columns[e.ColumnIndex]);
+            if (!(column?.ColumnEdit is RepositoryItemButtonEdit buttonEdit) || !ButtonsEnabled(column))
+                return;
+            EditorButton first = null;
+            foreach (var button in buttonEdit.Buttons)
+                if (button.Visible)
+                {
+                    first = button;
+                    break;
+                }
+            if (first == null)
+                return;
+            GridControl.Grid.CurrentCell = GridControl.Grid[e.ColumnIndex, e.RowIndex];
+            buttonEdit.RaiseButtonClick(buttonEdit, first);
+        }
+
+        /// <summary>A mouse click on a shown button of a button editor presses that button.</summary>
+        private void Grid_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Left || e.RowIndex < 0 || e.ColumnIndex < 0)
+                return;
+            var grid = GridControl.Grid;
+            var column = ViewColumn(grid.Columns[e.ColumnIndex]);
+            if (!(column?.ColumnEdit is RepositoryItemButtonEdit buttonEdit) || !ButtonsEnabled(column) || !ButtonsShown(column, e.RowIndex))
+                return;
+            var bounds = new Rectangle(Point.Empty, grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).Size);
+            var font = grid[e.ColumnIndex, e.RowIndex].InheritedStyle.Font;
+            var button = ButtonEditCell.HitTest(buttonEdit, bounds, e.Location, font);
+            if (button == null)
+                return;
+            if (grid.CurrentCell == null || grid.CurrentCell.ColumnIndex != e.ColumnIndex || grid.CurrentCell.RowIndex != e.RowIndex)
+                grid.CurrentCell = grid[e.ColumnIndex, e.RowIndex];
+            buttonEdit.RaiseButtonClick(buttonEdit, button);
+        }
+
+        /// <summary>Buttons shown in the focused cell only move with the focus.</summary>
+        private void Grid_CurrentCellChanged(object sender, EventArgs e)
+        {
+            var grid = GridControl.Grid;
+            foreach (DataGridViewColumn shown in grid.Columns)
+                if (ViewColumn(shown) is GridColumn column && column.ColumnEdit is RepositoryItemButtonEdit
+                    && column.ShowButtonMode != ShowButtonModeEnum.ShowAlways)
+                    grid.InvalidateColumn(shown.Index);
         }
 
         private void Grid_MouseDown(object sender, MouseEventArgs e)

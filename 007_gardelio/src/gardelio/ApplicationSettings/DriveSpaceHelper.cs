@@ -1,0 +1,31 @@
+using System;
+using System.IO;
+using System.Linq;
+
+namespace gardelio.ApplicationSettings
+{
+    public static class DriveSpaceHelper
+    {
+        /// <summary>
+        /// Whether the drive holding the directory still has the minimum free space the settings
+        /// ask for, in gigabytes and in percent; the temp settings apply under the temp data
+        /// folder, the data settings elsewhere. Returns the free bytes and percent found.
+        /// </summary>
+        public static bool IsMinSpaceOnDriveFree(string directory, out ulong freeBytes, out double percentFree)
+        {
+            var fullPath = Path.GetFullPath(directory);
+            var drive = DriveInfo.GetDrives()
+                .Where(d => d.IsReady && fullPath.StartsWith(d.RootDirectory.FullName, StringComparison.Ordinal))
+                .OrderByDescending(d => d.RootDirectory.FullName.Length)
+                .First();
+            freeBytes = (ulong)drive.AvailableFreeSpace;
+            percentFree = drive.TotalSize > 0 ? 100.0 * drive.AvailableFreeSpace / drive.TotalSize : 100;
+
+            var tempPath = Path.GetFullPath(Matching.ApplicationSettings.TempDataPath);
+            var onTemp = fullPath.StartsWith(tempPath, StringComparison.Ordinal);
+            var minGb = onTemp ? Matching.ApplicationSettings.MinFreeSpaceOnTempDriveInGB : Matching.ApplicationSettings.MinFreeSpaceOnDriveInGB;
+            var minPercents = onTemp ? Matching.ApplicationSettings.MinFreeSpaceOnTempDriveInPercents : Matching.ApplicationSettings.MinFreeSpaceOnDriveInPercents;
+            return freeBytes >= (ulong)minGb * 1024 * 1024 * 1024 && percentFree >= minPercents;
+        }
+    }
+}
