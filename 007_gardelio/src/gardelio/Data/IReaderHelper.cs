@@ -29,7 +29,10 @@ namespace gardelio.Data
                 switch (SourceDbHelper.GetDbTypeFromTypeIdentification(readerConfiguration.DataSourceTypeDescription))
                 {
                     case SourceDb.CSV:
-                        reader = new Text();
+                        // Several files saved as one source are read back as one union.
+                        reader = Text.ParseConfigurationString(readerConfiguration.ConfigurationString).ContainsKey("file0")
+                            ? (IReader)new UnionReader()
+                            : new Text();
                         break;
                     case SourceDb.FIXED:
                         reader = new FixedWidthFile();

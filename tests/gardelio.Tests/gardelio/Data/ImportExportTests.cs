@@ -64,6 +64,22 @@ namespace gardelio.Tests.gardelio.Data
         }
 
         [Fact]
+        public void SeveralCsvFilesSavedAsOneSourceImportAsOneTable()
+        {
+            var dir = TempDir();
+            File.WriteAllText(Path.Combine(dir, "a.csv"), "n,v\n1,x\n");
+            File.WriteAllText(Path.Combine(dir, "b.csv"), "n,v\n2,y\n");
+            var union = new UnionReader();
+            union.Add(new Text(Path.Combine(dir, "a.csv")));
+            union.Add(new Text(Path.Combine(dir, "b.csv")));
+            var configuration = union.GetConfiguration();
+            configuration.TableName = "ab";
+
+            using (var table = Import(configuration, dir, out _))
+                Assert.Equal(new[] { new object[] { "1", "x" }, new object[] { "2", "y" } }, Rows(table));
+        }
+
+        [Fact]
         public void SavedColumnsSettingsRenameAndLeaveOutColumns()
         {
             var dir = TempDir();
