@@ -17,6 +17,26 @@ namespace VelviNex.Engine
     /// Engine is executing
     /// </summary>
     [Description("Engine is executing")]
-    IsBusy
+    IsBusy,
+
+    /// <summary>
+    /// Engine is executing (same as IsBusy)
+    /// </summary>
+    Busy = IsBusy,
+
+    /// <summary>
+    /// Engine is executing (same as IsBusy)
+    /// </summary>
+    Locked = IsBusy,
+
+    /// <summary>
+    /// Engine is executing (same as IsBusy)
+    /// </summary>
+    Started = IsBusy,
+
+    /// <summary>
+    /// Engine is awaiting work (same as Awaiting)
+    /// </summary>
+    Stopped = Awaiting
   }
 }

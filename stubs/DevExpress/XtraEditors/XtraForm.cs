@@ -1,12 +1,24 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the skinnable form is a
-// plain WinForms form.
+// plain WinForms form; its appearance's fore colour, when used, is the form's.
+using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
 {
+    /// <summary>The effect drawn around a skinned form's border (the stand-in draws WinForms' border).</summary>
+    public enum FormBorderEffect { Default, None, Shadow }
+
     public class XtraForm : Form
     {
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        public FormBorderEffect FormBorderEffect { get; set; }
+
+        public override Color ForeColor
+        {
+            get => Appearance.Options.UseForeColor && !Appearance.ForeColor.IsEmpty ? Appearance.ForeColor : base.ForeColor;
+            set => base.ForeColor = value;
+        }
     }
 }

@@ -4,7 +4,9 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
+using DevExpress.Utils.Animation;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraWaitForm
 {
@@ -37,13 +39,16 @@ namespace DevExpress.XtraWaitForm
     }
 
     /// <summary>
-    /// A caption over a description beside a marquee bar.
+    /// A caption over a description beside a marquee bar, on the appearance's background colour
+    /// when that is used.
     /// </summary>
     public class ProgressPanel : Panel
     {
+        private BorderStyles _borderStyle;
+
         private readonly Label _caption = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 24 };
         private readonly Label _description = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 20 };
-        private readonly ProgressBar _bar = new ProgressBar { Dock = DockStyle.Bottom, Style = ProgressBarStyle.Marquee, Height = 8 };
+        private readonly MarqueeProgressBarControl _bar = new MarqueeProgressBarControl { Dock = DockStyle.Bottom, Height = 8 };
 
         public ProgressPanel()
         {
@@ -59,6 +64,27 @@ namespace DevExpress.XtraWaitForm
         public int BarAnimationElementThickness { get; set; }
         public int ImageHorzOffset { get; set; }
 
+        /// <summary>Kept; the stand-in's animation is a marquee bar of any kind.</summary>
+        public WaitingAnimatorType WaitAnimationType { get; set; }
+
+        public int RingAnimationDiameter { get; set; }
+
+        public new BorderStyles BorderStyle
+        {
+            get => _borderStyle;
+            set
+            {
+                _borderStyle = value;
+                base.BorderStyle = value == BorderStyles.Default ? System.Windows.Forms.BorderStyle.None : value.ToWinForms();
+            }
+        }
+
+        public override Color BackColor
+        {
+            get => Appearance.Options.UseBackColor && !Appearance.BackColor.IsEmpty ? Appearance.BackColor : base.BackColor;
+            set => base.BackColor = value;
+        }
+
         public string Caption
         {
             get => _caption.Text;
@@ -66,6 +92,8 @@ namespace DevExpress.XtraWaitForm
             {
                 _caption.Text = value;
                 _caption.Font = AppearanceCaption.GetFont(Font);
+                if (AppearanceCaption.Options.UseForeColor && !AppearanceCaption.ForeColor.IsEmpty)
+                    _caption.ForeColor = AppearanceCaption.ForeColor;
             }
         }
 

@@ -15,6 +15,7 @@ namespace gardelio.Tests.VelviNexEngine
         public int Steps;
         public bool Fail;
         public ManualResetEventSlim Gate;
+        public ManualResetEventSlim Started = new ManualResetEventSlim(false);
     }
 
     [EngineTask("Test counting")]
@@ -22,6 +23,7 @@ namespace gardelio.Tests.VelviNexEngine
     {
         protected override TaskWorkResult Execute(CountingData data)
         {
+            data.Started.Set();
             data.Gate?.Wait(5000);
             if (data.Fail)
                 throw new InvalidOperationException("failed on purpose");
@@ -99,8 +101,10 @@ namespace gardelio.Tests.VelviNexEngine
         {
             var engine = new TestEngine();
             var gate = new ManualResetEventSlim(false);
-            var running = engine.BeginTask(new CountingData { Steps = 2, Gate = gate });
+            var first = new CountingData { Steps = 2, Gate = gate };
+            var running = engine.BeginTask(first);
             var queued = engine.BeginTask(new CountingData { Steps = 3 });
+            Assert.True(first.Started.Wait(5000));
 
             engine.CancelTask(queued);
             engine.CancelTask(running);

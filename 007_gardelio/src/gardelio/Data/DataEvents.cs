@@ -57,4 +57,25 @@ namespace gardelio.Data
             TokenSource = new CancellationTokenSource();
         }
     }
+
+    /// <summary>
+    /// What a progress panel shows: the count reached of a total (0 when unknown), a message,
+    /// the unit of the count and the description of the speed, and whether the panel is shown.
+    /// </summary>
+    public class ProgresParameters
+    {
+        public double ProgressCount { get; set; }
+        public double TotalCount { get; set; }
+        public string Message { get; set; }
+        public string Unit { get; set; }
+        public string SpeedDescription { get; set; }
+        public bool Visible { get; set; }
+    }
+
+    /// <summary>Progress parameters with when the operation started and how many items it has processed.</summary>
+    public class ProgressParametersEx : ProgresParameters
+    {
+        public DateTime StartTime { get; set; }
+        public long TotalProcessed { get; set; }
+    }
 }

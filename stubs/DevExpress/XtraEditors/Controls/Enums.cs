@@ -24,8 +24,8 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>What a button shows: an ellipsis, a drop-down arrow, or its Image (else its Caption).</summary>
     public enum ButtonPredefines { Ellipsis, Combo, Glyph }
 
-    /// <summary>The border of editor buttons (the stand-in draws WinForms buttons).</summary>
-    public enum BorderStyles { Default, UltraFlat }
+    /// <summary>The border of an editor, button or panel: NoBorder draws none; the stand-in draws the others flat, or as WinForms' default.</summary>
+    public enum BorderStyles { Default, UltraFlat, HotFlat, NoBorder }
 
     /// <summary>Standard lets the text be edited; DisableTextEditor shows it but only the buttons work.</summary>
     public enum TextEditStyles { Standard, DisableTextEditor }
@@ -55,4 +55,14 @@ namespace DevExpress.XtraEditors.Controls
 namespace DevExpress.XtraEditors
 {
     public enum NavigatorButtonsTextLocation { None, Begin, Center, End }
+}
+
+namespace DevExpress.XtraEditors.Controls
+{
+    internal static class BorderStylesExtensions
+    {
+        /// <summary>The WinForms border drawn for a DevExpress border style: none for NoBorder, a single line otherwise.</summary>
+        public static System.Windows.Forms.BorderStyle ToWinForms(this BorderStyles style) =>
+            style == BorderStyles.NoBorder ? System.Windows.Forms.BorderStyle.None : System.Windows.Forms.BorderStyle.FixedSingle;
+    }
 }

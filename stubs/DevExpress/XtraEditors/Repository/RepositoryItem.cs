@@ -10,9 +10,33 @@ using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors.Repository
 {
-    public class RepositoryItem : Component
+    public class RepositoryItem : Component, ISupportInitialize
     {
+        private BorderStyles _borderStyle;
+
         public string Name { get; set; }
+
+        /// <summary>The border of the editor; an editor control shows a change at once.</summary>
+        public BorderStyles BorderStyle
+        {
+            get => _borderStyle;
+            set
+            {
+                _borderStyle = value;
+                PropertiesChanged?.Invoke(this, EventArgs.Empty);
+            }
+        }
+
+        /// <summary>Raised when a setting that an editor control shows changes.</summary>
+        internal event EventHandler PropertiesChanged;
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
 
         /// <summary>The value can be looked at (and its text selected) but not changed.</summary>
         public bool ReadOnly { get; set; }
@@ -55,6 +79,12 @@ namespace DevExpress.XtraEditors.Repository
     public class RepositoryItemPictureEdit : RepositoryItem
     {
         public PictureStoreMode PictureStoreMode { get; set; }
+
+        /// <summary>Whether the editor can take the focus (a picture box never does).</summary>
+        public bool AllowFocused { get; set; } = true;
+
+        /// <summary>The background colour of the editor, when its option is used.</summary>
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
     }
 
     /// <summary>
@@ -141,6 +171,17 @@ namespace DevExpress.XtraEditors.Repository
 
         /// <summary>The title shows the number as a percentage.</summary>
         public bool PercentView { get; set; }
+
+        /// <summary>How a progress bar control's title shows its value; without a format, as a percentage.</summary>
+        public FormatInfo DisplayFormat { get; } = new FormatInfo();
+    }
+
+    /// <summary>A bar that runs to and fro while the end of the work is not known.</summary>
+    public class RepositoryItemMarqueeProgressBar : RepositoryItem
+    {
+        public Color StartColor { get; set; }
+        public Color EndColor { get; set; }
+        public ProgressViewStyle ProgressViewStyle { get; set; }
     }
 
     /// <summary>Cells hold a number within MinValue..MaxValue (no limit while both are 0); whole numbers only unless IsFloatValue.</summary>

@@ -1,45 +1,342 @@
 using System;
-using System.Data;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using gardelio.AddressVerification;
+using gardelio.App;
 using gardelio.Data;
+using log4net;
+using VelviNex.Api.Project.EventArguments;
+using VelviNex.Api.Specifications.Helpers;
+using VelviNex.Project.Descriptors;
+using VelviNex.Project.Helpers;
 
 namespace gardelio.Matching.Project
 {
     /// <summary>
-    /// A matching project: its data sources, settings and results, kept in a project file and a
-    /// data folder.
+    /// A matching project: its data sources, settings and results, kept in a project file
+    /// (a ProjectSpec document) and a data folder named after the project under the
+    /// application's data folder.
     /// </summary>
-    public class ProjectInfo : IDisposable
+    public class ProjectInfo : IDisposable, IEnumerable<DataSourceInfo>
     {
+        public const string ProjectFileExtension = ".dmeproj";
+
+        private static readonly ILog Log = LogManager.GetLogger(typeof(ProjectInfo));
+
+        private readonly List<DataSourceInfo> _dataSources = new List<DataSourceInfo>();
+        private readonly string _dataPath;
+        private readonly string _uncompleteDataPath;
+        private string _fullProjectFileName;
+
         /// <summary>A blank project that keeps its data in the application's data folders.</summary>
         public ProjectInfo()
-            : this(ApplicationSettings.DataPath, ApplicationSettings.DataPath, ApplicationSettings.TempDataPath)
+            : this(null, null, null)
         {
         }
 
-        /// <summary>A blank project with the given folders; null folders mean the project uses none.</summary>
+        /// <summary>
+        /// A blank project with the given folders; a null folder is derived from the project name
+        /// under the application's data folder.
+        /// </summary>
         public ProjectInfo(string dataPath, string uncompleteDataPath, string tempDataPath)
         {
-            DataPath = dataPath;
-            UncompleteDataPath = uncompleteDataPath;
+            _dataPath = dataPath;
+            _uncompleteDataPath = uncompleteDataPath;
             TempDataPath = tempDataPath;
         }
 
-        public string DataPath { get; private set; }
-        public string UncompleteDataPath { get; private set; }
+        public string ProjectName { get; set; }
+
+        public string Description { get; set; }
+
+        /// <summary>The project file; unless set, the project's name in the projects folder.</summary>
+        public string FullProjectFileName
+        {
+            get => _fullProjectFileName ?? (string.IsNullOrEmpty(ProjectName) ? null : GetFullProjectFileName(ProjectName));
+            set => _fullProjectFileName = value;
+        }
+
+        /// <summary>The folder of the project's imported tables.</summary>
+        public string DataPath => _dataPath ?? (string.IsNullOrEmpty(ProjectName) ? null : GetFullProjectDirectoryName(ProjectName));
+
+        /// <summary>Where tables are built before they are moved into DataPath.</summary>
+        public string UncompleteDataPath => _uncompleteDataPath ?? (DataPath == null ? null : Path.Combine(DataPath, "uncomplete"));
+
         public string TempDataPath { get; private set; }
+
+        /// <summary>Whether the project has no changes since it was last saved or opened.</summary>
+        public bool IsSaved { get; set; }
+
+        /// <summary>Set when the project was opened from an automatic backup instead of its own file.</summary>
+        public bool RestoredFromBackup { get; set; }
+
+        /// <summary>What went wrong in the last load or save.</summary>
+        public string LastError { get; private set; }
 
         public FinalExportSettings FinalExportSettings { get; set; } = new FinalExportSettings();
 
-        /// <summary>The table a project's data sources are saved in: one row per source, holding its reader configuration.</summary>
-        public static DataTable CreateDataSetsTable()
+        public RunProjectSettings RunProjectSettings { get; set; } = new RunProjectSettings();
+
+        public AddressVerificationSettings AddressVerificationSettings { get; } = new AddressVerificationSettings();
+
+        /// <summary>Called whenever the project changes in a way the main window shows.</summary>
+        public Action OnProjectChanged;
+
+        public event EventHandler<DataSourceAddedEventArgs> DataSourceAdded;
+        public event EventHandler DataSourceListChanged;
+        public event EventHandler<ProjectSavingEventArgs> ProjectSaving;
+        public event EventHandler<ProjectSavedEventArgs> ProjectSaved;
+
+        public int DataSourceCount => _dataSources.Count;
+
+        public DataSourceInfo this[int index] => _dataSources[index];
+
+        public IEnumerator<DataSourceInfo> GetEnumerator() => _dataSources.GetEnumerator();
+
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        /// <summary>The project file of a project with this name in the projects folder.</summary>
+        public string GetFullProjectFileName(string projectName)
         {
-            var table = new DataTable("DataSets");
+            return Path.Combine(Paths.Projects, projectName + ProjectFileExtension);
+        }
+
+        /// <summary>The data folder of a project with this name under the application's data folder.</summary>
+        public string GetFullProjectDirectoryName(string projectName)
+        {
+            return Path.Combine(ApplicationSettings.DataPath, projectName);
+        }
+
+        /// <summary>Adds an imported source at the end; the project then counts as changed.</summary>
+        public void AddDataSource(DataSourceInfo dataSourceInfo)
+        {
+            dataSourceInfo.DataSourceIndex = _dataSources.Count;
+            _dataSources.Add(dataSourceInfo);
+            IsSaved = false;
+            DataSourceAdded?.Invoke(this, new DataSourceAddedEventArgs(dataSourceInfo));
+            DataSourceListChanged?.Invoke(this, EventArgs.Empty);
+            OnProjectChanged?.Invoke();
+        }
+
+        /// <summary>Whether every source has been transformed since it was imported.</summary>
+        public bool IsProcessed()
+        {
+            return _dataSources.Count > 0 && _dataSources.All(s => s.IsProcessed());
+        }
+
+        /// <summary>
+        /// Writes the project file (the sources' tables are flushed first). On failure LastError
+        /// tells why and IsSaved stays false.
+        /// </summary>
+        public void Save(string fileName, bool disableSourcesMonitoring = false)
+        {
+            ProjectSaving?.Invoke(this, new ProjectSavingEventArgs(fileName));
+            var saved = false;
+            try
+            {
+                foreach (var source in _dataSources)
+                    source.InputTable?.SaveHeaderFile();
+                ProjectSpecHelper.Write(ToSpec(), fileName);
+                FullProjectFileName = fileName;
+                ProjectName = Path.GetFileNameWithoutExtension(fileName);
+                IsSaved = saved = true;
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                LastError = ex.Message;
+                Log.Error(ex);
+            }
+            ProjectSaved?.Invoke(this, new ProjectSavedEventArgs(fileName, saved));
+        }
+
+        /// <summary>The project as its file describes it.</summary>
+        internal ProjectSpec ToSpec()
+        {
+            var spec = new ProjectSpec { Description = Description };
+            foreach (var source in _dataSources)
+                spec.DataSource.DataSources.Add(new DataSourceSpec
+                {
+                    Name = source.Name,
+                    Alias = source.Alias,
+                    Configuration = SpecificationHelper.BuildReaderConfigurationSpec(source.Reader?.GetConfiguration()),
+                    ImportedDataFilesPath = source.InputTable?.FilesPath,
+                    ImportedDataFileNameBase = source.InputTable?.FileNameBase,
+                    ImportedSuccessfully = source.ImportedSuccessfully
+                });
+            spec.FinalExportSettings.DataSetsToInclude = FinalExportSettings.DataSetsToInclude.ToList();
+            spec.RunProject.ExportConfiguration = SpecificationHelper.BuildReaderConfigurationSpec(RunProjectSettings.ExportConfiguration);
+            spec.RunProject.UseExport = RunProjectSettings.UseExport;
+            spec.RunProject.UseProfiling = RunProjectSettings.UseProfiling;
+            spec.RunProject.UseEmail = RunProjectSettings.UseEmailNotification;
+            return spec;
+        }
+
+        public bool Load(string fileName, bool loadResults)
+        {
+            return Load(fileName, loadResults, false);
+        }
+
+        /// <summary>
+        /// Opens a project file: its settings and its sources with their imported tables (with
+        /// reloadSources, each source is imported again from its reader). loadResults also opens
+        /// the saved match results. False, with LastError, when the file or a table cannot be
+        /// read.
+        /// </summary>
+        public bool Load(string fileName, bool loadResults, bool reloadSources)
+        {
+            return LoadSimple(fileName, loadResults, reloadSources, null);
+        }
+
+        /// <summary>Load without reimporting the sources.</summary>
+        public bool LoadInfoSimple(string fileName, bool loadResults)
+        {
+            return LoadSimple(fileName, loadResults, false, null);
+        }
+
+        /// <summary>As Load, telling each step to status as it goes.</summary>
+        public bool LoadSimple(string fileName, bool loadResults, bool reloadSources, Action<string> status)
+        {
+            ProjectSpec spec;
+            try
+            {
+                spec = ProjectSpecHelper.Read(fileName);
+            }
+            catch (Exception ex) when (ex is IOException || ex is InvalidOperationException || ex is UnauthorizedAccessException)
+            {
+                LastError = "The project file '" + fileName + "' cannot be read: " + (ex.InnerException ?? ex).Message;
+                return false;
+            }
+
+            FullProjectFileName = fileName;
+            ProjectName = Path.GetFileNameWithoutExtension(fileName);
+            Description = spec.Description;
+            FinalExportSettings = new FinalExportSettings { DataSetsToInclude = spec.FinalExportSettings.DataSetsToInclude.ToArray() };
+            RunProjectSettings = new RunProjectSettings
+            {
+                ExportConfiguration = SpecificationHelper.BuildReaderConfiguration(spec.RunProject.ExportConfiguration, out _),
+                UseExport = spec.RunProject.UseExport,
+                UseProfiling = spec.RunProject.UseProfiling,
+                UseEmailNotification = spec.RunProject.UseEmail
+            };
+
+            foreach (var sourceSpec in spec.DataSource.DataSources)
+            {
+                status?.Invoke("Loading data source '" + sourceSpec.Name + "'...");
+                var configuration = SpecificationHelper.BuildReaderConfiguration(sourceSpec.Configuration, out _);
+                var reader = IReaderHelper.CreateReader(configuration, out var error);
+                if (!OnDriveTableHelper.Exists(sourceSpec.ImportedDataFilesPath, sourceSpec.ImportedDataFileNameBase))
+                {
+                    reader?.Dispose();
+                    LastError = "The imported table of the data source '" + sourceSpec.Name + "' is missing";
+                    return false;
+                }
+                var table = new OnDriveTable(sourceSpec.ImportedDataFilesPath, sourceSpec.ImportedDataFileNameBase) { Name = sourceSpec.Name };
+                var source = new DataSourceInfo(reader, table, AddressVerificationSettings)
+                {
+                    Alias = sourceSpec.Alias,
+                    ImportedSuccessfully = sourceSpec.ImportedSuccessfully
+                };
+                AddDataSource(source);
+                if (reloadSources)
+                {
+                    status?.Invoke("Refreshing data source '" + sourceSpec.Name + "'...");
+                    if (reader == null || !source.Refresh(source.DataPath, UncompleteDataPath, out error))
+                    {
+                        LastError = "The data source '" + sourceSpec.Name + "' cannot be refreshed: " + error;
+                        return false;
+                    }
+                }
+            }
+            IsSaved = true;
+            status?.Invoke("Project '" + ProjectName + "' loaded.");
+            return true;
+        }
+
+        /// <summary>
+        /// The sources a project file names, with whether each is imported and whether its file
+        /// is there. Throws when the file is not a project file.
+        /// </summary>
+        public ProjectInputConfigurations GetDatasourceRederConfigurations(string fileName)
+        {
+            ProjectSpec spec;
+            try
+            {
+                spec = ProjectSpecHelper.Read(fileName);
+            }
+            catch (InvalidOperationException ex) when (ex.InnerException is System.Xml.XmlException)
+            {
+                throw ex.InnerException;
+            }
+            return new ProjectInputConfigurations(spec.DataSource.DataSources.Select(s => new ProjectInputConfiguration(
+                SpecificationHelper.BuildReaderConfiguration(s.Configuration, out _),
+                OnDriveTableHelper.Exists(s.ImportedDataFilesPath, s.ImportedDataFileNameBase))));
+        }
+
+        /// <summary>
+        /// Copies the project's data folder to a new one and reopens the sources' tables from
+        /// there; with removeSource the old tables' files are deleted once the copy is complete.
+        /// The copy stops with OperationCanceledException, leaving the old folder as it was, when
+        /// the operation is cancelled; onMinSpaceReached is called when the target drive is
+        /// nearly full.
+        /// </summary>
+        public void MoveOrCopyTo(string oldDataPath, string newDataPath, bool removeSource,
+            DataEvents.ProgressDelegate onProgress, DataEvents.MinSpaceReachedDelegate onMinSpaceReached)
+        {
+            var oldFolder = Path.GetFullPath(oldDataPath).TrimEnd(Path.DirectorySeparatorChar);
+            var files = Directory.Exists(oldFolder) ? Directory.GetFiles(oldFolder, "*", SearchOption.AllDirectories) : new string[0];
+            Directory.CreateDirectory(newDataPath);
+            foreach (var source in _dataSources)
+                source.InputTable?.Flush();
+            for (var i = 0; i < files.Length; i++)
+            {
+                DataEvents.CancellationToken.ThrowIfCancellationRequested();
+                if (!gardelio.ApplicationSettings.DriveSpaceHelper.IsMinSpaceOnDriveFree(newDataPath, out _, out _))
+                    onMinSpaceReached?.Invoke(newDataPath);
+                var target = Path.Combine(newDataPath, files[i].Substring(oldFolder.Length + 1));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(files[i], target, true);
+                onProgress?.Invoke(i + 1, "Copying project data...", "files", string.Empty, files.Length);
+            }
+
+            foreach (var source in _dataSources.Where(s => s.InputTable != null &&
+                                                          Path.GetFullPath(s.InputTable.FilesPath).TrimEnd(Path.DirectorySeparatorChar) == oldFolder))
+            {
+                var old = source.InputTable;
+                source.InputTable = new OnDriveTable(newDataPath, old.FileNameBase) { Name = old.Name };
+                old.ToDeleteFilesAfterClosing = removeSource;
+                old.Dispose();
+            }
+            IsSaved = false;
+        }
+
+        /// <summary>
+        /// Puts back the project file that opening from a backup replaced (kept beside it with the
+        /// extension "backup"); nothing happens when there is none.
+        /// </summary>
+        public static void RestoreFromBackup(string fullProjectFileName)
+        {
+            var original = Path.ChangeExtension(fullProjectFileName, "backup");
+            if (!File.Exists(original))
+                return;
+            File.Copy(original, fullProjectFileName, true);
+            File.Delete(original);
+        }
+
+        /// <summary>The table a project's data sources are saved in: one row per source, holding its reader configuration.</summary>
+        public static System.Data.DataTable CreateDataSetsTable()
+        {
+            var table = new System.Data.DataTable("DataSets");
             ReaderConfiguration.AddColumns(table);
             return table;
         }
 
         public void Dispose()
         {
+            foreach (var source in _dataSources)
+                source.Dispose();
+            _dataSources.Clear();
         }
     }
 }

@@ -13,11 +13,6 @@ namespace gardelio.ProcessingEngine.Tasks
     public class ImportMultipleSourcesTask : BaseTask<ImportMultipleSourcesTaskData>
     {
         private readonly TaskWorkResult _taskResult;
-        /// <summary>
-        /// Last cumulative count reported by the copy; it is never reset between sources, so with
-        /// two or more sources the first delta of each later source is negative.
-        /// </summary>
-        private int _prevItemsCount;
 
         public ImportMultipleSourcesTask()
         {
@@ -35,9 +30,6 @@ namespace gardelio.ProcessingEngine.Tasks
                 return TaskWorkResult.Empty;
             }
 
-            // Total is zero; progress arrives only as deltas from the copy callback.
-            InitProgress(0);
-
             // Tables are copied into the uncomplete path first and moved to the commit path only
             // after the copy succeeds, so a failed copy never leaves a partial table among
             // committed sources.
@@ -47,20 +39,37 @@ namespace gardelio.ProcessingEngine.Tasks
             IOHelper.CreateDirectoryIfNotExist(commitPath);
             IOHelper.CreateDirectoryIfNotExist(tempPath);
 
+            // Fresh shared token so a cancel from an earlier run does not abort this import at
+            // once.
+            DataEvents.CreateNewCancelationToken();
+
             int sourcesCount = data.SourceConfigurations.Count;
             for (int i = 0; i < sourcesCount; i++)
             {
                 ReaderConfiguration readerConfig = data.SourceConfigurations[i];
 
-                // The reader's error message is never checked; a failed CreateReader can leave
-                // reader null and ReadTable would then throw.
+                // A source whose reader cannot be made or read gets an entry with the error.
                 string outErrorMessage = string.Empty;
 
                 //3.Get reader
             	IReader reader = IReaderHelper.CreateReader(readerConfig, out outErrorMessage);
 
 				//4.Read schema to get record count number
-				reader.ReadTable(readerConfig, false);
+				try
+				{
+					reader?.ReadTable(readerConfig, false);
+				}
+				catch (Exception ex)
+				{
+					outErrorMessage = ex.Message;
+					reader.Disconnect();
+					reader = null;
+				}
+				if (reader == null)
+				{
+					data.SourcesOrErrors.Add(new DataSourceInfoOrError { Error = outErrorMessage });
+					continue;
+				}
 
                 //5.Copy to temp location
                 //5a.Subscribe for events
@@ -115,11 +124,13 @@ namespace gardelio.ProcessingEngine.Tasks
 
         private void OnTableCopyProgress(double progresscount, string message, string unit, string unitspersec, long totalcount)
         {
-            // The copy reports a running total, so the delta since the last call is what advances
-            // progress: 500 then 1200 steps by 500 then 700.
-            int itemsDifference = (int)progresscount - _prevItemsCount;
-            _prevItemsCount = (int)progresscount;
-            DoProgressStep(itemsDifference);
+            // The copy's total is not known until it ends, so each report of it shows a marquee.
+            ReportProgress(MarqueeProgress);
+            // Cancellation is forwarded to the shared token that the copy observes.
+            if (CancelationPending)
+            {
+                DataEvents.TokenSource.Cancel();
+            }
         }
     }
 }

@@ -1,0 +1,85 @@
+using System.Collections.Generic;
+using System.Xml.Serialization;
+using VelviNex.Project.Descriptors.RunProject;
+
+namespace VelviNex.Project.Descriptors
+{
+    /// <summary>
+    /// The project file (.dmeproj): an XML document of this class, written by ProjectInfo.Save and
+    /// read by ProjectInfo.Load and ProjectSpecHelper.LoadProject.
+    /// </summary>
+    [XmlRoot("Project")]
+    public class ProjectSpec
+    {
+        public string Description { get; set; }
+
+        public DataSourcesSpec DataSource { get; set; } = new DataSourcesSpec();
+
+        public FinalExportSettingsSpec FinalExportSettings { get; set; } = new FinalExportSettingsSpec();
+
+        public RunProjectSpec RunProject { get; set; } = new RunProjectSpec();
+    }
+
+    public class FinalExportSettingsSpec
+    {
+        /// <summary>Which data sets the final export includes, one flag per data source.</summary>
+        [XmlArrayItem("Include")]
+        public List<bool> DataSetsToInclude { get; set; } = new List<bool>();
+    }
+
+    public class DataSourcesSpec
+    {
+        [XmlArrayItem("DataSource")]
+        public List<DataSourceSpec> DataSources { get; set; } = new List<DataSourceSpec>();
+    }
+
+    /// <summary>One data source: how to read it again and where its imported table is.</summary>
+    public class DataSourceSpec
+    {
+        /// <summary>The name of the imported table.</summary>
+        public string Name { get; set; }
+
+        public string Alias { get; set; }
+
+        public ReaderConfigurationSpec Configuration { get; set; }
+
+        /// <summary>The folder that holds the imported table.</summary>
+        public string ImportedDataFilesPath { get; set; }
+
+        /// <summary>The file name base of the imported table.</summary>
+        public string ImportedDataFileNameBase { get; set; }
+
+        public bool ImportedSuccessfully { get; set; }
+    }
+
+    /// <summary>A reader configuration as the project file keeps it, with its columns.</summary>
+    public class ReaderConfigurationSpec
+    {
+        public string DataSourceTypeDescription { get; set; }
+        public string FileName { get; set; }
+        public string TableName { get; set; }
+        public string SchemaName { get; set; }
+        public string SelectCmd { get; set; }
+        public string ConfigurationString { get; set; }
+        public string TableAlias { get; set; }
+        public string OriginalTableName { get; set; }
+        public string UntemplatedFileName { get; set; }
+        public string UntemplatedTableName { get; set; }
+
+        [XmlArrayItem("Field")]
+        public List<FieldSpec> Fields { get; set; } = new List<FieldSpec>();
+    }
+
+    /// <summary>A column of a source: its name, the alias it is imported under and whether it is imported.</summary>
+    public class FieldSpec
+    {
+        [XmlAttribute]
+        public string Name { get; set; }
+
+        [XmlAttribute]
+        public string Alias { get; set; }
+
+        [XmlAttribute]
+        public bool Included { get; set; } = true;
+    }
+}

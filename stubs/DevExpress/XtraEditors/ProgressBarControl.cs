@@ -1,0 +1,153 @@
+// Stand-in for the DevExpress WinForms suite (not served by any registry): the progress bars are
+// WinForms progress bars from 0 to 100; the determinate one draws its title (the value, formatted by
+// its properties and its CustomDisplayText handlers) over the bar, the marquee one its running block.
+using System;
+using System.Drawing;
+using System.Globalization;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors
+{
+    public class ProgressBarControl : ProgressBar
+    {
+        private const int WM_PAINT = 0x000F;
+        private object _editValue;
+
+        public ProgressBarControl()
+        {
+            Minimum = 0;
+            Maximum = 100;
+        }
+
+        public RepositoryItemProgressBar Properties { get; } = new RepositoryItemProgressBar();
+
+        /// <summary>The font of the title, when no font of its own is set.</summary>
+        public StyleController StyleController { get; set; }
+
+        /// <summary>Kept; the stand-in shows no progress on the task bar.</summary>
+        public bool ShowProgressInTaskBar { get; set; }
+
+        /// <summary>Raised before the title is drawn; a handler may change the text.</summary>
+        public event CustomDisplayTextEventHandler CustomDisplayText;
+
+        /// <summary>The bar's position, 0 to 100; a value out of that range is taken as the nearest end.</summary>
+        public int Position
+        {
+            get => Value;
+            set
+            {
+                value = Math.Max(Minimum, Math.Min(Maximum, value));
+                _editValue = value;
+                if (Value != value)
+                    Value = value;
+                Invalidate();
+            }
+        }
+
+        /// <summary>The value shown: a number that sets Position (rounded down); the title shows the number as given.</summary>
+        public object EditValue
+        {
+            get => _editValue ?? Position;
+            set
+            {
+                var number = value == null || value is DBNull ? 0 : Convert.ToDouble(value, CultureInfo.InvariantCulture);
+                Position = double.IsNaN(number) ? Minimum : (int)Math.Max(Minimum, Math.Min(Maximum, number));
+                _editValue = value;
+            }
+        }
+
+        /// <summary>The title: EditValue by the display format, or else the position as a percentage, as CustomDisplayText leaves it.</summary>
+        internal string DisplayText
+        {
+            get
+            {
+                var text = Properties.DisplayFormat.Format(EditValue) ?? Position.ToString(CultureInfo.CurrentCulture) + "%";
+                if (CustomDisplayText == null)
+                    return text;
+                var args = new CustomDisplayTextEventArgs(EditValue, text);
+                CustomDisplayText(this, args);
+                return args.DisplayText;
+            }
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == WM_PAINT && Properties.ShowTitle && IsHandleCreated && Width > 0 && Height > 0)
+            {
+                using (var graphics = CreateGraphics())
+                {
+                    var font = StyleController != null && StyleController.Appearance.IsFontSet ? StyleController.Appearance.GetFont(Font) : Font;
+                    TextRenderer.DrawText(graphics, DisplayText, font, ClientRectangle, SystemColors.ControlText,
+                        TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// A bar whose block runs to and fro while it is shown. The stand-in draws the block itself
+    /// over an empty bar, so it runs on every runtime.
+    /// </summary>
+    public class MarqueeProgressBarControl : ProgressBar
+    {
+        private const int WM_PAINT = 0x000F;
+        private readonly Timer _timer = new Timer { Interval = 50 };
+        private int _offset;
+        private int _direction = 1;
+
+        public MarqueeProgressBarControl()
+        {
+            Minimum = 0;
+            Maximum = 100;
+            Value = 0;
+            _timer.Tick += (sender, e) =>
+            {
+                var room = Math.Max(0, ClientSize.Width - BlockWidth - 2);
+                _offset += _direction * Math.Max(2, ClientSize.Width / 40);
+                if (_offset >= room || _offset <= 0)
+                {
+                    _offset = Math.Max(0, Math.Min(room, _offset));
+                    _direction = -_direction;
+                }
+                Invalidate();
+            };
+        }
+
+        public RepositoryItemMarqueeProgressBar Properties { get; } = new RepositoryItemMarqueeProgressBar();
+
+        private int BlockWidth => Math.Max(8, ClientSize.Width / 4);
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            _timer.Enabled = Visible;
+        }
+
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            _timer.Enabled = Visible && IsHandleCreated;
+        }
+
+        protected override void WndProc(ref Message m)
+        {
+            base.WndProc(ref m);
+            if (m.Msg == WM_PAINT && IsHandleCreated && ClientSize.Width > 4 && ClientSize.Height > 4)
+            {
+                using (var graphics = CreateGraphics())
+                using (var brush = new SolidBrush(Properties.StartColor.IsEmpty ? SystemColors.Highlight : Properties.StartColor))
+                    graphics.FillRectangle(brush, 1 + _offset, 2, BlockWidth, ClientSize.Height - 4);
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                _timer.Dispose();
+            base.Dispose(disposing);
+        }
+    }
+}
