@@ -8,6 +8,8 @@ using Parser = DmeSchedulerServer.CommandParser.CommandParser;
 
 namespace gardelio.Tests.DmeSchedulerServer
 {
+    // the agent tests serve the same pipe name
+    [Collection("Agent")]
     public class ProtocolTests
     {
         [Fact]

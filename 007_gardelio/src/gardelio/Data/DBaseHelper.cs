@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -38,7 +37,7 @@ namespace gardelio.Data
     /// </para>
     /// <para>ConfigurationString is empty: the file (its header) says everything about it.</para>
     /// </summary>
-    public class DBaseHelper : IReader
+    public class DBaseHelper : FileReader
     {
         private const int HeaderLength = 32;
         private const int DescriptorLength = 32;
@@ -62,12 +61,6 @@ namespace gardelio.Data
             [0xC8] = 1250, [0xC9] = 1251, [0xCA] = 1254, [0xCB] = 1253
         };
 
-        private string _tableName;
-        private string _schemaName;
-        private string _selectCmd;
-        private DataTable _columnsSettings;
-        private readonly Fields _fields = new Fields();
-        private readonly StringBuilder _errorLog = new StringBuilder();
         private Header _header;
         private FileStream _readStream;
         private int _recordIndex;
@@ -91,79 +84,20 @@ namespace gardelio.Data
 
         #region Properties
 
-        public string FileName { get; set; }
+        public override string TypeIdentification => nameof(SourceDb.DBF);
 
-        public string TypeIdentification => nameof(SourceDb.DBF);
-
-        /// <summary>
-        /// What the last read (or export) met: fields of a type read as plain text, values that
-        /// could not be read as their type, a file shorter than its header says, and values that
-        /// could not be written. One line each.
-        /// </summary>
-        public string ErrorLog => _errorLog.ToString();
-
-        public Fields Fields => _fields;
-
-        public int FieldCount => _fields.Count;
-
-        /// <summary>The configured table name, or the file name without its extension when none is set.</summary>
-        private string TableName => string.IsNullOrEmpty(_tableName) ? Path.GetFileNameWithoutExtension(FileName) : _tableName;
-
-        #endregion
-
-        #region Configuration
-
-        public ReaderConfiguration GetConfiguration()
-        {
-            return new ReaderConfiguration
-            {
-                DataSourceTypeDescription = TypeIdentification,
-                FileName = FileName,
-                TableName = TableName,
-                SchemaName = _schemaName,
-                SelectCmd = _selectCmd,
-                ConfigurationString = string.Empty,
-                ColumnsSettings = _fields.SaveColumnsSettings()
-            };
-        }
-
-        /// <summary>
-        /// Takes the file and table of the configuration. The fields become the ones its columns
-        /// settings name, until ReadTable reads them from the file.
-        /// </summary>
-        public void SetConfiguration(ReaderConfiguration configuration)
-        {
-            FileName = configuration.FileName;
-            _tableName = configuration.TableName;
-            _schemaName = configuration.SchemaName;
-            _selectCmd = configuration.SelectCmd;
-            _columnsSettings = configuration.ColumnsSettings;
-            _fields.Clear();
-            _fields.LoadColumnsSettings(_columnsSettings);
-        }
+        protected override string Description => "A dBase file";
 
         #endregion
 
         #region Connection
 
         /// <summary>
-        /// Opens nothing: the file is opened by ReadTable, CreateTable, TruncateTable or
-        /// InsertValues. error tells when there is no file name, or when the file is missing and
-        /// its folder is too. A missing file in an existing folder is no error here, because the
-        /// export callers connect before CreateTable makes the file; reading it then fails in
-        /// ReadTable.
-        /// </summary>
-        public void Connect(out string error)
-        {
-            error = Text.CheckFile(FileName);
-        }
-
-        /// <summary>
         /// Finishes a file being written (end-of-file mark, record count and date of the last
         /// update in the header) and closes it, and closes a file being read. Safe to call when
         /// nothing is open.
         /// </summary>
-        public void Disconnect()
+        public override void Disconnect()
         {
             _readStream?.Dispose();
             _readStream = null;
@@ -181,17 +115,6 @@ namespace gardelio.Data
             }
         }
 
-        public void Dispose()
-        {
-            Disconnect();
-        }
-
-        /// <summary>Null: a dBase file is a single table.</summary>
-        public DataTable GetTables()
-        {
-            return null;
-        }
-
         #endregion
 
         #region Reading
@@ -204,7 +127,7 @@ namespace gardelio.Data
         /// FileNotFoundException when the file is missing and InvalidDataException when it is not
         /// a dBase file.
         /// </summary>
-        public void ReadTable(ReaderConfiguration configuration, bool resetFields)
+        public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
             if (configuration != null)
                 SetConfiguration(configuration);
@@ -234,19 +157,13 @@ namespace gardelio.Data
             _current = null;
         }
 
-        /// <summary>Not supported: a dBase file cannot run a query.</summary>
-        public void ExecuteReader(string sql, bool resetFields)
-        {
-            throw new NotSupportedException("A dBase file cannot run SQL queries.");
-        }
-
         /// <summary>
         /// Moves to the next record that is not deleted; false at the end, or when ReadTable has
         /// not opened the file. The header's record count decides where the records end; a file
         /// that ends before (or holds the end-of-file mark early) ends the reading there, and is
         /// noted in ErrorLog.
         /// </summary>
-        public bool Read()
+        public override bool Read()
         {
             _current = null;
             if (_readStream == null)
@@ -276,7 +193,7 @@ namespace gardelio.Data
         /// value, and for a value that cannot be read as its type, which is also noted in ErrorLog
         /// with the record's number in the file (deleted records counted).
         /// </summary>
-        public object Value(int ordinal)
+        public override object Value(int ordinal)
         {
             var column = _header.Columns[ordinal];
             var text = _header.Encoding.GetString(_current, column.Offset, column.Length);
@@ -359,7 +276,7 @@ namespace gardelio.Data
         /// file cannot be made without its fields), and InvalidDataException when it is not a
         /// dBase file.
         /// </summary>
-        public void TruncateTable(string schemaName, string tableName)
+        public override void TruncateTable(string schemaName, string tableName)
         {
             Disconnect();
             OpenForWriting();
@@ -373,7 +290,7 @@ namespace gardelio.Data
         /// schema and table names play no part, and nothing is asked: the result is always true.
         /// Throws ArgumentException when there are no fields, or more than a record or header can hold.
         /// </summary>
-        public bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
+        public override bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
         {
             if (fields.Count == 0)
                 throw new ArgumentException("A dBase file needs at least one field.", nameof(fields));
@@ -424,7 +341,7 @@ namespace gardelio.Data
         /// missing ones are blank. Opens the existing file for appending when neither CreateTable
         /// nor TruncateTable has opened it (FileNotFoundException when it is missing).
         /// </summary>
-        public void InsertValues(string objectName, List<object> values, List<Field> fields)
+        public override void InsertValues(string objectName, List<object> values, List<Field> fields)
         {
             if (_writeStream == null)
                 OpenForWriting();

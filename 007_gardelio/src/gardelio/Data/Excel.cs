@@ -4,7 +4,6 @@ using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Text;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using NPOI.SS.Util;
@@ -23,7 +22,7 @@ namespace gardelio.Data
     /// </para>
     /// <para>ConfigurationString is empty: the file and the sheet (TableName) are all a workbook needs.</para>
     /// </summary>
-    public class Excel : IReader
+    public class Excel : FileReader
     {
         private IWorkbook _workbook;
         private bool _changed;
@@ -33,12 +32,6 @@ namespace gardelio.Data
         private IRow _currentRow;
         private ISheet _writeSheet;
         private int _writeRowIndex;
-        private string _tableName;
-        private string _schemaName;
-        private string _selectCmd;
-        private DataTable _columnsSettings;
-        private readonly Fields _fields = new Fields();
-        private readonly StringBuilder _errorLog = new StringBuilder();
 
         #region Constructors
 
@@ -61,16 +54,12 @@ namespace gardelio.Data
 
         #region Properties
 
-        public string FileName { get; set; }
+        public override string TypeIdentification => nameof(SourceDb.XLS);
 
-        public virtual string TypeIdentification => nameof(SourceDb.XLS);
+        /// <summary>The configured sheet name, as it is.</summary>
+        protected override string TableName => _tableName;
 
-        /// <summary>The error cells met in the last read, one line each with the sheet, row and column.</summary>
-        public string ErrorLog => _errorLog.ToString();
-
-        public Fields Fields => _fields;
-
-        public int FieldCount => _fields.Count;
+        protected override string Description => "An Excel workbook";
 
         #endregion
 
@@ -92,54 +81,24 @@ namespace gardelio.Data
 
         #region Configuration
 
-        public ReaderConfiguration GetConfiguration()
-        {
-            return new ReaderConfiguration
-            {
-                DataSourceTypeDescription = TypeIdentification,
-                FileName = FileName,
-                TableName = _tableName,
-                SchemaName = _schemaName,
-                SelectCmd = _selectCmd,
-                ConfigurationString = string.Empty,
-                ColumnsSettings = _fields.SaveColumnsSettings()
-            };
-        }
-
         /// <summary>
         /// Takes the file and the sheet (TableName) of the configuration; another file closes the
         /// workbook open now without writing it. The fields become the ones its columns settings
         /// name, until ReadTable reads them from the sheet.
         /// </summary>
-        public void SetConfiguration(ReaderConfiguration configuration)
+        public override void SetConfiguration(ReaderConfiguration configuration)
         {
             if (configuration.FileName != FileName)
                 Release();
-            FileName = configuration.FileName;
-            _tableName = configuration.TableName;
-            _schemaName = configuration.SchemaName;
-            _selectCmd = configuration.SelectCmd;
-            _columnsSettings = configuration.ColumnsSettings;
-            _fields.Clear();
-            _fields.LoadColumnsSettings(_columnsSettings);
+            base.SetConfiguration(configuration);
         }
 
         #endregion
 
         #region Connection
 
-        /// <summary>
-        /// Opens nothing: the workbook is read when it is first needed. error tells when there is
-        /// no file name, or when the file is missing and its folder is too (a missing file in an
-        /// existing folder is a workbook still to be exported).
-        /// </summary>
-        public void Connect(out string error)
-        {
-            error = Text.CheckFile(FileName);
-        }
-
         /// <summary>Writes the workbook to the file when a sheet was created or emptied, then lets it go.</summary>
-        public void Disconnect()
+        public override void Disconnect()
         {
             if (_workbook != null && _changed)
             {
@@ -149,11 +108,6 @@ namespace gardelio.Data
                 }
             }
             Release();
-        }
-
-        public void Dispose()
-        {
-            Disconnect();
         }
 
         /// <summary>Lets the workbook go without writing it; what was exported since the last Disconnect is lost.</summary>
@@ -169,7 +123,7 @@ namespace gardelio.Data
         }
 
         /// <summary>The sheets, in workbook order, as rows with an empty SchemaName and the sheet's TableName. Throws FileNotFoundException when the file is missing.</summary>
-        public DataTable GetTables()
+        public override DataTable GetTables()
         {
             var workbook = Workbook(false);
             var tables = new DataTable("Tables");
@@ -191,7 +145,7 @@ namespace gardelio.Data
         /// below is measured for MaxLength. With resetFields false the configuration's columns
         /// settings are applied to the columns read. Throws when the file or the sheet is missing.
         /// </summary>
-        public void ReadTable(ReaderConfiguration configuration, bool resetFields)
+        public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
             if (configuration != null)
                 SetConfiguration(configuration);
@@ -231,14 +185,8 @@ namespace gardelio.Data
             _currentRow = null;
         }
 
-        /// <summary>Not supported: a workbook cannot run a query.</summary>
-        public void ExecuteReader(string sql, bool resetFields)
-        {
-            throw new NotSupportedException("An Excel workbook cannot run SQL queries.");
-        }
-
         /// <summary>Moves to the next row that holds a value, skipping empty ones; false at the end, or when ReadTable has not opened a sheet.</summary>
-        public bool Read()
+        public override bool Read()
         {
             if (_readSheet == null)
                 return false;
@@ -253,7 +201,7 @@ namespace gardelio.Data
         }
 
         /// <summary>The cell of the current row at that column as a string (see the class comment); DBNull for a blank or missing cell, and for an error cell, which is also noted in ErrorLog.</summary>
-        public object Value(int ordinal)
+        public override object Value(int ordinal)
         {
             var cell = _currentRow.GetCell(ordinal);
             if (cell != null && ResultType(cell) == CellType.Error)
@@ -295,7 +243,7 @@ namespace gardelio.Data
         /// InsertValues then writes from the second row on. Disconnect writes the workbook. Throws
         /// ArgumentException when the workbook has no such sheet.
         /// </summary>
-        public void TruncateTable(string schemaName, string tableName)
+        public override void TruncateTable(string schemaName, string tableName)
         {
             var sheet = Workbook(false).GetSheet(SheetName(tableName));
             if (sheet == null)
@@ -319,7 +267,7 @@ namespace gardelio.Data
         /// this reader's fields. Nothing is asked; the result is always true. Disconnect writes the
         /// workbook.
         /// </summary>
-        public bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
+        public override bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
         {
             var workbook = Workbook(true);
             var sheetName = SheetName(tableName);
@@ -351,7 +299,7 @@ namespace gardelio.Data
         /// TruncateTable opened: numbers as numeric cells, dates as date cells, booleans as
         /// boolean cells, null and DBNull as no cell, and anything else as text.
         /// </summary>
-        public void InsertValues(string objectName, List<object> values, List<Field> fields)
+        public override void InsertValues(string objectName, List<object> values, List<Field> fields)
         {
             var row = _writeSheet.CreateRow(_writeRowIndex++);
             for (var i = 0; i < values.Count; i++)

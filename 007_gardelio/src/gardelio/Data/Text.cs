@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -31,7 +30,7 @@ namespace gardelio.Data
     /// A key that is missing leaves that option as it is; unknown keys are ignored.
     /// </para>
     /// </summary>
-    public class Text : IReader
+    public class Text : FileReader
     {
         private const string HeaderKey = "header";
         private const string DelimiterKey = "delimiter";
@@ -51,12 +50,6 @@ namespace gardelio.Data
         private string _comment = string.Empty;
         private string _encodingName = "utf-8";
         private bool _enclosedInQuotes = true;
-        private string _tableName;
-        private string _schemaName;
-        private string _selectCmd;
-        private DataTable _columnsSettings;
-        private readonly Fields _fields = new Fields();
-        private readonly StringBuilder _errorLog = new StringBuilder();
         private RecordReader _records;
         private List<string> _current;
         private StreamWriter _writer;
@@ -92,22 +85,12 @@ namespace gardelio.Data
 
         #region Properties
 
-        public string FileName { get; set; }
-
         /// <summary>Whether every written value is enclosed in double quotes, not only those that need them.</summary>
         public bool UseQuotation { get; set; }
 
-        public string TypeIdentification => nameof(SourceDb.CSV);
+        public override string TypeIdentification => nameof(SourceDb.CSV);
 
-        /// <summary>The records of the last read whose number of values differs from the number of columns, one line each.</summary>
-        public string ErrorLog => _errorLog.ToString();
-
-        public Fields Fields => _fields;
-
-        public int FieldCount => _fields.Count;
-
-        /// <summary>The configured table name, or the file name without its extension when none is set.</summary>
-        private string TableName => string.IsNullOrEmpty(_tableName) ? Path.GetFileNameWithoutExtension(FileName) : _tableName;
+        protected override string Description => "A delimited text file";
 
         private Encoding Encoding => Encoding.GetEncoding(_encodingName);
 
@@ -115,40 +98,24 @@ namespace gardelio.Data
 
         #region Configuration
 
-        public ReaderConfiguration GetConfiguration()
+        /// <summary>The options as ConfigurationString holds them (see the class comment).</summary>
+        protected override string GetConfigurationString()
         {
-            return new ReaderConfiguration
+            return FormatConfigurationString(new Dictionary<string, string>
             {
-                DataSourceTypeDescription = TypeIdentification,
-                FileName = FileName,
-                TableName = TableName,
-                SchemaName = _schemaName,
-                SelectCmd = _selectCmd,
-                ConfigurationString = FormatConfigurationString(new Dictionary<string, string>
-                {
-                    [HeaderKey] = _hasHeaders.ToString(),
-                    [DelimiterKey] = _delimiter,
-                    [CommentKey] = _comment,
-                    [EncodingKey] = _encodingName,
-                    [EnclosedInQuotesKey] = _enclosedInQuotes.ToString(),
-                    [UseQuotationKey] = UseQuotation.ToString()
-                }),
-                ColumnsSettings = _fields.SaveColumnsSettings()
-            };
+                [HeaderKey] = _hasHeaders.ToString(),
+                [DelimiterKey] = _delimiter,
+                [CommentKey] = _comment,
+                [EncodingKey] = _encodingName,
+                [EnclosedInQuotesKey] = _enclosedInQuotes.ToString(),
+                [UseQuotationKey] = UseQuotation.ToString()
+            });
         }
 
-        /// <summary>
-        /// Takes the file, table and options of the configuration. The fields become the ones its
-        /// columns settings name, until ReadTable reads them from the file.
-        /// </summary>
-        public void SetConfiguration(ReaderConfiguration configuration)
+        /// <summary>Takes the options a ConfigurationString holds; an option it lacks stays as it is.</summary>
+        protected override void SetConfigurationString(string configurationString)
         {
-            FileName = configuration.FileName;
-            _tableName = configuration.TableName;
-            _schemaName = configuration.SchemaName;
-            _selectCmd = configuration.SelectCmd;
-
-            var options = ParseConfigurationString(configuration.ConfigurationString);
+            var options = ParseConfigurationString(configurationString);
             if (options.TryGetValue(HeaderKey, out var value))
                 _hasHeaders = bool.Parse(value);
             if (options.TryGetValue(DelimiterKey, out value))
@@ -161,46 +128,20 @@ namespace gardelio.Data
                 _enclosedInQuotes = bool.Parse(value);
             if (options.TryGetValue(UseQuotationKey, out value))
                 UseQuotation = bool.Parse(value);
-
-            _columnsSettings = configuration.ColumnsSettings;
-            _fields.Clear();
-            _fields.LoadColumnsSettings(_columnsSettings);
         }
 
         #endregion
 
         #region Connection
 
-        /// <summary>
-        /// Opens nothing: the file is opened by ReadTable, CreateTable or TruncateTable. error
-        /// tells when there is no file name, or when the file is missing and its folder is too.
-        /// A missing file in an existing folder is no error here, because the export callers
-        /// connect before CreateTable makes the file; reading it then fails in ReadTable.
-        /// </summary>
-        public void Connect(out string error)
-        {
-            error = CheckFile(FileName);
-        }
-
         /// <summary>Writes out and closes a file being written, and closes a file being read. Safe to call when nothing is open.</summary>
-        public void Disconnect()
+        public override void Disconnect()
         {
             _records?.Dispose();
             _records = null;
             _current = null;
             _writer?.Dispose();
             _writer = null;
-        }
-
-        public void Dispose()
-        {
-            Disconnect();
-        }
-
-        /// <summary>Null: a text file is a single table.</summary>
-        public DataTable GetTables()
-        {
-            return null;
         }
 
         #endregion
@@ -213,7 +154,7 @@ namespace gardelio.Data
         /// configuration's columns settings (alias, inclusion) are applied to the columns read.
         /// Throws FileNotFoundException when the file is missing.
         /// </summary>
-        public void ReadTable(ReaderConfiguration configuration, bool resetFields)
+        public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
             if (configuration != null)
                 SetConfiguration(configuration);
@@ -261,18 +202,12 @@ namespace gardelio.Data
                 _records.ReadRecord();
         }
 
-        /// <summary>Not supported: a text file cannot run a query.</summary>
-        public void ExecuteReader(string sql, bool resetFields)
-        {
-            throw new NotSupportedException("A delimited text file cannot run SQL queries.");
-        }
-
         /// <summary>
         /// Moves to the next record; false at the end, or when ReadTable has not opened the file.
         /// A record with more or fewer values than there are columns is still returned, and noted
         /// in ErrorLog with the line it starts on.
         /// </summary>
-        public bool Read()
+        public override bool Read()
         {
             _current = _records?.ReadRecord();
             if (_current == null)
@@ -284,7 +219,7 @@ namespace gardelio.Data
         }
 
         /// <summary>The value as a string; DBNull when the record has no value at that position.</summary>
-        public object Value(int ordinal)
+        public override object Value(int ordinal)
         {
             return ordinal < _current.Count ? (object)_current[ordinal] : DBNull.Value;
         }
@@ -304,7 +239,7 @@ namespace gardelio.Data
         /// it open so InsertValues appends after it. A missing file is created empty. The schema
         /// and table names play no part: the file is the table.
         /// </summary>
-        public void TruncateTable(string schemaName, string tableName)
+        public override void TruncateTable(string schemaName, string tableName)
         {
             Disconnect();
             List<string> header = null;
@@ -325,7 +260,7 @@ namespace gardelio.Data
         /// when the file has headers. The fields become this reader's fields. The schema and table
         /// names play no part, and nothing is asked: the result is always true.
         /// </summary>
-        public bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
+        public override bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
         {
             Disconnect();
             _writer = new StreamWriter(FileName, false, Encoding);
@@ -347,7 +282,7 @@ namespace gardelio.Data
         /// yyyy-MM-dd HH:mm:ss, numbers in the invariant culture. Opens the file for appending when
         /// neither CreateTable nor TruncateTable has opened it.
         /// </summary>
-        public void InsertValues(string objectName, List<object> values, List<Field> fields)
+        public override void InsertValues(string objectName, List<object> values, List<Field> fields)
         {
             if (_writer == null)
                 _writer = new StreamWriter(FileName, true, Encoding);
@@ -417,19 +352,6 @@ namespace gardelio.Data
         internal static string FormatConfigurationString(IEnumerable<KeyValuePair<string, string>> options)
         {
             return string.Join(";", options.Select(o => o.Key + "=" + Uri.EscapeDataString(o.Value ?? string.Empty)));
-        }
-
-        /// <summary>
-        /// What Connect of a file reader reports: no file name, or a file that is missing in a
-        /// folder that is missing too. Empty when the file exists or can be created.
-        /// </summary>
-        internal static string CheckFile(string fileName)
-        {
-            if (string.IsNullOrEmpty(fileName))
-                return "No file name is set.";
-            if (!File.Exists(fileName) && !Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(fileName))))
-                return "The file '" + fileName + "' was not found, nor its folder.";
-            return string.Empty;
         }
 
         #endregion

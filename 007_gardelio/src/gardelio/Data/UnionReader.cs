@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -18,16 +17,12 @@ namespace gardelio.Data
     /// file keys reads only its FileName.
     /// </para>
     /// </summary>
-    public class UnionReader : IReader
+    public class UnionReader : FileReader
     {
         private const string FileKey = "file";
 
         private readonly List<Text> _readers = new List<Text>();
-        private readonly Fields _fields = new Fields();
-        private readonly StringBuilder _errorLog = new StringBuilder();
         private int _currentIndex;
-        private string _tableName;
-        private DataTable _columnsSettings;
 
         /// <summary>
         /// Appends a file to the union, with the file name and options of the given reader. Only
@@ -41,7 +36,7 @@ namespace gardelio.Data
         }
 
         /// <summary>The first file of the union; setting it replaces the first file, or adds it when there is none.</summary>
-        public string FileName
+        public override string FileName
         {
             get => _readers.Count > 0 ? _readers[0].FileName : null;
             set
@@ -53,10 +48,10 @@ namespace gardelio.Data
             }
         }
 
-        public string TypeIdentification => nameof(SourceDb.CSV);
+        public override string TypeIdentification => nameof(SourceDb.CSV);
 
         /// <summary>Files whose number of columns differs from the first file's, and what each file's reader noted in the last read, under the file's name.</summary>
-        public string ErrorLog
+        public override string ErrorLog
         {
             get
             {
@@ -67,12 +62,10 @@ namespace gardelio.Data
             }
         }
 
-        public Fields Fields => _fields;
-
-        public int FieldCount => _fields.Count;
+        protected override string Description => "A union of files";
 
         /// <summary>The first reader's configuration, with every file in ConfigurationString and this union's table name and columns settings.</summary>
-        public ReaderConfiguration GetConfiguration()
+        public override ReaderConfiguration GetConfiguration()
         {
             var configuration = _readers.Count > 0 ? _readers[0].GetConfiguration() : new Text().GetConfiguration();
             var options = Text.ParseConfigurationString(configuration.ConfigurationString).ToList();
@@ -85,7 +78,7 @@ namespace gardelio.Data
         }
 
         /// <summary>Replaces the files by those the configuration names, all with its options.</summary>
-        public void SetConfiguration(ReaderConfiguration configuration)
+        public override void SetConfiguration(ReaderConfiguration configuration)
         {
             Disconnect();
             var options = Text.ParseConfigurationString(configuration.ConfigurationString);
@@ -114,28 +107,17 @@ namespace gardelio.Data
         }
 
         /// <summary>Reports every file that is missing, one line each; empty when all are there.</summary>
-        public void Connect(out string error)
+        public override void Connect(out string error)
         {
             error = string.Join(Environment.NewLine, _readers.Where(r => !File.Exists(r.FileName))
                 .Select(r => "The file '" + r.FileName + "' was not found."));
         }
 
         /// <summary>Closes every file.</summary>
-        public void Disconnect()
+        public override void Disconnect()
         {
             foreach (var reader in _readers)
                 reader.Disconnect();
-        }
-
-        public void Dispose()
-        {
-            Disconnect();
-        }
-
-        /// <summary>Null: the union is a single table.</summary>
-        public DataTable GetTables()
-        {
-            return null;
         }
 
         /// <summary>
@@ -144,7 +126,7 @@ namespace gardelio.Data
         /// the configuration's columns settings are applied to them. Throws FileNotFoundException
         /// when a file is missing.
         /// </summary>
-        public void ReadTable(ReaderConfiguration configuration, bool resetFields)
+        public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
             if (configuration != null)
                 SetConfiguration(configuration);
@@ -177,13 +159,13 @@ namespace gardelio.Data
         }
 
         /// <summary>Not supported: text files cannot run a query.</summary>
-        public void ExecuteReader(string sql, bool resetFields)
+        public override void ExecuteReader(string sql, bool resetFields)
         {
             throw new NotSupportedException("Delimited text files cannot run SQL queries.");
         }
 
         /// <summary>Moves to the next row, going on to the next file at the end of one (and closing that one); false after the last file.</summary>
-        public bool Read()
+        public override bool Read()
         {
             while (_currentIndex < _readers.Count)
             {
@@ -196,27 +178,9 @@ namespace gardelio.Data
         }
 
         /// <summary>The value of the current row's file at that column; DBNull when that row has no such column.</summary>
-        public object Value(int ordinal)
+        public override object Value(int ordinal)
         {
             return _readers[_currentIndex].Value(ordinal);
-        }
-
-        /// <summary>Not supported: the union only reads.</summary>
-        public void TruncateTable(string schemaName, string tableName)
-        {
-            throw new NotSupportedException("A union of files cannot be written to.");
-        }
-
-        /// <summary>Not supported: the union only reads.</summary>
-        public bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
-        {
-            throw new NotSupportedException("A union of files cannot be written to.");
-        }
-
-        /// <summary>Not supported: the union only reads.</summary>
-        public void InsertValues(string objectName, List<object> values, List<Field> fields)
-        {
-            throw new NotSupportedException("A union of files cannot be written to.");
         }
     }
 }

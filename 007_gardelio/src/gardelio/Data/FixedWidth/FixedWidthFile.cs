@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -25,7 +24,7 @@ namespace gardelio.Data.FixedWidth
     /// values escaped as in Text's ConfigurationString.
     /// </para>
     /// </summary>
-    public class FixedWidthFile : IReader, IDisposable
+    public class FixedWidthFile : FileReader, IDisposable
     {
         private const string LayoutSection = "[Layout]";
         private const string FirstLineContainsFieldNamesKey = "FirstLineContainsFieldNames";
@@ -43,12 +42,6 @@ namespace gardelio.Data.FixedWidth
         private string _currentLine;
         private int _recordNumber;
         private StreamWriter _writer;
-        private string _tableName;
-        private string _schemaName;
-        private string _selectCmd;
-        private DataTable _columnsSettings;
-        private readonly Fields _fields = new Fields();
-        private readonly StringBuilder _errorLog = new StringBuilder();
 
         #region Constructors
 
@@ -96,8 +89,6 @@ namespace gardelio.Data.FixedWidth
 
         #region Properties
 
-        public string FileName { get; set; }
-
         /// <summary>Whether the first line after the ignored ones holds the field names (it is then skipped when reading, and written when exporting).</summary>
         public bool FirstLineContainsFieldNames { get; set; }
 
@@ -117,17 +108,9 @@ namespace gardelio.Data.FixedWidth
         /// <summary>The layout the file is read and written with.</summary>
         public FixedWidthFields FixedWidthFields => _fixedWidthFields;
 
-        public string TypeIdentification => nameof(SourceDb.FIXED);
+        public override string TypeIdentification => nameof(SourceDb.FIXED);
 
-        /// <summary>The values of the last read that could not be read as their field's type, one line each.</summary>
-        public string ErrorLog => _errorLog.ToString();
-
-        public Fields Fields => _fields;
-
-        public int FieldCount => _fields.Count;
-
-        /// <summary>The configured table name, or the file name without its extension when none is set.</summary>
-        private string TableName => string.IsNullOrEmpty(_tableName) ? Path.GetFileNameWithoutExtension(FileName) : _tableName;
+        protected override string Description => "A fixed-width text file";
 
         #endregion
 
@@ -253,54 +236,24 @@ namespace gardelio.Data.FixedWidth
 
         #region Configuration
 
-        public ReaderConfiguration GetConfiguration()
+        /// <summary>The layout as ConfigurationString holds it (see the class comment).</summary>
+        protected override string GetConfigurationString()
         {
-            return new ReaderConfiguration
-            {
-                DataSourceTypeDescription = TypeIdentification,
-                FileName = FileName,
-                TableName = TableName,
-                SchemaName = _schemaName,
-                SelectCmd = _selectCmd,
-                ConfigurationString = Text.FormatConfigurationString(LayoutPairs()),
-                ColumnsSettings = _fields.SaveColumnsSettings()
-            };
+            return Text.FormatConfigurationString(LayoutPairs());
         }
 
-        /// <summary>
-        /// Takes the file and table of the configuration and the layout its ConfigurationString
-        /// holds (settings it lacks stay as they are). The fields become the ones its columns
-        /// settings name, until ReadTable takes them from the layout.
-        /// </summary>
-        public void SetConfiguration(ReaderConfiguration configuration)
+        /// <summary>Takes the layout a ConfigurationString holds; settings it lacks stay as they are.</summary>
+        protected override void SetConfigurationString(string configurationString)
         {
-            FileName = configuration.FileName;
-            _tableName = configuration.TableName;
-            _schemaName = configuration.SchemaName;
-            _selectCmd = configuration.SelectCmd;
-            ApplyLayout(Text.ParseConfigurationString(configuration.ConfigurationString));
-            _columnsSettings = configuration.ColumnsSettings;
-            _fields.Clear();
-            _fields.LoadColumnsSettings(_columnsSettings);
+            ApplyLayout(Text.ParseConfigurationString(configurationString));
         }
 
         #endregion
 
         #region Connection
 
-        /// <summary>
-        /// Opens nothing: the file is opened by ReadTable, CreateTable or TruncateTable. error
-        /// tells when there is no file name, or when the file is missing and its folder is too.
-        /// A missing file in an existing folder is no error here, because the export callers
-        /// connect before CreateTable makes the file; reading it then fails in ReadTable.
-        /// </summary>
-        public void Connect(out string error)
-        {
-            error = Text.CheckFile(FileName);
-        }
-
         /// <summary>Writes out and closes a file being written, and closes the file being read or previewed. Safe to call when nothing is open.</summary>
-        public void Disconnect()
+        public override void Disconnect()
         {
             _lineReader?.Dispose();
             _lineReader = null;
@@ -309,17 +262,6 @@ namespace gardelio.Data.FixedWidth
             _currentLine = null;
             _writer?.Dispose();
             _writer = null;
-        }
-
-        public void Dispose()
-        {
-            Disconnect();
-        }
-
-        /// <summary>Null: a fixed-width file is a single table.</summary>
-        public DataTable GetTables()
-        {
-            return null;
         }
 
         #endregion
@@ -350,7 +292,7 @@ namespace gardelio.Data.FixedWidth
         /// columns settings (alias, inclusion) are applied to them. Throws FileNotFoundException
         /// when the file is missing.
         /// </summary>
-        public void ReadTable(ReaderConfiguration configuration, bool resetFields)
+        public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
             if (configuration != null)
                 SetConfiguration(configuration);
@@ -374,14 +316,8 @@ namespace gardelio.Data.FixedWidth
             _dataLines = DataLines().GetEnumerator();
         }
 
-        /// <summary>Not supported: a text file cannot run a query.</summary>
-        public void ExecuteReader(string sql, bool resetFields)
-        {
-            throw new NotSupportedException("A fixed-width text file cannot run SQL queries.");
-        }
-
         /// <summary>Moves to the next record; false at the end, or when ReadTable has not opened the file.</summary>
-        public bool Read()
+        public override bool Read()
         {
             if (_dataLines == null || !_dataLines.MoveNext())
             {
@@ -399,7 +335,7 @@ namespace gardelio.Data.FixedWidth
         /// short to reach it. Another type gives DBNull for empty text, and DBNull for text that
         /// is not of that type, which is also noted in ErrorLog.
         /// </summary>
-        public object Value(int ordinal)
+        public override object Value(int ordinal)
         {
             var field = _fixedWidthFields[ordinal];
             var text = FieldText(_currentLine, ordinal);
@@ -460,7 +396,7 @@ namespace gardelio.Data.FixedWidth
         /// the records after them, and leaves the file open so InsertValues appends. A missing file
         /// is created empty. The schema and table names play no part: the file is the table.
         /// </summary>
-        public void TruncateTable(string schemaName, string tableName)
+        public override void TruncateTable(string schemaName, string tableName)
         {
             Disconnect();
             var kept = new List<string>();
@@ -487,7 +423,7 @@ namespace gardelio.Data.FixedWidth
         /// stays as set. The fields become this reader's fields. Nothing is asked; the result is
         /// always true. Callers save the layout with SaveHeader.
         /// </summary>
-        public bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
+        public override bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
         {
             Disconnect();
             _fixedWidthFields.Clear();
@@ -524,7 +460,7 @@ namespace gardelio.Data.FixedWidth
         /// turned into spaces, padded with spaces to its field's width and cut to it when longer.
         /// Opens the file for appending when neither CreateTable nor TruncateTable has opened it.
         /// </summary>
-        public void InsertValues(string objectName, List<object> values, List<Field> fields)
+        public override void InsertValues(string objectName, List<object> values, List<Field> fields)
         {
             if (_writer == null)
                 _writer = new StreamWriter(FileName, true, Encoding.UTF8);

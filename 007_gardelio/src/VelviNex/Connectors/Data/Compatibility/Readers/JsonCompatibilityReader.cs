@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -36,17 +35,11 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
     /// ConfigurationString; empty means no path.
     /// </para>
     /// </summary>
-    public class JsonCompatibilityReader : IReader
+    public class JsonCompatibilityReader : FileReader
     {
         private const string JsonPathKey = "jsonPath";
 
         private string _jsonPath = string.Empty;
-        private string _tableName;
-        private string _schemaName;
-        private string _selectCmd;
-        private DataTable _columnsSettings;
-        private readonly Fields _fields = new Fields();
-        private readonly StringBuilder _errorLog = new StringBuilder();
         private readonly List<string> _properties = new List<string>();
         private readonly List<Type> _types = new List<Type>();
         private List<JObject> _records;
@@ -59,22 +52,12 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
 
         #region Properties
 
-        public string FileName { get; set; }
+        public override string TypeIdentification => nameof(SourceDb.JSON);
 
-        public string TypeIdentification => nameof(SourceDb.JSON);
-
-        /// <summary>The items of the last read that are not objects and were skipped, one line each.</summary>
-        public string ErrorLog => _errorLog.ToString();
-
-        public Fields Fields => _fields;
-
-        public int FieldCount => _fields.Count;
-
-        /// <summary>The configured table name, or the file name without its extension when none is set.</summary>
-        private string TableName => string.IsNullOrEmpty(_tableName) ? Path.GetFileNameWithoutExtension(LocalPath) : _tableName;
+        protected override string Description => "A JSON file";
 
         /// <summary>The local path FileName names: the path of a file: URI, or FileName itself.</summary>
-        private string LocalPath
+        protected override string LocalPath
         {
             get
             {
@@ -89,71 +72,31 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
 
         #region Configuration
 
-        public ReaderConfiguration GetConfiguration()
+        /// <summary>The JSON path as ConfigurationString holds it (see the class comment).</summary>
+        protected override string GetConfigurationString()
         {
-            return new ReaderConfiguration
+            return Text.FormatConfigurationString(new Dictionary<string, string>
             {
-                DataSourceTypeDescription = TypeIdentification,
-                FileName = FileName,
-                TableName = TableName,
-                SchemaName = _schemaName,
-                SelectCmd = _selectCmd,
-                ConfigurationString = Text.FormatConfigurationString(new Dictionary<string, string>
-                {
-                    [JsonPathKey] = _jsonPath
-                }),
-                ColumnsSettings = _fields.SaveColumnsSettings()
-            };
+                [JsonPathKey] = _jsonPath
+            });
         }
 
-        /// <summary>
-        /// Takes the file, table and JSON path of the configuration (a configuration without the
-        /// path key leaves the path as it is). The fields become the ones its columns settings
-        /// name, until ReadTable reads them from the file.
-        /// </summary>
-        public void SetConfiguration(ReaderConfiguration configuration)
+        /// <summary>Takes the JSON path a ConfigurationString holds; one without the path key leaves the path as it is.</summary>
+        protected override void SetConfigurationString(string configurationString)
         {
-            FileName = configuration.FileName;
-            _tableName = configuration.TableName;
-            _schemaName = configuration.SchemaName;
-            _selectCmd = configuration.SelectCmd;
-            if (Text.ParseConfigurationString(configuration.ConfigurationString).TryGetValue(JsonPathKey, out var jsonPath))
+            if (Text.ParseConfigurationString(configurationString).TryGetValue(JsonPathKey, out var jsonPath))
                 _jsonPath = jsonPath.Trim();
-            _columnsSettings = configuration.ColumnsSettings;
-            _fields.Clear();
-            _fields.LoadColumnsSettings(_columnsSettings);
         }
 
         #endregion
 
         #region Connection
 
-        /// <summary>
-        /// Opens nothing: the file is read by ReadTable. error tells when there is no file name,
-        /// or when the file is missing and its folder is too; a file missing from an existing
-        /// folder fails in ReadTable.
-        /// </summary>
-        public void Connect(out string error)
-        {
-            error = Text.CheckFile(LocalPath);
-        }
-
         /// <summary>Lets the records read go. Safe to call when nothing is open.</summary>
-        public void Disconnect()
+        public override void Disconnect()
         {
             _records = null;
             _current = null;
-        }
-
-        public void Dispose()
-        {
-            Disconnect();
-        }
-
-        /// <summary>Null: the JSON path, not a table list, picks the records.</summary>
-        public DataTable GetTables()
-        {
-            return null;
         }
 
         #endregion
@@ -168,7 +111,7 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         /// FileNotFoundException when the file is missing, JsonException when it is not JSON or
         /// the path is not a valid JSON path, and ArgumentException when the path selects nothing.
         /// </summary>
-        public void ReadTable(ReaderConfiguration configuration, bool resetFields)
+        public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
             if (configuration != null)
                 SetConfiguration(configuration);
@@ -214,14 +157,8 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
             _recordIndex = -1;
         }
 
-        /// <summary>Not supported: a JSON file cannot run a query.</summary>
-        public void ExecuteReader(string sql, bool resetFields)
-        {
-            throw new NotSupportedException("A JSON file cannot run SQL queries.");
-        }
-
         /// <summary>Moves to the next record; false at the end, or when ReadTable has not opened the file.</summary>
-        public bool Read()
+        public override bool Read()
         {
             if (_records == null || _recordIndex + 1 >= _records.Count)
             {
@@ -233,7 +170,7 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         }
 
         /// <summary>The property of the current record as its column's type (see the class comment); DBNull for null or a missing property.</summary>
-        public object Value(int ordinal)
+        public override object Value(int ordinal)
         {
             var token = _current[_properties[ordinal]];
             if (token == null || token.Type == JTokenType.Null)
@@ -304,28 +241,6 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
                 reader.FloatParseHandling = FloatParseHandling.Decimal;
                 return JToken.Load(reader);
             }
-        }
-
-        #endregion
-
-        #region Writing
-
-        /// <summary>Not supported: the JSON reader only reads.</summary>
-        public void TruncateTable(string schemaName, string tableName)
-        {
-            throw new NotSupportedException("A JSON file cannot be written to.");
-        }
-
-        /// <summary>Not supported: the JSON reader only reads.</summary>
-        public bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
-        {
-            throw new NotSupportedException("A JSON file cannot be written to.");
-        }
-
-        /// <summary>Not supported: the JSON reader only reads.</summary>
-        public void InsertValues(string objectName, List<object> values, List<Field> fields)
-        {
-            throw new NotSupportedException("A JSON file cannot be written to.");
         }
 
         #endregion

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using gardelio.Data;
@@ -36,14 +35,8 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
     /// ConfigurationString is empty: the file and the table (TableName) are all it needs.
     /// </para>
     /// </summary>
-    public class XmlCompatibilityReader : IReader
+    public class XmlCompatibilityReader : FileReader
     {
-        private string _tableName;
-        private string _schemaName;
-        private string _selectCmd;
-        private DataTable _columnsSettings;
-        private readonly Fields _fields = new Fields();
-        private readonly StringBuilder _errorLog = new StringBuilder();
         private readonly List<ColumnSource> _columns = new List<ColumnSource>();
         private List<XElement> _records;
         private int _recordIndex;
@@ -55,75 +48,22 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
 
         #region Properties
 
-        public string FileName { get; set; }
+        public override string TypeIdentification => nameof(SourceDb.XML);
 
-        public string TypeIdentification => nameof(SourceDb.XML);
+        /// <summary>The configured table (the record element's name), as it is.</summary>
+        protected override string TableName => _tableName;
 
-        /// <summary>The records of the last read that hold a child element more than once, one line each.</summary>
-        public string ErrorLog => _errorLog.ToString();
-
-        public Fields Fields => _fields;
-
-        public int FieldCount => _fields.Count;
-
-        #endregion
-
-        #region Configuration
-
-        public ReaderConfiguration GetConfiguration()
-        {
-            return new ReaderConfiguration
-            {
-                DataSourceTypeDescription = TypeIdentification,
-                FileName = FileName,
-                TableName = _tableName,
-                SchemaName = _schemaName,
-                SelectCmd = _selectCmd,
-                ConfigurationString = string.Empty,
-                ColumnsSettings = _fields.SaveColumnsSettings()
-            };
-        }
-
-        /// <summary>
-        /// Takes the file and the table (TableName, the record element's name) of the
-        /// configuration. The fields become the ones its columns settings name, until ReadTable
-        /// reads them from the file.
-        /// </summary>
-        public void SetConfiguration(ReaderConfiguration configuration)
-        {
-            FileName = configuration.FileName;
-            _tableName = configuration.TableName;
-            _schemaName = configuration.SchemaName;
-            _selectCmd = configuration.SelectCmd;
-            _columnsSettings = configuration.ColumnsSettings;
-            _fields.Clear();
-            _fields.LoadColumnsSettings(_columnsSettings);
-        }
+        protected override string Description => "An XML file";
 
         #endregion
 
         #region Connection
 
-        /// <summary>
-        /// Opens nothing: the file is read by ReadTable and GetTables. error tells when there is
-        /// no file name, or when the file is missing and its folder is too; a file missing from
-        /// an existing folder fails in ReadTable.
-        /// </summary>
-        public void Connect(out string error)
-        {
-            error = Text.CheckFile(FileName);
-        }
-
         /// <summary>Lets the records read go. Safe to call when nothing is open.</summary>
-        public void Disconnect()
+        public override void Disconnect()
         {
             _records = null;
             _current = null;
-        }
-
-        public void Dispose()
-        {
-            Disconnect();
         }
 
         /// <summary>
@@ -131,7 +71,7 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         /// the element name as TableName; one row when there is only one. Throws
         /// FileNotFoundException when the file is missing and XmlException when it is not XML.
         /// </summary>
-        public DataTable GetTables()
+        public override DataTable GetTables()
         {
             var tables = new DataTable("Tables");
             tables.Columns.Add("SchemaName", typeof(string));
@@ -154,7 +94,7 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         /// FileNotFoundException when the file is missing, XmlException when it is not XML, and
         /// ArgumentException when it has no element of that name.
         /// </summary>
-        public void ReadTable(ReaderConfiguration configuration, bool resetFields)
+        public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
             if (configuration != null)
                 SetConfiguration(configuration);
@@ -208,14 +148,8 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
             _recordIndex = -1;
         }
 
-        /// <summary>Not supported: an XML file cannot run a query.</summary>
-        public void ExecuteReader(string sql, bool resetFields)
-        {
-            throw new NotSupportedException("An XML file cannot run SQL queries.");
-        }
-
         /// <summary>Moves to the next record; false at the end, or when ReadTable has not opened a table.</summary>
-        public bool Read()
+        public override bool Read()
         {
             if (_records == null || _recordIndex + 1 >= _records.Count)
             {
@@ -227,7 +161,7 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         }
 
         /// <summary>The value of the current record at that column as a string; DBNull when the record lacks it.</summary>
-        public object Value(int ordinal)
+        public override object Value(int ordinal)
         {
             return ColumnValue(_current, _columns[ordinal]);
         }
@@ -303,28 +237,6 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
             {
                 return XDocument.Load(reader);
             }
-        }
-
-        #endregion
-
-        #region Writing
-
-        /// <summary>Not supported: the XML reader only reads.</summary>
-        public void TruncateTable(string schemaName, string tableName)
-        {
-            throw new NotSupportedException("An XML file cannot be written to.");
-        }
-
-        /// <summary>Not supported: the XML reader only reads.</summary>
-        public bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists)
-        {
-            throw new NotSupportedException("An XML file cannot be written to.");
-        }
-
-        /// <summary>Not supported: the XML reader only reads.</summary>
-        public void InsertValues(string objectName, List<object> values, List<Field> fields)
-        {
-            throw new NotSupportedException("An XML file cannot be written to.");
         }
 
         #endregion
