@@ -25,5 +25,13 @@ namespace gardelio.Tests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(root, "local"));
         }
+
+        /// <summary>A new empty folder under the system's temporary folder.</summary>
+        internal static string TempDir()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
     }
 }

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
-using DmeScheduler;
 using DmeSchedulerServer;
 using DmeSchedulerServer.Enums;
 using DevExpress.XtraGrid;
@@ -16,6 +15,7 @@ using Microsoft.Win32;
 using VelviNexEnterpriseAgent;
 using VelviNexEnterpriseAgent.Dialogs;
 using Xunit;
+using static gardelio.Tests.TestEnvironment;
 
 namespace gardelio.Tests.Agent
 {
@@ -46,13 +46,6 @@ namespace gardelio.Tests.Agent
             // The agent's window hides itself when it loads; Application.Run keeps its handle, so
             // the test keeps it too for the agent's threads to report through.
             var handle = form.Handle;
-        }
-
-        private static string TempDir()
-        {
-            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            return dir;
         }
 
         [Fact]
@@ -114,15 +107,9 @@ namespace gardelio.Tests.Agent
         [Fact]
         public void TaskListShowsTasksAndOpensTheScheduleOfAScheduledTask()
         {
-            var file = Path.Combine(TempDir(), "tasks.xml");
-            var store = new VelviNex.SchedulerNamespace.DmeScheduler();
-            store.Add(TasksFileTests.NewTask(1, "/projects/one.dmeproj", DateTime.Now));
             var scheduled = TasksFileTests.NewTask(2, "/projects/two.dmeproj", DateTime.Now);
             scheduled.Jobs.XtraSchedulerStorage.Rows.Add(false, "", DateTime.Now, 0, "", null, "", 1, DateTime.Now, 0, "two", 0);
-            store.Add(scheduled);
-            store.Save(file);
-            var scheduler = new AgentScheduler();
-            scheduler.Load(file);
+            var scheduler = TasksFileTests.Load(TasksFileTests.Save(TasksFileTests.NewTask(1, "/projects/one.dmeproj", DateTime.Now), scheduled));
 
             using (var dialog = new TaskListDialog())
             {
@@ -193,10 +180,7 @@ static class Child
 
         private static MainForm AgentFor(int dueTaskId)
         {
-            var tasks = Path.Combine(TempDir(), "tasks.xml");
-            var store = new VelviNex.SchedulerNamespace.DmeScheduler();
-            store.Add(TasksFileTests.NewTask(dueTaskId, "/projects/p.dmeproj", DateTime.Now.AddMinutes(-1)));
-            store.Save(tasks);
+            var tasks = TasksFileTests.Save(TasksFileTests.NewTask(dueTaskId, "/projects/p.dmeproj", DateTime.Now.AddMinutes(-1)));
 
             var form = new MainForm();
             ShowAside(form);

@@ -18,12 +18,8 @@ namespace gardelio.Tests.DataIndexing
             Assert.Equal(5, parts.Col);
             Assert.Equal(0x00616263, parts.Hash);
             Assert.Equal("abc", TrigramHash.Get3gram(parts.Hash));
-        }
 
-        [Fact]
-        public void HighColumnSurvivesSignedShift()
-        {
-            var parts = TrigramHash.DecomposeColHash(TrigramHash.GetPackedColHash(200, Abc));
+            parts = TrigramHash.DecomposeColHash(TrigramHash.GetPackedColHash(200, Abc));
             Assert.Equal(200, parts.Col);
             Assert.Equal(0x00616263, parts.Hash);
         }

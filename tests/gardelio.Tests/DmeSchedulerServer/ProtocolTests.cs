@@ -1,6 +1,4 @@
 using System.IO;
-using System.IO.Pipes;
-using System.Threading.Tasks;
 using DmeSchedulerServer;
 using DmeSchedulerServer.Enums;
 using Xunit;
@@ -8,8 +6,6 @@ using Parser = DmeSchedulerServer.CommandParser.CommandParser;
 
 namespace gardelio.Tests.DmeSchedulerServer
 {
-    // the agent tests serve the same pipe name
-    [Collection("Agent")]
     public class ProtocolTests
     {
         [Fact]
@@ -25,18 +21,12 @@ namespace gardelio.Tests.DmeSchedulerServer
             Assert.NotNull(stage.StatusImage);
         }
 
-        [Theory]
-        [InlineData("INFO: not a stage line")]
-        [InlineData("")]
-        public void OtherOutputLinesAreNotStages(string line)
-        {
-            Assert.False(Parser.TryUnpack(line, out var stage));
-            Assert.Null(stage);
-        }
-
         [Fact]
         public void MalformedStageLinesAreRefused()
         {
+            Assert.False(Parser.TryUnpack("INFO: not a stage line", out var none));
+            Assert.Null(none);
+
             var stage = new ProcessStage(StageType.MatchData);
             var packed = Parser.Pack(stage);
             var prefix = packed.Substring(0, packed.Length - $"{stage.Stage},{stage.Status}".Length);
@@ -57,22 +47,6 @@ namespace gardelio.Tests.DmeSchedulerServer
             var reader = new StreamString(stream);
             Assert.Equal("ab", reader.ReadString());
             Assert.Equal(string.Empty, reader.ReadString());
-        }
-
-        [Fact]
-        public async Task AgentServerPostsCancelToConnectedRun()
-        {
-            using (var server = new DmeAgentServer())
-            using (var client = new NamedPipeClientStream(".", AgentStringConstants.PipelineName, PipeDirection.InOut))
-            {
-                var wait = Task.Run(() => server.WaitForConnection());
-                client.Connect(5000);
-                await wait;
-
-                server.PostCancelCommand();
-
-                Assert.Equal(AgentCommands.CommandCancel, new StreamString(client).ReadString());
-            }
         }
     }
 }

@@ -34,33 +34,39 @@ namespace gardelio.Tests.VelviNexEngine
         }
     }
 
+    /// <summary>The last result an engine's callback handed over, with a signal for each one.</summary>
+    public class CallbackResults
+    {
+        private readonly AutoResetEvent _signal = new AutoResetEvent(false);
+        private TaskWorkResult _last;
+
+        public void Add(TaskWorkResult result)
+        {
+            _last = result;
+            _signal.Set();
+        }
+
+        public bool Any(int milliseconds) => _signal.WaitOne(milliseconds);
+
+        public TaskWorkResult Wait(int milliseconds)
+        {
+            Assert.True(Any(milliseconds), "no callback");
+            return _last;
+        }
+    }
+
     public class TestEngine : BaseEngine
     {
-        public static readonly List<TaskWorkResult> Finished = new List<TaskWorkResult>();
-        public static readonly AutoResetEvent FinishedSignal = new AutoResetEvent(false);
+        public static readonly CallbackResults Results = new CallbackResults();
 
         [EngineTaskCallBackMethod("Test counting")]
         [EngineTaskCallBackMethod("Test group")]
-        public void OnCountingFinished(TaskWorkResult result)
-        {
-            lock (Finished)
-                Finished.Add(result);
-            FinishedSignal.Set();
-        }
+        public void OnCountingFinished(TaskWorkResult result) => Results.Add(result);
     }
 
     public class EngineTests
     {
-        private static TaskWorkResult WaitForResult()
-        {
-            Assert.True(TestEngine.FinishedSignal.WaitOne(10000), "no callback");
-            lock (TestEngine.Finished)
-            {
-                var result = TestEngine.Finished[TestEngine.Finished.Count - 1];
-                TestEngine.Finished.Clear();
-                return result;
-            }
-        }
+        private static TaskWorkResult WaitForResult() => TestEngine.Results.Wait(10000);
 
         [Fact]
         public void FoundTaskRunsOnWorkerReportsProgressAndCallsBack()
@@ -111,7 +117,7 @@ namespace gardelio.Tests.VelviNexEngine
             gate.Set();
 
             Assert.Equal(TaskState.Canceled, WaitForResult().TaskState);
-            Assert.False(TestEngine.FinishedSignal.WaitOne(500), "the cancelled queued task ran");
+            Assert.False(TestEngine.Results.Any(500), "the cancelled queued task ran");
         }
 
         [Fact]

@@ -12,6 +12,7 @@ using gardelio.GlobalizationGUI;
 using gardelio.IO;
 using Xunit;
 using Settings = global::gardelio.Matching.ApplicationSettings;
+using static gardelio.Tests.TestEnvironment;
 
 namespace gardelio.Tests.gardelio.App
 {
@@ -20,13 +21,6 @@ namespace gardelio.Tests.gardelio.App
     public class ServicesTests
     {
         private static readonly char Separator = Path.DirectorySeparatorChar;
-
-        private static string TempDir()
-        {
-            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
 
         /// <summary>Forgets every saved setting, so the next test starts from the defaults.</summary>
         private static void ResetSettings()

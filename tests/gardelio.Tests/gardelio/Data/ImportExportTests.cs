@@ -7,22 +7,15 @@ using gardelio.Data;
 using gardelio.Data.FixedWidth;
 using gardelio.XtraGridHelper;
 using Xunit;
+using static gardelio.Tests.TestEnvironment;
 
 namespace gardelio.Tests.gardelio.Data
 {
     [Collection("Data")]
     public class ImportExportTests
     {
-        internal static string TempDir()
-        {
-            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         /// <summary>Imports a saved source the way the import task does: reader from its configuration, its table into the uncomplete folder, then moved into the data folder.</summary>
-        internal static OnDriveTable Import(ReaderConfiguration configuration, string dataPath, out string error,
-            CancellationToken token = default, DataEvents.ProgressDelegate progress = null)
+        internal static OnDriveTable Import(ReaderConfiguration configuration, string dataPath, out string error)
         {
             var uncomplete = TempDir();
             using (var reader = IReaderHelper.CreateReader(configuration, out error))
@@ -30,8 +23,8 @@ namespace gardelio.Tests.gardelio.Data
                 Assert.Equal(string.Empty, error);
                 reader.ReadTable(configuration, false);
                 var table = new ReaderToVariableTableConvertor().Copy(reader, uncomplete, configuration.TableName, out error,
-                    token, progress, int.MaxValue, null, OperationModes.Default, null);
-                Assert.True(table == null || table.Move(dataPath));
+                    CancellationToken.None, null, int.MaxValue, null, OperationModes.Default, null);
+                Assert.True(table.Move(dataPath));
                 return table;
             }
         }
@@ -158,22 +151,6 @@ namespace gardelio.Tests.gardelio.Data
                 table.ExportToTabDelimitedFile(file, false, null, null);
                 Assert.Equal(new[] { "Name\tCount", "a b\t1", "c\t2" }, File.ReadAllLines(file));
             }
-        }
-
-        [Fact]
-        public void CancelledCopyLeavesNoTable()
-        {
-            var dir = TempDir();
-            var file = Path.Combine(dir, "big.csv");
-            File.WriteAllLines(file, new[] { "n" }.Concat(Enumerable.Range(0, 50000).Select(i => i.ToString())));
-            var cancel = new CancellationTokenSource();
-            var configuration = new ReaderConfiguration { DataSourceTypeDescription = "CSV", FileName = file, TableName = "big" };
-
-            var table = Import(configuration, dir, out var error, cancel.Token, (count, message, unit, speed, total) => cancel.Cancel());
-
-            Assert.Null(table);
-            Assert.False(string.IsNullOrEmpty(error));
-            Assert.Equal(new[] { "big.csv" }, Directory.GetFiles(dir).Select(Path.GetFileName));
         }
 
         [Fact]

@@ -6,6 +6,7 @@ using gardelio.Data;
 using gardelio.XtraGridHelper;
 using Xunit;
 using static gardelio.Tests.gardelio.Data.ImportExportTests;
+using static gardelio.Tests.TestEnvironment;
 
 namespace gardelio.Tests.gardelio.Data
 {

@@ -10,6 +10,7 @@ using DevExpress.XtraEditors;
 using gardelio.Data;
 using gardelio.DataSources;
 using gardelio.DataSources.UtilityClasses;
+using gardelio.IO;
 using gardelio.Matching.Project;
 using gardelio.ProcessingEngine.TaskResults;
 using gardelio.ProcessingEngine.Tasks;
@@ -19,7 +20,9 @@ using VelviNex.Engine.Attributes;
 using VelviNex.Engine.EventArguments;
 using VelviNex.Engine.Tasks;
 using VelviNex.Frames.ProgressFrame;
+using gardelio.Tests.VelviNexEngine;
 using Xunit;
+using static gardelio.Tests.TestEnvironment;
 
 namespace gardelio.Tests.gardelio.Engine
 {
@@ -30,28 +33,13 @@ namespace gardelio.Tests.gardelio.Engine
     /// </summary>
     public class JobEngine : BaseEngine
     {
-        private static readonly List<TaskWorkResult> Finished = new List<TaskWorkResult>();
-        private static readonly AutoResetEvent FinishedSignal = new AutoResetEvent(false);
+        private static readonly CallbackResults Results = new CallbackResults();
 
         [EngineTaskCallBackMethod("Import multiple data sources")]
         [EngineTaskCallBackMethod("Refreshing project data sources")]
-        public static void OnJobFinished(TaskWorkResult result)
-        {
-            lock (Finished)
-                Finished.Add(result);
-            FinishedSignal.Set();
-        }
+        public static void OnJobFinished(TaskWorkResult result) => Results.Add(result);
 
-        public static TaskWorkResult WaitForResult()
-        {
-            Assert.True(FinishedSignal.WaitOne(20000), "no callback");
-            lock (Finished)
-            {
-                var result = Finished[Finished.Count - 1];
-                Finished.Clear();
-                return result;
-            }
-        }
+        public static TaskWorkResult WaitForResult() => Results.Wait(20000);
     }
 
     /// <summary>Engine jobs share the engine's queue and DataEvents' token, so they run alone.</summary>
@@ -63,13 +51,6 @@ namespace gardelio.Tests.gardelio.Engine
     [Collection("Engine jobs")]
     public class EngineJobTests
     {
-        private static string TempDir()
-        {
-            var dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
         /// <summary>
         /// One engine for all these tests: the engines share one queue, so a worker of an engine
         /// that is just finishing could otherwise run the next test's job.
@@ -85,9 +66,6 @@ namespace gardelio.Tests.gardelio.Engine
 
         private static ReaderConfiguration Configuration(string file) =>
             new Text(file, true, ",", null, null, true).GetConfiguration();
-
-        private static bool SameFolder(string a, string b) =>
-            Path.GetFullPath(a).TrimEnd(Path.DirectorySeparatorChar) == Path.GetFullPath(b).TrimEnd(Path.DirectorySeparatorChar);
 
         /// <summary>Calls a handler for each progress event of the engine until disposed.</summary>
         private sealed class Listening : IDisposable
@@ -141,7 +119,7 @@ namespace gardelio.Tests.gardelio.Engine
                 Assert.Equal(name, info.Name);
                 Assert.Equal(rows, info.InputTable.RecordCount);
                 Assert.Equal("n" + rows, info.InputTable.GetData(rows - 1, 0));
-                Assert.True(SameFolder(DataSourcesStorage.SharedSourcesPath, info.DataPath));
+                Assert.True(DataSourcesStorage.SharedSourcesPath.PathsAreEqual(info.DataPath));
                 Assert.True(File.Exists(Path.Combine(DataSourcesStorage.SharedSourcesPath, info.InputTable.FileNameBase + OnDriveTable.HeaderExtension)));
                 Assert.Equal(files[index], info.Reader.FileName);
             }
@@ -189,7 +167,7 @@ namespace gardelio.Tests.gardelio.Engine
             Assert.Equal(2500, info.InputTable.RecordCount);
             Assert.Equal("m2500", info.InputTable.GetData(2499, 0));
             Assert.Equal("clients", info.Name);
-            Assert.True(SameFolder(DataSourcesStorage.SharedSourcesPath, info.DataPath));
+            Assert.True(DataSourcesStorage.SharedSourcesPath.PathsAreEqual(info.DataPath));
             Assert.Equal(new[] { "changing 3000", "changed 2500" }, changes);
             lock (events)
             {

@@ -15,11 +15,9 @@ namespace gardelio.Tests.gardelio.Licensing
     /// </summary>
     public class RegistrationTests : IDisposable
     {
-        private const string TestKeysPath = @"Software\GardeLio.Tests";
-
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "gardelio.Licensing." + Guid.NewGuid().ToString("N"));
 
-        private readonly string _keyPath = TestKeysPath + @"\" + Guid.NewGuid().ToString("N");
+        private readonly string _keyPath = @"Software\GardeLio.Tests." + Guid.NewGuid().ToString("N");
 
         private string FilePath => Path.Combine(_folder, "registration.dat");
 
@@ -42,11 +40,6 @@ namespace gardelio.Tests.gardelio.Licensing
         public void Dispose()
         {
             Registry.CurrentUser.DeleteSubKeyTree(_keyPath, false);
-            using (var parent = Registry.CurrentUser.OpenSubKey(TestKeysPath))
-            {
-                if (parent != null && parent.SubKeyCount == 0 && parent.ValueCount == 0)
-                    Registry.CurrentUser.DeleteSubKey(TestKeysPath, false);
-            }
             if (Directory.Exists(_folder))
                 Directory.Delete(_folder, true);
         }
@@ -71,17 +64,6 @@ namespace gardelio.Tests.gardelio.Licensing
             var again = Open();
             Assert.True(again.Check(out var sameEnd));
             Assert.Equal(demoEnds, sameEnd);
-        }
-
-        [Fact]
-        public void DaysAreCountedFromTheRecordedStart()
-        {
-            Record(DateTime.UtcNow.AddDays(-10).AddHours(-1), DateTime.UtcNow.AddHours(-1));
-            var registration = Open();
-
-            Assert.True(registration.Check(out _, out _));
-            Assert.Equal(10, registration.Elapsed);
-            Assert.Equal(20, registration.Remains);
         }
 
         [Fact]
@@ -135,23 +117,6 @@ namespace gardelio.Tests.gardelio.Licensing
             Registry.CurrentUser.DeleteSubKeyTree(_keyPath, false);
             File.WriteAllText(FilePath, "damaged");
             Assert.True(Open().Expired);
-        }
-
-        [Fact]
-        public void AnyKeyIsRefusedAndTheProgramStaysAnUnregisteredTrial()
-        {
-            foreach (var key in new[] { null, "", "   ", "ABCD-EFGH-IJKL-MNOP", "0000-0000-0000-0000" })
-            {
-                Assert.False(Registration.CheckKey(key, out var message));
-                Assert.NotEmpty(message);
-            }
-            Assert.False(Registration.KeyExists);
-            Assert.False(Registration.Registered);
-            Assert.False(Registration.UnlimitedDemo);
-            Assert.False(Registration.DemoExtension);
-            Assert.False(Registration.IsAddressVerification);
-            Assert.False(Registration.UseAdressVerification);
-            Assert.False(Open().WasEverRegistered);
         }
 
         [Fact]

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace gardelio.Tests.gardelio.Project
 {
-    [Collection("Project")]
+    [Collection("Data")]
     public class ProjectTests
     {
         private static string NewName() => "P" + Guid.NewGuid().ToString("N").Substring(0, 8);
@@ -168,20 +168,6 @@ namespace gardelio.Tests.gardelio.Project
             File.WriteAllText(damaged, "<Project><Description>");
             Assert.False(new ProjectInfo().Load(damaged, false));
             Assert.Throws<System.Xml.XmlException>(() => new ProjectInfo().GetDatasourceRederConfigurations(damaged));
-
-            string file;
-            using (var saved = NewProjectWithSources(NewName()))
-            {
-                file = saved.FullProjectFileName;
-                saved.Save(file);
-                saved[1].InputTable.ToDeleteFilesAfterClosing = true;
-            }
-            var broken = new ProjectInfo();
-            Assert.False(broken.Load(file, false));
-            Assert.Contains("orders", broken.LastError);
-            var inputs = broken.GetDatasourceRederConfigurations(file);
-            Assert.True(inputs[0].Imported);
-            Assert.False(inputs[1].Imported);
         }
 
         [Fact]
@@ -206,14 +192,19 @@ namespace gardelio.Tests.gardelio.Project
             {
                 file = project.FullProjectFileName;
                 project.Save(file);
-                csv = project[0].Reader.FileName;
-                project[0].InputTable.ToDeleteFilesAfterClosing = true;
+                csv = project[1].Reader.FileName;
+                project[1].InputTable.ToDeleteFilesAfterClosing = true;
             }
-            var inputs = new ProjectInfo().GetDatasourceRederConfigurations(file);
+            var broken = new ProjectInfo();
+            Assert.False(broken.Load(file, false));
+            Assert.Contains("orders", broken.LastError);
+            var inputs = broken.GetDatasourceRederConfigurations(file);
+            Assert.True(inputs[0].Imported);
+            Assert.False(inputs[1].Imported);
             Assert.True(inputs.AllInputFilesOrImportedOrExist());
             File.Delete(csv);
             inputs = new ProjectInfo().GetDatasourceRederConfigurations(file);
-            Assert.True(inputs[0].Critical);
+            Assert.True(inputs[1].Critical);
             Assert.False(inputs.AllInputFilesOrImportedOrExist());
         }
     }

@@ -8,17 +8,8 @@ namespace gardelio.Tests.gardelio.Scheduler
 {
     public class DueTaskTests
     {
-        private static int DueId(params ProjectTask[] tasks)
-        {
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
-            var store = new VelviNex.SchedulerNamespace.DmeScheduler();
-            foreach (var task in tasks)
-                store.Add(task);
-            store.Save(file);
-            var agentView = new AgentScheduler();
-            agentView.Load(file);
-            return agentView.GetTaskIdToExecute();
-        }
+        private static int DueId(params ProjectTask[] tasks) =>
+            TasksFileTests.Load(TasksFileTests.Save(tasks)).GetTaskIdToExecute();
 
         private static ProjectTask Task(int id, double startHoursAgo, double lastRunHoursAgo = double.NaN)
         {

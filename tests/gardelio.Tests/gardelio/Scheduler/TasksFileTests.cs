@@ -5,6 +5,7 @@ using DmeScheduler;
 using gardelio.Data;
 using VelviNex.SchedulerNamespace;
 using Xunit;
+using static gardelio.Tests.TestEnvironment;
 
 namespace gardelio.Tests.gardelio.Scheduler
 {
@@ -29,21 +30,36 @@ namespace gardelio.Tests.gardelio.Scheduler
             return task;
         }
 
+        /// <summary>Saves the tasks to a new tasks file the way the main program does; returns its path.</summary>
+        internal static string Save(params ProjectTask[] tasks)
+        {
+            var file = Path.Combine(TempDir(), "tasks.xml");
+            var store = new VelviNex.SchedulerNamespace.DmeScheduler();
+            foreach (var task in tasks)
+                store.Add(task);
+            store.Save(file);
+            return file;
+        }
+
+        /// <summary>The tasks file as the agent reads it.</summary>
+        internal static AgentScheduler Load(string file)
+        {
+            var scheduler = new AgentScheduler();
+            scheduler.Load(file);
+            return scheduler;
+        }
+
         [Fact]
         public void SavedTasksLoadBackWithTargetScheduleAndExportSettings()
         {
-            var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
             var start = new DateTime(2026, 1, 2, 9, 15, 0);
-            var scheduler = new VelviNex.SchedulerNamespace.DmeScheduler();
             var task = NewTask(7, "/projects/customers.dmeproj", start);
             task.Jobs.RecurrencePeriod = TimeSpan.FromHours(26);
             task.Jobs.TaskState = TaskStates.FinishedWithWarnings;
             task.Jobs.XtraSchedulerStorage.Rows.Add(false, "d", start.AddHours(1), 0, "", null, "", 1, start, 0, "customers", 0);
-            scheduler.Add(task);
-            scheduler.Save(file);
+            var file = Save(task);
 
-            var loaded = new AgentScheduler();
-            loaded.Load(file);
+            var loaded = Load(file);
             loaded.Load(file);
 
             Assert.Equal(1, loaded.RecordCount);
