@@ -67,10 +67,10 @@ namespace DmeScheduler
             return table;
         }
 
-        /// <summary>A grid value as a date: a DateTime as it is, anything else parsed from its text.</summary>
+        /// <summary>A grid value as a date.</summary>
         protected DateTime convertToDateTime(object obj)
         {
-            return obj is DateTime dateTime ? dateTime : Convert.ToDateTime(obj);
+            return Convert.ToDateTime(obj);
         }
     }
 }

@@ -15,33 +15,11 @@ namespace gardelio.App
         public static string FileName => Path.Combine(Paths.LastVisitedPaths, "LastVisitedPaths.xml");
 
         /// <summary>
-        /// The folder last remembered for the kind. Without one, or when it no longer exists, the
-        /// projects folder for project files and the user's documents folder otherwise.
+        /// The folder last remembered for the kind, apart for each kind of data source when one is
+        /// given. Without one, or when it no longer exists, the projects folder for project files
+        /// and the user's documents folder otherwise.
         /// </summary>
-        public static string GetLastVisitedPath(VisitedPathKind kind)
-        {
-            return Get(kind, null);
-        }
-
-        /// <summary>As GetLastVisitedPath(kind), remembered apart for each kind of data source.</summary>
-        public static string GetLastVisitedPath(VisitedPathKind kind, SourceDb sourceType)
-        {
-            return Get(kind, sourceType);
-        }
-
-        /// <summary>Remembers the folder for the kind. Nothing is remembered for a null or empty path (what Path.GetDirectoryName gives for a root).</summary>
-        public static void SetLastVisitedPath(string path, VisitedPathKind kind)
-        {
-            Set(path, kind, null);
-        }
-
-        /// <summary>As SetLastVisitedPath(path, kind), for one kind of data source.</summary>
-        public static void SetLastVisitedPath(string path, VisitedPathKind kind, SourceDb sourceType)
-        {
-            Set(path, kind, sourceType);
-        }
-
-        private static string Get(VisitedPathKind kind, SourceDb? sourceType)
+        public static string GetLastVisitedPath(VisitedPathKind kind, SourceDb? sourceType = null)
         {
             var path = (string)Find(Load(), kind, sourceType);
             if (!string.IsNullOrEmpty(path) && Directory.Exists(path))
@@ -49,7 +27,11 @@ namespace gardelio.App
             return kind == VisitedPathKind.Projects ? Paths.Projects : Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments);
         }
 
-        private static void Set(string path, VisitedPathKind kind, SourceDb? sourceType)
+        /// <summary>
+        /// Remembers the folder for the kind, and the kind of data source when one is given.
+        /// Nothing is remembered for a null or empty path (what Path.GetDirectoryName gives for a root).
+        /// </summary>
+        public static void SetLastVisitedPath(string path, VisitedPathKind kind, SourceDb? sourceType = null)
         {
             if (string.IsNullOrEmpty(path))
                 return;

@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using System.Linq;
+using gardelio.IO;
 
 namespace gardelio.ApplicationSettings
 {
@@ -13,13 +13,9 @@ namespace gardelio.ApplicationSettings
         /// </summary>
         public static bool IsMinSpaceOnDriveFree(string directory, out ulong freeBytes, out double percentFree)
         {
+            IOHelper.GetDiskFreeSpace(directory, out freeBytes, out var totalBytes, out _);
+            percentFree = totalBytes > 0 ? 100.0 * freeBytes / totalBytes : 100;
             var fullPath = Path.GetFullPath(directory);
-            var drive = DriveInfo.GetDrives()
-                .Where(d => d.IsReady && fullPath.StartsWith(d.RootDirectory.FullName, StringComparison.Ordinal))
-                .OrderByDescending(d => d.RootDirectory.FullName.Length)
-                .First();
-            freeBytes = (ulong)drive.AvailableFreeSpace;
-            percentFree = drive.TotalSize > 0 ? 100.0 * drive.AvailableFreeSpace / drive.TotalSize : 100;
 
             var tempPath = Path.GetFullPath(Matching.ApplicationSettings.TempDataPath);
             var onTemp = fullPath.StartsWith(tempPath, StringComparison.Ordinal);

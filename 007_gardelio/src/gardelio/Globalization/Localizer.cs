@@ -6,9 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Resources;
-using System.Threading;
 using gardelio.Data;
-using VelviNex.Project.ApplicationSettings;
 using VelviNex.SchedulerNamespace;
 using ProjectResources = gardelio.Properties.Resources;
 
@@ -28,7 +26,6 @@ namespace gardelio.Globalization
         {
             public static class Problem
             {
-                public static string Caption = resManager.GetString("PopUps.Problem.Caption");
                 public static string Text = resManager.GetString("PopUps.Problem.Text");
             }
 
@@ -656,18 +653,6 @@ namespace gardelio.Globalization
                     return pair.Key;
             }
             return localValue;
-        }
-
-        /// <summary>
-        /// Sets the culture of the calling thread, both for formatting and for the texts. With no
-        /// culture given, the one saved in the settings form is used. Call it on the UI thread
-        /// before any text is read: the texts are read once, on first use.
-        /// </summary>
-        public static void SetCurrentCulture(string culture = null)
-        {
-            var cultureInfo = new CultureInfo(string.IsNullOrEmpty(culture) ? ApplicationCultureManager.GetCultureSettings() : culture);
-            Thread.CurrentThread.CurrentCulture = cultureInfo;
-            Thread.CurrentThread.CurrentUICulture = cultureInfo;
         }
 
         /// <summary>The texts named prefix.key, by key.</summary>

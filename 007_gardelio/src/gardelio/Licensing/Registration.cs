@@ -410,30 +410,8 @@ namespace gardelio.Licensing
             return null;
         }
 
-        private static DateTime? Earliest(DateTime? a, DateTime? b)
-        {
-            if (a == null)
-            {
-                return b;
-            }
-            if (b == null)
-            {
-                return a;
-            }
-            return a < b ? a : b;
-        }
+        private static DateTime? Earliest(DateTime? a, DateTime? b) => a == null ? b : b == null || a < b ? a : b;
 
-        private static DateTime? Latest(DateTime? a, DateTime? b)
-        {
-            if (a == null)
-            {
-                return b;
-            }
-            if (b == null)
-            {
-                return a;
-            }
-            return a > b ? a : b;
-        }
+        private static DateTime? Latest(DateTime? a, DateTime? b) => a == null ? b : b == null || a > b ? a : b;
     }
 }

@@ -32,7 +32,7 @@ namespace gardelio.Matching
         /// <summary>Where temporary tables are kept.</summary>
         public static string TempDataPath
         {
-            get => Get(nameof(TempDataPath), DefaultTempDataPath);
+            get => Get(nameof(TempDataPath), Paths.Temp);
             set => Values[nameof(TempDataPath)] = value;
         }
 
@@ -137,7 +137,7 @@ namespace gardelio.Matching
         public static string GetSafeTempDataPath(string tempDataPath)
         {
             if (string.IsNullOrWhiteSpace(tempDataPath))
-                return DefaultTempDataPath;
+                return Paths.Temp;
             var folder = IOHelper.NormalizePath(tempDataPath);
             var sharedFolders = new[]
                 {
@@ -175,8 +175,6 @@ namespace gardelio.Matching
             Directory.CreateDirectory(Paths.Root);
             new XDocument(new XElement("ApplicationSettings", Values.Select(v => new XElement(v.Key, v.Value)))).Save(FileName);
         }
-
-        private static string DefaultTempDataPath => Path.Combine(Paths.Root, "Temp") + Path.DirectorySeparatorChar;
 
         private static string Get(string name, string defaultValue)
         {

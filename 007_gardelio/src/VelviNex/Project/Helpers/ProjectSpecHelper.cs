@@ -34,16 +34,12 @@ namespace VelviNex.Project.Helpers
                 return (ProjectSpec)Serializer.Deserialize(stream);
         }
 
-        /// <summary>Writes a project file, replacing it only once the whole document is written.</summary>
+        /// <summary>Writes a project file, and its folder when there is none.</summary>
         public static void Write(ProjectSpec spec, string fileName)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(fileName)));
-            var temp = fileName + ".tmp";
-            using (var stream = File.Create(temp))
+            using (var stream = File.Create(fileName))
                 Serializer.Serialize(stream, spec);
-            if (File.Exists(fileName))
-                File.Delete(fileName);
-            File.Move(temp, fileName);
         }
     }
 }

@@ -132,8 +132,7 @@ namespace gardelio.Matching.Project
         /// </summary>
         public void Save(string fileName, bool disableSourcesMonitoring = false)
         {
-            ProjectSaving?.Invoke(this, new ProjectSavingEventArgs(fileName));
-            var saved = false;
+            ProjectSaving?.Invoke(this, new ProjectSavingEventArgs());
             try
             {
                 foreach (var source in _dataSources)
@@ -141,14 +140,14 @@ namespace gardelio.Matching.Project
                 ProjectSpecHelper.Write(ToSpec(), fileName);
                 FullProjectFileName = fileName;
                 ProjectName = Path.GetFileNameWithoutExtension(fileName);
-                IsSaved = saved = true;
+                IsSaved = true;
             }
             catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
                 LastError = ex.Message;
                 Log.Error(ex);
             }
-            ProjectSaved?.Invoke(this, new ProjectSavedEventArgs(fileName, saved));
+            ProjectSaved?.Invoke(this, new ProjectSavedEventArgs());
         }
 
         /// <summary>The project as its file describes it.</summary>
