@@ -129,23 +129,17 @@ namespace gardelio.Data
         /// </summary>
         public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
-            if (configuration != null)
-                SetConfiguration(configuration);
-            Disconnect();
+            BeginRead(configuration);
             if (!File.Exists(FileName))
                 throw new FileNotFoundException("The file '" + FileName + "' was not found.", FileName);
 
-            _errorLog.Clear();
             _readStream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
             _header = ReadHeader(_readStream);
 
             _fields.Clear();
-            for (var i = 0; i < _header.Columns.Count; i++)
+            foreach (var column in _header.Columns)
             {
-                var column = _header.Columns[i];
-                var field = new Field { Ordinal = i, Type = column.ValueType, MaxLength = column.Length };
-                field.SetName(column.Name);
-                _fields.Add(field);
+                AddField(column.Name, column.ValueType, column.Length);
                 if (!column.IsKnownType)
                     _errorLog.AppendLine(string.Format("Field '{0}' has the type '{1}', which is read as plain text.", column.Name, column.Type));
             }
@@ -323,12 +317,8 @@ namespace gardelio.Data
             _writeStream.Write(header, 0, header.Length);
 
             _fields.Clear();
-            for (var i = 0; i < columns.Count; i++)
-            {
-                var field = new Field { Ordinal = i, Type = columns[i].ValueType, MaxLength = columns[i].Length };
-                field.SetName(columns[i].Name);
-                _fields.Add(field);
-            }
+            foreach (var column in columns)
+                AddField(column.Name, column.ValueType, column.Length);
             return true;
         }
 

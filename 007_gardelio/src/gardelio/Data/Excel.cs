@@ -163,9 +163,7 @@ namespace gardelio.Data
             for (var i = 0; i < count; i++)
             {
                 var name = (CellValue(header.GetCell(i)) as string ?? string.Empty).Trim();
-                var field = new Field { Ordinal = i, Type = typeof(string) };
-                field.SetName(name.Length > 0 ? name : "Column" + (i + 1));
-                _fields.Add(field);
+                AddField(name.Length > 0 ? name : "Column" + (i + 1), typeof(string));
             }
             for (var r = _readSheet.FirstRowNum + 1; r <= _readSheet.LastRowNum; r++)
             {
@@ -285,12 +283,8 @@ namespace gardelio.Data
             _tableName = sheetName;
 
             _fields.Clear();
-            for (var i = 0; i < fields.Count; i++)
-            {
-                var field = new Field { Ordinal = i, Type = typeof(string), MaxLength = fields[i].MaxLength };
-                field.SetName(fields[i].Name);
-                _fields.Add(field);
-            }
+            foreach (var field in fields)
+                AddField(field.Name, typeof(string), field.MaxLength);
             return true;
         }
 

@@ -8,9 +8,10 @@ namespace gardelio.Data
 {
     /// <summary>
     /// What the file readers share: the file, the fields and the error log, the file, table,
-    /// schema, query and columns settings of the configuration, Connect's check of the file, and
-    /// the members a file does not support, which throw NotSupportedException: a query, and the
-    /// export members of a reader that only reads.
+    /// schema, query and columns settings of the configuration, Connect's check of the file, the
+    /// first steps of ReadTable, the adding of a field, and the members a file does not support,
+    /// which throw NotSupportedException: a query, and the export members of a reader that only
+    /// reads.
     /// </summary>
     public abstract class FileReader : IReader
     {
@@ -35,10 +36,7 @@ namespace gardelio.Data
         public int FieldCount => _fields.Count;
 
         /// <summary>The configured table name, or the file name without its extension when none is set.</summary>
-        protected virtual string TableName => string.IsNullOrEmpty(_tableName) ? Path.GetFileNameWithoutExtension(LocalPath) : _tableName;
-
-        /// <summary>The local path of the file FileName names: FileName itself.</summary>
-        protected virtual string LocalPath => FileName;
+        protected virtual string TableName => string.IsNullOrEmpty(_tableName) ? Path.GetFileNameWithoutExtension(FileName) : _tableName;
 
         /// <summary>What the file is, as the messages of the NotSupportedExceptions name it ("A JSON file").</summary>
         protected abstract string Description { get; }
@@ -102,7 +100,7 @@ namespace gardelio.Data
         /// </summary>
         public virtual void Connect(out string error)
         {
-            error = CheckFile(LocalPath);
+            error = CheckFile(FileName);
         }
 
         /// <summary>Closes what the reader has open. Safe to call when nothing is open.</summary>
@@ -138,6 +136,24 @@ namespace gardelio.Data
 
         /// <summary>Applies the configuration (unless it is null) and opens the table for Read.</summary>
         public abstract void ReadTable(ReaderConfiguration configuration, bool resetFields);
+
+        /// <summary>The first steps of ReadTable: applies the configuration (unless it is null), closes what is open and clears the error log.</summary>
+        protected void BeginRead(ReaderConfiguration configuration)
+        {
+            if (configuration != null)
+                SetConfiguration(configuration);
+            Disconnect();
+            _errorLog.Clear();
+        }
+
+        /// <summary>Adds a field named name at the end of the fields (its ordinal is its place) and returns it.</summary>
+        protected Field AddField(string name, Type type, int maxLength = 0)
+        {
+            var field = new Field { Ordinal = _fields.Count, Type = type, MaxLength = maxLength };
+            field.SetName(name);
+            _fields.Add(field);
+            return field;
+        }
 
         /// <summary>Not supported: a file cannot run a query.</summary>
         public virtual void ExecuteReader(string sql, bool resetFields)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using gardelio.IO;
 using gardelio.XtraGridHelper;
 
 namespace gardelio.Data
@@ -559,7 +560,7 @@ namespace gardelio.Data
                     throw new InvalidOperationException("A read-only view of the table '" + Name + "' cannot be moved.");
                 if (CanWrite)
                     WriteOut(false);
-                if (IsSameFolder(path, FilesPath) && fileNameBase == FileNameBase)
+                if (path.PathsAreEqual(FilesPath) && fileNameBase == FileNameBase)
                     return true;
 
                 var writable = _streamsWritable;
@@ -704,21 +705,7 @@ namespace gardelio.Data
             }
         }
 
-        private static string FormatText(object value)
-        {
-            switch (value)
-            {
-                case null:
-                case DBNull _:
-                    return string.Empty;
-                case DateTime date:
-                    return date.ToString(Text.DateTimeFormat, CultureInfo.InvariantCulture);
-                case IFormattable formattable:
-                    return CleanText(formattable.ToString(null, CultureInfo.InvariantCulture));
-                default:
-                    return CleanText(value.ToString());
-            }
-        }
+        private static string FormatText(object value) => CleanText(Text.ToText(value));
 
         private static string CleanText(string text)
         {
@@ -733,16 +720,6 @@ namespace gardelio.Data
         internal static string GetFileName(string path, string fileNameBase, string extension)
         {
             return Path.Combine(path, fileNameBase + extension);
-        }
-
-        /// <summary>Whether two folder names name the same folder (case is ignored where the file system ignores it).</summary>
-        private static bool IsSameFolder(string first, string second)
-        {
-            var comparison = Path.DirectorySeparatorChar == '\\' ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal;
-            return string.Equals(
-                Path.GetFullPath(first).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar),
-                Path.GetFullPath(second).TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar),
-                comparison);
         }
 
         private void DeleteFiles()

@@ -25,9 +25,9 @@ namespace gardelio.Data
         /// <para>
         /// onProgress (may be null) hears the rows copied so far at the start, every 1000 rows and
         /// at the end, with unit "records" and "records/sec"; the total is toRow when a limit is
-        /// given, otherwise unknown (0) until the end. When minSpaceReachedDelegate is given, the
-        /// free space of path's drive is checked at the start and every 10000 rows, and the
-        /// delegate is called with path when it is under the minimum the settings ask for.
+        /// given, otherwise unknown (0) until the end. minSpaceReachedDelegate (may be null) is
+        /// called with path at the start and every 10000 rows, to check the free space of path's
+        /// drive against the minimum the settings ask for.
         /// </para>
         /// <para>
         /// Returns the table, written out, in operationMode; or null with the reason in error when
@@ -61,7 +61,7 @@ namespace gardelio.Data
 
                 long total = toRow == int.MaxValue ? 0 : toRow;
                 onProgress?.Invoke(0, ProgressMessage, "records", "records/sec", total);
-                CheckSpace(path, minSpaceReachedDelegate);
+                minSpaceReachedDelegate?.Invoke(path);
 
                 var values = new object[fields.Count];
                 var count = 0;
@@ -74,7 +74,7 @@ namespace gardelio.Data
                     if (onProgress != null && count % ProgressInterval == 0)
                         onProgress(count, ProgressMessage, "records", "records/sec", total);
                     if (count % SpaceCheckInterval == 0)
-                        CheckSpace(path, minSpaceReachedDelegate);
+                        minSpaceReachedDelegate?.Invoke(path);
                 }
 
                 if (cancellationToken.IsCancellationRequested)
@@ -93,15 +93,6 @@ namespace gardelio.Data
                 Discard(table);
                 return null;
             }
-        }
-
-        /// <summary>Calls onMinSpaceReached with path when its drive's free space is under the minimum.</summary>
-        private static void CheckSpace(string path, DataEvents.MinSpaceReachedDelegate onMinSpaceReached)
-        {
-            if (onMinSpaceReached == null)
-                return;
-            if (!gardelio.ApplicationSettings.DriveSpaceHelper.IsMinSpaceOnDriveFree(path, out _, out _))
-                onMinSpaceReached(path);
         }
 
         private static OnDriveTable Cancel(OnDriveTable table, out string error)

@@ -156,15 +156,12 @@ namespace gardelio.Data
         /// </summary>
         public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
-            if (configuration != null)
-                SetConfiguration(configuration);
-            Disconnect();
+            BeginRead(configuration);
             if (!File.Exists(FileName))
                 throw new FileNotFoundException("The file '" + FileName + "' was not found.", FileName);
             if (string.IsNullOrEmpty(_delimiter))
                 throw new InvalidOperationException("No delimiter is set for the file '" + FileName + "'.");
 
-            _errorLog.Clear();
             var names = new List<string>();
             var lengths = new List<int>();
             using (var records = OpenRecords())
@@ -190,9 +187,7 @@ namespace gardelio.Data
             for (var i = 0; i < count; i++)
             {
                 var name = i < names.Count ? names[i].Trim() : string.Empty;
-                var field = new Field { Ordinal = i, Type = typeof(string), MaxLength = i < lengths.Count ? lengths[i] : 0 };
-                field.SetName(name.Length > 0 ? name : "Column" + (i + 1));
-                _fields.Add(field);
+                AddField(name.Length > 0 ? name : "Column" + (i + 1), typeof(string), i < lengths.Count ? lengths[i] : 0);
             }
             if (!resetFields)
                 _fields.LoadColumnsSettings(_columnsSettings);
@@ -268,12 +263,8 @@ namespace gardelio.Data
                 WriteRecord(fields.Select(f => f.Name).ToList());
 
             _fields.Clear();
-            for (var i = 0; i < fields.Count; i++)
-            {
-                var field = new Field { Ordinal = i, Type = typeof(string), MaxLength = fields[i].MaxLength };
-                field.SetName(fields[i].Name);
-                _fields.Add(field);
-            }
+            foreach (var field in fields)
+                AddField(field.Name, typeof(string), field.MaxLength);
             return true;
         }
 

@@ -128,10 +128,7 @@ namespace gardelio.Data
         /// </summary>
         public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
-            if (configuration != null)
-                SetConfiguration(configuration);
-            Disconnect();
-            _errorLog.Clear();
+            BeginRead(configuration);
 
             foreach (var reader in _readers)
                 reader.ReadTable(null, true);
@@ -140,28 +137,13 @@ namespace gardelio.Data
             if (_readers.Count > 0)
             {
                 foreach (var first in _readers[0].Fields)
-                {
-                    var field = new Field
-                    {
-                        Ordinal = first.Ordinal,
-                        Type = first.Type,
-                        MaxLength = _readers.Max(r => first.Ordinal < r.FieldCount ? r.Fields[first.Ordinal].MaxLength : 0)
-                    };
-                    field.SetName(first.Name);
-                    _fields.Add(field);
-                }
+                    AddField(first.Name, first.Type, _readers.Max(r => first.Ordinal < r.FieldCount ? r.Fields[first.Ordinal].MaxLength : 0));
             }
             foreach (var reader in _readers.Where(r => r.FieldCount != _fields.Count))
                 _errorLog.AppendLine(string.Format("{0}: {1} columns where {2} are expected.", reader.FileName, reader.FieldCount, _fields.Count));
             if (!resetFields)
                 _fields.LoadColumnsSettings(_columnsSettings);
             _currentIndex = 0;
-        }
-
-        /// <summary>Not supported: text files cannot run a query.</summary>
-        public override void ExecuteReader(string sql, bool resetFields)
-        {
-            throw new NotSupportedException("Delimited text files cannot run SQL queries.");
         }
 
         /// <summary>Moves to the next row, going on to the next file at the end of one (and closing that one); false after the last file.</summary>

@@ -24,7 +24,7 @@ namespace gardelio.Data.FixedWidth
     /// values escaped as in Text's ConfigurationString.
     /// </para>
     /// </summary>
-    public class FixedWidthFile : FileReader, IDisposable
+    public class FixedWidthFile : FileReader
     {
         private const string LayoutSection = "[Layout]";
         private const string FirstLineContainsFieldNamesKey = "FirstLineContainsFieldNames";
@@ -294,21 +294,13 @@ namespace gardelio.Data.FixedWidth
         /// </summary>
         public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
-            if (configuration != null)
-                SetConfiguration(configuration);
-            Disconnect();
+            BeginRead(configuration);
             if (!File.Exists(FileName))
                 throw new FileNotFoundException("The file '" + FileName + "' was not found.", FileName);
 
-            _errorLog.Clear();
             _fields.Clear();
             for (var i = 0; i < _fixedWidthFields.Count; i++)
-            {
-                var layoutField = _fixedWidthFields[i];
-                var field = new Field { Ordinal = i, Type = layoutField.Type, MaxLength = layoutField.Width };
-                field.SetName(layoutField.Name);
-                _fields.Add(field);
-            }
+                AddField(_fixedWidthFields[i].Name, _fixedWidthFields[i].Type, _fixedWidthFields[i].Width);
             if (!resetFields)
                 _fields.LoadColumnsSettings(_columnsSettings);
 
@@ -446,11 +438,7 @@ namespace gardelio.Data.FixedWidth
 
             _fields.Clear();
             for (var i = 0; i < _fixedWidthFields.Count; i++)
-            {
-                var field = new Field { Ordinal = i, Type = _fixedWidthFields[i].Type, MaxLength = _fixedWidthFields[i].Width };
-                field.SetName(_fixedWidthFields[i].Name);
-                _fields.Add(field);
-            }
+                AddField(_fixedWidthFields[i].Name, _fixedWidthFields[i].Type, _fixedWidthFields[i].Width);
             return true;
         }
 

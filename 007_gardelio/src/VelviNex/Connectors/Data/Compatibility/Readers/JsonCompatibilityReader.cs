@@ -14,12 +14,9 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
     /// A JSON file read as one table: the records are the objects of an array, their properties
     /// the columns. It only reads: the export members throw NotSupportedException.
     /// <para>
-    /// The records: with a JSON path configured (Newtonsoft's JSONPath, e.g. <c>$.data.items</c>
-    /// or <c>$.data.items[*]</c>), the array the path selects, or the tokens it selects when it
-    /// selects several or one that is not an array. Without one, the file's array when the file
-    /// holds an array; otherwise the first property, depth first in file order, whose value is an
-    /// array holding an object; otherwise the file's object as the only record. An item that is
-    /// not an object is skipped and noted in ErrorLog.
+    /// The records: the file's array when the file holds an array; otherwise the first property,
+    /// depth first in file order, whose value is an array holding an object; otherwise the file's
+    /// object as the only record. An item that is not an object is skipped and noted in ErrorLog.
     /// </para>
     /// <para>
     /// Columns, in the order the properties first appear over all records. A column whose
@@ -30,16 +27,12 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
     /// give DBNull.
     /// </para>
     /// <para>
-    /// FileName is the file's path or a file: URI. The file is read into memory whole by
-    /// ReadTable. ConfigurationString holds the path as <c>jsonPath=…</c>, escaped as in Text's
-    /// ConfigurationString; empty means no path.
+    /// The file is read into memory whole by ReadTable. ConfigurationString is empty: the file is
+    /// all it needs.
     /// </para>
     /// </summary>
     public class JsonCompatibilityReader : FileReader
     {
-        private const string JsonPathKey = "jsonPath";
-
-        private string _jsonPath = string.Empty;
         private readonly List<string> _properties = new List<string>();
         private readonly List<Type> _types = new List<Type>();
         private List<JObject> _records;
@@ -55,38 +48,6 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         public override string TypeIdentification => nameof(SourceDb.JSON);
 
         protected override string Description => "A JSON file";
-
-        /// <summary>The local path FileName names: the path of a file: URI, or FileName itself.</summary>
-        protected override string LocalPath
-        {
-            get
-            {
-                if (!string.IsNullOrEmpty(FileName) && FileName.StartsWith("file:", StringComparison.OrdinalIgnoreCase)
-                                                    && Uri.TryCreate(FileName, UriKind.Absolute, out var uri))
-                    return uri.LocalPath;
-                return FileName;
-            }
-        }
-
-        #endregion
-
-        #region Configuration
-
-        /// <summary>The JSON path as ConfigurationString holds it (see the class comment).</summary>
-        protected override string GetConfigurationString()
-        {
-            return Text.FormatConfigurationString(new Dictionary<string, string>
-            {
-                [JsonPathKey] = _jsonPath
-            });
-        }
-
-        /// <summary>Takes the JSON path a ConfigurationString holds; one without the path key leaves the path as it is.</summary>
-        protected override void SetConfigurationString(string configurationString)
-        {
-            if (Text.ParseConfigurationString(configurationString).TryGetValue(JsonPathKey, out var jsonPath))
-                _jsonPath = jsonPath.Trim();
-        }
 
         #endregion
 
@@ -108,15 +69,11 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         /// the class comment) and opens them for Read. The columns are found over all records,
         /// each with its type and as long as its longest value as text. With resetFields false
         /// the configuration's columns settings (alias, inclusion) are applied to them. Throws
-        /// FileNotFoundException when the file is missing, JsonException when it is not JSON or
-        /// the path is not a valid JSON path, and ArgumentException when the path selects nothing.
+        /// FileNotFoundException when the file is missing and JsonException when it is not JSON.
         /// </summary>
         public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
-            if (configuration != null)
-                SetConfiguration(configuration);
-            Disconnect();
-            _errorLog.Clear();
+            BeginRead(configuration);
 
             var records = new List<JObject>();
             var items = Items(Load()).ToList();
@@ -140,14 +97,7 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
             for (var i = 0; i < _properties.Count; i++)
             {
                 var values = records.Select(r => r[_properties[i]]).Where(v => v != null && v.Type != JTokenType.Null).ToList();
-                var field = new Field
-                {
-                    Ordinal = i,
-                    Type = ColumnType(values),
-                    MaxLength = values.Count == 0 ? 0 : values.Max(v => TokenText(v).Length)
-                };
-                field.SetName(_properties[i]);
-                _fields.Add(field);
+                var field = AddField(_properties[i], ColumnType(values), values.Count == 0 ? 0 : values.Max(v => TokenText(v).Length));
                 _types.Add(field.Type);
             }
             if (!resetFields)
@@ -186,19 +136,11 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         }
 
         /// <summary>
-        /// The items that may be records: what the JSON path selects (an array's items when it
-        /// selects one array), or, without a path, the file's array, the first array holding an
-        /// object, or the file itself (see the class comment).
+        /// The items that may be records: the file's array, the first array holding an object, or
+        /// the file itself (see the class comment).
         /// </summary>
-        private IEnumerable<JToken> Items(JToken root)
+        private static IEnumerable<JToken> Items(JToken root)
         {
-            if (_jsonPath.Length > 0)
-            {
-                var selected = root.SelectTokens(_jsonPath).ToList();
-                if (selected.Count == 0)
-                    throw new ArgumentException("The JSON path '" + _jsonPath + "' selects nothing in the file '" + FileName + "'.");
-                return selected.Count == 1 && selected[0] is JArray array ? array : (IEnumerable<JToken>)selected;
-            }
             if (root is JArray rootArray)
                 return rootArray;
             var first = (root as JContainer)?.Descendants().OfType<JArray>().FirstOrDefault(a => a.Children().OfType<JObject>().Any());
@@ -231,10 +173,9 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         /// </summary>
         private JToken Load()
         {
-            var path = LocalPath;
-            if (!File.Exists(path))
-                throw new FileNotFoundException("The file '" + FileName + "' was not found.", path);
-            using (var stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            if (!File.Exists(FileName))
+                throw new FileNotFoundException("The file '" + FileName + "' was not found.", FileName);
+            using (var stream = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             using (var reader = new JsonTextReader(new StreamReader(stream, Encoding.UTF8, true)))
             {
                 reader.DateParseHandling = DateParseHandling.None;

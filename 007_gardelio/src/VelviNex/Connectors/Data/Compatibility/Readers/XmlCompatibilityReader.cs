@@ -96,10 +96,7 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         /// </summary>
         public override void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
-            if (configuration != null)
-                SetConfiguration(configuration);
-            Disconnect();
-            _errorLog.Clear();
+            BeginRead(configuration);
 
             var document = Load();
             if (string.IsNullOrEmpty(_tableName))
@@ -124,12 +121,8 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
             }
 
             _fields.Clear();
-            for (var i = 0; i < _columns.Count; i++)
-            {
-                var field = new Field { Ordinal = i, Type = typeof(string) };
-                field.SetName(_columns[i].Name);
-                _fields.Add(field);
-            }
+            foreach (var column in _columns)
+                AddField(column.Name, typeof(string));
             for (var r = 0; r < records.Count; r++)
             {
                 foreach (var repeated in records[r].Elements().GroupBy(e => e.Name.LocalName).Where(g => g.Count() > 1))
