@@ -28,7 +28,6 @@ function VennDiagram() {
 
     chart.width = function (value) { width = value; return chart; };
     chart.height = function (value) { height = value; return chart; };
-    chart.padding = function (value) { padding = value; return chart; };
     chart.fontSize = function (value) { fontSize = value; return chart; };
     return chart;
 }

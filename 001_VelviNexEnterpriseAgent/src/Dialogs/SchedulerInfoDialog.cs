@@ -5,21 +5,17 @@ using System.Windows.Forms;
 namespace VelviNexEnterpriseAgent.Dialogs
 {
     /// <summary>
-    /// Shows a task's calendar appointments (start, end, subject, recurrence), read-only.
+    /// Shows a task's calendar appointments, one row each with every column of the table, read-only.
     /// </summary>
     public class SchedulerInfoDialog : DevExpress.XtraEditors.XtraForm
     {
-        private readonly DevExpress.XtraGrid.GridControl appointmentsGrid;
-        private readonly DevExpress.XtraGrid.Views.Grid.GridView appointmentsGridView;
-        private readonly Button closeButton;
-
         public SchedulerInfoDialog(DataTable schedulerStorage)
         {
-            appointmentsGrid = new DevExpress.XtraGrid.GridControl { Dock = DockStyle.Fill };
-            appointmentsGridView = new DevExpress.XtraGrid.Views.Grid.GridView(appointmentsGrid);
+            var appointmentsGrid = new DevExpress.XtraGrid.GridControl { Dock = DockStyle.Fill };
+            var appointmentsGridView = new DevExpress.XtraGrid.Views.Grid.GridView { GridControl = appointmentsGrid };
             appointmentsGridView.OptionsBehavior.Editable = false;
             appointmentsGridView.OptionsView.ShowGroupPanel = false;
-            closeButton = new Button { Text = "Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+            var closeButton = new Button { Text = "Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
 
             Text = "Task schedule";
             ClientSize = new Size(640, 300);

@@ -38,6 +38,8 @@ namespace DevExpress.Utils
     public class AppearanceObject
     {
         private Font _font;
+        private (Font, int, FontStyle) _derivedFrom;
+        private Font _derived;
 
         public Color BackColor { get; set; }
         public Color BackColor2 { get; set; }
@@ -60,13 +62,18 @@ namespace DevExpress.Utils
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public TextOptions TextOptions { get; } = new TextOptions();
 
-        /// <summary>The font to show: the set font, or the given one, changed by the size and style deltas.</summary>
+        /// <summary>The font to show: the set font, or the given one, changed by the size and style deltas (made once for each font and deltas).</summary>
         public Font GetFont(Font baseFont)
         {
             var font = _font ?? baseFont;
             if (FontSizeDelta == 0 && FontStyleDelta == FontStyle.Regular)
                 return font;
-            return new Font(font.FontFamily, font.Size + FontSizeDelta, font.Style | FontStyleDelta);
+            if (!_derivedFrom.Equals((font, FontSizeDelta, FontStyleDelta)))
+            {
+                _derived = new Font(font.FontFamily, font.Size + FontSizeDelta, font.Style | FontStyleDelta);
+                _derivedFrom = (font, FontSizeDelta, FontStyleDelta);
+            }
+            return _derived;
         }
 
         /// <summary>Draws text in the bounds with this appearance's font, colour and alignment.</summary>
@@ -96,5 +103,5 @@ namespace DevExpress.Utils
 
 namespace DevExpress.Utils
 {
-    public enum ToolTipIconType { None, Application, Asterisk, Error, Exclamation, Hand, Information, Question, Warning, WindLogo }
+    public enum ToolTipIconType { None, Error, Exclamation, Information }
 }

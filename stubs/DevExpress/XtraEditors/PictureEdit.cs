@@ -1,8 +1,7 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the picture editor is a
-// WinForms picture box, drawn with its properties' border and background colour.
+// WinForms picture box with a single-line border, drawn with its properties' background colour.
 using System.Drawing;
 using System.Windows.Forms;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -12,8 +11,7 @@ namespace DevExpress.XtraEditors
         public PictureEdit()
         {
             SizeMode = PictureBoxSizeMode.CenterImage;
-            base.BorderStyle = Properties.BorderStyle.ToWinForms();
-            Properties.PropertiesChanged += (sender, e) => base.BorderStyle = Properties.BorderStyle.ToWinForms();
+            BorderStyle = BorderStyle.FixedSingle;
         }
 
         public RepositoryItemPictureEdit Properties { get; } = new RepositoryItemPictureEdit();

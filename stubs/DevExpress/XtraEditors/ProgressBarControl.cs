@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the progress bars are
-// WinForms progress bars from 0 to 100; the determinate one draws its title (the value, formatted by
-// its properties and its CustomDisplayText handlers) over the bar, the marquee one its running block.
+// WinForms progress bars; the determinate one runs from 0 to 100 and draws its title (the value, formatted
+// by its properties and its CustomDisplayText handlers) over the bar, the marquee one is the WinForms marquee.
 using System;
 using System.Drawing;
 using System.Globalization;
@@ -87,67 +87,14 @@ namespace DevExpress.XtraEditors
         }
     }
 
-    /// <summary>
-    /// A bar whose block runs to and fro while it is shown. The stand-in draws the block itself
-    /// over an empty bar, so it runs on every runtime.
-    /// </summary>
+    /// <summary>A bar whose block runs along it: the WinForms marquee style (Mono runs it once visual styles are enabled).</summary>
     public class MarqueeProgressBarControl : ProgressBar
     {
-        private const int WM_PAINT = 0x000F;
-        private readonly Timer _timer = new Timer { Interval = 50 };
-        private int _offset;
-        private int _direction = 1;
-
         public MarqueeProgressBarControl()
         {
-            Minimum = 0;
-            Maximum = 100;
-            Value = 0;
-            _timer.Tick += (sender, e) =>
-            {
-                var room = Math.Max(0, ClientSize.Width - BlockWidth - 2);
-                _offset += _direction * Math.Max(2, ClientSize.Width / 40);
-                if (_offset >= room || _offset <= 0)
-                {
-                    _offset = Math.Max(0, Math.Min(room, _offset));
-                    _direction = -_direction;
-                }
-                Invalidate();
-            };
+            Style = ProgressBarStyle.Marquee;
         }
 
         public RepositoryItemMarqueeProgressBar Properties { get; } = new RepositoryItemMarqueeProgressBar();
-
-        private int BlockWidth => Math.Max(8, ClientSize.Width / 4);
-
-        protected override void OnHandleCreated(EventArgs e)
-        {
-            base.OnHandleCreated(e);
-            _timer.Enabled = Visible;
-        }
-
-        protected override void OnVisibleChanged(EventArgs e)
-        {
-            base.OnVisibleChanged(e);
-            _timer.Enabled = Visible && IsHandleCreated;
-        }
-
-        protected override void WndProc(ref Message m)
-        {
-            base.WndProc(ref m);
-            if (m.Msg == WM_PAINT && IsHandleCreated && ClientSize.Width > 4 && ClientSize.Height > 4)
-            {
-                using (var graphics = CreateGraphics())
-                using (var brush = new SolidBrush(Properties.StartColor.IsEmpty ? SystemColors.Highlight : Properties.StartColor))
-                    graphics.FillRectangle(brush, 1 + _offset, 2, BlockWidth, ClientSize.Height - 4);
-            }
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                _timer.Dispose();
-            base.Dispose(disposing);
-        }
     }
 }

@@ -53,19 +53,7 @@ namespace DevExpress.XtraGrid
         protected override void InsertItem(int index, GridColumnSummaryItem item)
         {
             base.InsertItem(index, item);
-            _column.View?.SummaryChanged();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            base.RemoveItem(index);
-            _column.View?.SummaryChanged();
-        }
-
-        protected override void ClearItems()
-        {
-            base.ClearItems();
-            _column.View?.SummaryChanged();
+            _column.View?.ApplyOptions();
         }
     }
 }

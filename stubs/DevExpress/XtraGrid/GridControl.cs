@@ -40,6 +40,7 @@ namespace DevExpress.XtraGrid
                 AllowUserToDeleteRows = false,
                 AllowUserToOrderColumns = false,
                 RowHeadersVisible = false,
+                EnableHeadersVisualStyles = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect,
                 BackgroundColor = System.Drawing.SystemColors.Window
             };

@@ -1,6 +1,6 @@
-// Stand-in for the DevExpress WinForms suite (not served by any registry): the kinds of calendar
-// appointment a scheduler storage holds.
+// Stand-in for the DevExpress WinForms suite (not served by any registry): the kind of calendar
+// appointment a scheduler storage holds (only plain ones are written).
 namespace DevExpress.XtraScheduler
 {
-    public enum AppointmentType { Normal, Pattern, Occurrence, ChangedOccurrence, DeletedOccurrence }
+    public enum AppointmentType { Normal }
 }

@@ -36,12 +36,6 @@ namespace DevExpress.XtraSplashScreen
 
         public SplashScreenManagerProperties Properties { get; } = new SplashScreenManagerProperties();
 
-        /// <summary>The wait form once it is on screen, else null.</summary>
-        public WaitForm WaitForm
-        {
-            get { lock (_sync) return _form; }
-        }
-
         public void ShowWaitForm()
         {
             if (_thread != null)

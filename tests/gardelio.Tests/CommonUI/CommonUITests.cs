@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using VelviNex.Common.UI.Forms;
 using VelviNex.Common.UI.UIHelpers;
@@ -81,9 +82,12 @@ namespace gardelio.Tests.CommonUI
             using (var form = new Form { Size = new Size(500, 300) })
             {
                 var grid = new GridControl { Dock = DockStyle.Fill };
-                var view = new GridView(grid);
-                view.Columns.AddField("Name");
-                view.Columns.AddField("City");
+                var view = new GridView { GridControl = grid };
+                view.Columns.AddRange(new[]
+                {
+                    new GridColumn { FieldName = "Name", VisibleIndex = 0 },
+                    new GridColumn { FieldName = "City", VisibleIndex = 1 }
+                });
                 form.Controls.Add(grid);
                 grid.DataSource = table;
                 form.Show();

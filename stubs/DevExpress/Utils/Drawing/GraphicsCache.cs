@@ -43,7 +43,6 @@ namespace DevExpress.Utils.Drawing
     {
         public Rectangle Bounds { get; set; }
         public GraphicsCache Cache { get; set; }
-        public Graphics Graphics => Cache?.Graphics;
     }
 
     /// <summary>Draws one kind of element.</summary>
@@ -75,34 +74,11 @@ namespace DevExpress.Utils.Drawing
     {
     }
 
-    /// <summary>A column header: its caption, where the caption goes and the glyphs drawn on it.</summary>
+    /// <summary>A column header: its caption, where the caption goes and the glyphs drawn on it (the stand-in adds none).</summary>
     public class HeaderObjectInfoArgs : ObjectInfoArgs
     {
         public string Caption { get; set; }
         public Rectangle CaptionRect { get; set; }
         public DrawElementInfoCollection InnerElements { get; } = new DrawElementInfoCollection();
-    }
-
-    /// <summary>The arrow of a sorted column.</summary>
-    internal class SortGlyphInfoArgs : ObjectInfoArgs
-    {
-        public bool Ascending { get; set; }
-        public Color Color { get; set; }
-    }
-
-    internal class SortGlyphPainter : ObjectPainter
-    {
-        public override void DrawObject(ObjectInfoArgs e)
-        {
-            var info = (SortGlyphInfoArgs)e;
-            var b = info.Bounds;
-            var cx = b.X + b.Width / 2;
-            var cy = b.Y + b.Height / 2;
-            var points = info.Ascending
-                ? new[] { new Point(cx - 4, cy + 2), new Point(cx + 4, cy + 2), new Point(cx, cy - 2) }
-                : new[] { new Point(cx - 4, cy - 2), new Point(cx + 4, cy - 2), new Point(cx, cy + 2) };
-            using (var brush = new SolidBrush(info.Color))
-                e.Graphics.FillPolygon(brush, points);
-        }
     }
 }

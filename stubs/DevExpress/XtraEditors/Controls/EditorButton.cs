@@ -41,12 +41,6 @@ namespace DevExpress.XtraEditors.Controls
             item.Collection = this;
             base.InsertItem(index, item);
         }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].Collection = null;
-            base.RemoveItem(index);
-        }
     }
 
     /// <summary>An item of an image combo box: the text and image shown for a value.</summary>

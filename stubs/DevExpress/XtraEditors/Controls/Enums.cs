@@ -54,7 +54,7 @@ namespace DevExpress.XtraEditors.Controls
 
 namespace DevExpress.XtraEditors
 {
-    public enum NavigatorButtonsTextLocation { None, Begin, Center, End }
+    public enum NavigatorButtonsTextLocation { Center }
 }
 
 namespace DevExpress.XtraEditors.Controls

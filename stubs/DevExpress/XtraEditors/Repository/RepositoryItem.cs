@@ -12,23 +12,10 @@ namespace DevExpress.XtraEditors.Repository
 {
     public class RepositoryItem : Component, ISupportInitialize
     {
-        private BorderStyles _borderStyle;
-
         public string Name { get; set; }
 
-        /// <summary>The border of the editor; an editor control shows a change at once.</summary>
-        public BorderStyles BorderStyle
-        {
-            get => _borderStyle;
-            set
-            {
-                _borderStyle = value;
-                PropertiesChanged?.Invoke(this, EventArgs.Empty);
-            }
-        }
-
-        /// <summary>Raised when a setting that an editor control shows changes.</summary>
-        internal event EventHandler PropertiesChanged;
+        /// <summary>The border of the editor, kept.</summary>
+        public BorderStyles BorderStyle { get; set; }
 
         public void BeginInit()
         {
@@ -47,7 +34,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>With True, HTML tags in the display text are not shown as text.</summary>
         public DefaultBoolean AllowHtmlDraw { get; set; } = DefaultBoolean.Default;
 
-        /// <summary>Raised while a cell shown by this item is edited, each time its value changes.</summary>
+        /// <summary>Raised when a click toggles a check box cell shown by this item while it is edited.</summary>
         public event EventHandler EditValueChanged;
 
         /// <summary>Raised before a cell shown by this item is shown; a handler may change its text.</summary>
@@ -126,15 +113,15 @@ namespace DevExpress.XtraEditors.Repository
     {
     }
 
-    /// <summary>Cells show the image (and description) of the item whose value is the cell's value.</summary>
+    /// <summary>Cells show the image of the item whose value is the cell's value (its description where it has no image).</summary>
     public class RepositoryItemImageComboBox : RepositoryItemComboBox
     {
         public ImageComboBoxItemCollection Items { get; } = new ImageComboBoxItemCollection();
 
-        /// <summary>An ImageCollection or an ImageList with the items' images.</summary>
-        public object SmallImages { get; set; }
+        /// <summary>The items' images.</summary>
+        public ImageCollection SmallImages { get; set; }
 
-        /// <summary>Where the image goes; with Center only the image is shown.</summary>
+        /// <summary>Where the image goes, kept; the stand-in shows only the image, centred.</summary>
         public HorzAlignment GlyphAlignment { get; set; }
 
         /// <summary>The item for a value, or null.</summary>
@@ -145,20 +132,10 @@ namespace DevExpress.XtraEditors.Repository
             foreach (var item in Items)
                 if (Equals(item.Value, value))
                     return item;
-            foreach (var item in Items)
-                if (item.Value != null && item.Value.ToString() == value.ToString())
-                    return item;
             return null;
         }
 
-        internal Image GetImage(int index)
-        {
-            if (SmallImages is ImageCollection collection)
-                return collection.GetImage(index);
-            if (SmallImages is System.Windows.Forms.ImageList list && index >= 0 && index < list.Images.Count)
-                return list.Images[index];
-            return null;
-        }
+        internal Image GetImage(int index) => SmallImages?.GetImage(index);
     }
 
     /// <summary>Cells show a number from 0 to 100 as a bar, with the number as title.</summary>

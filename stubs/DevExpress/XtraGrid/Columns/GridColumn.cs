@@ -195,13 +195,6 @@ namespace DevExpress.XtraGrid.Columns
             }
         }
 
-        public GridColumn AddField(string fieldName)
-        {
-            var column = new GridColumn { FieldName = fieldName, Name = "col" + fieldName, VisibleIndex = Count };
-            Add(column);
-            return column;
-        }
-
         public void AddRange(GridColumn[] columns)
         {
             foreach (var column in columns)
@@ -212,13 +205,6 @@ namespace DevExpress.XtraGrid.Columns
         {
             item.View = _view;
             base.InsertItem(index, item);
-            _view.ColumnsChanged();
-        }
-
-        protected override void RemoveItem(int index)
-        {
-            this[index].View = null;
-            base.RemoveItem(index);
             _view.ColumnsChanged();
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using gardelio.App;
 using gardelio.Data;
@@ -266,9 +267,12 @@ namespace gardelio.Tests.gardelio.App
         public void GridCaptionsComeFromTheDictionaryByFieldName()
         {
             var view = new GridView();
-            view.Columns.AddField("Name");
-            view.Columns.AddField("Alias");
-            view.Columns.AddField("Other");
+            view.Columns.AddRange(new[]
+            {
+                new GridColumn { FieldName = "Name", VisibleIndex = 0 },
+                new GridColumn { FieldName = "Alias", VisibleIndex = 1 },
+                new GridColumn { FieldName = "Other", VisibleIndex = 2 }
+            });
             view.Columns["Other"].Caption = "Kept";
 
             LocalizerGui.LocalizeGridViewCaptions(view, new Dictionary<string, string> { { "Name", "Field" } });

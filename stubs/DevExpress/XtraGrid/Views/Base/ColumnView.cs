@@ -116,8 +116,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class ColumnView : BaseView
     {
-        private readonly Dictionary<GridColumnSummaryItem, Tuple<SummaryItemType, string, object>> _summaries =
-            new Dictionary<GridColumnSummaryItem, Tuple<SummaryItemType, string, object>>();
         private PropertyDescriptorCollection _fields;
         private bool _building;
 
@@ -137,16 +135,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public DataController DataController { get; }
 
         /// <summary>The number of data rows shown.</summary>
-        public int RowCount
-        {
-            get
-            {
-                var grid = GridControl?.Grid;
-                if (grid == null)
-                    return 0;
-                return grid.AllowUserToAddRows ? Math.Max(0, grid.Rows.Count - 1) : grid.Rows.Count;
-            }
-        }
+        public int RowCount => GridControl?.Grid.Rows.Count ?? 0;
 
         /// <summary>The handle of the row with the focus, or GridControl.InvalidRowHandle.</summary>
         public int FocusedRowHandle
@@ -239,7 +228,6 @@ namespace DevExpress.XtraGrid.Views.Base
         internal override void DataSourceChanging(object dataSource)
         {
             _fields = null;
-            _summaries.Clear();
             if (dataSource == null || Columns.Count > 0)
                 return;
             var fields = Fields(dataSource);
@@ -265,14 +253,7 @@ namespace DevExpress.XtraGrid.Views.Base
 
         internal override void DataChanged()
         {
-            _summaries.Clear();
             GridControl?.Footer.Invalidate();
-        }
-
-        internal void SummaryChanged()
-        {
-            _summaries.Clear();
-            ApplyOptions();
         }
 
         /// <summary>The fields of the data source's rows (cached until the source changes).</summary>
@@ -309,44 +290,15 @@ namespace DevExpress.XtraGrid.Views.Base
         internal object GetSummaryValue(GridColumn column, GridColumnSummaryItem item)
         {
             var fieldName = string.IsNullOrEmpty(item.FieldName) ? column.FieldName : item.FieldName;
-            if (_summaries.TryGetValue(item, out var known) && known.Item1 == item.SummaryType && known.Item2 == fieldName)
-                return known.Item3;
-            object value;
             if (item.SummaryType == SummaryItemType.Count)
-                value = RowCount;
-            else if (item.SummaryType == SummaryItemType.Sum)
-            {
-                var sum = 0m;
-                for (var row = 0; row < RowCount; row++)
-                    if (TryGetNumber(GetListValue(row, fieldName), out var number))
-                        sum += number;
-                value = sum;
-            }
-            else
-                value = null;
-            _summaries[item] = Tuple.Create(item.SummaryType, fieldName, value);
-            return value;
-        }
-
-        private static bool TryGetNumber(object value, out decimal number)
-        {
-            number = 0;
-            switch (Type.GetTypeCode(value?.GetType()))
-            {
-                case TypeCode.Byte: case TypeCode.SByte: case TypeCode.Int16: case TypeCode.UInt16:
-                case TypeCode.Int32: case TypeCode.UInt32: case TypeCode.Int64: case TypeCode.UInt64:
-                case TypeCode.Decimal:
-                    number = Convert.ToDecimal(value, CultureInfo.InvariantCulture);
-                    return true;
-                case TypeCode.Single: case TypeCode.Double:
-                    var d = Convert.ToDouble(value, CultureInfo.InvariantCulture);
-                    if (double.IsNaN(d) || double.IsInfinity(d) || Math.Abs(d) > (double)decimal.MaxValue)
-                        return false;
-                    number = (decimal)d;
-                    return true;
-                default:
-                    return false;
-            }
+                return RowCount;
+            if (item.SummaryType != SummaryItemType.Sum)
+                return null;
+            var sum = 0.0;
+            for (var row = 0; row < RowCount; row++)
+                if (CellPainting.TryGetNumber(GetListValue(row, fieldName), out var number))
+                    sum += number;
+            return sum;
         }
 
         internal void ColumnsChanged()
@@ -610,32 +562,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 return;
             var column = CurrentColumn();
             box.ReadOnly = column != null && IsReadOnly(column);
-            box.KeyPress -= SpinEditor_KeyPress;
-            box.TextChanged -= Editor_TextChanged;
-            if (column?.ColumnEdit is RepositoryItemSpinEdit)
-                box.KeyPress += SpinEditor_KeyPress;
-            if (column?.ColumnEdit != null)
-                box.TextChanged += Editor_TextChanged;
-        }
-
-        private void Editor_TextChanged(object sender, EventArgs e)
-        {
-            var item = CurrentColumn()?.ColumnEdit;
-            if (GridControl.Grid.IsCurrentCellInEditMode)
-                item?.RaiseEditValueChanged(item);
-        }
-
-        /// <summary>A spin editor takes digits, a minus sign, and a decimal separator when it holds fractions.</summary>
-        private void SpinEditor_KeyPress(object sender, KeyPressEventArgs e)
-        {
-            if (!(CurrentColumn()?.ColumnEdit is RepositoryItemSpinEdit spin) || char.IsControl(e.KeyChar) || char.IsDigit(e.KeyChar))
-                return;
-            var format = CultureInfo.CurrentCulture.NumberFormat;
-            if (e.KeyChar.ToString() == format.NegativeSign && (spin.MinValue < 0 || (spin.MinValue == 0 && spin.MaxValue == 0)))
-                return;
-            if (spin.IsFloatValue && e.KeyChar.ToString() == format.NumberDecimalSeparator)
-                return;
-            e.Handled = true;
         }
 
         /// <summary>A click that toggles a check box changes the value being edited.</summary>

@@ -19,14 +19,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class DragObjectStartEventArgs : EventArgs
     {
-        public DragObjectStartEventArgs(object dragObject)
-        {
-            DragObject = dragObject;
-        }
-
-        public object DragObject { get; }
-
-        public bool Allow { get; set; } = true;
     }
 
     public class DragObjectOverEventArgs : EventArgs
@@ -43,14 +35,6 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class DragObjectDropEventArgs : EventArgs
     {
-        public DragObjectDropEventArgs(object dragObject, DragObjectDropInfo dropInfo)
-        {
-            DragObject = dragObject;
-            DropInfo = dropInfo;
-        }
-
-        public object DragObject { get; }
-        public DragObjectDropInfo DropInfo { get; }
     }
 
     public delegate void DragObjectStartEventHandler(object sender, DragObjectStartEventArgs e);

@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
-using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -134,14 +133,10 @@ namespace DevExpress.XtraGrid.Views.Base
             DataGridViewPaintParts paintParts)
         {
             var item = Item;
-            if (item == null)
-            {
-                base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-                return;
-            }
+            var own = item != null;
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle,
-                paintParts & ~DataGridViewPaintParts.ContentForeground);
-            if ((paintParts & DataGridViewPaintParts.ContentForeground) == 0)
+                own ? paintParts & ~DataGridViewPaintParts.ContentForeground : paintParts);
+            if (!own || (paintParts & DataGridViewPaintParts.ContentForeground) == 0)
                 return;
             var layout = ButtonsShown(rowIndex) ? Layout(item, cellBounds, cellStyle.Font) : new List<KeyValuePair<EditorButton, Rectangle>>();
             var textRight = layout.Count > 0 ? layout[0].Value.X : cellBounds.Right - 1;
@@ -242,14 +237,10 @@ namespace DevExpress.XtraGrid.Views.Base
             DataGridViewPaintParts paintParts)
         {
             var item = CellPainting.Column(this)?.ColumnEdit as RepositoryItemCheckEdit;
-            if (item == null || item.CheckStyle != CheckStyles.UserDefined)
-            {
-                base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-                return;
-            }
+            var own = item != null && item.CheckStyle == CheckStyles.UserDefined;
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle,
-                paintParts & ~DataGridViewPaintParts.ContentForeground);
-            if ((paintParts & DataGridViewPaintParts.ContentForeground) == 0)
+                own ? paintParts & ~DataGridViewPaintParts.ContentForeground : paintParts);
+            if (!own || (paintParts & DataGridViewPaintParts.ContentForeground) == 0)
                 return;
             Image picture;
             if (value == null || value is DBNull)
@@ -270,14 +261,10 @@ namespace DevExpress.XtraGrid.Views.Base
             DataGridViewPaintParts paintParts)
         {
             var item = CellPainting.Column(this)?.ColumnEdit as RepositoryItemProgressBar;
-            if (item == null || !CellPainting.TryGetNumber(value, out var number))
-            {
-                base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-                return;
-            }
+            var own = CellPainting.TryGetNumber(value, out var number) && item != null;
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle,
-                paintParts & ~DataGridViewPaintParts.ContentForeground);
-            if ((paintParts & DataGridViewPaintParts.ContentForeground) == 0)
+                own ? paintParts & ~DataGridViewPaintParts.ContentForeground : paintParts);
+            if (!own || (paintParts & DataGridViewPaintParts.ContentForeground) == 0)
                 return;
             var bar = Rectangle.Inflate(CellPainting.Inner(cellBounds), -2, -2);
             if (bar.Width <= 0 || bar.Height <= 0)
@@ -304,7 +291,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
     }
 
-    /// <summary>The image (and, unless the image is centred, the description) of the item whose value is the cell's.</summary>
+    /// <summary>The image of the item whose value is the cell's, centred.</summary>
     internal class ImageComboBoxCell : DataGridViewTextBoxCell
     {
         private RepositoryItemImageComboBox Item => CellPainting.Column(this)?.ColumnEdit as RepositoryItemImageComboBox;
@@ -325,28 +312,12 @@ namespace DevExpress.XtraGrid.Views.Base
             var item = Item;
             var found = item?.FindItem(value);
             var image = found == null ? null : item.GetImage(found.ImageIndex);
-            if (image == null)
-            {
-                base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-                return;
-            }
+            var own = image != null;
             base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle,
-                paintParts & ~DataGridViewPaintParts.ContentForeground);
-            if ((paintParts & DataGridViewPaintParts.ContentForeground) == 0)
+                own ? paintParts & ~DataGridViewPaintParts.ContentForeground : paintParts);
+            if (!own || (paintParts & DataGridViewPaintParts.ContentForeground) == 0)
                 return;
-            var inner = Rectangle.Inflate(CellPainting.Inner(cellBounds), -2, -1);
-            var imageWidth = Math.Min(image.Width, inner.Width);
-            if (item.GlyphAlignment == HorzAlignment.Center)
-            {
-                CellPainting.DrawImage(graphics, image, inner);
-                return;
-            }
-            var far = item.GlyphAlignment == HorzAlignment.Far;
-            var imageRect = new Rectangle(far ? inner.Right - imageWidth : inner.X, inner.Y, imageWidth, inner.Height);
-            var textRect = new Rectangle(far ? inner.X : inner.X + imageWidth + 3, inner.Y, Math.Max(0, inner.Width - imageWidth - 3), inner.Height);
-            CellPainting.DrawImage(graphics, image, imageRect);
-            TextRenderer.DrawText(graphics, found.Description ?? "", cellStyle.Font, textRect, CellPainting.TextColor(cellStyle, cellState),
-                CellPainting.Flags(cellStyle.Alignment));
+            CellPainting.DrawImage(graphics, image, Rectangle.Inflate(CellPainting.Inner(cellBounds), -2, -1));
         }
 
         protected override Size GetPreferredSize(Graphics graphics, DataGridViewCellStyle cellStyle, int rowIndex, Size constraintSize)
@@ -356,7 +327,7 @@ namespace DevExpress.XtraGrid.Views.Base
             var found = item?.FindItem(GetValue(rowIndex));
             var image = found == null ? null : item.GetImage(found.ImageIndex);
             if (image != null)
-                size.Width = item.GlyphAlignment == HorzAlignment.Center ? image.Width + 6 : size.Width + image.Width + 3;
+                size.Width = image.Width + 6;
             return size;
         }
     }

@@ -2,12 +2,14 @@
 // options and appearances become the DataGridView's settings and styles; dragging a column header
 // moves the column, or hides it when dropped outside the header row. Cells get their text from
 // the column's display format, the editor's CustomDisplayText and the view's CustomDrawCell;
-// headers can be drawn by CustomDrawColumnHeader; the footer shows the columns' totals.
+// headers show their column's colours or are drawn by CustomDrawColumnHeader; the footer shows
+// the columns' totals.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
+using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -77,11 +79,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             OptionsView.Changed = ApplyOptions;
         }
 
-        public GridView(GridControl grid) : this()
-        {
-            grid.MainView = this;
-        }
-
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
         public GridViewAppearances Appearance { get; } = new GridViewAppearances();
         public ScrollVisibility HorzScrollVisibility { get; set; } = ScrollVisibility.Auto;
@@ -136,7 +133,6 @@ namespace DevExpress.XtraGrid.Views.Grid
                 if (sizeMode == DataGridViewAutoSizeColumnsMode.None)
                     ApplyColumnWidths();
             }
-            grid.ScrollBars = HorzScrollVisibility == ScrollVisibility.Never ? ScrollBars.Vertical : ScrollBars.Both;
             grid.RowsDefaultCellStyle.BackColor = OptionsView.EnableAppearanceEvenRow ? Appearance.EvenRow.BackColor : Color.Empty;
             grid.AlternatingRowsDefaultCellStyle.BackColor = OptionsView.EnableAppearanceOddRow ? Appearance.OddRow.BackColor : Color.Empty;
             if (Appearance.Row.IsFontSet && grid.DefaultCellStyle.Font != Appearance.Row.Font)
@@ -199,10 +195,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
 
             var grouped = column.GroupIndex >= 0 && e.RowIndex > 0 && SameGroupAsRowAbove(column, e.RowIndex);
-            var format = column.DisplayFormat;
-            var formatted = format.FormatType != FormatType.None && !string.IsNullOrEmpty(format.FormatString) && e.Value is IFormattable;
+            var formatted = column.DisplayFormat.Format(e.Value);
             var html = item != null && item.AllowHtmlDraw == DefaultBoolean.True;
-            if (!grouped && !formatted && !html && CustomDrawCell == null && item?.HasCustomDisplayText != true)
+            if (!grouped && formatted == null && !html && CustomDrawCell == null && item?.HasCustomDisplayText != true)
                 return;
 
             string text;
@@ -210,9 +205,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 text = "";
             else
             {
-                text = formatted
-                    ? ((IFormattable)e.Value).ToString(format.FormatString, CultureInfo.CurrentCulture)
-                    : e.Value is DBNull ? "" : Convert.ToString(e.Value, CultureInfo.CurrentCulture);
+                text = formatted ?? (e.Value is DBNull ? "" : Convert.ToString(e.Value, CultureInfo.CurrentCulture));
                 if (item != null)
                     text = item.RaiseCustomDisplayText(e.Value, text);
                 if (CustomDrawCell != null)
@@ -241,44 +234,30 @@ namespace DevExpress.XtraGrid.Views.Grid
             return true;
         }
 
-        /// <summary>Lets CustomDrawColumnHeader draw a header; a header with its own colours is drawn in them.</summary>
+        /// <summary>Shows a header in its column's own colours; CustomDrawColumnHeader may draw it instead.</summary>
         private void Grid_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             if (e.RowIndex != -1 || e.ColumnIndex < 0)
                 return;
-            var grid = GridControl.Grid;
-            var column = ViewColumn(grid.Columns[e.ColumnIndex]);
+            var column = ViewColumn(GridControl.Grid.Columns[e.ColumnIndex]);
             if (column == null)
                 return;
             var own = column.AppearanceHeader;
-            var colored = !own.BackColor.IsEmpty || !own.ForeColor.IsEmpty || !own.BorderColor.IsEmpty;
-            if (CustomDrawColumnHeader == null && !colored)
+            if (!own.ForeColor.IsEmpty)
+                e.CellStyle.ForeColor = own.ForeColor;
+            if (!own.BackColor.IsEmpty)
+                e.CellStyle.BackColor = own.BackColor;
+            if (CustomDrawColumnHeader == null)
                 return;
 
             using (var cache = new GraphicsCache(e.Graphics))
             {
-                var appearance = HeaderAppearance(column, e.CellStyle);
-                var info = new HeaderObjectInfoArgs { Bounds = e.CellBounds, Cache = cache, Caption = column.GetCaption() };
-                var captionRect = Rectangle.Inflate(e.CellBounds, -4, -2);
-                if (grid.SortedColumn != null && grid.SortedColumn.Index == e.ColumnIndex && grid.SortOrder != SortOrder.None)
+                var info = new HeaderObjectInfoArgs
                 {
-                    var glyph = new SortGlyphInfoArgs
-                    {
-                        Bounds = new Rectangle(e.CellBounds.Right - 16, e.CellBounds.Y, 12, e.CellBounds.Height),
-                        Ascending = grid.SortOrder == SortOrder.Ascending,
-                        Color = appearance.ForeColor
-                    };
-                    info.InnerElements.Add(new DrawElementInfo(new SortGlyphPainter(), glyph));
-                    captionRect.Width -= 16;
-                }
-                info.CaptionRect = captionRect;
-                var args = new ColumnHeaderCustomDrawEventArgs(column, e.CellBounds, cache, appearance, info);
-                CustomDrawColumnHeader?.Invoke(this, args);
-                if (!args.Handled && colored)
-                {
-                    DrawHeader(args);
-                    args.Handled = true;
-                }
+                    Bounds = e.CellBounds, Cache = cache, Caption = column.GetCaption(), CaptionRect = Rectangle.Inflate(e.CellBounds, -4, -2)
+                };
+                var args = new ColumnHeaderCustomDrawEventArgs(column, e.CellBounds, cache, HeaderAppearance(column, e.CellStyle), info);
+                CustomDrawColumnHeader(this, args);
                 e.Handled = args.Handled;
             }
         }
@@ -291,30 +270,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             var appearance = new AppearanceObject
             {
                 BackColor = !own.BackColor.IsEmpty ? own.BackColor : !panel.BackColor.IsEmpty ? panel.BackColor : style.BackColor,
-                BackColor2 = !own.BackColor.IsEmpty ? own.BackColor2 : panel.BackColor2,
                 ForeColor = !own.ForeColor.IsEmpty ? own.ForeColor : !panel.ForeColor.IsEmpty ? panel.ForeColor : style.ForeColor,
-                BorderColor = !own.BorderColor.IsEmpty ? own.BorderColor : panel.BorderColor,
-                GradientMode = own.GradientMode,
                 Font = own.IsFontSet ? own.Font : panel.IsFontSet ? panel.Font : style.Font
             };
             appearance.TextOptions.WordWrap = panel.TextOptions.WordWrap;
             appearance.TextOptions.HAlignment = own.TextOptions.HAlignment;
             return appearance;
-        }
-
-        private static void DrawHeader(ColumnHeaderCustomDrawEventArgs e)
-        {
-            var back = e.Appearance.BackColor.IsEmpty ? SystemColors.Control : e.Appearance.BackColor;
-            var bounds = e.Bounds;
-            bounds.Inflate(-1, -1);
-            e.Graphics.FillRectangle(e.Cache.GetGradientBrush(bounds, back, e.Appearance.BackColor2, e.Appearance.GradientMode), bounds);
-            e.Appearance.DrawString(e.Cache, e.Info.Caption, e.Info.CaptionRect);
-            foreach (var inner in e.Info.InnerElements)
-                ObjectPainter.DrawObject(e.Cache, inner.ElementPainter, inner.ElementInfo);
-            if (e.Appearance.BorderColor.IsEmpty)
-                ControlPaint.DrawBorder3D(e.Graphics, e.Bounds, Border3DStyle.Etched);
-            else
-                ControlPaint.DrawBorder(e.Graphics, e.Bounds, e.Appearance.BorderColor, ButtonBorderStyle.Solid);
         }
 
         /// <summary>A click that is not the mouse's (the keyboard, or code) presses the button editor's first shown button.</summary>
@@ -325,13 +286,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             var column = ViewColumn(GridControl.Grid.Columns[e.ColumnIndex]);
             if (!(column?.ColumnEdit is RepositoryItemButtonEdit buttonEdit) || !ButtonsEnabled(column))
                 return;
-            EditorButton first = null;
-            foreach (var button in buttonEdit.Buttons)
-                if (button.Visible)
-                {
-                    first = button;
-                    break;
-                }
+            var first = buttonEdit.Buttons.FirstOrDefault(b => b.Visible);
             if (first == null)
                 return;
             GridControl.Grid.CurrentCell = GridControl.Grid[e.ColumnIndex, e.RowIndex];
@@ -384,11 +339,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             var size = SystemInformation.DragSize;
             if (System.Math.Abs(e.X - _dragFrom.X) < size.Width && System.Math.Abs(e.Y - _dragFrom.Y) < size.Height)
                 return;
-            var start = new DragObjectStartEventArgs(_dragged);
-            DragObjectStart?.Invoke(this, start);
-            _dragging = start.Allow;
-            if (!_dragging)
-                _dragged = null;
+            DragObjectStart?.Invoke(this, new DragObjectStartEventArgs());
+            _dragging = true;
         }
 
         private void Grid_MouseUp(object sender, MouseEventArgs e)
@@ -411,7 +363,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 else
                     MoveColumn(column, dropInfo.Index);
             }
-            DragObjectDrop?.Invoke(this, new DragObjectDropEventArgs(column, dropInfo));
+            DragObjectDrop?.Invoke(this, new DragObjectDropEventArgs());
         }
     }
 }
