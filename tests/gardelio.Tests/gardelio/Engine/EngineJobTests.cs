@@ -238,6 +238,7 @@ namespace gardelio.Tests.gardelio.Engine
             Assert.True(File.Exists(Path.Combine(info.DataPath, oldTable.FileNameBase + OnDriveTable.DataExtension)));
             Assert.Empty(Directory.GetFiles(DataSourcesStorage.SharedSourcesUncompletePath));
             info.Dispose();
+            DataEvents.CreateNewCancelationToken();
         }
 
         [Fact]
