@@ -2,7 +2,9 @@
 // description (field, caption, width, visibility, editor, appearance, totals) that the view turns
 // into a DataGridView column.
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.ComponentModel;
+using DevExpress.Data;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Views.Base;
@@ -18,6 +20,22 @@ namespace DevExpress.XtraGrid.Columns
         public bool AllowEdit { get; set; } = true;
         public bool ReadOnly { get; set; }
         public bool ShowInCustomizationForm { get; set; } = true;
+
+        /// <summary>With AllowFocus off the column's cells are never edited.</summary>
+        public bool AllowFocus { get; set; } = true;
+    }
+
+    /// <summary>Whether the column takes part in filtering, kept; the filter row leaves out a column without AllowAutoFilter.</summary>
+    public class OptionsColumnFilter
+    {
+        public bool AllowFilter { get; set; } = true;
+        public bool AllowAutoFilter { get; set; } = true;
+    }
+
+    /// <summary>The column's place in an edit form, kept (the stand-in edits in the cells).</summary>
+    public class OptionsColumnEditForm
+    {
+        public int VisibleIndex { get; set; }
     }
 
     public class GridColumn : Component
@@ -29,6 +47,8 @@ namespace DevExpress.XtraGrid.Columns
         private string _caption;
         private RepositoryItem _columnEdit;
         private ShowButtonModeEnum _showButtonMode;
+        private ColumnSortOrder _sortOrder;
+        private RepositoryItem _defaultEdit;
 
         public GridColumn()
         {
@@ -96,6 +116,79 @@ namespace DevExpress.XtraGrid.Columns
         }
 
         public OptionsColumn OptionsColumn { get; } = new OptionsColumn();
+
+        public OptionsColumnFilter OptionsFilter { get; } = new OptionsColumnFilter();
+
+        public OptionsColumnEditForm OptionsEditForm { get; } = new OptionsColumnEditForm();
+
+        /// <summary>Any object the program keeps with the column.</summary>
+        public object Tag { get; set; }
+
+        /// <summary>The kind of value of a column without a field in the data, kept.</summary>
+        public UnboundColumnType UnboundType { get; set; }
+
+        /// <summary>Whether the column's header menu offers the expression editor, kept.</summary>
+        public bool ShowUnboundExpressionMenu { get; set; }
+
+        /// <summary>The column's place in its view's Columns, or -1.</summary>
+        public int AbsoluteIndex => View?.Columns.IndexOf(this) ?? -1;
+
+        /// <summary>The column's number in its view (its place in Columns), or -1.</summary>
+        public int ColumnHandle => AbsoluteIndex;
+
+        /// <summary>The type of the column's field in the data source (object while it is not known).</summary>
+        public System.Type ColumnType => View?.FieldType(FieldName) ?? typeof(object);
+
+        /// <summary>The editor the cells use: ColumnEdit, else a check box for true/false fields, else plain text.</summary>
+        public RepositoryItem RealColumnEdit
+        {
+            get
+            {
+                if (ColumnEdit != null)
+                    return ColumnEdit;
+                var wanted = ColumnType == typeof(bool) ? typeof(RepositoryItemCheckEdit) : typeof(RepositoryItem);
+                if (_defaultEdit?.GetType() != wanted)
+                    _defaultEdit = (RepositoryItem)System.Activator.CreateInstance(wanted);
+                return _defaultEdit;
+            }
+        }
+
+        /// <summary>How the rows are sorted by this column; setting it sorts the view's rows.</summary>
+        public ColumnSortOrder SortOrder
+        {
+            get => _sortOrder;
+            set
+            {
+                _sortOrder = value;
+                View?.SortChanged(this);
+            }
+        }
+
+        internal void SetSortOrder(ColumnSortOrder order)
+        {
+            _sortOrder = order;
+        }
+
+        /// <summary>Makes the column the innermost grouping column.</summary>
+        public void Group()
+        {
+            if (GroupIndex >= 0)
+                return;
+            var groups = View?.Columns.Count(c => c.GroupIndex >= 0) ?? 0;
+            GroupIndex = groups;
+        }
+
+        /// <summary>Stops grouping by the column.</summary>
+        public void UnGroup()
+        {
+            GroupIndex = -1;
+        }
+
+        /// <summary>Sets the column's width.</summary>
+        public void Resize(int newWidth)
+        {
+            Width = newWidth;
+        }
 
         /// <summary>Colours and font of the column's cells.</summary>
         public AppearanceObject AppearanceCell { get; } = new AppearanceObject();
@@ -184,15 +277,15 @@ namespace DevExpress.XtraGrid.Columns
             _view = view;
         }
 
-        public GridColumn this[string fieldName]
+        public GridColumn this[string fieldName] => ColumnByFieldName(fieldName);
+
+        /// <summary>The first column showing the field, or null.</summary>
+        public GridColumn ColumnByFieldName(string fieldName)
         {
-            get
-            {
-                foreach (var column in this)
-                    if (column.FieldName == fieldName)
-                        return column;
-                return null;
-            }
+            foreach (var column in this)
+                if (column.FieldName == fieldName)
+                    return column;
+            return null;
         }
 
         public void AddRange(GridColumn[] columns)

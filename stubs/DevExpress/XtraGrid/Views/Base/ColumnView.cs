@@ -11,6 +11,7 @@ using System.Globalization;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
+using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -25,7 +26,7 @@ namespace DevExpress.XtraGrid.Views.Base
     /// <summary>When a button editor's buttons are shown: in the focused cell only, or always.</summary>
     public enum ShowButtonModeEnum { Default, ShowAlways }
 
-    public abstract class BaseView : Component, ISupportInitialize
+    public abstract partial class BaseView : Component, ISupportInitialize
     {
         private GridControl _gridControl;
         private int _initCount;
@@ -49,6 +50,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void Attach(GridControl grid)
         {
             _gridControl = grid;
+            HookClicks(grid.Grid, true);
             OnAttached(grid.Grid);
             Rebuild();
         }
@@ -56,7 +58,10 @@ namespace DevExpress.XtraGrid.Views.Base
         internal void Detach()
         {
             if (_gridControl != null)
+            {
+                HookClicks(_gridControl.Grid, false);
                 OnDetached(_gridControl.Grid);
+            }
             _gridControl = null;
         }
 
@@ -89,6 +94,11 @@ namespace DevExpress.XtraGrid.Views.Base
         {
         }
 
+        /// <summary>Called once the grid shows another data source.</summary>
+        internal virtual void DataSourceBound()
+        {
+        }
+
         public void LayoutChanged()
         {
             Rebuild();
@@ -110,11 +120,36 @@ namespace DevExpress.XtraGrid.Views.Base
 
     public class ColumnViewOptionsBehavior
     {
+        private EditorShowMode _editorShowMode;
+
+        /// <summary>Called when an option that shows at once changes.</summary>
+        internal Action Changed;
+
         public bool Editable { get; set; } = true;
         public bool ReadOnly { get; set; }
+
+        /// <summary>Whether rows can be added through the view, kept (the stand-in shows no row for a new record).</summary>
+        public DefaultBoolean AllowAddRows { get; set; }
+
+        /// <summary>Whether rows can be deleted through the view, kept.</summary>
+        public DefaultBoolean AllowDeleteRows { get; set; }
+
+        /// <summary>Whether group rows stay at the top while scrolling, kept.</summary>
+        public DefaultBoolean AllowFixedGroups { get; set; }
+
+        /// <summary>MouseDown opens a cell's editor as soon as the cell is entered; otherwise a click in the focused cell opens it.</summary>
+        public EditorShowMode EditorShowMode
+        {
+            get => _editorShowMode;
+            set
+            {
+                _editorShowMode = value;
+                Changed?.Invoke();
+            }
+        }
     }
 
-    public class ColumnView : BaseView
+    public partial class ColumnView : BaseView
     {
         private PropertyDescriptorCollection _fields;
         private bool _building;
@@ -122,6 +157,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public ColumnView()
         {
             Columns = new GridColumnCollection(this);
+            SortInfo = new GridColumnSortInfoCollection(this);
+            OptionsBehavior.Changed = ApplyOptions;
             DataController = new DataController(() => DataSource);
         }
 
@@ -135,10 +172,10 @@ namespace DevExpress.XtraGrid.Views.Base
         public DataController DataController { get; }
 
         /// <summary>The number of data rows shown.</summary>
-        public int RowCount => GridControl?.Grid.Rows.Count ?? 0;
+        public virtual int RowCount => GridControl?.Grid.Rows.Count ?? 0;
 
         /// <summary>The handle of the row with the focus, or GridControl.InvalidRowHandle.</summary>
-        public int FocusedRowHandle
+        public virtual int FocusedRowHandle
         {
             get
             {
@@ -170,7 +207,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>The data object of the focused row, or null.</summary>
         public object GetFocusedRow()
         {
-            return GridControl?.Grid.CurrentRow?.DataBoundItem;
+            return GetRow(FocusedRowHandle);
         }
 
         /// <summary>Shows a row's values again from the data source.</summary>
@@ -192,8 +229,14 @@ namespace DevExpress.XtraGrid.Views.Base
         internal override void ApplyOptions()
         {
             var grid = GridControl?.Grid;
-            if (grid != null)
-                grid.ReadOnly = OptionsBehavior.ReadOnly || !OptionsBehavior.Editable;
+            if (grid == null)
+                return;
+            grid.ReadOnly = OptionsBehavior.ReadOnly || !OptionsBehavior.Editable;
+            var editMode = OptionsBehavior.EditorShowMode == EditorShowMode.MouseDown
+                ? DataGridViewEditMode.EditOnEnter
+                : DataGridViewEditMode.EditOnKeystrokeOrF2;
+            if (grid.EditMode != editMode)
+                grid.EditMode = editMode;
         }
 
         /// <summary>Sizes every shown column to its header, the first BestFitMaxRowCount rows and its totals in the footer.</summary>
@@ -228,6 +271,7 @@ namespace DevExpress.XtraGrid.Views.Base
         internal override void DataSourceChanging(object dataSource)
         {
             _fields = null;
+            ResetSourceOrder();
             if (dataSource == null || Columns.Count > 0)
                 return;
             var fields = Fields(dataSource);
@@ -256,6 +300,20 @@ namespace DevExpress.XtraGrid.Views.Base
             GridControl?.Footer.Invalidate();
         }
 
+        /// <summary>Sorts the new rows by the columns' sort orders and tells of the row now focused.</summary>
+        internal override void DataSourceBound()
+        {
+            ApplySort();
+            RaiseFocusChanges();
+        }
+
+        /// <summary>The type of a field of the data source's rows (nullable types unwrapped), or null.</summary>
+        internal Type FieldType(string fieldName)
+        {
+            var type = fieldName == null ? null : Fields()?.Find(fieldName, false)?.PropertyType;
+            return type == null ? null : Nullable.GetUnderlyingType(type) ?? type;
+        }
+
         /// <summary>The fields of the data source's rows (cached until the source changes).</summary>
         private PropertyDescriptorCollection Fields(object dataSource)
         {
@@ -276,16 +334,6 @@ namespace DevExpress.XtraGrid.Views.Base
             return _fields ?? (_fields = Fields(DataSource));
         }
 
-        /// <summary>The value of a field in a shown row, read from the data source.</summary>
-        internal object GetListValue(int rowHandle, string fieldName)
-        {
-            var list = DataSource == null ? null : ListBindingHelper.GetList(DataSource) as IList;
-            var field = fieldName == null ? null : Fields()?.Find(fieldName, false);
-            if (list == null || field == null || rowHandle < 0 || rowHandle >= list.Count)
-                return null;
-            return field.GetValue(list[rowHandle]);
-        }
-
         /// <summary>A column's total over the shown rows: their number, or the sum of the field's numbers.</summary>
         internal object GetSummaryValue(GridColumn column, GridColumnSummaryItem item)
         {
@@ -296,7 +344,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 return null;
             var sum = 0.0;
             for (var row = 0; row < RowCount; row++)
-                if (CellPainting.TryGetNumber(GetListValue(row, fieldName), out var number))
+                if (CellPainting.TryGetNumber(GetRowCellValue(row, fieldName), out var number))
                     sum += number;
             return sum;
         }
@@ -308,7 +356,10 @@ namespace DevExpress.XtraGrid.Views.Base
             var index = 0;
             foreach (var column in Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList())
                 column.SetVisibleIndex(index++);
+            foreach (var sort in SortInfo.Where(s => !Columns.Contains(s.Column)).ToList())
+                SortInfo.RemoveColumn(sort.Column);
             Rebuild();
+            ApplySort();
         }
 
         /// <summary>Shows a column at the given place among the shown columns, or hides it (a negative place).</summary>
@@ -427,6 +478,13 @@ namespace DevExpress.XtraGrid.Views.Base
                 _building = false;
             }
             ApplyOptions();
+            if (Columns.Count > 0)
+                ColumnsRebuilt();
+        }
+
+        /// <summary>Called when the grid's columns have been built again from the view's.</summary>
+        internal virtual void ColumnsRebuilt()
+        {
         }
 
         /// <summary>
@@ -495,6 +553,12 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.RowsRemoved += Grid_RowsRemoved;
             grid.CellValueChanged += Grid_CellValueChanged;
             grid.DataBindingComplete += Grid_DataBindingComplete;
+            grid.CurrentCellChanged += Grid_CurrentCellMoved;
+            grid.SelectionChanged += Grid_SelectionChanged;
+            grid.RowValidating += Grid_RowValidating;
+            grid.CurrentCellDirtyStateChanged += Grid_CurrentCellDirtyStateChanged;
+            grid.CellValueChanged += Grid_CellValueKept;
+            grid.CellValidating += Grid_CellValidatingEditor;
         }
 
         protected override void OnDetached(DataGridView grid)
@@ -513,6 +577,12 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.RowsRemoved -= Grid_RowsRemoved;
             grid.CellValueChanged -= Grid_CellValueChanged;
             grid.DataBindingComplete -= Grid_DataBindingComplete;
+            grid.CurrentCellChanged -= Grid_CurrentCellMoved;
+            grid.SelectionChanged -= Grid_SelectionChanged;
+            grid.RowValidating -= Grid_RowValidating;
+            grid.CurrentCellDirtyStateChanged -= Grid_CurrentCellDirtyStateChanged;
+            grid.CellValueChanged -= Grid_CellValueKept;
+            grid.CellValidating -= Grid_CellValidatingEditor;
         }
 
         private void Grid_RowsAdded(object sender, DataGridViewRowsAddedEventArgs e) => DataChanged();
@@ -549,19 +619,27 @@ namespace DevExpress.XtraGrid.Views.Base
             var item = column.ColumnEdit;
             var textEditor = GridControl.Grid.Columns[e.ColumnIndex].CellType == typeof(DataGridViewTextBoxCell)
                 || item is RepositoryItemButtonEdit;
-            if (!column.OptionsColumn.AllowEdit
+            if (!column.OptionsColumn.AllowEdit || !column.OptionsColumn.AllowFocus
                 || item is RepositoryItemProgressBar || item is RepositoryItemImageComboBox || item is RepositoryItemPictureEdit
                 || (item is RepositoryItemButtonEdit buttonEdit && buttonEdit.TextEditStyle != TextEditStyles.Standard)
                 || (!textEditor && IsReadOnly(column)))
                 e.Cancel = true;
+            if (!e.Cancel && !RaiseShowingEditor())
+                e.Cancel = true;
+            if (!e.Cancel && GridControl.Grid.Columns[e.ColumnIndex].CellTemplate?.EditType == null)
+                RaiseShownEditor(null);
         }
 
         private void Grid_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            if (!(e.Control is TextBox box))
-                return;
-            var column = CurrentColumn();
-            box.ReadOnly = column != null && IsReadOnly(column);
+            e.Control.TextChanged -= Editor_TextChanged;
+            e.Control.TextChanged += Editor_TextChanged;
+            if (e.Control is TextBox box)
+            {
+                var column = CurrentColumn();
+                box.ReadOnly = column != null && IsReadOnly(column);
+            }
+            RaiseShownEditor(e.Control);
         }
 
         /// <summary>A click that toggles a check box changes the value being edited.</summary>

@@ -18,15 +18,22 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
 namespace DevExpress.XtraGrid.Views.Grid
 {
     public class GridOptionsView
     {
         private bool _showFooter;
+        private bool _showColumnHeaders = true;
+        private bool _showIndicator = true;
+        private bool _showAutoFilterRow;
 
         /// <summary>Called when an option that shows at once changes.</summary>
         internal Action Changed;
+
+        /// <summary>The view whose BestFitMaxRowCount this is.</summary>
+        internal ColumnView View;
 
         public bool ShowGroupPanel { get; set; } = true;
         public bool ColumnAutoWidth { get; set; } = true;
@@ -34,6 +41,56 @@ namespace DevExpress.XtraGrid.Views.Grid
         public bool EnableAppearanceOddRow { get; set; }
         public bool AllowCellMerge { get; set; }
         public FilterButtonShowMode HeaderFilterButtonShowMode { get; set; }
+
+        /// <summary>Whether group rows show expand buttons, kept (the stand-in shows groups open).</summary>
+        public bool ShowGroupExpandCollapseButtons { get; set; } = true;
+
+        /// <summary>Whether the view's caption is shown above it, kept.</summary>
+        public bool ShowViewCaption { get; set; }
+
+        /// <summary>How many rows BestFitColumns measures; 0 or less measures all.</summary>
+        public int BestFitMaxRowCount
+        {
+            get => View?.BestFitMaxRowCount ?? -1;
+            set
+            {
+                if (View != null)
+                    View.BestFitMaxRowCount = value;
+            }
+        }
+
+        /// <summary>Shows the row of column headers.</summary>
+        public bool ShowColumnHeaders
+        {
+            get => _showColumnHeaders;
+            set
+            {
+                _showColumnHeaders = value;
+                Changed?.Invoke();
+            }
+        }
+
+        /// <summary>Allows the indicator cells left of the rows; the stand-in shows them where they have text (IndicatorWidth or CustomDrawRowIndicator).</summary>
+        public bool ShowIndicator
+        {
+            get => _showIndicator;
+            set
+            {
+                _showIndicator = value;
+                Changed?.Invoke();
+            }
+        }
+
+        /// <summary>Shows a row of boxes above the rows in which a text filters each column.</summary>
+        public bool ShowAutoFilterRow
+        {
+            get => _showAutoFilterRow;
+            set
+            {
+                _showAutoFilterRow = value;
+                Changed?.Invoke();
+            }
+        }
 
         /// <summary>Shows the strip with the columns' totals under the rows.</summary>
         public bool ShowFooter
@@ -55,18 +112,30 @@ namespace DevExpress.XtraGrid.Views.Grid
         public AppearanceObject HeaderPanel { get; } = new AppearanceObject();
         public AppearanceObject Row { get; } = new AppearanceObject();
 
+        /// <summary>The focused (selected) row's colours while the grid has the focus.</summary>
+        public AppearanceObject FocusedRow { get; } = new AppearanceObject();
+
+        /// <summary>The focused row's colours while the grid does not have the focus.</summary>
+        public AppearanceObject HideSelectionRow { get; } = new AppearanceObject();
+
+        /// <summary>The look of group rows, kept (the stand-in shows no group rows).</summary>
+        public AppearanceObject GroupRow { get; } = new AppearanceObject();
+
         public IEnumerator<AppearanceObject> GetEnumerator()
         {
             yield return EvenRow;
             yield return OddRow;
             yield return HeaderPanel;
             yield return Row;
+            yield return FocusedRow;
+            yield return HideSelectionRow;
+            yield return GroupRow;
         }
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class GridView : ColumnView
+    public partial class GridView : ColumnView
     {
         private static readonly Regex HtmlTag = new Regex("<[^>]*>");
 
@@ -77,6 +146,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridView()
         {
             OptionsView.Changed = ApplyOptions;
+            OptionsView.View = this;
+            OptionsCustomization.Changed = ApplyOptions;
+            OptionsSelection.Changed = ApplyOptions;
         }
 
         public GridOptionsView OptionsView { get; } = new GridOptionsView();
@@ -139,6 +211,13 @@ namespace DevExpress.XtraGrid.Views.Grid
                 grid.DefaultCellStyle.Font = Appearance.Row.Font;
             if (Appearance.HeaderPanel.IsFontSet && grid.ColumnHeadersDefaultCellStyle.Font != Appearance.HeaderPanel.Font)
                 grid.ColumnHeadersDefaultCellStyle.Font = Appearance.HeaderPanel.Font;
+            ApplyGridOptions(grid);
+
+            if (GridControl.FilterRow.Visible != OptionsView.ShowAutoFilterRow)
+            {
+                GridControl.FilterRow.Visible = OptionsView.ShowAutoFilterRow;
+                GridControl.FilterRow.UpdateBoxes();
+            }
 
             var footer = GridControl.Footer;
             if (OptionsView.ShowFooter)
@@ -158,6 +237,12 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellContentClick += Grid_CellContentClick;
             grid.CellMouseClick += Grid_CellMouseClick;
             grid.CurrentCellChanged += Grid_CurrentCellChanged;
+            grid.RowPostPaint += Grid_RowPostPaint;
+            grid.RowsAdded += Grid_RowsAddedHeights;
+            grid.CellMouseClick += Grid_CellClicked;
+            grid.CellMouseDoubleClick += Grid_CellDoubleClicked;
+            grid.ColumnWidthChanged += Grid_UserResizedColumn;
+            grid.ColumnHeaderMouseClick += Grid_ColumnHeaderMouseClick;
         }
 
         protected override void OnDetached(DataGridView grid)
@@ -171,28 +256,48 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.CellContentClick -= Grid_CellContentClick;
             grid.CellMouseClick -= Grid_CellMouseClick;
             grid.CurrentCellChanged -= Grid_CurrentCellChanged;
+            grid.RowPostPaint -= Grid_RowPostPaint;
+            grid.RowsAdded -= Grid_RowsAddedHeights;
+            grid.CellMouseClick -= Grid_CellClicked;
+            grid.CellMouseDoubleClick -= Grid_CellDoubleClicked;
+            grid.ColumnWidthChanged -= Grid_UserResizedColumn;
+            grid.ColumnHeaderMouseClick -= Grid_ColumnHeaderMouseClick;
         }
 
         private void Grid_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
         {
             if (e.RowIndex < 0 || e.ColumnIndex < 0)
                 return;
-            var column = ViewColumn(GridControl.Grid.Columns[e.ColumnIndex]);
+            var shown = GridControl.Grid.Columns[e.ColumnIndex];
+            var column = ViewColumn(shown);
             if (column == null)
                 return;
-            var cellAppearance = column.AppearanceCell;
-            if (!cellAppearance.BackColor.IsEmpty)
-                e.CellStyle.BackColor = cellAppearance.BackColor;
-            if (!cellAppearance.ForeColor.IsEmpty)
-                e.CellStyle.ForeColor = cellAppearance.ForeColor;
-            if (cellAppearance.IsFontSet)
-                e.CellStyle.Font = cellAppearance.Font;
+            ApplyLook(column.AppearanceCell, e.CellStyle);
+            var style = CellStyle(e.RowIndex, column);
+            if (style != null)
+                ApplyLook(style, e.CellStyle);
 
-            var item = column.ColumnEdit;
-            if (item is RepositoryItemPictureEdit || item is RepositoryItemCheckEdit || item is RepositoryItemProgressBar
-                || item is RepositoryItemImageComboBox || GridControl.Grid.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn
-                || GridControl.Grid.Columns[e.ColumnIndex] is DataGridViewImageColumn)
+            var item = CellEditor(e.RowIndex, column);
+            if (item != column.ColumnEdit && item != null && item.GetType() == typeof(RepositoryItem))
+            {
+                // A cell given a plain editor instead of its column's shows nothing.
+                e.CellStyle.NullValue = null;
+                e.Value = shown is DataGridViewCheckBoxColumn ? e.Value : null;
+                e.FormattingApplied = true;
                 return;
+            }
+            if (item is RepositoryItemPictureEdit || item is RepositoryItemCheckEdit || item is RepositoryItemProgressBar
+                || item is RepositoryItemImageComboBox || shown is DataGridViewCheckBoxColumn || shown is DataGridViewImageColumn)
+            {
+                if (CustomDrawCell != null && DrawCell(e, column, Convert.ToString(e.Value, CultureInfo.CurrentCulture)).Handled
+                    && !(shown is DataGridViewCheckBoxColumn))
+                {
+                    e.CellStyle.NullValue = null;
+                    e.Value = null;
+                    e.FormattingApplied = true;
+                }
+                return;
+            }
 
             var grouped = column.GroupIndex >= 0 && e.RowIndex > 0 && SameGroupAsRowAbove(column, e.RowIndex);
             var formatted = column.DisplayFormat.Format(e.Value);
@@ -210,15 +315,35 @@ namespace DevExpress.XtraGrid.Views.Grid
                     text = item.RaiseCustomDisplayText(e.Value, text);
                 if (CustomDrawCell != null)
                 {
-                    var args = new RowCellCustomDrawEventArgs(e.RowIndex, column, e.Value, text);
-                    CustomDrawCell(this, args);
-                    text = args.DisplayText;
+                    var args = DrawCell(e, column, text);
+                    text = args.Handled ? "" : args.DisplayText;
                 }
                 if (html)
                     text = System.Net.WebUtility.HtmlDecode(HtmlTag.Replace(text ?? "", ""));
             }
             e.Value = text;
             e.FormattingApplied = true;
+        }
+
+        /// <summary>Raises CustomDrawCell for a cell and shows the look its handler gave the cell.</summary>
+        private RowCellCustomDrawEventArgs DrawCell(DataGridViewCellFormattingEventArgs e, GridColumn column, string text)
+        {
+            var look = new AppearanceObject { BackColor = e.CellStyle.BackColor, ForeColor = e.CellStyle.ForeColor, Font = e.CellStyle.Font };
+            var args = new RowCellCustomDrawEventArgs(e.RowIndex, column, e.Value, text, look, new GridCellInfo(e.RowIndex, column));
+            CustomDrawCell(this, args);
+            ApplyLook(look, e.CellStyle);
+            return args;
+        }
+
+        /// <summary>The colours and font an appearance sets, as a cell's style.</summary>
+        private static void ApplyLook(AppearanceObject look, DataGridViewCellStyle style)
+        {
+            if (!look.BackColor.IsEmpty)
+                style.BackColor = look.BackColor;
+            if (!look.ForeColor.IsEmpty)
+                style.ForeColor = look.ForeColor;
+            if (look.IsFontSet || look.FontSizeDelta != 0 || look.FontStyleDelta != FontStyle.Regular)
+                style.Font = look.GetFont(style.Font ?? Control.DefaultFont);
         }
 
         /// <summary>True when the row holds the same values as the row above in this and every outer grouping column.</summary>
@@ -228,7 +353,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             {
                 if (groupColumn.GroupIndex < 0 || groupColumn.GroupIndex > column.GroupIndex)
                     continue;
-                if (!Equals(GetListValue(rowIndex, groupColumn.FieldName), GetListValue(rowIndex - 1, groupColumn.FieldName)))
+                if (!Equals(GetRowCellValue(rowIndex, groupColumn.FieldName), GetRowCellValue(rowIndex - 1, groupColumn.FieldName)))
                     return false;
             }
             return true;
@@ -355,6 +480,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             var hit = GridControl.Grid.HitTest(e.X, e.Y);
             var target = hit.Type == DataGridViewHitTestType.ColumnHeader ? ViewColumn(GridControl.Grid.Columns[hit.ColumnIndex]) : null;
             var dropInfo = new DragObjectDropInfo(target?.VisibleIndex ?? -1);
+            if (dropInfo.Index < 0 ? !OptionsCustomization.AllowQuickHideColumns : !OptionsCustomization.AllowColumnMoving)
+                dropInfo.Valid = false;
             DragObjectOver?.Invoke(this, new DragObjectOverEventArgs(column, dropInfo));
             if (dropInfo.Valid)
             {

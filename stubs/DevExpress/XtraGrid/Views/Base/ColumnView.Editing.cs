@@ -1,0 +1,217 @@
+// Stand-in for the DevExpress WinForms suite (not served by any registry): a column view's
+// editing: the events around the cell editor (asked before it opens, told when it is shown, each
+// change of its value while it is open, the value kept), and the row checks when the focus leaves
+// an edited row (BeforeLeaveRow, ValidateRow, InvalidRowException) with the errors shown in the
+// row's cells.
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraGrid.Columns;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public partial class ColumnView
+    {
+        private Control _editor;
+        private int _modifiedRowHandle = GridControl.InvalidRowHandle;
+
+        /// <summary>Raised before a cell's editor opens; a handler may cancel it.</summary>
+        public event CancelEventHandler ShowingEditor;
+
+        /// <summary>Raised when a cell's editor has been shown.</summary>
+        public event EventHandler ShownEditor;
+
+        /// <summary>Raised at each change of the value in an open editor; Value is the new value.</summary>
+        public event CellValueChangedEventHandler CellValueChanging;
+
+        /// <summary>Raised when a cell's new value has been written to the data.</summary>
+        public event CellValueChangedEventHandler CellValueChanged;
+
+        /// <summary>Raised before an edited cell's value is kept; a handler that clears Valid keeps the editor open with ErrorText.</summary>
+        public event BaseContainerValidateEditorEventHandler ValidatingEditor;
+
+        /// <summary>Raised before the focus leaves a row; a handler may keep it there.</summary>
+        public event RowAllowEventHandler BeforeLeaveRow;
+
+        /// <summary>Raised before the values of an edited row are kept.</summary>
+        public event ValidateRowEventHandler ValidateRow;
+
+        /// <summary>Raised when ValidateRow found a row wrong.</summary>
+        public event InvalidRowExceptionEventHandler InvalidRowException;
+
+        /// <summary>The control editing the focused cell, or null while no editor is open.</summary>
+        public Control ActiveEditor => GridControl?.Grid.IsCurrentCellInEditMode == true ? GridControl.Grid.EditingControl ?? _editor : null;
+
+        /// <summary>Opens the focused cell's editor.</summary>
+        public void ShowEditor()
+        {
+            var grid = GridControl?.Grid;
+            if (grid?.CurrentCell != null && !grid.IsCurrentCellInEditMode)
+                grid.BeginEdit(true);
+        }
+
+        /// <summary>Writes the open editor's value to the data and closes the editor.</summary>
+        public void CloseEditor()
+        {
+            var grid = GridControl?.Grid;
+            if (grid != null && grid.IsCurrentCellInEditMode)
+                grid.EndEdit();
+        }
+
+        /// <summary>Writes a value to a cell's field and tells of it with CellValueChanged.</summary>
+        public void SetRowCellValue(int rowHandle, GridColumn column, object value)
+        {
+            var row = GetRow(rowHandle);
+            var field = row == null || column?.FieldName == null ? null : Fields()?.Find(column.FieldName, false);
+            if (field == null || field.IsReadOnly)
+                return;
+            field.SetValue(row, value);
+            RefreshRow(rowHandle);
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+        }
+
+        /// <summary>Shows an error for a cell of the focused row (for the whole row when column is null).</summary>
+        public void SetColumnError(GridColumn column, string errorText)
+        {
+            var grid = GridControl?.Grid;
+            var row = FocusedRowHandle;
+            if (grid == null || row < 0)
+                return;
+            if (column == null)
+            {
+                grid.Rows[row].ErrorText = errorText ?? "";
+                return;
+            }
+            var shown = FindGridColumn(column);
+            if (shown != null)
+                grid[shown.Index, row].ErrorText = errorText ?? "";
+        }
+
+        /// <summary>Takes away the errors shown in the focused row.</summary>
+        public void ClearColumnErrors()
+        {
+            var grid = GridControl?.Grid;
+            var row = FocusedRowHandle;
+            if (grid == null || row < 0)
+                return;
+            grid.Rows[row].ErrorText = "";
+            foreach (DataGridViewCell cell in grid.Rows[row].Cells)
+                cell.ErrorText = "";
+        }
+
+        /// <summary>Keeps the focused row's edited values: the open editor's value is written and the row is checked.</summary>
+        public bool UpdateCurrentRow()
+        {
+            var grid = GridControl?.Grid;
+            if (grid == null || FocusedRowHandle < 0)
+                return true;
+            PostEditor();
+            if (grid.IsCurrentCellInEditMode && !grid.EndEdit())
+                return false;
+            if (!CheckRow(FocusedRowHandle))
+                return false;
+            if (grid.DataSource != null && grid.BindingContext[grid.DataSource, grid.DataMember] is CurrencyManager manager)
+                manager.EndCurrentEdit();
+            return true;
+        }
+
+        /// <summary>Raises ValidateRow for a row that was edited, and InvalidRowException when it is found wrong.</summary>
+        private bool CheckRow(int rowHandle)
+        {
+            if (rowHandle != _modifiedRowHandle || ValidateRow == null)
+            {
+                _modifiedRowHandle = GridControl.InvalidRowHandle;
+                return true;
+            }
+            var args = new ValidateRowEventArgs(rowHandle, GetRow(rowHandle));
+            ValidateRow(this, args);
+            if (args.Valid)
+            {
+                _modifiedRowHandle = GridControl.InvalidRowHandle;
+                return true;
+            }
+            var invalid = new InvalidRowExceptionEventArgs(rowHandle, args.Row, args.ErrorText ?? "The row's values are not valid.");
+            InvalidRowException?.Invoke(this, invalid);
+            if (invalid.ExceptionMode == ExceptionMode.DisplayError)
+                MessageBox.Show(GridControl.FindForm(), invalid.ErrorText, invalid.WindowCaption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            return false;
+        }
+
+        /// <summary>The focus may leave a row only when BeforeLeaveRow allows it and an edited row passes ValidateRow.</summary>
+        private void Grid_RowValidating(object sender, DataGridViewCellCancelEventArgs e)
+        {
+            if (e.RowIndex < 0)
+                return;
+            if (BeforeLeaveRow != null)
+            {
+                var allow = new RowAllowEventArgs(e.RowIndex);
+                BeforeLeaveRow(this, allow);
+                if (!allow.Allow)
+                {
+                    e.Cancel = true;
+                    return;
+                }
+            }
+            if (!CheckRow(e.RowIndex))
+                e.Cancel = true;
+        }
+
+        /// <summary>Asks ShowingEditor before an editor opens; a cell without an editing control is shown at once.</summary>
+        private bool RaiseShowingEditor()
+        {
+            if (ShowingEditor == null)
+                return true;
+            var args = new CancelEventArgs();
+            ShowingEditor(this, args);
+            return !args.Cancel;
+        }
+
+        private void RaiseShownEditor(Control editor)
+        {
+            _editor = editor;
+            ShownEditor?.Invoke(this, EventArgs.Empty);
+        }
+
+        /// <summary>An edited cell's value goes through ValidatingEditor before it is kept.</summary>
+        private void Grid_CellValidatingEditor(object sender, DataGridViewCellValidatingEventArgs e)
+        {
+            var grid = GridControl.Grid;
+            if (ValidatingEditor == null || e.Cancel || e.RowIndex < 0 || !grid.IsCurrentCellInEditMode)
+                return;
+            var args = new BaseContainerValidateEditorEventArgs();
+            ValidatingEditor(this, args);
+            grid[e.ColumnIndex, e.RowIndex].ErrorText = args.Valid ? "" : args.ErrorText ?? "";
+            if (!args.Valid)
+                e.Cancel = true;
+        }
+
+        private void Editor_TextChanged(object sender, EventArgs e)
+        {
+            var grid = GridControl?.Grid;
+            if (grid == null || !grid.IsCurrentCellInEditMode || sender != grid.EditingControl)
+                return;
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(FocusedRowHandle, FocusedColumn, ((Control)sender).Text));
+        }
+
+        /// <summary>A check box cell changes its value with each click; CellValueChanging tells of it.</summary>
+        private void Grid_CurrentCellDirtyStateChanged(object sender, EventArgs e)
+        {
+            var grid = GridControl.Grid;
+            if (!grid.IsCurrentCellDirty || !(grid.CurrentCell is DataGridViewCheckBoxCell cell))
+                return;
+            var value = cell.EditingCellFormattedValue;
+            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(cell.RowIndex, ViewColumn(cell.OwningColumn),
+                value is CheckState state ? state == CheckState.Checked : value));
+        }
+
+        private void Grid_CellValueKept(object sender, DataGridViewCellEventArgs e)
+        {
+            if (e.RowIndex < 0 || e.ColumnIndex < 0)
+                return;
+            _modifiedRowHandle = e.RowIndex;
+            var column = ViewColumn(GridControl.Grid.Columns[e.ColumnIndex]);
+            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, column, GetRowCellValue(e.RowIndex, column)));
+        }
+    }
+}
