@@ -183,7 +183,7 @@ namespace DevExpress.XtraTab
         private readonly ImageList _images = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
         private XtraTabPage _pendingSelection;
         private XtraTabPage _shownPage;
-        private bool _hiding;
+        private bool _changingTabs;
 
         public XtraTabControl()
         {
@@ -253,15 +253,7 @@ namespace DevExpress.XtraTab
 
         internal void PageRemoved(XtraTabPage page)
         {
-            _hiding = true;
-            try
-            {
-                base.TabPages.Remove(page);
-            }
-            finally
-            {
-                _hiding = false;
-            }
+            ChangeTabs(() => base.TabPages.Remove(page));
             page.TabControl = null;
         }
 
@@ -270,17 +262,32 @@ namespace DevExpress.XtraTab
             if (page.PageVisible)
                 ShowPage(page);
             else
+                ChangeTabs(() => base.TabPages.Remove(page));
+        }
+
+        /// <summary>
+        /// Adds or takes away a tab keeping the selected page selected (where it is still shown);
+        /// when it is not, the page the WinForms control selects instead is told of as changed.
+        /// </summary>
+        private void ChangeTabs(System.Action change)
+        {
+            var selected = SelectedTab;
+            _changingTabs = true;
+            try
             {
-                _hiding = true;
-                try
-                {
-                    base.TabPages.Remove(page);
-                }
-                finally
-                {
-                    _hiding = false;
-                }
+                change();
+                if (selected != null && base.TabPages.Contains(selected) && SelectedTab != selected)
+                    SelectedTab = selected;
             }
+            finally
+            {
+                _changingTabs = false;
+            }
+            var prev = _shownPage;
+            var page = SelectedTabPage;
+            _shownPage = page;
+            if (prev != null && page != null && prev != page)
+                SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(prev, page));
         }
 
         internal void UpdatePageImage(XtraTabPage page)
@@ -314,7 +321,7 @@ namespace DevExpress.XtraTab
                 if (base.TabPages.Contains(other))
                     place++;
             }
-            base.TabPages.Insert(place, page);
+            ChangeTabs(() => base.TabPages.Insert(place, page));
             if (_pendingSelection == page)
                 SelectedTabPage = page;
         }
@@ -335,7 +342,7 @@ namespace DevExpress.XtraTab
         protected override void OnControlRemoved(ControlEventArgs e)
         {
             base.OnControlRemoved(e);
-            if (!_hiding && e.Control is XtraTabPage page && page.TabControl == this)
+            if (!_changingTabs && e.Control is XtraTabPage page && page.TabControl == this)
             {
                 TabPages.Forget(page);
                 page.TabControl = null;
@@ -346,7 +353,7 @@ namespace DevExpress.XtraTab
         protected override void OnSelecting(TabControlCancelEventArgs e)
         {
             base.OnSelecting(e);
-            if (e.Cancel || _hiding)
+            if (e.Cancel || _changingTabs)
                 return;
             var page = e.TabPage as XtraTabPage;
             if (page != null && !page.PageEnabled)
@@ -365,6 +372,8 @@ namespace DevExpress.XtraTab
         protected override void OnSelectedIndexChanged(System.EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
+            if (_changingTabs)
+                return;
             var prev = _shownPage;
             var page = SelectedTabPage;
             _shownPage = page;

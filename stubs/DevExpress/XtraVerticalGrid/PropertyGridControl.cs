@@ -236,19 +236,26 @@ namespace DevExpress.XtraVerticalGrid
             set
             {
                 if (_propertyGrid != null)
-                    _propertyGrid.SelectedGridItemChanged -= PropertyGrid_SelectedGridItemChanged;
+                {
+                    _propertyGrid.SelectedGridItemChanged -= PropertyGrid_Changed;
+                    _propertyGrid.SelectedObjectsChanged -= PropertyGrid_Changed;
+                }
                 _propertyGrid = value;
                 if (value != null)
                 {
                     value.HelpVisible = false;
-                    value.SelectedGridItemChanged += PropertyGrid_SelectedGridItemChanged;
+                    value.SelectedGridItemChanged += PropertyGrid_Changed;
+                    value.SelectedObjectsChanged += PropertyGrid_Changed;
                 }
+                ShowDescription();
             }
         }
 
-        private void PropertyGrid_SelectedGridItemChanged(object sender, SelectedGridItemChangedEventArgs e)
+        private void PropertyGrid_Changed(object sender, EventArgs e) => ShowDescription();
+
+        private void ShowDescription()
         {
-            var property = e.NewSelection?.PropertyDescriptor;
+            var property = _propertyGrid?.SelectedGridItem?.PropertyDescriptor;
             Text = property == null ? "" : property.DisplayName + Environment.NewLine + property.Description;
         }
     }

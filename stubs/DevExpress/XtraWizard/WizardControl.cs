@@ -402,6 +402,12 @@ namespace DevExpress.XtraWizard
             LayoutWizard();
         }
 
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            LayoutWizard();
+        }
+
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);

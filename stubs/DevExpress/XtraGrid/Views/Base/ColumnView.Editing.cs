@@ -14,6 +14,7 @@ namespace DevExpress.XtraGrid.Views.Base
     public partial class ColumnView
     {
         private Control _editor;
+        private bool _returning;
         private int _modifiedRowHandle = GridControl.InvalidRowHandle;
 
         /// <summary>Raised before a cell's editor opens; a handler may cancel it.</summary>
@@ -138,23 +139,44 @@ namespace DevExpress.XtraGrid.Views.Base
             return false;
         }
 
-        /// <summary>The focus may leave a row only when BeforeLeaveRow allows it and an edited row passes ValidateRow.</summary>
-        private void Grid_RowValidating(object sender, DataGridViewCellCancelEventArgs e)
+        /// <summary>
+        /// The focus may leave a row only when BeforeLeaveRow allows it and an edited row passes
+        /// ValidateRow; otherwise it goes back to the row (once the WinForms grid has finished
+        /// moving it), and no change of the focused row is told of.
+        /// </summary>
+        private bool LeaveRowAllowed(int prevRowHandle, int rowHandle)
         {
-            if (e.RowIndex < 0)
-                return;
+            if (_returning || prevRowHandle == rowHandle || prevRowHandle < 0 || prevRowHandle >= RowCount)
+                return true;
+            var allowed = true;
             if (BeforeLeaveRow != null)
             {
-                var allow = new RowAllowEventArgs(e.RowIndex);
+                var allow = new RowAllowEventArgs(prevRowHandle);
                 BeforeLeaveRow(this, allow);
-                if (!allow.Allow)
+                allowed = allow.Allow;
+            }
+            if (allowed && CheckRow(prevRowHandle))
+                return true;
+            var grid = GridControl.Grid;
+            var column = grid.CurrentCellAddress.X >= 0 ? grid.CurrentCellAddress.X : 0;
+            _returning = true;
+            void GoBack()
+            {
+                try
                 {
-                    e.Cancel = true;
-                    return;
+                    if (prevRowHandle < grid.Rows.Count && column < grid.Columns.Count)
+                        grid.CurrentCell = grid[column, prevRowHandle];
+                }
+                finally
+                {
+                    _returning = false;
                 }
             }
-            if (!CheckRow(e.RowIndex))
-                e.Cancel = true;
+            if (grid.IsHandleCreated)
+                grid.BeginInvoke((MethodInvoker)GoBack);
+            else
+                GoBack();
+            return false;
         }
 
         /// <summary>Asks ShowingEditor before an editor opens; a cell without an editing control is shown at once.</summary>

@@ -294,6 +294,8 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Raises FocusedRowChanged and FocusedColumnChanged when the WinForms grid's current cell moves.</summary>
         private void RaiseFocusChanges()
         {
+            if (_returning || !LeaveRowAllowed(_focusedRowHandle, FocusedRowHandle))
+                return;
             var row = FocusedRowHandle;
             var column = FocusedColumn;
             var prevRow = _focusedRowHandle;

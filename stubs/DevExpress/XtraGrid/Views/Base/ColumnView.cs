@@ -555,7 +555,6 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.DataBindingComplete += Grid_DataBindingComplete;
             grid.CurrentCellChanged += Grid_CurrentCellMoved;
             grid.SelectionChanged += Grid_SelectionChanged;
-            grid.RowValidating += Grid_RowValidating;
             grid.CurrentCellDirtyStateChanged += Grid_CurrentCellDirtyStateChanged;
             grid.CellValueChanged += Grid_CellValueKept;
             grid.CellValidating += Grid_CellValidatingEditor;
@@ -579,7 +578,6 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.DataBindingComplete -= Grid_DataBindingComplete;
             grid.CurrentCellChanged -= Grid_CurrentCellMoved;
             grid.SelectionChanged -= Grid_SelectionChanged;
-            grid.RowValidating -= Grid_RowValidating;
             grid.CurrentCellDirtyStateChanged -= Grid_CurrentCellDirtyStateChanged;
             grid.CellValueChanged -= Grid_CellValueKept;
             grid.CellValidating -= Grid_CellValidatingEditor;
