@@ -106,8 +106,6 @@ namespace DevExpress.XtraTab
             _owner.PageAdded(page);
         }
 
-        public bool Contains(XtraTabPage page) => _pages.Contains(page);
-
         public int IndexOf(XtraTabPage page) => page == null ? -1 : _pages.IndexOf(page);
 
         public void Remove(XtraTabPage page)
@@ -148,8 +146,6 @@ namespace DevExpress.XtraTab
     public class PageAppearance
     {
         public AppearanceObject Header { get; } = new AppearanceObject();
-        public AppearanceObject HeaderActive { get; } = new AppearanceObject();
-        public AppearanceObject PageClient { get; } = new AppearanceObject();
     }
 
     public class TabPageChangedEventArgs : System.EventArgs

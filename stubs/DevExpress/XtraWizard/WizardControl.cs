@@ -155,12 +155,6 @@ namespace DevExpress.XtraWizard
                 Add(page);
         }
 
-        public void Remove(BaseWizardPage page)
-        {
-            if (_pages.Remove(page))
-                _owner.PageRemoved(page);
-        }
-
         public IEnumerator<BaseWizardPage> GetEnumerator() => _pages.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
@@ -351,19 +345,6 @@ namespace DevExpress.XtraWizard
             }
             else
                 page.Visible = false;
-            LayoutWizard();
-        }
-
-        internal void PageRemoved(BaseWizardPage page)
-        {
-            page.Wizard = null;
-            Controls.Remove(page);
-            if (_selectedPage == page)
-            {
-                _selectedPage = Pages.Count > 0 ? Pages[0] : null;
-                if (_selectedPage != null)
-                    _selectedPage.Visible = true;
-            }
             LayoutWizard();
         }
 

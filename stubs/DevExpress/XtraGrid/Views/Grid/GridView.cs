@@ -121,6 +121,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>The look of group rows, kept (the stand-in shows no group rows).</summary>
         public AppearanceObject GroupRow { get; } = new AppearanceObject();
 
+        /// <summary>The look of the focused cell, kept (the stand-in shows it as its row).</summary>
+        public AppearanceObject FocusedCell { get; } = new AppearanceObject();
+
         public IEnumerator<AppearanceObject> GetEnumerator()
         {
             yield return EvenRow;
@@ -130,6 +133,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             yield return FocusedRow;
             yield return HideSelectionRow;
             yield return GroupRow;
+            yield return FocusedCell;
         }
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

@@ -81,7 +81,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         public int RowHandle { get; }
         public IndicatorObjectInfoArgs Info { get; }
-        public bool Handled { get; set; }
     }
 
     public delegate void RowIndicatorCustomDrawEventHandler(object sender, RowIndicatorCustomDrawEventArgs e);
