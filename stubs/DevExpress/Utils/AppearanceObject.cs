@@ -25,6 +25,7 @@ namespace DevExpress.Utils
         public bool UseImage { get; set; }
         public bool UseTextOptions { get; set; }
         public bool UseBorderColor { get; set; }
+        public bool UseImageAlign { get; set; }
     }
 
     public class TextOptions
@@ -46,6 +47,9 @@ namespace DevExpress.Utils
         public Color ForeColor { get; set; }
         public Color BorderColor { get; set; }
 
+        /// <summary>The second colour of a gradient drawn with the fore colour, kept.</summary>
+        public Color ForeColor2 { get; set; }
+
         /// <summary>The font; until one is set, the default WinForms font.</summary>
         public Font Font
         {
@@ -59,6 +63,9 @@ namespace DevExpress.Utils
         public FontStyle FontStyleDelta { get; set; }
         public LinearGradientMode GradientMode { get; set; }
         public Image Image { get; set; }
+
+        /// <summary>Where the image goes in the control.</summary>
+        public ContentAlignment ImageAlign { get; set; }
         public AppearanceOptions Options { get; } = new AppearanceOptions();
         public TextOptions TextOptions { get; } = new TextOptions();
 
@@ -74,6 +81,22 @@ namespace DevExpress.Utils
                 _derivedFrom = (font, FontSizeDelta, FontStyleDelta);
             }
             return _derived;
+        }
+
+        /// <summary>A string format for the text options: their alignment, wrapping and trimming.</summary>
+        public StringFormat GetStringFormat()
+        {
+            var format = new StringFormat();
+            format.Alignment = TextOptions.HAlignment == HorzAlignment.Center ? StringAlignment.Center
+                : TextOptions.HAlignment == HorzAlignment.Far ? StringAlignment.Far
+                : StringAlignment.Near;
+            format.LineAlignment = TextOptions.VAlignment == VertAlignment.Top ? StringAlignment.Near
+                : TextOptions.VAlignment == VertAlignment.Bottom ? StringAlignment.Far
+                : StringAlignment.Center;
+            if (TextOptions.WordWrap != WordWrap.Wrap)
+                format.FormatFlags |= StringFormatFlags.NoWrap;
+            format.Trimming = TextOptions.Trimming == Trimming.None ? StringTrimming.None : StringTrimming.EllipsisCharacter;
+            return format;
         }
 
         /// <summary>Draws text in the bounds with this appearance's font, colour and alignment.</summary>

@@ -1,7 +1,9 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the picture editor is a
-// WinForms picture box with a single-line border, drawn with its properties' background colour.
+// WinForms picture box with a single-line border (none for NoBorder), drawn with its properties'
+// background colour.
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors
@@ -12,6 +14,7 @@ namespace DevExpress.XtraEditors
         {
             SizeMode = PictureBoxSizeMode.CenterImage;
             BorderStyle = BorderStyle.FixedSingle;
+            Properties.PropertiesChanged += (sender, e) => BorderStyle = Properties.BorderStyle.ToWinForms();
         }
 
         public RepositoryItemPictureEdit Properties { get; } = new RepositoryItemPictureEdit();

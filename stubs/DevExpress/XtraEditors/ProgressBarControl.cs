@@ -1,7 +1,8 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the progress bars are
-// WinForms progress bars; the determinate one runs from 0 to 100 and draws its title (the value, formatted
+// WinForms progress bars; the determinate one runs over its properties' range (0 to 100 unless set) and draws its title (the value, formatted
 // by its properties and its CustomDisplayText handlers) over the bar, the marquee one is the WinForms marquee.
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
@@ -19,9 +20,13 @@ namespace DevExpress.XtraEditors
         {
             Minimum = 0;
             Maximum = 100;
+            Properties.PropertiesChanged += (sender, e) => ApplyRange();
         }
 
         public RepositoryItemProgressBar Properties { get; } = new RepositoryItemProgressBar();
+
+        /// <summary>The menu manager that would show the control's context menu, kept.</summary>
+        public IComponent MenuManager { get; set; }
 
         /// <summary>The font of the title, when no font of its own is set.</summary>
         public StyleController StyleController { get; set; }
@@ -32,7 +37,7 @@ namespace DevExpress.XtraEditors
         /// <summary>Raised before the title is drawn; a handler may change the text.</summary>
         public event CustomDisplayTextEventHandler CustomDisplayText;
 
-        /// <summary>The bar's position, 0 to 100; a value out of that range is taken as the nearest end.</summary>
+        /// <summary>The bar's position within the range; a value out of it is taken as the nearest end.</summary>
         public int Position
         {
             get => Value;
@@ -56,6 +61,15 @@ namespace DevExpress.XtraEditors
                 Position = double.IsNaN(number) ? Minimum : (int)Math.Max(Minimum, Math.Min(Maximum, number));
                 _editValue = value;
             }
+        }
+
+        private void ApplyRange()
+        {
+            var maximum = Math.Max(Properties.Minimum, Properties.Maximum);
+            if (Value < Properties.Minimum || Value > maximum)
+                Value = Math.Max(Properties.Minimum, Math.Min(maximum, Value));
+            Minimum = Properties.Minimum;
+            Maximum = maximum;
         }
 
         /// <summary>The title: EditValue by the display format, or else the position as a percentage, as CustomDisplayText leaves it.</summary>

@@ -1,7 +1,9 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the skinnable form is a
-// plain WinForms form; its appearance's fore colour, when used, is the form's.
+// plain WinForms form; its appearance's fore colour, when used, is the form's. Its skin settings are
+// kept (it draws WinForms' own title bar and border).
 using System.Drawing;
 using System.Windows.Forms;
+using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors
@@ -14,6 +16,11 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; } = new AppearanceObject();
 
         public FormBorderEffect FormBorderEffect { get; set; }
+
+        /// <summary>Whether the title bar and border would be drawn with the skin, kept.</summary>
+        public bool AllowFormSkin { get; set; } = true;
+
+        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
         public override Color ForeColor
         {

@@ -1,6 +1,9 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the rich text editor is
 // a WinForms RichTextBox; its document appends HTML text, honouring <font color="..."> and <br>.
+// It shows its text appearance's font, the scroll bars its options leave visible, and the simple
+// view's background colour; with AutoSizeMode.Vertical it grows and shrinks to its content's height.
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -12,15 +15,89 @@ namespace DevExpress.XtraRichEdit
 
     public enum RichEditRulerVisibility { Auto, Visible, Hidden }
 
+    public enum RichEditScrollbarVisibility { Auto, Hidden }
+
+    /// <summary>None keeps the control's size; Vertical fits its height to the content.</summary>
+    public enum AutoSizeMode { None, Vertical }
+
     public class RichEditRulerOptions
     {
         public RichEditRulerVisibility Visibility { get; set; }
     }
 
+    public class RichEditScrollbarOptions
+    {
+        private readonly RichEditControl _owner;
+        private RichEditScrollbarVisibility _visibility;
+
+        internal RichEditScrollbarOptions(RichEditControl owner)
+        {
+            _owner = owner;
+        }
+
+        public RichEditScrollbarVisibility Visibility
+        {
+            get => _visibility;
+            set
+            {
+                _visibility = value;
+                _owner.ApplyScrollBars();
+            }
+        }
+    }
+
     public class RichEditControlOptions
     {
+        internal RichEditControlOptions(RichEditControl owner)
+        {
+            HorizontalScrollbar = new RichEditScrollbarOptions(owner);
+            VerticalScrollbar = new RichEditScrollbarOptions(owner);
+        }
+
         public RichEditRulerOptions HorizontalRuler { get; } = new RichEditRulerOptions();
         public RichEditRulerOptions VerticalRuler { get; } = new RichEditRulerOptions();
+        public RichEditScrollbarOptions HorizontalScrollbar { get; }
+        public RichEditScrollbarOptions VerticalScrollbar { get; }
+    }
+
+    /// <summary>The appearance of the control's text.</summary>
+    public class RichEditAppearanceCollection
+    {
+        public DevExpress.Utils.AppearanceObject Text { get; } = new DevExpress.Utils.AppearanceObject();
+    }
+
+    /// <summary>The settings of the simple view: its background colour is the control's while that view is active; its padding is kept.</summary>
+    public class SimpleView
+    {
+        private readonly RichEditControl _owner;
+        private Color _backColor;
+
+        internal SimpleView(RichEditControl owner)
+        {
+            _owner = owner;
+        }
+
+        public Color BackColor
+        {
+            get => _backColor;
+            set
+            {
+                _backColor = value;
+                _owner.ApplyView();
+            }
+        }
+
+        public System.Windows.Forms.Padding Padding { get; set; }
+    }
+
+    public class RichEditViewRepository
+    {
+        internal RichEditViewRepository(RichEditControl owner)
+        {
+            SimpleView = new SimpleView(owner);
+        }
+
+        public SimpleView SimpleView { get; }
     }
 
     public class CharacterProperties
@@ -93,15 +170,66 @@ namespace DevExpress.XtraRichEdit
 
     public class RichEditControl : RichTextBox
     {
+        private RichEditViewType _activeViewType;
+
         public RichEditControl()
         {
             Document = new Document(this);
+            Options = new RichEditControlOptions(this);
+            Views = new RichEditViewRepository(this);
         }
 
         public Document Document { get; }
 
-        public RichEditControlOptions Options { get; } = new RichEditControlOptions();
+        public RichEditControlOptions Options { get; }
 
-        public RichEditViewType ActiveViewType { get; set; }
+        public RichEditViewRepository Views { get; }
+
+        public RichEditAppearanceCollection Appearance { get; } = new RichEditAppearanceCollection();
+
+        /// <summary>The menu manager that would show the editor's context menu, kept.</summary>
+        public IComponent MenuManager { get; set; }
+
+        public AutoSizeMode AutoSizeMode { get; set; }
+
+        public RichEditViewType ActiveViewType
+        {
+            get => _activeViewType;
+            set
+            {
+                _activeViewType = value;
+                ApplyView();
+            }
+        }
+
+        public override Font Font
+        {
+            get => Appearance.Text.Options.UseFont && Appearance.Text.IsFontSet ? Appearance.Text.Font : base.Font;
+            set => base.Font = value;
+        }
+
+        internal void ApplyScrollBars()
+        {
+            var horizontal = Options.HorizontalScrollbar.Visibility != RichEditScrollbarVisibility.Hidden;
+            var vertical = Options.VerticalScrollbar.Visibility != RichEditScrollbarVisibility.Hidden;
+            ScrollBars = horizontal && vertical ? RichTextBoxScrollBars.Both
+                : horizontal ? RichTextBoxScrollBars.Horizontal
+                : vertical ? RichTextBoxScrollBars.Vertical
+                : RichTextBoxScrollBars.None;
+        }
+
+        internal void ApplyView()
+        {
+            if (_activeViewType == RichEditViewType.Simple && !Views.SimpleView.BackColor.IsEmpty)
+                BackColor = Views.SimpleView.BackColor;
+        }
+
+        /// <summary>With AutoSizeMode.Vertical, fits the height to the content.</summary>
+        protected override void OnContentsResized(ContentsResizedEventArgs e)
+        {
+            base.OnContentsResized(e);
+            if (AutoSizeMode == AutoSizeMode.Vertical)
+                Height = e.NewRectangle.Height + (Height - ClientSize.Height) + 2;
+        }
     }
 }

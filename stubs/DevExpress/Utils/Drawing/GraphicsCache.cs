@@ -30,6 +30,17 @@ namespace DevExpress.Utils.Drawing
             return brush;
         }
 
+        public void FillRectangle(Color color, Rectangle rect)
+        {
+            using (var brush = new SolidBrush(color))
+                Graphics.FillRectangle(brush, rect);
+        }
+
+        public void DrawString(string text, Font font, Brush brush, Rectangle bounds, StringFormat format)
+        {
+            Graphics.DrawString(text, font, brush, bounds, format);
+        }
+
         public void Dispose()
         {
             foreach (var brush in _brushes)

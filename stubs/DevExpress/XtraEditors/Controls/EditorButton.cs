@@ -2,6 +2,7 @@
 // editor and the items of an image combo box.
 using System.Collections.ObjectModel;
 using System.Drawing;
+using DevExpress.Utils;
 
 namespace DevExpress.XtraEditors.Controls
 {
@@ -16,6 +17,24 @@ namespace DevExpress.XtraEditors.Controls
             Kind = kind;
         }
 
+        /// <summary>A button showing the options' image, with the super tool tip's text as its tool tip.</summary>
+        public EditorButton(EditorButtonImageOptions imageOptions, ButtonPredefines kind, SuperToolTip superTip) : this(kind)
+        {
+            Image = imageOptions?.Image;
+            ToolTip = superTip?.GetText(out _);
+        }
+
+        /// <summary>A button with its caption, width and image; the stand-in puts every button at the right with its image centred.</summary>
+        public EditorButton(ButtonPredefines kind, string caption, int width, bool enabled, bool visible, bool isLeft, HorzAlignment imageAlignment,
+            Image image) : this(kind)
+        {
+            Caption = caption;
+            Width = width;
+            Enabled = enabled;
+            Visible = visible;
+            Image = image;
+        }
+
         public ButtonPredefines Kind { get; set; }
         public string Caption { get; set; }
         public Image Image { get; set; }
@@ -24,6 +43,7 @@ namespace DevExpress.XtraEditors.Controls
         public int Width { get; set; }
 
         public bool Visible { get; set; } = true;
+        public bool Enabled { get; set; } = true;
         public object Tag { get; set; }
         public string ToolTip { get; set; }
 
@@ -32,8 +52,14 @@ namespace DevExpress.XtraEditors.Controls
     }
 
     /// <summary>The buttons of an editor, left to right. A button is held once: adding it again does nothing.</summary>
-    public class EditorButtonCollection : Collection<EditorButton>
+    public class EditorButtonCollection : ObservableCollection<EditorButton>
     {
+        public void AddRange(EditorButton[] buttons)
+        {
+            foreach (var button in buttons)
+                Add(button);
+        }
+
         protected override void InsertItem(int index, EditorButton item)
         {
             if (Contains(item))
@@ -41,6 +67,11 @@ namespace DevExpress.XtraEditors.Controls
             item.Collection = this;
             base.InsertItem(index, item);
         }
+    }
+
+    /// <summary>The image an editor button shows.</summary>
+    public class EditorButtonImageOptions : ImageOptions
+    {
     }
 
     /// <summary>An item of an image combo box: the text and image shown for a value.</summary>
@@ -56,9 +87,12 @@ namespace DevExpress.XtraEditors.Controls
         public string Description { get; set; }
         public object Value { get; set; }
         public int ImageIndex { get; set; }
+
+        /// <summary>The description, which a combo box shows for the item.</summary>
+        public override string ToString() => Description;
     }
 
-    public class ImageComboBoxItemCollection : Collection<ImageComboBoxItem>
+    public class ImageComboBoxItemCollection : ObservableCollection<ImageComboBoxItem>
     {
         public void AddRange(ImageComboBoxItem[] items)
         {

@@ -25,10 +25,22 @@ namespace DevExpress.XtraEditors.Controls
     public enum ButtonPredefines { Ellipsis, Combo, Glyph }
 
     /// <summary>The border of an editor, button or panel: NoBorder draws none; the stand-in draws the others flat, or as WinForms' default.</summary>
-    public enum BorderStyles { Default, UltraFlat, HotFlat, NoBorder }
+    public enum BorderStyles { Default, Flat, UltraFlat, HotFlat, Simple, Style3D, NoBorder }
 
-    /// <summary>Standard lets the text be edited; DisableTextEditor shows it but only the buttons work.</summary>
-    public enum TextEditStyles { Standard, DisableTextEditor }
+    /// <summary>
+    /// Standard lets the text be edited; DisableTextEditor shows it but only the buttons work;
+    /// HideTextEditor shows no text box, only the buttons (a combo box then only drops down its list).
+    /// </summary>
+    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+
+    /// <summary>What an editor does with a value its validation rejected: DisplayError shows the error text beside it, NoAction nothing.</summary>
+    public enum ExceptionMode { DisplayError, NoAction }
+
+    /// <summary>How a look-up's drop-down sizes its columns: BestFit to their contents.</summary>
+    public enum BestFitMode { None, BestFit }
+
+    /// <summary>Default opens a pop-up editor's drop-down on a click in its text; Never only by its button.</summary>
+    public enum ShowDropDown { Default, Never }
 
     /// <summary>UserDefined shows the check editor's pictures instead of a check box.</summary>
     public enum CheckStyles { Standard, UserDefined }

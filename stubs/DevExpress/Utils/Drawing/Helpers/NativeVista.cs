@@ -1,0 +1,16 @@
+// Stand-in for the DevExpress WinForms suite (not served by any registry): text drawn on glass
+// frames (the stand-in has none, so the text is drawn plainly).
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils.Drawing.Helpers
+{
+    public static class NativeVista
+    {
+        /// <summary>Draws the text in the bounds; the stand-in draws no glow around it.</summary>
+        public static void DrawGlowingText(Graphics graphics, string text, Font font, Rectangle bounds, Color color, TextFormatFlags flags)
+        {
+            TextRenderer.DrawText(graphics, text, font, bounds, color, flags);
+        }
+    }
+}

@@ -1,0 +1,48 @@
+// Stand-in for the DevExpress WinForms suite (not served by any registry): the list box is a
+// WinForms list box shown with its appearance's font and fore colour.
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+
+namespace DevExpress.XtraEditors
+{
+    public class ListBoxControl : ListBox, ISupportInitialize
+    {
+        public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        /// <summary>The number of items.</summary>
+        public int ItemCount => Items.Count;
+
+        public override Font Font
+        {
+            get => Appearance.IsFontSet || Appearance.FontSizeDelta != 0 || Appearance.FontStyleDelta != FontStyle.Regular
+                ? Appearance.GetFont(base.Font)
+                : base.Font;
+            set => base.Font = value;
+        }
+
+        public override Color ForeColor
+        {
+            get => Appearance.Options.UseForeColor && !Appearance.ForeColor.IsEmpty ? Appearance.ForeColor : base.ForeColor;
+            set => base.ForeColor = value;
+        }
+
+        /// <summary>The value of the item at an index: its value member, or the item itself.</summary>
+        public object GetItemValue(int index)
+        {
+            if (index < 0 || index >= Items.Count)
+                return null;
+            var item = Items[index];
+            return string.IsNullOrEmpty(ValueMember) ? item : FilterItemOnProperty(item, ValueMember);
+        }
+
+        public void BeginInit()
+        {
+        }
+
+        public void EndInit()
+        {
+        }
+    }
+}
