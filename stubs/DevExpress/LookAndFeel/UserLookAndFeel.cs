@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): skin settings of a
 // control or editor, kept as plain properties (the stand-in draws with WinForms' own look).
 using System.ComponentModel;
+using System.Windows.Forms;
 
 namespace DevExpress.LookAndFeel
 {
@@ -12,6 +13,18 @@ namespace DevExpress.LookAndFeel
 
         /// <summary>The application's settings, which the settings of a control follow while UseDefaultLookAndFeel is on.</summary>
         public static UserLookAndFeel Default => _default ?? (_default = new UserLookAndFeel { UseDefaultLookAndFeel = false });
+
+        public UserLookAndFeel()
+        {
+        }
+
+        public UserLookAndFeel(Control ownerControl)
+        {
+            OwnerControl = ownerControl;
+        }
+
+        /// <summary>The control whose settings these are; null for the application's and an editor's properties'.</summary>
+        public Control OwnerControl { get; }
 
         public bool UseDefaultLookAndFeel { get; set; } = true;
         public string SkinName { get; set; }

@@ -99,6 +99,13 @@ namespace DevExpress.Utils
             return format;
         }
 
+        /// <summary>Draws text in the bounds with this appearance's font and colour, laid out by the format.</summary>
+        public void DrawString(GraphicsCache cache, string text, Rectangle bounds, StringFormat format)
+        {
+            using (var brush = new SolidBrush(ForeColor.IsEmpty ? SystemColors.ControlText : ForeColor))
+                cache.Graphics.DrawString(text ?? "", GetFont(Control.DefaultFont), brush, bounds, format);
+        }
+
         /// <summary>Draws text in the bounds with this appearance's font, colour and alignment.</summary>
         public void DrawString(GraphicsCache cache, string text, Rectangle bounds)
         {

@@ -24,6 +24,9 @@ namespace DevExpress.Utils
 
         public ImageCollectionImages Images { get; } = new ImageCollectionImages();
 
+        /// <summary>The size the images are shown at, kept.</summary>
+        public Size ImageSize { get; set; } = new Size(16, 16);
+
         /// <summary>The images as a designer keeps them; setting it replaces the images (their key names stay by position).</summary>
         public ImageCollectionStreamer ImageStream
         {

@@ -7,6 +7,8 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -82,8 +84,21 @@ namespace DevExpress.Utils
             Text = text;
         }
 
+        public ToolTipControlInfo(object obj, string text, ToolTipIconType iconType) : this(obj, text)
+        {
+            IconType = iconType;
+        }
+
         public object Object { get; }
         public string Text { get; }
+        public ToolTipIconType IconType { get; }
+
+        /// <summary>With True, the text's tags (bold, colour) are not shown.</summary>
+        public DefaultBoolean AllowHtmlText { get; set; } = DefaultBoolean.Default;
+
+        internal string ShownText => AllowHtmlText == DefaultBoolean.True ? WebUtility.HtmlDecode(HtmlTag.Replace(Text ?? "", "")) : Text;
+
+        private static readonly Regex HtmlTag = new Regex("<[^>]*>");
     }
 
     /// <summary>Asks which object is under the pointer of SelectedControl; a handler sets Info to show its hint.</summary>
@@ -271,15 +286,17 @@ namespace DevExpress.Utils
             }
             if (Equals(args.Info.Object, _activeObject) && _shownOn == control)
                 return;
-            Show(args.Info.Text, "", control, new Point(position.X, position.Y + 20));
+            Show(args.Info.ShownText, "", control, new Point(position.X, position.Y + 20), args.Info.IconType);
             _activeObject = args.Info.Object;
         }
 
-        private void Show(string text, string title, IWin32Window window, Point pos)
+        private void Show(string text, string title, IWin32Window window, Point pos, ToolTipIconType iconType = ToolTipIconType.None)
         {
             HideHint();
             _toolTip.ToolTipTitle = title ?? "";
-            _toolTip.ToolTipIcon = window is Control control && _icons.TryGetValue(control, out var icon) ? ToToolTipIcon(icon) : ToolTipIcon.None;
+            if (iconType == ToolTipIconType.None && window is Control control && _icons.TryGetValue(control, out var icon))
+                iconType = icon;
+            _toolTip.ToolTipIcon = ToToolTipIcon(iconType);
             _shownText = text ?? "";
             _shownOn = window;
             _toolTip.Show(_shownText, window, pos, AutoPopDelay > 0 ? AutoPopDelay : 5000);

@@ -153,6 +153,12 @@ namespace DevExpress.XtraEditors
             base.OnDropDown(e);
         }
 
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            Properties.RaiseEnter(this);
+        }
+
         protected override void OnKeyPress(KeyPressEventArgs e)
         {
             if (Properties.ReadOnly)

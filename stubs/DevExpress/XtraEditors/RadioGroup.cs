@@ -117,7 +117,10 @@ namespace DevExpress.XtraEditors
                 for (var i = 0; i < Properties.Items.Count; i++)
                 {
                     var index = i;
-                    var button = new RadioButton { Text = Properties.Items[i].Description, AutoEllipsis = true, Checked = i == _selectedIndex };
+                    var button = new RadioButton
+                    {
+                        Text = Properties.Items[i].Description, AutoEllipsis = true, Checked = i == _selectedIndex, Enabled = Properties.Items[i].Enabled
+                    };
                     button.CheckedChanged += (o, args) =>
                     {
                         if (!_building && ((RadioButton)o).Checked)

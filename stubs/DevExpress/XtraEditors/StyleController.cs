@@ -2,6 +2,7 @@
 // shared by the editors and labels that name the controller as their StyleController.
 using System.ComponentModel;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 
 namespace DevExpress.XtraEditors
 {
@@ -17,6 +18,9 @@ namespace DevExpress.XtraEditors
         }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        /// <summary>The border of the editors that name the controller, kept.</summary>
+        public BorderStyles BorderStyle { get; set; }
 
         public void BeginInit()
         {

@@ -20,7 +20,12 @@ namespace DevExpress.XtraEditors
         /// <summary>Whether the title bar and border would be drawn with the skin, kept.</summary>
         public bool AllowFormSkin { get; set; } = true;
 
-        public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
+        public UserLookAndFeel LookAndFeel { get; }
+
+        public XtraForm()
+        {
+            LookAndFeel = new UserLookAndFeel(this);
+        }
 
         public override Color ForeColor
         {

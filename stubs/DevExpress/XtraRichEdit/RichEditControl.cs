@@ -122,6 +122,28 @@ namespace DevExpress.XtraRichEdit
         }
     }
 
+    /// <summary>A place in the document: a character offset.</summary>
+    public class DocumentPosition
+    {
+        internal DocumentPosition(int offset)
+        {
+            Offset = offset;
+        }
+
+        internal int Offset { get; }
+    }
+
+    /// <summary>A stretch of the document.</summary>
+    public class DocumentRange
+    {
+        internal DocumentRange(int end)
+        {
+            End = new DocumentPosition(end);
+        }
+
+        public DocumentPosition End { get; }
+    }
+
     public class Document
     {
         private static readonly Regex Token = new Regex(@"<font\s+color\s*=\s*""?(?<color>[^"">\s]+)""?\s*>|</font>|<br\s*/?>|<[^>]*>|[^<]+",
@@ -137,6 +159,23 @@ namespace DevExpress.XtraRichEdit
 
         public CharacterProperties DefaultCharacterProperties { get; }
 
+        /// <summary>The whole document.</summary>
+        public DocumentRange Range => new DocumentRange(_box.TextLength);
+
+        /// <summary>Where the caret is; setting it moves the caret there.</summary>
+        public DocumentPosition CaretPosition
+        {
+            get => new DocumentPosition(_box.SelectionStart);
+            set
+            {
+                _box.SelectionStart = Math.Max(0, Math.Min(value.Offset, _box.TextLength));
+                _box.SelectionLength = 0;
+            }
+        }
+
+        /// <summary>The HTML the document was built from by AppendHtmlText.</summary>
+        internal string Html { get; set; } = "";
+
         public string Text
         {
             get => _box.Text;
@@ -146,6 +185,7 @@ namespace DevExpress.XtraRichEdit
         /// <summary>Appends HTML at the end: text in its font colour, a line break for each br; other tags are dropped.</summary>
         public void AppendHtmlText(string html)
         {
+            Html += html;
             var color = _box.ForeColor;
             foreach (Match match in Token.Matches(html))
             {
@@ -180,6 +220,24 @@ namespace DevExpress.XtraRichEdit
         }
 
         public Document Document { get; }
+
+        /// <summary>
+        /// The content as HTML: what it was built from, or, once its text was changed otherwise, the
+        /// text with its line breaks. Setting it replaces the content.
+        /// </summary>
+        public string HtmlText
+        {
+            get => Text == _builtText ? Document.Html : WebUtility.HtmlEncode(Text).Replace("\n", "<br>");
+            set
+            {
+                Clear();
+                Document.Html = "";
+                Document.AppendHtmlText(value ?? "");
+                _builtText = Text;
+            }
+        }
+
+        private string _builtText = "";
 
         public RichEditControlOptions Options { get; }
 

@@ -46,7 +46,7 @@ namespace DevExpress.XtraWaitForm
     {
         private BorderStyles _borderStyle;
 
-        private readonly Label _caption = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 24 };
+        private readonly Label _caption = new Label { Dock = DockStyle.Top, AutoSize = false, Height = CaptionHeight };
         private readonly Label _description = new Label { Dock = DockStyle.Top, AutoSize = false, Height = 20 };
         private readonly MarqueeProgressBarControl _bar = new MarqueeProgressBarControl { Dock = DockStyle.Bottom, Height = 8 };
 
@@ -68,6 +68,15 @@ namespace DevExpress.XtraWaitForm
         public WaitingAnimatorType WaitAnimationType { get; set; }
 
         public int RingAnimationDiameter { get; set; }
+
+        /// <summary>Pixels between the caption and the description.</summary>
+        public int CaptionToDescriptionDistance
+        {
+            get => _caption.Height - CaptionHeight;
+            set => _caption.Height = CaptionHeight + value;
+        }
+
+        private const int CaptionHeight = 24;
 
         public new BorderStyles BorderStyle
         {

@@ -79,6 +79,9 @@ namespace DevExpress.Utils.Drawing
 
         public ObjectPainter ElementPainter { get; }
         public ObjectInfoArgs ElementInfo { get; }
+
+        /// <summary>Whether the element is drawn.</summary>
+        public bool Visible { get; set; } = true;
     }
 
     public class DrawElementInfoCollection : Collection<DrawElementInfo>

@@ -12,8 +12,17 @@ namespace DevExpress.XtraEditors.Controls
             Description = description;
         }
 
+        public RadioGroupItem(object value, string description, bool enabled, object tag) : this(value, description)
+        {
+            Enabled = enabled;
+            Tag = tag;
+        }
+
         public object Value { get; set; }
         public string Description { get; set; }
+
+        /// <summary>Whether the item can be picked.</summary>
+        public bool Enabled { get; set; } = true;
 
         /// <summary>Data the code keeps with the item.</summary>
         public object Tag { get; set; }

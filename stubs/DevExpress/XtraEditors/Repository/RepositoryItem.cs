@@ -76,6 +76,14 @@ namespace DevExpress.XtraEditors.Repository
 
         public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
 
+        /// <summary>Raised when an editor shown by this item gets the focus.</summary>
+        public event EventHandler Enter;
+
+        internal void RaiseEnter(object sender)
+        {
+            Enter?.Invoke(sender, EventArgs.Empty);
+        }
+
         /// <summary>Raised when the value of an editor shown by this item changes.</summary>
         public event EventHandler EditValueChanged;
 
@@ -230,7 +238,7 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>The items of a combo box.</summary>
     public class ComboBoxItemCollection : ObservableCollection<object>
     {
-        public void AddRange(object[] items)
+        public void AddRange(ICollection items)
         {
             foreach (var item in items)
                 Add(item);
@@ -635,5 +643,32 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>A look-up over a tree of records.</summary>
     public class RepositoryItemTreeListLookUpEdit : RepositoryItemLookUpEditBase
     {
+    }
+
+    /// <summary>A picture picked through a drop-down (the stand-in opens none); cells show the value with the buttons.</summary>
+    public class RepositoryItemImageEdit : RepositoryItemButtonEdit
+    {
+        public ShowDropDown ShowDropDown { get; set; }
+
+        /// <summary>Whether the editor offers its context menu, kept.</summary>
+        public bool ShowMenu { get; set; } = true;
+    }
+
+    /// <summary>Cells show their value as a link; Click is raised when a cell's link is clicked.</summary>
+    public class RepositoryItemHyperLinkEdit : RepositoryItemTextEdit
+    {
+        public event EventHandler Click;
+
+        internal void RaiseClick(object sender)
+        {
+            Click?.Invoke(sender, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>Cells show rich text (the stand-in shows it as text).</summary>
+    public class RepositoryItemRichTextEdit : RepositoryItem
+    {
+        /// <summary>Whether a read-only editor shows its caret, kept.</summary>
+        public bool ShowCaretInReadOnly { get; set; } = true;
     }
 }

@@ -1,0 +1,9 @@
+// Stand-in for the DevExpress WinForms suite (not served by any registry): the namespace of
+// the filter editor controls. First-commit files import it, but call nothing in it, so it holds
+// no public type; this class only makes the namespace exist.
+namespace DevExpress.XtraEditors.Filtering
+{
+    internal static class NamespaceImports
+    {
+    }
+}

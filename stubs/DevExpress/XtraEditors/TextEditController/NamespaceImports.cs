@@ -1,0 +1,9 @@
+// Stand-in for the DevExpress WinForms suite (not served by any registry): the namespace of
+// the text editors' input controllers. First-commit files import it, but call nothing in it, so it holds
+// no public type; this class only makes the namespace exist.
+namespace DevExpress.XtraEditors.TextEditController
+{
+    internal static class NamespaceImports
+    {
+    }
+}
