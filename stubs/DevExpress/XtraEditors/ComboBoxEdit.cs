@@ -127,14 +127,14 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            if (!_syncing && SelectedIndex >= 0)
+            if (!_syncing && Properties != null && SelectedIndex >= 0)
                 SetEditValue(Properties.RaiseParseEditValue(this, ValueOfItem(SelectedItem)));
         }
 
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
-            if (!_syncing && SelectedIndex < 0 && DropDownStyle != ComboBoxStyle.DropDownList)
+            if (!_syncing && Properties != null && SelectedIndex < 0 && DropDownStyle != ComboBoxStyle.DropDownList)
                 SetEditValue(Properties.RaiseParseEditValue(this, Text));
         }
 
@@ -322,7 +322,7 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            if (_syncing || SelectedIndex < 0)
+            if (_syncing || Properties == null || SelectedIndex < 0)
                 return;
             var records = Properties.Records();
             _editValue = SelectedIndex < records.Count ? Properties.ValueOf(records[SelectedIndex]) : null;
@@ -340,7 +340,7 @@ namespace DevExpress.XtraEditors
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
-            if (m.Msg != 0x000F || SelectedIndex >= 0 || Text.Length > 0 || string.IsNullOrEmpty(Properties.NullText) || !IsHandleCreated)
+            if (m.Msg != 0x000F || Properties == null || SelectedIndex >= 0 || Text.Length > 0 || string.IsNullOrEmpty(Properties.NullText) || !IsHandleCreated)
                 return;
             using (var graphics = CreateGraphics())
                 TextRenderer.DrawText(graphics, Properties.NullText, Font, new Rectangle(2, 2, Math.Max(0, Width - 24), Height - 4), SystemColors.GrayText,

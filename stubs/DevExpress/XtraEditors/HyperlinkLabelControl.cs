@@ -14,8 +14,6 @@ namespace DevExpress.XtraEditors
     public class HyperlinkLabelControl : LinkLabel
     {
         private static readonly Regex LinkTag = new Regex(@"<href\s*(=\s*(?<address>[^>]*))?>(?<text>.*?)</href>", RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        private string _markedText;
-        private bool _settingText;
 
         public HyperlinkLabelControl()
         {
@@ -36,13 +34,12 @@ namespace DevExpress.XtraEditors
 
         public event HyperlinkClickEventHandler HyperlinkClick;
 
-        /// <summary>The text with its link tags; the label shows it without them.</summary>
+        /// <summary>The text shown, without link tags; setting text with tags makes their parts links.</summary>
         public override string Text
         {
-            get => _settingText ? base.Text : _markedText ?? base.Text;
+            get => base.Text;
             set
             {
-                _markedText = value;
                 var shown = new StringBuilder();
                 var links = new System.Collections.Generic.List<(int Start, int Length, string Address)>();
                 var last = 0;
@@ -57,15 +54,7 @@ namespace DevExpress.XtraEditors
                     last = match.Index + match.Length;
                 }
                 shown.Append(text, last, text.Length - last);
-                _settingText = true;
-                try
-                {
-                    base.Text = shown.ToString();
-                }
-                finally
-                {
-                    _settingText = false;
-                }
+                base.Text = shown.ToString();
                 Links.Clear();
                 if (links.Count == 0)
                     Links.Add(0, base.Text.Length, base.Text);

@@ -105,6 +105,8 @@ namespace DevExpress.XtraEditors
         {
             get
             {
+                if (Properties == null) // asked by the text box's constructor
+                    return base.Font;
                 if (Properties.Appearance.IsFontSet || Properties.Appearance.FontSizeDelta != 0 || Properties.Appearance.FontStyleDelta != FontStyle.Regular)
                     return Properties.Appearance.GetFont(base.Font);
                 if (StyleController != null && StyleController.Appearance.IsFontSet)
@@ -116,13 +118,13 @@ namespace DevExpress.XtraEditors
 
         public override Color ForeColor
         {
-            get => Properties.Appearance.Options.UseForeColor && !Properties.Appearance.ForeColor.IsEmpty ? Properties.Appearance.ForeColor : base.ForeColor;
+            get => Properties != null && Properties.Appearance.Options.UseForeColor && !Properties.Appearance.ForeColor.IsEmpty ? Properties.Appearance.ForeColor : base.ForeColor;
             set => base.ForeColor = value;
         }
 
         public override Color BackColor
         {
-            get => Properties.Appearance.Options.UseBackColor && !Properties.Appearance.BackColor.IsEmpty ? Properties.Appearance.BackColor : base.BackColor;
+            get => Properties != null && Properties.Appearance.Options.UseBackColor && !Properties.Appearance.BackColor.IsEmpty ? Properties.Appearance.BackColor : base.BackColor;
             set => base.BackColor = value;
         }
 
@@ -187,7 +189,7 @@ namespace DevExpress.XtraEditors
         /// <summary>Typed text, or text set by code, becomes the value unless an EditValueChanging handler refuses it.</summary>
         protected override void OnTextChanged(EventArgs e)
         {
-            if (!_settingText)
+            if (!_settingText && Properties != null)
             {
                 var text = Text;
                 if (!Equals(text, _editValue))
@@ -241,7 +243,7 @@ namespace DevExpress.XtraEditors
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
-            if (m.Msg != WM_PAINT || string.IsNullOrEmpty(Properties.NullValuePrompt) || TextLength > 0 || Focused || !IsHandleCreated)
+            if (m.Msg != WM_PAINT || Properties == null || string.IsNullOrEmpty(Properties.NullValuePrompt) || TextLength > 0 || Focused || !IsHandleCreated)
                 return;
             if (!(EditValue == null || EditValue is DBNull || Properties.NullValuePromptShowForEmptyValue || Equals(EditValue, "")))
                 return;
@@ -257,19 +259,12 @@ namespace DevExpress.XtraEditors
     /// </summary>
     public class ButtonEdit : TextEdit
     {
-        private readonly FlowLayoutPanel _buttons = new FlowLayoutPanel
-        {
-            Dock = DockStyle.Right, AutoSize = true, AutoSizeMode = AutoSizeMode.GrowAndShrink, WrapContents = false, Margin = Padding.Empty,
-            Padding = Padding.Empty
-        };
-
         public ButtonEdit() : this(new RepositoryItemButtonEdit())
         {
         }
 
         internal ButtonEdit(RepositoryItemButtonEdit properties) : base(properties)
         {
-            Controls.Add(_buttons);
             properties.Buttons.CollectionChanged += (sender, e) => BuildButtons();
             BuildButtons();
         }
@@ -286,25 +281,23 @@ namespace DevExpress.XtraEditors
                 ((TextBoxBase)this).ReadOnly = true;
         }
 
+        /// <summary>Shows the properties' buttons docked at the right, the first leftmost.</summary>
         private void BuildButtons()
         {
-            _buttons.Controls.Clear();
-            foreach (var editorButton in Properties.Buttons)
+            Controls.Clear();
+            for (var i = Properties.Buttons.Count - 1; i >= 0; i--)
             {
+                var editorButton = Properties.Buttons[i];
                 if (!editorButton.Visible)
                     continue;
                 var shown = editorButton;
-                var button = new Button
+                var button = new EditorButtonControl(editorButton)
                 {
-                    Margin = Padding.Empty, FlatStyle = FlatStyle.Flat, Height = Math.Max(16, ClientSize.Height), TabStop = false, Enabled = editorButton.Enabled,
-                    Width = editorButton.Width > 0 ? editorButton.Width : Math.Max(18, ClientSize.Height),
-                    Image = editorButton.Kind == ButtonPredefines.Glyph ? editorButton.Image : null,
-                    Text = editorButton.Kind == ButtonPredefines.Ellipsis ? "..." : editorButton.Kind == ButtonPredefines.Combo ? "\u25BE"
-                        : editorButton.Image == null ? editorButton.Caption : ""
+                    Dock = DockStyle.Right, FlatStyle = FlatStyle.Flat, BackColor = SystemColors.Control, TabStop = false, Enabled = editorButton.Enabled,
+                    Cursor = Cursors.Default, Width = editorButton.Width > 0 ? editorButton.Width : 20
                 };
-                button.FlatAppearance.BorderSize = 0;
                 button.Click += (sender, e) => OnButtonClick(shown);
-                _buttons.Controls.Add(button);
+                Controls.Add(button);
             }
         }
 
@@ -312,6 +305,38 @@ namespace DevExpress.XtraEditors
         {
             ButtonClick?.Invoke(this, new ButtonPressedEventArgs(button));
             Properties.RaiseButtonClick(this, button);
+        }
+    }
+
+    /// <summary>A button of a button editor: it draws its ellipsis, arrow, image or caption itself, centred, so a narrow button shows it.</summary>
+    internal class EditorButtonControl : Button
+    {
+        private readonly EditorButton _button;
+
+        public EditorButtonControl(EditorButton button)
+        {
+            _button = button;
+        }
+
+        protected override void OnPaint(PaintEventArgs pevent)
+        {
+            base.OnPaint(pevent);
+            var bounds = ClientRectangle;
+            var color = Enabled ? SystemColors.ControlText : SystemColors.GrayText;
+            if (_button.Kind == ButtonPredefines.Combo)
+            {
+                var x = bounds.Width / 2;
+                var y = bounds.Height / 2 - 1;
+                using (var brush = new SolidBrush(color))
+                    pevent.Graphics.FillPolygon(brush, new[] { new Point(x - 3, y), new Point(x + 4, y), new Point(x, y + 4) });
+            }
+            else if (_button.Kind == ButtonPredefines.Glyph && _button.Image != null)
+                pevent.Graphics.DrawImage(_button.Image, (bounds.Width - _button.Image.Width) / 2, (bounds.Height - _button.Image.Height) / 2, _button.Image.Width,
+                    _button.Image.Height);
+            else
+                TextRenderer.DrawText(pevent.Graphics, _button.Kind == ButtonPredefines.Ellipsis ? "..." : _button.Caption ?? "", Font, bounds, color,
+                    TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix |
+                    TextFormatFlags.NoPadding);
         }
     }
 
