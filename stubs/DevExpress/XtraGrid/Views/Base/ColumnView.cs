@@ -449,6 +449,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     return new DataGridViewColumn(new ImageComboBoxCell()) { SortMode = DataGridViewColumnSortMode.Automatic };
                 case RepositoryItemSpinEdit _:
                     return new DataGridViewTextBoxColumn { DefaultCellStyle = { Alignment = DataGridViewContentAlignment.MiddleRight } };
+                case RepositoryItemHyperLinkEdit _:
+                    return new DataGridViewLinkColumn { CellTemplate = new HyperLinkEditCell(), SortMode = DataGridViewColumnSortMode.Automatic };
                 case RepositoryItemMemoEdit memo:
                     return new DataGridViewTextBoxColumn { DefaultCellStyle = { WrapMode = memo.WordWrap ? DataGridViewTriState.True : DataGridViewTriState.NotSet } };
                 case null:

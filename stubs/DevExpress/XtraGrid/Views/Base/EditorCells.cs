@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the DataGridView cells
-// that show a column's editor: text with buttons, a check box or pictures, a percentage bar, and
-// the image of an image combo box item. Each cell reads its editor from its column's GridColumn.
+// that show a column's editor: text with buttons, a check box or pictures, a percentage bar, the
+// image of an image combo box item, and a link. Each cell reads its editor from its column's GridColumn.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -329,6 +329,17 @@ namespace DevExpress.XtraGrid.Views.Base
             if (image != null)
                 size.Width = image.Width + 6;
             return size;
+        }
+    }
+
+    /// <summary>The value as a link; a click on it raises the editor's Click once the clicked row is the focused one.</summary>
+    internal class HyperLinkEditCell : DataGridViewLinkCell
+    {
+        protected override void OnContentClick(DataGridViewCellEventArgs e)
+        {
+            base.OnContentClick(e);
+            var item = CellPainting.Column(this)?.ColumnEdit as RepositoryItemHyperLinkEdit;
+            item?.RaiseClick(item);
         }
     }
 }
