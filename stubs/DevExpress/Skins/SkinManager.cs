@@ -44,10 +44,10 @@ namespace DevExpress.Skins
     /// <summary>The picture a skin element draws with; it can be replaced.</summary>
     public class SkinImage
     {
-        public Image Image { get; private set; }
+        internal Image Image { get; private set; }
 
         /// <summary>The colour drawn as transparent, kept.</summary>
-        public Color TransparentColor { get; private set; }
+        internal Color TransparentColor { get; private set; }
 
         public void SetImage(Image image, Color transparentColor)
         {

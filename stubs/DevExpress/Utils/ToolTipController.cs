@@ -91,7 +91,7 @@ namespace DevExpress.Utils
 
         public object Object { get; }
         public string Text { get; }
-        public ToolTipIconType IconType { get; }
+        internal ToolTipIconType IconType { get; }
 
         /// <summary>With True, the text's tags (bold, colour) are not shown.</summary>
         public DefaultBoolean AllowHtmlText { get; set; } = DefaultBoolean.Default;

@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the check editor is a
-// WinForms check box with its properties' caption as its text; its EditValue is the properties'
-// value for checked, unchecked or no value. A click asks EditValueChanging handlers before the box
+// WinForms check box with its properties' caption as its text; its EditValue is true, false or
+// (indeterminate) null. A click asks EditValueChanging handlers before the box
 // changes. The toggle switch is a check box drawn as a button that shows its on or off text.
 using System;
 using System.ComponentModel;
@@ -29,21 +29,11 @@ namespace DevExpress.XtraEditors
         /// <summary>Raised after the value changes, by a click or by code.</summary>
         public event EventHandler EditValueChanged;
 
-        /// <summary>The properties' value for the state: checked, unchecked, or (indeterminate) no value.</summary>
+        /// <summary>The value: true when checked, false when unchecked, null when indeterminate.</summary>
         public object EditValue
         {
-            get
-            {
-                switch (CheckState)
-                {
-                    case CheckState.Checked: return Properties.ValueChecked;
-                    case CheckState.Unchecked: return Properties.ValueUnchecked;
-                    default: return Properties.ValueGrayed;
-                }
-            }
-            set => CheckState = Equals(value, Properties.ValueChecked) ? CheckState.Checked
-                : Equals(value, Properties.ValueUnchecked) ? CheckState.Unchecked
-                : CheckState.Indeterminate;
+            get => CheckState == CheckState.Indeterminate ? null : (object)(CheckState == CheckState.Checked);
+            set => CheckState = value is bool on ? on ? CheckState.Checked : CheckState.Unchecked : CheckState.Indeterminate;
         }
 
         private void ApplyProperties()
@@ -61,8 +51,7 @@ namespace DevExpress.XtraEditors
             if (!Properties.ReadOnly)
             {
                 var next = CheckState == CheckState.Checked ? CheckState.Unchecked : CheckState.Checked;
-                var newValue = next == CheckState.Checked ? Properties.ValueChecked : Properties.ValueUnchecked;
-                var args = new ChangingEventArgs(EditValue, newValue);
+                var args = new ChangingEventArgs();
                 EditValueChanging?.Invoke(this, args);
                 if (!args.Cancel)
                     CheckState = next;

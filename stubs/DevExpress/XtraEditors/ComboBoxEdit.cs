@@ -36,9 +36,6 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemComboBox Properties { get; }
 
-        /// <summary>The menu manager that would show the editor's context menu, kept.</summary>
-        public IComponent MenuManager { get; set; }
-
         /// <summary>Raised when the drop-down button is pressed, before the list opens.</summary>
         public event ButtonPressedEventHandler ButtonPressed;
 

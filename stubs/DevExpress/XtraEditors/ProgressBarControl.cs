@@ -1,5 +1,5 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the progress bars are
-// WinForms progress bars; the determinate one runs over its properties' range (0 to 100 unless set) and draws its title (the value, formatted
+// WinForms progress bars; the determinate one runs from 0 to its properties' Maximum (100 unless set) and draws its title (the value, formatted
 // by its properties and its CustomDisplayText handlers) over the bar, the marquee one is the WinForms marquee.
 using System;
 using System.ComponentModel;
@@ -65,10 +65,9 @@ namespace DevExpress.XtraEditors
 
         private void ApplyRange()
         {
-            var maximum = Math.Max(Properties.Minimum, Properties.Maximum);
-            if (Value < Properties.Minimum || Value > maximum)
-                Value = Math.Max(Properties.Minimum, Math.Min(maximum, Value));
-            Minimum = Properties.Minimum;
+            var maximum = Math.Max(0, Properties.Maximum);
+            if (Value > maximum)
+                Value = maximum;
             Maximum = maximum;
         }
 

@@ -41,12 +41,8 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>The space between the image and the text, in pixels.</summary>
-        public int ImageToTextIndent
-        {
-            get => _owner.Padding.Left;
-            set => _owner.Padding = new Padding(value, _owner.Padding.Top, _owner.Padding.Right, _owner.Padding.Bottom);
-        }
+        /// <summary>The space between the image and the text, kept (WinForms' button sets its own).</summary>
+        public int ImageToTextIndent { get; set; }
 
         public ImageLocation Location
         {

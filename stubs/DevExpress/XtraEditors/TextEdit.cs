@@ -73,7 +73,7 @@ namespace DevExpress.XtraEditors
             {
                 if (Equals(value, _editValue) && Text == FormatValue(value))
                     return;
-                if (!RaiseChanging(_editValue, value))
+                if (!RaiseChanging())
                     return;
                 _editValue = value;
                 SetTextQuietly(FormatValue(value));
@@ -89,7 +89,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>The error shown beside the editor; empty shows none.</summary>
-        public string ErrorText
+        internal string ErrorText
         {
             get => _errorText;
             set
@@ -138,10 +138,10 @@ namespace DevExpress.XtraEditors
             return !e.Cancel;
         }
 
-        /// <summary>The text shown for a value: the display format's, as CustomDisplayText handlers leave it.</summary>
+        /// <summary>The text shown for a value, as CustomDisplayText handlers leave it.</summary>
         internal virtual string FormatValue(object value)
         {
-            var text = value == null || value is DBNull ? "" : Properties.DisplayFormat.Format(value) ?? Convert.ToString(value);
+            var text = value == null || value is DBNull ? "" : Convert.ToString(value);
             return Properties.RaiseCustomDisplayText(value, text);
         }
 
@@ -158,11 +158,11 @@ namespace DevExpress.XtraEditors
             Invalidate();
         }
 
-        private bool RaiseChanging(object oldValue, object newValue)
+        private bool RaiseChanging()
         {
             if (EditValueChanging == null)
                 return true;
-            var args = new ChangingEventArgs(oldValue, newValue);
+            var args = new ChangingEventArgs();
             EditValueChanging(this, args);
             return !args.Cancel;
         }
@@ -194,7 +194,7 @@ namespace DevExpress.XtraEditors
                 var text = Text;
                 if (!Equals(text, _editValue))
                 {
-                    if (!RaiseChanging(_editValue, text))
+                    if (!RaiseChanging())
                     {
                         var start = Math.Max(0, SelectionStart - 1);
                         SetTextQuietly(FormatValue(_editValue));
@@ -301,7 +301,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        protected virtual void OnButtonClick(EditorButton button)
+        private void OnButtonClick(EditorButton button)
         {
             ButtonClick?.Invoke(this, new ButtonPressedEventArgs(button));
             Properties.RaiseButtonClick(this, button);

@@ -43,7 +43,7 @@ namespace DevExpress.XtraEditors.Controls
         public int Width { get; set; }
 
         public bool Visible { get; set; } = true;
-        public bool Enabled { get; set; } = true;
+        internal bool Enabled { get; } = true;
         public object Tag { get; set; }
         public string ToolTip { get; set; }
 

@@ -12,14 +12,6 @@ namespace DevExpress.XtraEditors.Controls
     /// <summary>Raised before an editor's value changes; a handler may cancel the change.</summary>
     public class ChangingEventArgs : CancelEventArgs
     {
-        public ChangingEventArgs(object oldValue, object newValue)
-        {
-            OldValue = oldValue;
-            NewValue = newValue;
-        }
-
-        public object OldValue { get; }
-        public object NewValue { get; }
     }
 
     public delegate void ChangingEventHandler(object sender, ChangingEventArgs e);

@@ -22,7 +22,7 @@ namespace DevExpress.XtraEditors.Controls
         public string Description { get; set; }
 
         /// <summary>Whether the item can be picked.</summary>
-        public bool Enabled { get; set; } = true;
+        internal bool Enabled { get; } = true;
 
         /// <summary>Data the code keeps with the item.</summary>
         public object Tag { get; set; }

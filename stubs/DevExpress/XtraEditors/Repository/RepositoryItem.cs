@@ -184,10 +184,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>The prompt is shown for empty text too, not only for no value.</summary>
         public bool NullValuePromptShowForEmptyValue { get; set; }
 
-        /// <summary>How the value is shown while the editor does not have the focus.</summary>
-        public FormatInfo DisplayFormat { get; } = new FormatInfo();
-
-        /// <summary>How the value is shown while it is edited.</summary>
+        /// <summary>How the value is shown while it is edited, kept.</summary>
         public FormatInfo EditFormat { get; } = new FormatInfo();
     }
 
@@ -317,10 +314,9 @@ namespace DevExpress.XtraEditors.Repository
         internal Image GetImage(int index) => SmallImages?.GetImage(index);
     }
 
-    /// <summary>Cells show a number from Minimum to Maximum (0 to 100 unless set) as a bar, with the number as title.</summary>
+    /// <summary>Cells show a number from 0 to 100 as a bar, with the number as title; a progress bar control runs from 0 to Maximum.</summary>
     public class RepositoryItemProgressBar : RepositoryItem
     {
-        private int _minimum;
         private int _maximum = 100;
 
         public Color StartColor { get; set; }
@@ -336,16 +332,6 @@ namespace DevExpress.XtraEditors.Repository
 
         /// <summary>Whether the bar can take the focus (kept; a progress bar never does).</summary>
         public bool AllowFocused { get; set; } = true;
-
-        public int Minimum
-        {
-            get => _minimum;
-            set
-            {
-                _minimum = value;
-                OnPropertiesChanged();
-            }
-        }
 
         public int Maximum
         {
@@ -434,13 +420,6 @@ namespace DevExpress.XtraEditors.Repository
                 OnPropertiesChanged();
             }
         }
-
-        /// <summary>The edit values that stand for checked, unchecked and no value.</summary>
-        public object ValueChecked { get; set; } = true;
-
-        public object ValueUnchecked { get; set; } = false;
-
-        public object ValueGrayed { get; set; }
 
         /// <summary>The text the editor gives as its display text in each state, kept.</summary>
         public string DisplayValueChecked { get; set; }
