@@ -60,6 +60,11 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>The items a grid keeps for its columns' editors.</summary>
     public class RepositoryItemCollection : Collection<RepositoryItem>
     {
+        public void AddRange(RepositoryItem[] items)
+        {
+            foreach (var item in items)
+                Add(item);
+        }
     }
 
     /// <summary>Cells show their value as a picture.</summary>
