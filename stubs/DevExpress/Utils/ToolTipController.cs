@@ -3,10 +3,8 @@
 // moves over it, which object is under the pointer (GetActiveObjectInfo) and shows that object's text.
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -20,60 +18,6 @@ namespace DevExpress.Utils
 
     /// <summary>The look of a hint, kept; the stand-in shows WinForms' tool tip.</summary>
     public enum ToolTipStyle { Default, Windows7 }
-
-    /// <summary>A line of a super tool tip.</summary>
-    public class ToolTipItem
-    {
-        public string Text { get; set; }
-    }
-
-    /// <summary>The line on top of a super tool tip.</summary>
-    public class ToolTipTitleItem : ToolTipItem
-    {
-    }
-
-    /// <summary>A line between parts of a super tool tip.</summary>
-    public class ToolTipSeparatorItem : ToolTipItem
-    {
-    }
-
-    public class ToolTipItemCollection : Collection<ToolTipItem>
-    {
-        public ToolTipItem Add(string text)
-        {
-            var item = new ToolTipItem { Text = text };
-            Add(item);
-            return item;
-        }
-
-        public ToolTipTitleItem AddTitle(string text)
-        {
-            var item = new ToolTipTitleItem { Text = text };
-            Add(item);
-            return item;
-        }
-
-        public ToolTipSeparatorItem AddSeparator()
-        {
-            var item = new ToolTipSeparatorItem();
-            Add(item);
-            return item;
-        }
-    }
-
-    /// <summary>A hint of several lines: a title, text and separators.</summary>
-    public class SuperToolTip
-    {
-        public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
-
-        /// <summary>The title as the tool tip's title; the other items' text, a separator as a blank line.</summary>
-        internal string GetText(out string title)
-        {
-            title = Items.OfType<ToolTipTitleItem>().FirstOrDefault()?.Text ?? "";
-            return string.Join(Environment.NewLine,
-                Items.Where(item => !(item is ToolTipTitleItem)).Select(item => item is ToolTipSeparatorItem ? "" : item.Text ?? "")).Trim();
-        }
-    }
 
     /// <summary>What a hint shows for an object under the pointer; the object tells one hint from the next.</summary>
     public class ToolTipControlInfo

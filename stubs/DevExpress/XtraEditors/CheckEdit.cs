@@ -3,10 +3,10 @@
 // (indeterminate) null. A click asks EditValueChanging handlers before the box
 // changes. The toggle switch is a check box drawn as a button that shows its on or off text.
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraEditors
 {
@@ -21,7 +21,7 @@ namespace DevExpress.XtraEditors
         public RepositoryItemCheckEdit Properties { get; } = new RepositoryItemCheckEdit();
 
         /// <summary>The menu manager that would show the editor's context menu, kept.</summary>
-        public IComponent MenuManager { get; set; }
+        public IDXMenuManager MenuManager { get; set; }
 
         /// <summary>Raised before a click changes the value; cancelling keeps it.</summary>
         public event ChangingEventHandler EditValueChanging;

@@ -6,7 +6,6 @@
 // display member, and their EditValue is the picked record's value member.
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;

@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraEditors
 {
@@ -54,7 +55,7 @@ namespace DevExpress.XtraEditors
         public StyleController StyleController { get; set; }
 
         /// <summary>The menu manager that would show the editor's context menu, kept; the text box shows its own.</summary>
-        public IComponent MenuManager { get; set; }
+        public IDXMenuManager MenuManager { get; set; }
 
         /// <summary>Raised before the value changes; cancelling keeps the old value.</summary>
         public event ChangingEventHandler EditValueChanging;

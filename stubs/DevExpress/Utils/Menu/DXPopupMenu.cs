@@ -7,18 +7,6 @@ using System.Windows.Forms;
 
 namespace DevExpress.Utils.Menu
 {
-    /// <summary>A component that shows menus for the controls it serves (the stand-in shows each menu itself).</summary>
-    public interface IDXMenuManager
-    {
-    }
-
-    /// <summary>Something a drop-down button or a handler can open below a control.</summary>
-    public interface IDXDropDownControl
-    {
-        /// <summary>Opens at a point in the control's client coordinates.</summary>
-        void Show(IDXMenuManager manager, Control control, Point pos);
-    }
-
     /// <summary>Finds the menu manager that serves a control.</summary>
     public static class MenuManagerHelper
     {
