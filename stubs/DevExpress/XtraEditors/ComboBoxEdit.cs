@@ -28,6 +28,7 @@ namespace DevExpress.XtraEditors
         internal ComboBoxEdit(RepositoryItemComboBox properties)
         {
             Properties = properties;
+            FormattingEnabled = true;
             properties.PropertiesChanged += (sender, e) => ApplyProperties();
             properties.Items.CollectionChanged += (sender, e) => SyncItems();
             ApplyProperties();
@@ -106,7 +107,6 @@ namespace DevExpress.XtraEditors
         internal virtual void ApplyProperties()
         {
             DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-            FormattingEnabled = Properties.HasCustomDisplayText;
             if (!string.IsNullOrEmpty(Properties.AccessibleName))
                 AccessibleName = Properties.AccessibleName;
         }

@@ -93,7 +93,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>Raised for the editor control when a setting it applies to its WinForms base changes.</summary>
         internal event EventHandler PropertiesChanged;
 
-        protected void OnPropertiesChanged()
+        private protected void OnPropertiesChanged()
         {
             PropertiesChanged?.Invoke(this, EventArgs.Empty);
         }
