@@ -253,7 +253,7 @@ namespace DevExpress.XtraEditors
 
     /// <summary>
     /// Lists the records of its properties' data source by their display member; the EditValue is
-    /// the picked record's value member. The null text shows while nothing is picked.
+    /// the picked record's value member.
     /// </summary>
     public abstract class LookUpEditBase : ComboBox
     {
@@ -330,17 +330,6 @@ namespace DevExpress.XtraEditors
         {
             base.OnDropDownClosed(e);
             CloseUp?.Invoke(this, new CloseUpEventArgs());
-        }
-
-        /// <summary>Draws the null text while nothing is picked.</summary>
-        protected override void WndProc(ref Message m)
-        {
-            base.WndProc(ref m);
-            if (m.Msg != 0x000F || Properties == null || SelectedIndex >= 0 || Text.Length > 0 || string.IsNullOrEmpty(Properties.NullText) || !IsHandleCreated)
-                return;
-            using (var graphics = CreateGraphics())
-                TextRenderer.DrawText(graphics, Properties.NullText, Font, new Rectangle(2, 2, Math.Max(0, Width - 24), Height - 4), SystemColors.GrayText,
-                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPrefix);
         }
     }
 

@@ -564,7 +564,7 @@ namespace DevExpress.XtraEditors.Repository
             }
         }
 
-        /// <summary>The grey text shown while no record is picked.</summary>
+        /// <summary>The text shown while no record is picked, kept.</summary>
         public string NullText { get; set; }
 
         /// <summary>Whether the drop-down can be resized, kept.</summary>
