@@ -30,6 +30,17 @@ namespace DevExpress.Utils.Drawing
             return brush;
         }
 
+        public void FillRectangle(Color color, Rectangle rect)
+        {
+            using (var brush = new SolidBrush(color))
+                Graphics.FillRectangle(brush, rect);
+        }
+
+        public void DrawString(string text, Font font, Brush brush, Rectangle bounds, StringFormat format)
+        {
+            Graphics.DrawString(text, font, brush, bounds, format);
+        }
+
         public void Dispose()
         {
             foreach (var brush in _brushes)
@@ -68,6 +79,9 @@ namespace DevExpress.Utils.Drawing
 
         public ObjectPainter ElementPainter { get; }
         public ObjectInfoArgs ElementInfo { get; }
+
+        /// <summary>Whether the element is drawn.</summary>
+        public bool Visible { get; set; } = true;
     }
 
     public class DrawElementInfoCollection : Collection<DrawElementInfo>
