@@ -42,7 +42,16 @@ namespace DevExpress.XtraGrid.Views.Base
         public event InvalidRowExceptionEventHandler InvalidRowException;
 
         /// <summary>The control editing the focused cell, or null while no editor is open.</summary>
-        public Control ActiveEditor => GridControl?.Grid.IsCurrentCellInEditMode == true ? GridControl.Grid.EditingControl ?? _editor : null;
+        public Control ActiveEditor
+        {
+            get
+            {
+                if (GridControl?.Grid.IsCurrentCellInEditMode != true)
+                    return null;
+                var editor = GridControl.Grid.EditingControl ?? _editor;
+                return editor is ComboBoxEditHost host ? host.Editor : editor;
+            }
+        }
 
         /// <summary>Opens the focused cell's editor.</summary>
         public void ShowEditor()
@@ -206,6 +215,12 @@ namespace DevExpress.XtraGrid.Views.Base
             grid[e.ColumnIndex, e.RowIndex].ErrorText = args.Valid ? "" : args.ErrorText ?? "";
             if (!args.Valid)
                 e.Cancel = true;
+        }
+
+        private void ComboBox_ValueChanging(object sender, EventArgs e)
+        {
+            if (sender == GridControl?.Grid.EditingControl)
+                CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(FocusedRowHandle, FocusedColumn, ((ComboBoxEditHost)sender).Editor.EditValue));
         }
 
         private void Editor_TextChanged(object sender, EventArgs e)

@@ -505,6 +505,8 @@ namespace DevExpress.XtraGrid.Views.Base
                     return new DataGridViewColumn(new ProgressBarCell()) { SortMode = DataGridViewColumnSortMode.Automatic };
                 case RepositoryItemImageComboBox _:
                     return new DataGridViewColumn(new ImageComboBoxCell()) { SortMode = DataGridViewColumnSortMode.Automatic };
+                case RepositoryItemComboBox _:
+                    return new DataGridViewColumn(new ComboBoxEditCell()) { SortMode = DataGridViewColumnSortMode.Automatic };
                 case RepositoryItemSpinEdit _:
                     return new DataGridViewTextBoxColumn { DefaultCellStyle = { Alignment = DataGridViewContentAlignment.MiddleRight } };
                 case RepositoryItemHyperLinkEdit _:
@@ -632,8 +634,16 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Grid_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            e.Control.TextChanged -= Editor_TextChanged;
-            e.Control.TextChanged += Editor_TextChanged;
+            if (e.Control is ComboBoxEditHost host)
+            {
+                host.ValueChanging -= ComboBox_ValueChanging;
+                host.ValueChanging += ComboBox_ValueChanging;
+            }
+            else
+            {
+                e.Control.TextChanged -= Editor_TextChanged;
+                e.Control.TextChanged += Editor_TextChanged;
+            }
             if (e.Control is TextBox box)
             {
                 var column = CurrentColumn();
