@@ -49,7 +49,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (GridControl?.Grid.IsCurrentCellInEditMode != true)
                     return null;
                 var editor = GridControl.Grid.EditingControl ?? _editor;
-                return editor is ComboBoxEditHost host ? host.Editor : editor;
+                return editor is EditorHost host ? host.Editor : editor;
             }
         }
 
@@ -217,10 +217,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 e.Cancel = true;
         }
 
-        private void ComboBox_ValueChanging(object sender, EventArgs e)
+        private void EditorHost_ValueChanging(object sender, EventArgs e)
         {
             if (sender == GridControl?.Grid.EditingControl)
-                CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(FocusedRowHandle, FocusedColumn, ((ComboBoxEditHost)sender).Editor.EditValue));
+                CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(FocusedRowHandle, FocusedColumn, ((EditorHost)sender).EditValue));
         }
 
         private void Editor_TextChanged(object sender, EventArgs e)

@@ -623,7 +623,6 @@ namespace DevExpress.XtraGrid.Views.Base
                 || item is RepositoryItemButtonEdit;
             if (!column.OptionsColumn.AllowEdit || !column.OptionsColumn.AllowFocus
                 || item is RepositoryItemProgressBar || item is RepositoryItemImageComboBox || item is RepositoryItemPictureEdit
-                || (item is RepositoryItemButtonEdit buttonEdit && buttonEdit.TextEditStyle != TextEditStyles.Standard)
                 || (!textEditor && IsReadOnly(column)))
                 e.Cancel = true;
             if (!e.Cancel && !RaiseShowingEditor())
@@ -634,10 +633,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private void Grid_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
-            if (e.Control is ComboBoxEditHost host)
+            if (e.Control is EditorHost host)
             {
-                host.ValueChanging -= ComboBox_ValueChanging;
-                host.ValueChanging += ComboBox_ValueChanging;
+                host.ValueChanging -= EditorHost_ValueChanging;
+                host.ValueChanging += EditorHost_ValueChanging;
             }
             else
             {

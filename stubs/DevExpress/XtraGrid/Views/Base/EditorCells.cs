@@ -76,10 +76,10 @@ namespace DevExpress.XtraGrid.Views.Base
         }
     }
 
-    /// <summary>Text with the editor's buttons at the right; the text editor, when it opens, leaves the buttons free.</summary>
-    internal class ButtonEditCell : DataGridViewTextBoxCell
+    /// <summary>Text with the editor's buttons at the right; it is edited with a ButtonEdit over the column's item.</summary>
+    internal class ButtonEditCell : TextCell
     {
-        private RepositoryItemButtonEdit Item => CellPainting.Column(this)?.ColumnEdit as RepositoryItemButtonEdit;
+        private new RepositoryItemButtonEdit Item => base.Item as RepositoryItemButtonEdit;
 
         private bool ButtonsShown(int rowIndex)
         {
@@ -128,22 +128,26 @@ namespace DevExpress.XtraGrid.Views.Base
             return layout.Count == 0 ? 0 : bounds.Right - 1 - layout[0].Value.X;
         }
 
+        /// <summary>The text goes left of the shown buttons.</summary>
+        protected override Rectangle TextBounds(Rectangle cellBounds, int rowIndex, DataGridViewCellStyle cellStyle)
+        {
+            var inner = CellPainting.Inner(cellBounds);
+            var item = Item;
+            if (item == null || !ButtonsShown(rowIndex))
+                return inner;
+            var layout = Layout(item, cellBounds, cellStyle.Font);
+            return layout.Count == 0 ? inner : new Rectangle(inner.X, inner.Y, Math.Max(0, layout[0].Value.X - inner.X), inner.Height);
+        }
+
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState,
             object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle,
             DataGridViewPaintParts paintParts)
         {
+            base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
             var item = Item;
-            var own = item != null;
-            base.Paint(graphics, clipBounds, cellBounds, rowIndex, cellState, value, formattedValue, errorText, cellStyle, advancedBorderStyle,
-                own ? paintParts & ~DataGridViewPaintParts.ContentForeground : paintParts);
-            if (!own || (paintParts & DataGridViewPaintParts.ContentForeground) == 0)
+            if (item == null || (paintParts & DataGridViewPaintParts.ContentForeground) == 0 || !ButtonsShown(rowIndex))
                 return;
-            var layout = ButtonsShown(rowIndex) ? Layout(item, cellBounds, cellStyle.Font) : new List<KeyValuePair<EditorButton, Rectangle>>();
-            var textRight = layout.Count > 0 ? layout[0].Value.X : cellBounds.Right - 1;
-            var textRect = new Rectangle(cellBounds.X + 2, cellBounds.Y, Math.Max(0, textRight - cellBounds.X - 4), cellBounds.Height - 1);
-            TextRenderer.DrawText(graphics, formattedValue as string ?? "", cellStyle.Font, textRect, CellPainting.TextColor(cellStyle, cellState),
-                CellPainting.Flags(cellStyle.Alignment));
-            foreach (var pair in layout)
+            foreach (var pair in Layout(item, cellBounds, cellStyle.Font))
                 DrawButton(graphics, pair.Key, pair.Value, cellStyle.Font);
         }
 
@@ -179,20 +183,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (item != null)
                 size.Width += ButtonsWidth(item, new Rectangle(0, 0, 1000, Math.Max(size.Height, OwningRow?.Height ?? size.Height)), cellStyle.Font);
             return size;
-        }
-
-        public override Rectangle PositionEditingPanel(Rectangle cellBounds, Rectangle cellClip, DataGridViewCellStyle cellStyle, bool singleVerticalBorderAdded,
-            bool singleHorizontalBorderAdded, bool isFirstDisplayedColumn, bool isFirstDisplayedRow)
-        {
-            var item = Item;
-            if (item != null && ButtonsShown(RowIndex))
-            {
-                var width = ButtonsWidth(item, cellBounds, cellStyle.Font);
-                cellBounds.Width = Math.Max(1, cellBounds.Width - width);
-                cellClip.Width = Math.Max(0, Math.Min(cellClip.Width, cellBounds.Right - cellClip.X));
-            }
-            return base.PositionEditingPanel(cellBounds, cellClip, cellStyle, singleVerticalBorderAdded, singleHorizontalBorderAdded,
-                isFirstDisplayedColumn, isFirstDisplayedRow);
         }
     }
 

@@ -14,6 +14,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.Utils.Drawing;
+using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
@@ -416,10 +417,8 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (!(column?.ColumnEdit is RepositoryItemButtonEdit buttonEdit) || !ButtonsEnabled(column))
                 return;
             var first = buttonEdit.Buttons.FirstOrDefault(b => b.Visible);
-            if (first == null)
-                return;
-            GridControl.Grid.CurrentCell = GridControl.Grid[e.ColumnIndex, e.RowIndex];
-            buttonEdit.RaiseButtonClick(buttonEdit, first);
+            if (first != null)
+                PressButton(buttonEdit, first, e.ColumnIndex, e.RowIndex);
         }
 
         /// <summary>A mouse click on a shown button of a button editor presses that button.</summary>
@@ -434,11 +433,20 @@ namespace DevExpress.XtraGrid.Views.Grid
             var bounds = new Rectangle(Point.Empty, grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).Size);
             var font = grid[e.ColumnIndex, e.RowIndex].InheritedStyle.Font;
             var button = ButtonEditCell.HitTest(buttonEdit, bounds, e.Location, font);
-            if (button == null)
-                return;
-            if (grid.CurrentCell == null || grid.CurrentCell.ColumnIndex != e.ColumnIndex || grid.CurrentCell.RowIndex != e.RowIndex)
-                grid.CurrentCell = grid[e.ColumnIndex, e.RowIndex];
-            buttonEdit.RaiseButtonClick(buttonEdit, button);
+            if (button != null)
+                PressButton(buttonEdit, button, e.ColumnIndex, e.RowIndex);
+        }
+
+        /// <summary>Presses a button of a cell's button editor: the cell's ButtonEdit opens and is the click's sender.</summary>
+        private void PressButton(RepositoryItemButtonEdit item, EditorButton button, int columnIndex, int rowIndex)
+        {
+            var grid = GridControl.Grid;
+            if (grid.CurrentCell == null || grid.CurrentCell.ColumnIndex != columnIndex || grid.CurrentCell.RowIndex != rowIndex)
+                grid.CurrentCell = grid[columnIndex, rowIndex];
+            if (!grid.IsCurrentCellInEditMode)
+                grid.BeginEdit(false);
+            if (grid.EditingControl is EditorHost host && host.Editor is ButtonEdit editor)
+                item.RaiseButtonClick(editor, button);
         }
 
         /// <summary>Buttons shown in the focused cell only move with the focus.</summary>

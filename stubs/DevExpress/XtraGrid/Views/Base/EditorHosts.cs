@@ -1,7 +1,9 @@
-// Stand-in for the DevExpress WinForms suite (not served by any registry): the cell of a column
-// whose editor is a combo box: it shows its value as text, and its editor is a ComboBoxEdit over
-// the column's repository item (its items, its ParseEditValue, CustomDisplayText and DrawItem), so
-// the value is picked from the item's list; the cell keeps the editor's EditValue.
+// Stand-in for the DevExpress WinForms suite (not served by any registry): the cells whose editor
+// is a DevExpress editor control: a combo box column's cells show their value as text and are
+// edited with a ComboBoxEdit over the column's item (its items, ParseEditValue, CustomDisplayText
+// and DrawItem; the cell keeps the editor's EditValue), a button editor column's cells are edited
+// with a ButtonEdit over the column's item (its buttons raise the item's ButtonClick with the
+// editor as sender). One editor control is made for each repository item.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,22 +17,26 @@ namespace DevExpress.XtraGrid.Views.Base
 {
     /// <summary>
     /// A plain cell (not a text box cell: Mono's grid edits every text box cell with its own text
-    /// box) that draws its formatted value as text.
+    /// box) that draws its formatted value as text, edited by an EditorHost.
     /// </summary>
-    internal class ComboBoxEditCell : DataGridViewCell
+    internal abstract class TextCell : DataGridViewCell
     {
-        private RepositoryItemComboBox Item => CellPainting.Column(this)?.ColumnEdit as RepositoryItemComboBox;
+        protected RepositoryItem Item => CellPainting.Column(this)?.ColumnEdit;
 
-        public override Type EditType => typeof(ComboBoxEditHost);
+        public override Type EditType => typeof(EditorHost);
 
         public override Type FormattedValueType => typeof(string);
 
         public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
         {
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
-            if (DataGridView.EditingControl is ComboBoxEditHost host && Item != null)
-                host.Bind(Item, GetValue(rowIndex));
+            var column = CellPainting.Column(this);
+            if (DataGridView.EditingControl is EditorHost host && Item != null)
+                host.Bind(Item, GetValue(rowIndex), column != null && column.OptionsColumn.ReadOnly);
         }
+
+        /// <summary>The part of the cell the text is drawn in.</summary>
+        protected virtual Rectangle TextBounds(Rectangle cellBounds, int rowIndex, DataGridViewCellStyle cellStyle) => CellPainting.Inner(cellBounds);
 
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates cellState,
             object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle,
@@ -39,13 +45,16 @@ namespace DevExpress.XtraGrid.Views.Base
             if ((paintParts & DataGridViewPaintParts.Border) != 0)
                 PaintBorder(graphics, clipBounds, cellBounds, cellStyle, advancedBorderStyle);
             var inner = CellPainting.Inner(cellBounds);
-            var selected = CellPainting.Selected(cellState);
+            var selected = CellPainting.Selected(cellState) && (paintParts & DataGridViewPaintParts.SelectionBackground) != 0;
             if ((paintParts & DataGridViewPaintParts.Background) != 0)
-                using (var back = new SolidBrush(selected && (paintParts & DataGridViewPaintParts.SelectionBackground) != 0 ? cellStyle.SelectionBackColor : cellStyle.BackColor))
+                using (var back = new SolidBrush(selected ? cellStyle.SelectionBackColor : cellStyle.BackColor))
                     graphics.FillRectangle(back, inner);
             if ((paintParts & DataGridViewPaintParts.ContentForeground) != 0)
-                TextRenderer.DrawText(graphics, formattedValue as string ?? "", cellStyle.Font, Rectangle.Inflate(inner, -2, 0),
+            {
+                var text = TextBounds(cellBounds, rowIndex, cellStyle);
+                TextRenderer.DrawText(graphics, formattedValue as string ?? "", cellStyle.Font, new Rectangle(text.X + 2, text.Y, Math.Max(0, text.Width - 4), text.Height),
                     CellPainting.TextColor(cellStyle, cellState), CellPainting.Flags(cellStyle.Alignment));
+            }
             if ((paintParts & DataGridViewPaintParts.ErrorIcon) != 0 && !string.IsNullOrEmpty(errorText))
                 PaintErrorIcon(graphics, clipBounds, cellBounds, errorText);
         }
@@ -56,14 +65,17 @@ namespace DevExpress.XtraGrid.Views.Base
             var size = TextRenderer.MeasureText(string.IsNullOrEmpty(text) ? " " : text, cellStyle.Font);
             return new Size(size.Width + 6, size.Height + 4);
         }
+    }
 
-        /// <summary>While the combo box edits this cell, the value kept is its EditValue.</summary>
+    /// <summary>A combo box column's cell: the value kept is the combo box's EditValue.</summary>
+    internal class ComboBoxEditCell : TextCell
+    {
         public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter,
             TypeConverter valueTypeConverter)
         {
-            if (DataGridView?.EditingControl is ComboBoxEditHost host && host.Editor != null && DataGridView.CurrentCell == this)
+            if (DataGridView?.EditingControl is EditorHost host && host.Editor is ComboBoxEdit editor && DataGridView.CurrentCell == this)
             {
-                var value = host.Editor.EditValue;
+                var value = editor.EditValue;
                 var type = Nullable.GetUnderlyingType(ValueType ?? typeof(object)) ?? ValueType ?? typeof(object);
                 if (value == null || type.IsInstanceOfType(value))
                     return value ?? DBNull.Value;
@@ -73,25 +85,27 @@ namespace DevExpress.XtraGrid.Views.Base
         }
     }
 
-    /// <summary>Holds the combo box that edits a cell; one combo box is made for each repository item.</summary>
-    internal class ComboBoxEditHost : Panel, IDataGridViewEditingControl
+    /// <summary>Holds the editor control that edits a cell: a ComboBoxEdit or a ButtonEdit over the column's item.</summary>
+    internal class EditorHost : Panel, IDataGridViewEditingControl
     {
-        private readonly Dictionary<RepositoryItemComboBox, ComboBoxEdit> _editors = new Dictionary<RepositoryItemComboBox, ComboBoxEdit>();
+        private readonly Dictionary<RepositoryItem, Control> _editors = new Dictionary<RepositoryItem, Control>();
         private bool _binding;
 
-        /// <summary>The combo box editing the cell now.</summary>
-        public ComboBoxEdit Editor { get; private set; }
+        /// <summary>The editor control editing the cell now.</summary>
+        public Control Editor { get; private set; }
+
+        /// <summary>The editor's value.</summary>
+        public object EditValue => Editor is ComboBoxEdit combo ? combo.EditValue : (Editor as TextEdit)?.EditValue;
 
         /// <summary>Raised when the value picked or typed changes.</summary>
         public event EventHandler ValueChanging;
 
-        public void Bind(RepositoryItemComboBox item, object value)
+        public void Bind(RepositoryItem item, object value, bool readOnly)
         {
             if (!_editors.TryGetValue(item, out var editor))
             {
-                editor = new ComboBoxEdit(item) { Dock = DockStyle.Fill };
-                editor.SyncItems();
-                editor.EditValueChanged += Editor_EditValueChanged;
+                editor = Create(item);
+                editor.Dock = DockStyle.Fill;
                 _editors[item] = editor;
             }
             if (Editor != editor)
@@ -103,13 +117,38 @@ namespace DevExpress.XtraGrid.Views.Base
             _binding = true;
             try
             {
-                editor.EditValue = value is DBNull ? null : value;
+                value = value is DBNull ? null : value;
+                if (editor is ComboBoxEdit combo)
+                    combo.EditValue = value;
+                else if (editor is TextEdit text)
+                {
+                    text.EditValue = value;
+                    ((TextBoxBase)text).ReadOnly = readOnly || item.ReadOnly || (item is RepositoryItemButtonEdit buttons && buttons.TextEditStyle != XtraEditors.Controls.TextEditStyles.Standard);
+                }
             }
             finally
             {
                 _binding = false;
             }
-            Height = editor.PreferredHeight;
+            EditingControlValueChanged = false;
+        }
+
+        private Control Create(RepositoryItem item)
+        {
+            switch (item)
+            {
+                case RepositoryItemComboBox comboItem:
+                    var combo = new ComboBoxEdit(comboItem);
+                    combo.SyncItems();
+                    combo.EditValueChanged += Editor_EditValueChanged;
+                    return combo;
+                case RepositoryItemButtonEdit buttonItem:
+                    var edit = new ButtonEdit(buttonItem);
+                    edit.EditValueChanged += Editor_EditValueChanged;
+                    return edit;
+                default:
+                    throw new NotSupportedException("No editor control for " + item.GetType().Name);
+            }
         }
 
         private void Editor_EditValueChanged(object sender, EventArgs e)
@@ -147,20 +186,26 @@ namespace DevExpress.XtraGrid.Views.Base
             Editor.ForeColor = dataGridViewCellStyle.ForeColor;
         }
 
-        /// <summary>The combo box takes the keys that move in its list while the list is open, and the arrow keys.</summary>
+        /// <summary>The editor takes the keys that move in its text or list; the grid takes the rest.</summary>
         public bool EditingControlWantsInputKey(Keys keyData, bool dataGridViewWantsInputKey)
         {
+            var combo = Editor as ComboBoxEdit;
             switch (keyData & Keys.KeyCode)
             {
                 case Keys.Up:
                 case Keys.Down:
                 case Keys.F4:
-                    return true;
+                    return combo != null;
+                case Keys.Left:
+                case Keys.Right:
+                case Keys.Home:
+                case Keys.End:
+                    return combo == null || combo.DropDownStyle != ComboBoxStyle.DropDownList;
                 case Keys.Enter:
                 case Keys.Escape:
                 case Keys.PageUp:
                 case Keys.PageDown:
-                    return Editor != null && Editor.DroppedDown;
+                    return combo != null && combo.DroppedDown;
                 default:
                     return !dataGridViewWantsInputKey;
             }
@@ -171,6 +216,8 @@ namespace DevExpress.XtraGrid.Views.Base
         public void PrepareEditingControlForEdit(bool selectAll)
         {
             Editor?.Focus();
+            if (selectAll && Editor is TextBox text)
+                text.SelectAll();
         }
     }
 }
