@@ -231,7 +231,8 @@ namespace DevExpress.XtraGrid.Views.Base
             var grid = GridControl?.Grid;
             if (grid == null)
                 return;
-            grid.ReadOnly = OptionsBehavior.ReadOnly || !OptionsBehavior.Editable;
+            // A read-only view still opens its editors (their buttons work); they only do not change the value.
+            grid.ReadOnly = !OptionsBehavior.Editable;
             var editMode = OptionsBehavior.EditorShowMode == EditorShowMode.MouseDown
                 ? DataGridViewEditMode.EditOnEnter
                 : DataGridViewEditMode.EditOnKeystrokeOrF2;
@@ -606,7 +607,8 @@ namespace DevExpress.XtraGrid.Views.Base
 
         private GridColumn CurrentColumn() => ViewColumn(GridControl?.Grid.CurrentCell?.OwningColumn);
 
-        private static bool IsReadOnly(GridColumn column) => column.OptionsColumn.ReadOnly || column.ColumnEdit?.ReadOnly == true;
+        /// <summary>A cell's value can be looked at but not changed: the view, the column or its editor is read-only.</summary>
+        internal bool IsReadOnly(GridColumn column) => OptionsBehavior.ReadOnly || column.OptionsColumn.ReadOnly || column.ColumnEdit?.ReadOnly == true;
 
         /// <summary>A check box may be toggled where the view is editable and the column neither forbids editing nor is read-only.</summary>
         internal bool CheckEditAllowed(GridColumn column) =>

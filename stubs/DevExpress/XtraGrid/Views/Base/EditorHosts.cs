@@ -32,7 +32,7 @@ namespace DevExpress.XtraGrid.Views.Base
             base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
             var column = CellPainting.Column(this);
             if (DataGridView.EditingControl is EditorHost host && Item != null)
-                host.Bind(Item, GetValue(rowIndex), column != null && column.OptionsColumn.ReadOnly);
+                host.Bind(Item, GetValue(rowIndex), column?.View != null && column.View.IsReadOnly(column));
         }
 
         /// <summary>The part of the cell the text is drawn in.</summary>
