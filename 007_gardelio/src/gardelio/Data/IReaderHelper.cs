@@ -1,6 +1,12 @@
 using System;
+using System.Collections.Generic;
+using gardelio.Data.AdoNetClients.DB;
+using gardelio.Data.BulkCopy;
 using gardelio.Data.FixedWidth;
+using gardelio.Globalization;
 using gardelio.Helpers;
+using gardelio.XtraGridHelper;
+using VelviNex.Data.Data.BulkCopy;
 
 namespace gardelio.Data
 {
@@ -52,6 +58,27 @@ namespace gardelio.Data
                     case SourceDb.JSON:
                         reader = new VelviNex.Connectors.Data.Compatibility.Readers.JsonCompatibilityReader();
                         break;
+                    case SourceDb.MSSQL:
+                        reader = new SqlDbHelper();
+                        break;
+                    case SourceDb.MYSQL:
+                        reader = new MysqlDbHelper();
+                        break;
+                    case SourceDb.POSTGRESQL:
+                        reader = new PostgreSqlClient();
+                        break;
+                    case SourceDb.ODBC:
+                        reader = new OdbcHelper();
+                        break;
+                    case SourceDb.ORACLE:
+                        reader = new OracleDbHelper();
+                        break;
+                    case SourceDb.IBMDB2:
+                        reader = new Db2Helper();
+                        break;
+                    case SourceDb.TERADATA:
+                        reader = new TeradataClient();
+                        break;
                     default:
                         error = "No reader for the data source type '" + readerConfiguration.DataSourceTypeDescription + "'";
                         return null;
@@ -83,6 +110,69 @@ namespace gardelio.Data
                 default:
                     return false;
             }
+        }
+
+        /// <summary>Whether the reader's database has a bulk-load path that CreateBulkCopyWrapper can use: SQL Server, MySQL/MariaDB and PostgreSQL.</summary>
+        public static bool BulkCopyIsPossible(IReader reader)
+        {
+            return reader is SqlDbHelper || reader is MysqlDbHelper || reader is PostgreSqlClient;
+        }
+
+        /// <summary>
+        /// The bulk copy of a database of one of those types, over the reader's connection string
+        /// (its configuration string). With a transaction of the same database (a DbTransaction)
+        /// the rows are written in it; with null the wrapper opens a connection of its own.
+        /// </summary>
+        public static IBulkCopy CreateBulkCopyWrapper(string configurationString, SourceDb sourceDb, object transaction)
+        {
+            switch (sourceDb)
+            {
+                case SourceDb.MSSQL:
+                    return new SqlBulkCopyWrapper(configurationString, (System.Data.SqlClient.SqlTransaction)transaction);
+                case SourceDb.MYSQL:
+                    return new MySqlBulkCopyWrapper(configurationString, (MySqlConnector.MySqlTransaction)transaction);
+                case SourceDb.POSTGRESQL:
+                    return new NpgsqlBulkCopyWrapper(configurationString, (Npgsql.NpgsqlTransaction)transaction);
+                default:
+                    throw new NotSupportedException("No bulk copy for the data source type '" + sourceDb + "'.");
+            }
+        }
+
+        /// <summary>
+        /// The fields to export the table as, one a column in order, with the type and length its
+        /// values need: the type of its non-null values, or text when they are of more than one
+        /// type or all null; the length of the longest value as text (of a byte array, its
+        /// length), at least 1. Progress is reported every 50,000 rows.
+        /// </summary>
+        public static List<Field> PrepareData(IContainer2CoordsMapper mapper, DataEvents.ProgressDelegate onProgress)
+        {
+            var fields = new List<Field>();
+            for (var column = 0; column < mapper.ColumnCount; column++)
+            {
+                var field = new Field { Ordinal = column, Type = typeof(DBNull), MaxLength = 1 };
+                field.SetName(mapper.GetColumnName(column));
+                fields.Add(field);
+            }
+            for (var row = 0; row < mapper.RecordCount; row++)
+            {
+                if (onProgress != null && row % 50000 == 0)
+                    onProgress(row, Localizer.ProgressUserControl.Statuses.Step12Preparing, "records", "records/sec", mapper.RecordCount);
+                for (var column = 0; column < fields.Count; column++)
+                {
+                    var value = mapper.GetData(row, column);
+                    if (value == null || value == DBNull.Value)
+                        continue;
+                    var field = fields[column];
+                    field.Type = field.Type == typeof(DBNull) || field.Type == value.GetType() ? value.GetType() : typeof(string);
+                    field.MaxLength = Math.Max(field.MaxLength, value is byte[] bytes ? bytes.Length : value.ToString().Length);
+                }
+            }
+            foreach (var field in fields)
+            {
+                if (field.Type == typeof(DBNull))
+                    field.Type = typeof(string);
+            }
+            return fields;
         }
     }
 }
