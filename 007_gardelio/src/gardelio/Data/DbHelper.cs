@@ -477,7 +477,7 @@ namespace gardelio.Data
                 _insertCommand = CreateCommand("INSERT INTO " + target + " (" + names + ") VALUES (" + placeholders + ")",
                     new object[fields.Count]);
                 for (var i = 0; i < fields.Count; i++)
-                    _insertCommand.Parameters[i].DbType = DbTypeOf(fields[i].Type);
+                    _insertCommand.Parameters[i].DbType = ParameterType(fields[i].Type);
                 _insertTarget = target;
             }
             for (var i = 0; i < fields.Count; i++)
@@ -498,7 +498,7 @@ namespace gardelio.Data
         }
 
         /// <summary>The parameter type of a field's type.</summary>
-        protected static DbType DbTypeOf(Type type)
+        protected virtual DbType ParameterType(Type type)
         {
             switch (Type.GetTypeCode(type))
             {

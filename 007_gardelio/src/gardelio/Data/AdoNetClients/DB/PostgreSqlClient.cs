@@ -1,3 +1,5 @@
+using System;
+using System.Data;
 using System.Data.Common;
 using Npgsql;
 
@@ -26,6 +28,12 @@ namespace gardelio.Data.AdoNetClients.DB
         protected override DbConnection CreateConnection()
         {
             return new NpgsqlConnection(ConnectionString);
+        }
+
+        /// <summary>Dates go to TIMESTAMP columns, which take no time zone.</summary>
+        protected override DbType ParameterType(Type type)
+        {
+            return type == typeof(DateTime) ? DbType.DateTime2 : base.ParameterType(type);
         }
 
         protected override string TablesSql =>
