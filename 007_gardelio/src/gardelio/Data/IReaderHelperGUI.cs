@@ -254,17 +254,14 @@ namespace gardelio.Data
 
         /// <summary>
         /// Writes every mapper row to schemaName.tableName through the reader, either one insert
-        /// per row or in bulk batches. Returns true only when the last row was written; with zero
-        /// records, or when the first BulkCopyIsPossible check is false, nothing is written and
-        /// false is returned.
+        /// per row or in bulk batches (only where BulkCopyIsPossible). Returns true only when the
+        /// last row was written; with zero records nothing is written and false is returned.
         /// </summary>
         public static bool Export(IContainer2CoordsMapper mapper, IReader reader, string schemaName, string tableName, DataEvents.ProgressDelegate onTableProgress, 
             bool truncate = true, bool bulkCopy = false)
         {
-            // When BulkCopyIsPossible is true, bulkCopy is forced to false here, and the same test
-            // guards the export block below. So the bulk branch inside that block never runs as
-            // the code stands.
-            if (IReaderHelper.BulkCopyIsPossible(reader))
+            // A reader without a bulk-load path writes one row at a time.
+            if (!IReaderHelper.BulkCopyIsPossible(reader))
             {
                 bulkCopy = false;
             }
@@ -298,7 +295,6 @@ namespace gardelio.Data
                 fullObjectName = (reader as DbHelper).FullObjectName(schemaName, tableName);
             }
             
-            if (IReaderHelper.BulkCopyIsPossible(reader))
             {
                 DataTable temptable = null;
 
