@@ -205,8 +205,7 @@ namespace gardelio.Data
         {
             switch (this.sourceDbType)
             {
-                case SourceDb.MicrosoftAccess97:
-                case SourceDb.MicrosoftAccess2007:
+                case SourceDb.MicrosoftAccess97: // also MicrosoftAccess2007, the same SourceDb
                     schemaName = this.readerConfiguration.FileName;
                     break;
 
