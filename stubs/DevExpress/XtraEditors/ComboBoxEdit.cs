@@ -36,9 +36,6 @@ namespace DevExpress.XtraEditors
 
         public RepositoryItemComboBox Properties { get; }
 
-        /// <summary>The menu manager that would show the editor's context menu, kept.</summary>
-        public IComponent MenuManager { get; set; }
-
         /// <summary>Raised when the drop-down button is pressed, before the list opens.</summary>
         public event ButtonPressedEventHandler ButtonPressed;
 
@@ -127,14 +124,14 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            if (!_syncing && SelectedIndex >= 0)
+            if (!_syncing && Properties != null && SelectedIndex >= 0)
                 SetEditValue(Properties.RaiseParseEditValue(this, ValueOfItem(SelectedItem)));
         }
 
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
-            if (!_syncing && SelectedIndex < 0 && DropDownStyle != ComboBoxStyle.DropDownList)
+            if (!_syncing && Properties != null && SelectedIndex < 0 && DropDownStyle != ComboBoxStyle.DropDownList)
                 SetEditValue(Properties.RaiseParseEditValue(this, Text));
         }
 
@@ -151,6 +148,12 @@ namespace DevExpress.XtraEditors
             var button = Properties.Buttons.FirstOrDefault(b => b.Kind == ButtonPredefines.Combo) ?? new EditorButton(ButtonPredefines.Combo);
             ButtonPressed?.Invoke(this, new ButtonPressedEventArgs(button));
             base.OnDropDown(e);
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            Properties.RaiseEnter(this);
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -316,7 +319,7 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            if (_syncing || SelectedIndex < 0)
+            if (_syncing || Properties == null || SelectedIndex < 0)
                 return;
             var records = Properties.Records();
             _editValue = SelectedIndex < records.Count ? Properties.ValueOf(records[SelectedIndex]) : null;
@@ -334,7 +337,7 @@ namespace DevExpress.XtraEditors
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
-            if (m.Msg != 0x000F || SelectedIndex >= 0 || Text.Length > 0 || string.IsNullOrEmpty(Properties.NullText) || !IsHandleCreated)
+            if (m.Msg != 0x000F || Properties == null || SelectedIndex >= 0 || Text.Length > 0 || string.IsNullOrEmpty(Properties.NullText) || !IsHandleCreated)
                 return;
             using (var graphics = CreateGraphics())
                 TextRenderer.DrawText(graphics, Properties.NullText, Font, new Rectangle(2, 2, Math.Max(0, Width - 24), Height - 4), SystemColors.GrayText,
