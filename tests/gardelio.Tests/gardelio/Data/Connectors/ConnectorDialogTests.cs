@@ -7,6 +7,9 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using gardelio.Data;
 using gardelio.Globalization;
+using IBM.Data.DB2;
+using Oracle.ManagedDataAccess.Client;
+using System.Data.Odbc;
 using VelviNex.Connectors;
 using Xunit;
 
@@ -111,6 +114,80 @@ namespace gardelio.Tests.gardelio.Data.Connectors
                 TypeConnection(form, "wrong");
                 var captions = AnsweringMessageBoxes(form, () => Find<SimpleButton>(form, "ok_SimpleButton").PerformClick());
                 Assert.Equal(new[] { Localizer.PopUps.UnableEstablishConnection.Caption }, captions);
+                Assert.Equal(DialogResult.None, form.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void Db2DialogBuildsItsConnectionStringAndReportsThatNoServerAnswers()
+        {
+            using (var form = new Db2ConnectorForm())
+            {
+                form.Show();
+                Find<TextEdit>(form, "serverTextEdit").Text = "localhost:1";
+                Find<TextEdit>(form, "userNameTextEdit").Text = "db2inst1";
+                Find<TextEdit>(form, "passwordTextEdit").Text = "p;w";
+
+                // No database: the dialog asks for one.
+                var captions = AnsweringMessageBoxes(form, () => Find<SimpleButton>(form, "ok_SimpleButton").PerformClick());
+                Assert.Single(captions);
+                Assert.Equal(DialogResult.None, form.DialogResult);
+
+                Find<TextEdit>(form, "databaseTextEdit").Text = "sample";
+                var built = new DB2ConnectionStringBuilder(form.ConnectionString);
+                Assert.Equal(new[] { "localhost:1", "sample", "db2inst1", "p;w" }, new[] { built.Server, built.Database, built.UserID, built.Password });
+
+                captions = AnsweringMessageBoxes(form, () => Find<SimpleButton>(form, "ok_SimpleButton").PerformClick());
+                Assert.Equal(new[] { Localizer.PopUps.UnableEstablishConnection.Caption }, captions);
+                Assert.Equal(DialogResult.None, form.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void OracleDialogGivesAConnectionStringOnlyWithServerAndUser()
+        {
+            using (var form = new OracleConnectorForm())
+            {
+                form.Show();
+                string connectionString = null;
+                var captions = AnsweringMessageBoxes(form, () => Assert.False(form.TryGetConnectionString(out connectionString)));
+                Assert.Single(captions);
+                Assert.Null(connectionString);
+
+                Find<TextEdit>(form, "serverTextEdit").Text = "dbhost:1521/orcl";
+                Find<TextEdit>(form, "userNameTextEdit").Text = "scott";
+                Find<TextEdit>(form, "passwordTextEdit").Text = "tiger";
+                Assert.True(form.TryGetConnectionString(out connectionString));
+                var built = new OracleConnectionStringBuilder(connectionString);
+                Assert.Equal(new[] { "dbhost:1521/orcl", "scott", "tiger" }, new[] { built.DataSource, built.UserID, built.Password });
+                // The schema IReaderHelper2.GetReader reads tables from.
+                Assert.Equal("scott", form.UserName);
+            }
+        }
+
+        [Fact]
+        public void OdbcDialogJoinsTheDataSourceNameOrTheDriversSettingsWithTheLogin()
+        {
+#pragma warning disable 618
+            using (var form = new OdbcVisualConnectionStringBuilder())
+#pragma warning restore 618
+            {
+                form.Show();
+                Find<ComboBoxEdit>(form, "dataSourceComboBoxEdit").Text = "Sales";
+                Find<TextEdit>(form, "userNameTextEdit").Text = "ann";
+                Find<TextEdit>(form, "passwordTextEdit").Text = "secret";
+                var built = new OdbcConnectionStringBuilder(form.ConnectionString);
+                Assert.Equal(new object[] { "Sales", "ann", "secret" }, new[] { built.Dsn, built["UID"], built["PWD"] });
+
+                Find<ComboBoxEdit>(form, "dataSourceComboBoxEdit").Text = "";
+                Find<TextEdit>(form, "settingsTextEdit").Text = "Driver={MariaDB};Server=localhost";
+                built = new OdbcConnectionStringBuilder(form.ConnectionString);
+                Assert.Equal(new object[] { "{MariaDB}", "localhost", "ann" }, new[] { built.Driver, built["Server"], built["UID"] });
+
+                // Nothing to connect through: the dialog says so and stays open.
+                Find<TextEdit>(form, "settingsTextEdit").Text = "";
+                var captions = AnsweringMessageBoxes(form, () => Find<SimpleButton>(form, "ok_SimpleButton").PerformClick());
+                Assert.Single(captions);
                 Assert.Equal(DialogResult.None, form.DialogResult);
             }
         }
