@@ -77,6 +77,7 @@ namespace gardelio.Export
             // 
             // messageLabelControl
             // 
+            this.messageLabelControl.Appearance.TextOptions.WordWrap = DevExpress.Utils.WordWrap.Wrap;
             resources.ApplyResources(this.messageLabelControl, "messageLabelControl");
             this.messageLabelControl.Name = "messageLabelControl";
             this.messageFormat = this.messageLabelControl.Text;
