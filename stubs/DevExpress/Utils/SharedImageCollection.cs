@@ -1,5 +1,5 @@
-// Stand-in for the DevExpress WinForms suite (not served by any registry): an image collection
-// that a form keeps for the controls that show its images.
+// Stand-in for the DevExpress WinForms suite (not served by any registry): a list of images that
+// several controls of a form pick from (its images are those of ImageSource).
 using System.ComponentModel;
 using System.Windows.Forms;
 
@@ -7,19 +7,14 @@ namespace DevExpress.Utils
 {
     public class SharedImageCollection : Component, ISupportInitialize
     {
-        public SharedImageCollection()
-        {
-        }
-
         public SharedImageCollection(IContainer container)
         {
             container?.Add(this);
         }
 
-        /// <summary>The images.</summary>
         public ImageCollection ImageSource { get; } = new ImageCollection();
 
-        /// <summary>The control whose form keeps the collection.</summary>
+        /// <summary>The form whose controls use the images, kept.</summary>
         public Control ParentControl { get; set; }
 
         public void BeginInit()

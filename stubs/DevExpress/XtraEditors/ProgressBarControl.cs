@@ -2,12 +2,12 @@
 // WinForms progress bars; the determinate one runs from 0 to its properties' Maximum (100 unless set) and draws its title (the value, formatted
 // by its properties and its CustomDisplayText handlers) over the bar, the marquee one is the WinForms marquee.
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraEditors
 {
@@ -26,7 +26,7 @@ namespace DevExpress.XtraEditors
         public RepositoryItemProgressBar Properties { get; } = new RepositoryItemProgressBar();
 
         /// <summary>The menu manager that would show the control's context menu, kept.</summary>
-        public IComponent MenuManager { get; set; }
+        public IDXMenuManager MenuManager { get; set; }
 
         /// <summary>The font of the title, when no font of its own is set.</summary>
         public StyleController StyleController { get; set; }

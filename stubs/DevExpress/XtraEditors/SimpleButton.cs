@@ -2,7 +2,6 @@
 // WinForms button that shows ImageOptions.Image (or the image list's image at ImageIndex) beside its
 // text where ImageToTextAlignment puts it, drawn flat for a flat button style, with its
 // appearance's font and colours. The drop-down button opens its drop-down control below it.
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -189,10 +188,7 @@ namespace DevExpress.XtraEditors
     /// <summary>How a drop-down button shows its arrow (the stand-in draws it at the right for each).</summary>
     public enum DropDownArrowStyle { Default, Show }
 
-    /// <summary>
-    /// A button that opens its drop-down control below itself when clicked: a menu or pop-up that
-    /// can drop down (IDXDropDownControl), a context menu strip, or a control shown in a drop-down.
-    /// </summary>
+    /// <summary>A button that opens its drop-down control (a menu or pop-up panel) below itself when clicked.</summary>
     public class DropDownButton : SimpleButton
     {
         public DropDownButton()
@@ -200,33 +196,14 @@ namespace DevExpress.XtraEditors
             TextImageRelation = TextImageRelation.ImageBeforeText;
         }
 
-        public IComponent DropDownControl { get; set; }
+        public IDXDropDownControl DropDownControl { get; set; }
 
         public DropDownArrowStyle DropDownArrowStyle { get; set; }
 
         protected override void OnClick(System.EventArgs e)
         {
             base.OnClick(e);
-            var below = new Point(0, Height);
-            switch (DropDownControl)
-            {
-                case IDXDropDownControl dropDown:
-                    dropDown.Show(MenuManagerHelper.FindMenuManager(this), this, below);
-                    break;
-                case ContextMenuStrip strip:
-                    strip.Show(this, below);
-                    break;
-                case Control control:
-                    var host = new ToolStripDropDown { Padding = Padding.Empty };
-                    host.Items.Add(new ToolStripControlHost(control) { Margin = Padding.Empty, Padding = Padding.Empty, AutoSize = true });
-                    host.Closed += (sender, args) => BeginInvoke(new System.Action(() =>
-                    {
-                        host.Items.Clear();
-                        host.Dispose();
-                    }));
-                    host.Show(this, below);
-                    break;
-            }
+            DropDownControl?.Show(MenuManagerHelper.FindMenuManager(this), this, new Point(0, Height));
         }
 
         /// <summary>Draws the arrow at the right.</summary>

@@ -3,11 +3,11 @@
 // It shows its text appearance's font, the scroll bars its options leave visible, and the simple
 // view's background colour; with AutoSizeMode.Vertical it grows and shrinks to its content's height.
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraRichEdit
 {
@@ -246,7 +246,7 @@ namespace DevExpress.XtraRichEdit
         public RichEditAppearanceCollection Appearance { get; } = new RichEditAppearanceCollection();
 
         /// <summary>The menu manager that would show the editor's context menu, kept.</summary>
-        public IComponent MenuManager { get; set; }
+        public IDXMenuManager MenuManager { get; set; }
 
         public AutoSizeMode AutoSizeMode { get; set; }
 
