@@ -68,11 +68,21 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>Opens the drop-down list.</summary>
+        /// <summary>Opens the drop-down list; no button is pressed, so ButtonPressed is not raised (a handler of it may call this).</summary>
         public void ShowPopup()
         {
-            DroppedDown = true;
+            _showingPopup = true;
+            try
+            {
+                DroppedDown = true;
+            }
+            finally
+            {
+                _showingPopup = false;
+            }
         }
+
+        private bool _showingPopup;
 
         /// <summary>The index of the list entry for a value, or -1.</summary>
         internal virtual int IndexOfValue(object value)
@@ -145,7 +155,8 @@ namespace DevExpress.XtraEditors
             if (Properties.HasDrawItem && DrawMode == DrawMode.Normal)
                 DrawMode = DrawMode.OwnerDrawFixed;
             var button = Properties.Buttons.FirstOrDefault(b => b.Kind == ButtonPredefines.Combo) ?? new EditorButton(ButtonPredefines.Combo);
-            ButtonPressed?.Invoke(this, new ButtonPressedEventArgs(button));
+            if (!_showingPopup)
+                ButtonPressed?.Invoke(this, new ButtonPressedEventArgs(button));
             base.OnDropDown(e);
         }
 
