@@ -316,7 +316,7 @@ namespace gardelio.Data
         /// <summary>
         /// Names cut to maxLength characters and kept distinct, for databases with short column
         /// names: a name cut to the same as one before it ends in a number instead
-        /// ("customer_address_1" and "customer_address_2" at 16 become "customer_addres" and
+        /// ("customer_address_1" and "customer_address_2" at 15 become "customer_addres" and
         /// "customer_addre1"). Names that fit are kept as they are.
         /// </summary>
         public static List<string> GetShortNames(List<Field> fields, int maxLength)
