@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using VelviNex.Api.Infrastructure.ReaderConfig;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
@@ -206,8 +205,7 @@ namespace gardelio.Data
         {
             switch (this.sourceDbType)
             {
-                case SourceDb.MicrosoftAccess97:
-                case SourceDb.MicrosoftAccess2007:
+                case SourceDb.MicrosoftAccess97: // also MicrosoftAccess2007, the same SourceDb
                     schemaName = this.readerConfiguration.FileName;
                     break;
 
