@@ -46,6 +46,11 @@ namespace DevExpress.Utils
             Images.Add(image);
         }
 
+        public void Clear()
+        {
+            Images.Clear();
+        }
+
         /// <summary>The image at an index, or null when the index is out of range.</summary>
         internal Image GetImage(int index) => index >= 0 && index < Images.Count ? Images[index] : null;
 

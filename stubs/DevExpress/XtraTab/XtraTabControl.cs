@@ -177,6 +177,7 @@ namespace DevExpress.XtraTab
     public class XtraTabControl : TabControl, ISupportInitialize
     {
         private readonly ImageList _images = new ImageList { ColorDepth = ColorDepth.Depth32Bit };
+        private readonly Dictionary<Image, int> _imageIndexes = new Dictionary<Image, int>();
         private XtraTabPage _pendingSelection;
         private XtraTabPage _shownPage;
         private bool _changingTabs;
@@ -295,11 +296,13 @@ namespace DevExpress.XtraTab
             }
             if (ImageList == null)
                 ImageList = _images;
-            var index = ImageList.Images.IndexOf(page.Image);
-            if (index < 0)
+            // ImageList's image collection cannot look an image up (IndexOf throws), so the
+            // images added are remembered here.
+            if (!_imageIndexes.TryGetValue(page.Image, out var index))
             {
                 ImageList.Images.Add(page.Image);
                 index = ImageList.Images.Count - 1;
+                _imageIndexes[page.Image] = index;
             }
             page.ImageIndex = index;
         }

@@ -19,6 +19,9 @@ using static gardelio.Tests.TestEnvironment;
 
 namespace gardelio.Tests.Agent
 {
+    // The agent's window, not the main program's gardelio.MainForm that the enclosing namespace finds first.
+    using MainForm = VelviNexEnterpriseAgent.MainForm;
+
     [Collection("Agent")]
     public class AgentTests
     {

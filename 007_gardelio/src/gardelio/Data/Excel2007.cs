@@ -1,6 +1,8 @@
+using System;
 using System.IO;
 using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
+using VelviNex.Data.Exceptions;
 
 namespace gardelio.Data
 {
@@ -36,9 +38,20 @@ namespace gardelio.Data
             return new XSSFWorkbook();
         }
 
+        /// <summary>
+        /// The workbook the stream holds; a stream that is no .xlsx workbook throws
+        /// Excel2007Exception (an encrypted one, which is no zip file, throws ZipException).
+        /// </summary>
         protected override IWorkbook CreateWorkbook(Stream stream)
         {
-            return new XSSFWorkbook(stream);
+            try
+            {
+                return new XSSFWorkbook(stream);
+            }
+            catch (Exception ex) when (!(ex is ICSharpCode.SharpZipLib.Zip.ZipException) && !(ex is IOException) && !(ex is UnauthorizedAccessException))
+            {
+                throw new Excel2007Exception(ex.Message, ex);
+            }
         }
     }
 }

@@ -34,8 +34,9 @@ namespace gardelio.Data
     }
 
     /// <summary>
-    /// The columns of a source in order. As a grid it shows the name in column 0 and the alias in
-    /// column 1; the alias can be edited.
+    /// The columns of a source in order. As a grid it shows the name in column 0, the alias in
+    /// column 1 and whether the column is imported in column 2; the alias and the inclusion can
+    /// be edited.
     /// </summary>
     public class Fields : List<Field>, IContainer2CoordsMapper
     {
@@ -45,16 +46,22 @@ namespace gardelio.Data
 
         public int RecordCount => Count;
 
-        public int ColumnCount => 2;
+        public int ColumnCount => 3;
 
-        public string GetColumnName(int colIndex) => colIndex == 0 ? NameColumn : AliasColumn;
+        public string GetColumnName(int colIndex) => colIndex == 0 ? NameColumn : colIndex == 1 ? AliasColumn : IncludedColumn;
 
-        public object GetData(int rowIndex, int colIndex) => colIndex == 0 ? this[rowIndex].Name : this[rowIndex].Alias;
+        public object GetData(int rowIndex, int colIndex)
+        {
+            var field = this[rowIndex];
+            return colIndex == 0 ? field.Name : colIndex == 1 ? (object)field.Alias : field.Included;
+        }
 
         public void SetData(object obj, int rowIndex, int colIndex)
         {
             if (colIndex == 1)
                 this[rowIndex].Alias = Convert.ToString(obj);
+            else if (colIndex == 2)
+                this[rowIndex].Included = Convert.ToBoolean(obj);
         }
 
         /// <summary>The columns settings a configuration keeps: name, alias and inclusion per column.</summary>

@@ -16,6 +16,12 @@ namespace gardelio.Data
     /// </summary>
     public class IReaderHelper
     {
+        /// <summary>Whether the save dialogs ask before replacing a file; reset by each GetReader call.</summary>
+        public static bool SaveFileOverwritePrompt = true;
+
+        /// <summary>Whether the save dialogs only accept a file that exists; reset by each GetReader call.</summary>
+        public static bool SaveCheckFileExists;
+
         /// <summary>Creates the reader a configuration names and applies the configuration; null for a type without a reader here.</summary>
         public static IReader CreateReader(ReaderConfiguration readerConfiguration)
         {

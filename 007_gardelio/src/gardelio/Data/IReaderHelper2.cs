@@ -8,11 +8,9 @@ using gardelio.ConnectorsGUI.Salesforce.Helpers;
 using gardelio.Data.AdoNetClients;
 using gardelio.Data.FixedWidth;
 using gardelio.Data.TableauConnector;
-using gardelio.Data.Temp;
 using gardelio.DataSources;
 using gardelio.Globalization;
 using VelviNex.Connectors;
-using VelviNex.Data.Connectors.Teradata;
 using VelviNex.Data.Data;
 using VelviNex.Data.Data.Salesforce;
 using DevExpress.LookAndFeel;
@@ -20,6 +18,7 @@ using DevExpress.XtraEditors;
 using ICSharpCode.SharpZipLib.Zip;
 using log4net;
 using NPOI.HSSF.Record;
+using RecordFormatException = NPOI.Util.RecordFormatException;
 using Teradata.Client.Provider;
 
 namespace gardelio.Data
@@ -37,7 +36,7 @@ namespace gardelio.Data
         /// is chosen, fileName is updated to the chosen value.
         /// </summary>
         public static IReader GetReader(IReader existingReader, SourceDb sourceDb, ref string fileName,
-            UserLookAndFeel lookAndFeel, bool save, bool isExport = false, bool checkFolderPermissions = false)
+            UserLookAndFeel lookAndFeel, bool save = false, bool isExport = false, bool checkFolderPermissions = false)
         {
             IReader reader = null;
             // An existing reader's file name replaces the caller's value, so the dialogs below
@@ -186,13 +185,19 @@ namespace gardelio.Data
                                 }
                                 else
                                 {
-                                    reader = new UnionReader();
+                                    var unionReader = new UnionReader();
+                                    reader = unionReader;
                                     for (var i = 0; i < csvConnectorForm.FileNames.Length; i++)
                                     {
-                                        using (var csvReader = new Text())
+                                        using (var csvReader = new Text(csvConnectorForm.FileNames[i],
+                                                   csvConnectorForm.HasHeaders, csvConnectorForm.Delimiter,
+                                                   csvConnectorForm.Comment, csvConnectorForm.EncodingName,
+                                                   csvConnectorForm.EnclosedInQuotes))
                                         {
+                                            unionReader.Add(csvReader);
                                         }
                                     }
+                                    fileName = reader.FileName;
                                 }
                             }
                         }

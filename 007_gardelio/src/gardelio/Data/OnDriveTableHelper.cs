@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace gardelio.Data
@@ -32,6 +33,28 @@ namespace gardelio.Data
         }
 
         /// <summary>A file name base no other table has: name made fit for a file name, and a GUID.</summary>
+        /// <summary>
+        /// Copies the files of the table named fileNameBase in path into targetPath (files of that
+        /// name there are replaced) and opens the copy. onProgress (may be null) hears the bytes
+        /// copied so far after each file.
+        /// </summary>
+        public static OnDriveTable CopyTable(string path, string fileNameBase, string targetPath, DataEvents.ProgressDelegate onProgress)
+        {
+            Directory.CreateDirectory(targetPath);
+            var files = new[] { OnDriveTable.HeaderExtension, OnDriveTable.DataExtension, OnDriveTable.IndexExtension }
+                .Select(extension => OnDriveTable.GetFileName(path, fileNameBase, extension))
+                .Where(File.Exists).ToList();
+            var total = files.Sum(file => new FileInfo(file).Length);
+            long copied = 0;
+            foreach (var file in files)
+            {
+                File.Copy(file, Path.Combine(targetPath, Path.GetFileName(file)), true);
+                copied += new FileInfo(file).Length;
+                onProgress?.Invoke(copied, string.Empty, "bytes", string.Empty, total);
+            }
+            return new OnDriveTable(targetPath, fileNameBase);
+        }
+
         internal static string NewFileNameBase(string name)
         {
             var baseName = ToFileName(name ?? string.Empty);

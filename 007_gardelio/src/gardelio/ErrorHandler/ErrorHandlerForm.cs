@@ -7,8 +7,7 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using gardelio.App;
-using gardelio.EmailHelper;
-using gardelio.Environment;
+using gardelio.PerformanceInfo;
 using gardelio.IO;
 using gardelio.Licensing;
 using gardelio.Matching;
@@ -20,6 +19,9 @@ using SendFileTo;
 
 namespace gardelio.ErrorHandler
 {
+    // The settings class, not the namespace gardelio.ApplicationSettings that the enclosing namespace would find first.
+    using ApplicationSettings = gardelio.Matching.ApplicationSettings;
+
     public partial class ErrorHandlerForm : XtraForm
     {
         private static readonly ILog Log = LogManager.GetLogger(typeof(ErrorHandlerForm));

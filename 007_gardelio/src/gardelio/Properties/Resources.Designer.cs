@@ -131,6 +131,7 @@ namespace gardelio.Properties
         internal static System.Drawing.Bitmap ole_db_32 => (System.Drawing.Bitmap)ResourceManager.GetObject("ole_db_32", Culture);
         internal static System.Drawing.Bitmap oracle_32 => (System.Drawing.Bitmap)ResourceManager.GetObject("oracle_32", Culture);
         internal static System.Drawing.Bitmap other => (System.Drawing.Bitmap)ResourceManager.GetObject("other", Culture);
+        internal static System.Drawing.Bitmap play => (System.Drawing.Bitmap)ResourceManager.GetObject("play", Culture);
         internal static System.Drawing.Bitmap postgresql_32 => (System.Drawing.Bitmap)ResourceManager.GetObject("postgresql_32", Culture);
         internal static string PreMatchingErrors_CorruptedCriteria => ResourceManager.GetString("PreMatchingErrors_CorruptedCriteria", Culture);
         internal static string PreMatchingErrors_EmptyMatchCriteria => ResourceManager.GetString("PreMatchingErrors_EmptyMatchCriteria", Culture);

@@ -35,19 +35,21 @@ namespace gardelio.XtraGridHelper
         {
             private readonly int _colIndex;
             private readonly string _displayName;
+            private readonly Type _type;
 
-            public ColumnDescriptor(string name, string displayName, int colIndex)
+            public ColumnDescriptor(string name, string displayName, int colIndex, Type type)
                 : base(name, null)
             {
                 _displayName = displayName;
                 _colIndex = colIndex;
+                _type = type;
             }
 
             public override string DisplayName => _displayName;
 
             public override Type ComponentType => typeof(Row);
 
-            public override Type PropertyType => typeof(object);
+            public override Type PropertyType => _type;
 
             public override bool IsReadOnly => false;
 
@@ -114,7 +116,9 @@ namespace gardelio.XtraGridHelper
                 var unique = name;
                 for (var n = 2; !used.Add(unique); n++)
                     unique = name + "_" + n;
-                descriptors[i] = new ColumnDescriptor(unique, columnName ?? string.Empty, i);
+                // A column of yes/no values is typed bool, so grids show and edit it as a check box.
+                var type = RecordCount > 0 && Values.GetData(0, i) is bool ? typeof(bool) : typeof(object);
+                descriptors[i] = new ColumnDescriptor(unique, columnName ?? string.Empty, i, type);
             }
             return new PropertyDescriptorCollection(descriptors);
         }

@@ -6,8 +6,6 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using gardelio.App;
 using gardelio.Data;
-using gardelio.Data.Entities;
-using gardelio.Exceptions;
 using gardelio.XtraGridHelper;
 using gardelio.Globalization;
 using DevExpress.XtraGrid.Views.Base;

@@ -1,5 +1,4 @@
 using gardelio.AddressVerification;
-using VelviNex.Common.Mapping;
 using DevExpress.XtraEditors;
 using System;
 using System.Drawing;

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using VelviNex.Data.Import.Descriptors;
 using VelviNex.Data.Import.Entities;
 using VelviNex.Data.Import.Helpers;
-using VelviNex.Data.Import.UI.ViewModel;
 using gardelio.XtraGridHelper;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

@@ -45,7 +45,7 @@ namespace gardelio.ImportSourcesWizard.Controls {
         }
 
         private void InitSourceHierarchy() {
-            _dataSourceHierarchy.Init(forWizard: true);
+            _dataSourceHierarchy.Init(forImport: true);
         }
 
         private void InitializeSourceList() {

@@ -3,7 +3,6 @@ using ResourcesProperties = gardelio.Properties.Resources;
 namespace gardelio.ImportSourcesWizard.ImportStages
 {
     using System.Drawing;
-    using Data.Common;
 
     /// <summary>
     /// Import stage whose status icon and status text are derived from the Result value kept by the

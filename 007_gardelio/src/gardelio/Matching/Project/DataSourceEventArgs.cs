@@ -11,4 +11,18 @@ namespace gardelio.Matching.Project
 
         public DataSourceInfo DataSourceInfo { get; }
     }
+
+    public class DataSourceRemovedEventArgs : EventArgs
+    {
+        public DataSourceRemovedEventArgs(DataSourceInfo dataSourceInfo, int dataSourceIndex)
+        {
+            DataSourceInfo = dataSourceInfo;
+            DataSourceIndex = dataSourceIndex;
+        }
+
+        public DataSourceInfo DataSourceInfo { get; }
+
+        /// <summary>The place the source had in its project.</summary>
+        public int DataSourceIndex { get; }
+    }
 }

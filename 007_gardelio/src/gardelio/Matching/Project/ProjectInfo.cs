@@ -85,6 +85,7 @@ namespace gardelio.Matching.Project
         public Action OnProjectChanged;
 
         public event EventHandler<DataSourceAddedEventArgs> DataSourceAdded;
+        public event EventHandler<DataSourceRemovedEventArgs> DataSourceRemoved;
         public event EventHandler DataSourceListChanged;
         public event EventHandler<ProjectSavingEventArgs> ProjectSaving;
         public event EventHandler<ProjectSavedEventArgs> ProjectSaved;
@@ -116,6 +117,21 @@ namespace gardelio.Matching.Project
             _dataSources.Add(dataSourceInfo);
             IsSaved = false;
             DataSourceAdded?.Invoke(this, new DataSourceAddedEventArgs(dataSourceInfo));
+            DataSourceListChanged?.Invoke(this, EventArgs.Empty);
+            OnProjectChanged?.Invoke();
+        }
+
+        /// <summary>Takes a source out of the project (its tables stay); the project then counts as changed.</summary>
+        public void RemoveDataSource(DataSourceInfo dataSourceInfo)
+        {
+            var index = _dataSources.IndexOf(dataSourceInfo);
+            if (index < 0)
+                return;
+            _dataSources.RemoveAt(index);
+            for (var i = index; i < _dataSources.Count; i++)
+                _dataSources[i].DataSourceIndex = i;
+            IsSaved = false;
+            DataSourceRemoved?.Invoke(this, new DataSourceRemovedEventArgs(dataSourceInfo, index));
             DataSourceListChanged?.Invoke(this, EventArgs.Empty);
             OnProjectChanged?.Invoke();
         }
@@ -268,9 +284,25 @@ namespace gardelio.Matching.Project
             {
                 throw ex.InnerException;
             }
-            return new ProjectInputConfigurations(spec.DataSource.DataSources.Select(s => new ProjectInputConfiguration(
-                SpecificationHelper.BuildReaderConfiguration(s.Configuration, out _),
-                OnDriveTableHelper.Exists(s.ImportedDataFilesPath, s.ImportedDataFileNameBase))));
+            return new ProjectInputConfigurations(spec.DataSource.DataSources.Select(s => new DataSourceInputInfo(
+                SpecificationHelper.BuildReaderConfiguration(s.Configuration, out _), s.ImportedDataFilesPath, s.ImportedDataFileNameBase)));
+        }
+
+        /// <summary>
+        /// Writes a source imported again from another place into a project file: the
+        /// configuration the configurations hold for it and the imported table of dataSourceInfo.
+        /// </summary>
+        public void UpdateDatasourceRederConfigurations(DataSourceInfo dataSourceInfo, int dataSourceIndex,
+            ProjectInputConfigurations configurations, string fileName)
+        {
+            var spec = ProjectSpecHelper.Read(fileName);
+            var sourceSpec = spec.DataSource.DataSources[dataSourceIndex];
+            sourceSpec.Configuration = SpecificationHelper.BuildReaderConfigurationSpec(configurations[dataSourceIndex].ReaderConfiguration);
+            sourceSpec.ImportedDataFilesPath = dataSourceInfo.InputTable?.FilesPath;
+            sourceSpec.ImportedDataFileNameBase = dataSourceInfo.InputTable?.FileNameBase;
+            sourceSpec.ImportedSuccessfully = dataSourceInfo.ImportedSuccessfully;
+            dataSourceInfo.InputTable?.SaveHeaderFile();
+            ProjectSpecHelper.Write(spec, fileName);
         }
 
         /// <summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -8,38 +9,68 @@ using gardelio.XtraGridHelper;
 namespace gardelio.Matching.Project
 {
     /// <summary>A data source a project file names: how to read it and whether it can be opened.</summary>
-    public class ProjectInputConfiguration
+    /// <summary>
+    /// A source named in a project file: its configuration, whether its imported table is there,
+    /// and whether its origin can still be read.
+    /// </summary>
+    public class DataSourceInputInfo
     {
-        public ProjectInputConfiguration(ReaderConfiguration readerConfiguration, bool imported)
+        private bool? _canConnect;
+
+        /// <summary>The source read with the configuration, imported into the table named importedFileNameBase in importedFilesPath.</summary>
+        public DataSourceInputInfo(ReaderConfiguration readerConfiguration, string importedFilesPath, string importedFileNameBase)
         {
             ReaderConfiguration = readerConfiguration;
-            Imported = imported;
+            Imported = !string.IsNullOrEmpty(importedFileNameBase) && OnDriveTableHelper.Exists(importedFilesPath, importedFileNameBase);
         }
 
         public ReaderConfiguration ReaderConfiguration { get; set; }
 
-        /// <summary>Whether the source's imported table is in its folder.</summary>
         public bool Imported { get; set; }
 
-        /// <summary>Whether the source's file is there; true for sources that are not files.</summary>
         public bool FileExists => ReaderConfiguration == null || !ReaderConfiguration.IsFileBased || File.Exists(ReaderConfiguration.FileName);
 
-        /// <summary>A source that is neither imported nor available must be defined again.</summary>
         public bool Critical => !Imported && !FileExists;
+
+        /// <summary>Whether a reader of the configuration connects to the origin; asked once.</summary>
+        public bool CanConnect
+        {
+            get
+            {
+                if (_canConnect == null)
+                {
+                    var reader = ReaderConfiguration == null ? null : IReaderHelper.CreateReader(ReaderConfiguration, out _);
+                    var error = "No reader";
+                    try
+                    {
+                        reader?.Connect(out error);
+                    }
+                    catch (Exception ex)
+                    {
+                        error = ex.Message;
+                    }
+                    finally
+                    {
+                        reader?.Disconnect();
+                    }
+                    _canConnect = string.IsNullOrEmpty(error);
+                }
+                return _canConnect.Value;
+            }
+        }
     }
 
-    /// <summary>The sources of a project file, as a grid shows them (name, type, file, imported, file found).</summary>
     public class ProjectInputConfigurations : IContainer2CoordsMapper
     {
         private static readonly string[] ColumnNames = { "Table Name", "Type", "File Name", "Imported", "File Exists" };
-        private readonly List<ProjectInputConfiguration> _items;
+        private readonly List<DataSourceInputInfo> _items;
 
-        public ProjectInputConfigurations(IEnumerable<ProjectInputConfiguration> items)
+        public ProjectInputConfigurations(IEnumerable<DataSourceInputInfo> items)
         {
             _items = items.ToList();
         }
 
-        public ProjectInputConfiguration this[int index] => _items[index];
+        public DataSourceInputInfo this[int index] => _items[index];
 
         public int RecordCount => _items.Count;
 
