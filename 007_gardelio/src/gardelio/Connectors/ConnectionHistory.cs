@@ -49,9 +49,50 @@ namespace gardelio.Connectors
                 case SourceDb.TERADATA:
                     return new ConnectionHistory(nameof(Settings.TeradataConnectionStrings), "Teradata", true,
                         "DataSource", "PortNumber", "Database", "UserId", "Password");
+                case SourceDb.SALESFORCE:
+                    return new ConnectionHistory(nameof(Settings.SalesforceConnectionStrings), "Salesforce", true,
+                        "UserName", "Password", "SecurityToken", "UseSandbox");
+                case SourceDb.MONGODB:
+                    return new ConnectionHistory(nameof(Settings.MongoDbConnectionStrings), "MongoDB", true,
+                        "Server", "Port", "Database", "User", "Password");
+                case SourceDb.MSACCESS:
+                    return new ConnectionHistory(nameof(Settings.AccessConnectionStrings), "Access", true,
+                        "DataSource", "User", "Password");
+                case SourceDb.DYNAMICS_CRM:
+                    return Service(nameof(Settings.DynamicsCRMConnectionStrings), "Dynamics CRM");
+                case SourceDb.SUGARCRM:
+                    return Service(nameof(Settings.SugarCRMConnectionStrings), "SugarCRM");
+                case SourceDb.Hubspot:
+                    return Service(nameof(Settings.HubspotConnectionStrings), "HubSpot");
+                case SourceDb.ZohoCrm:
+                    return Service(nameof(Settings.ZohoCrmConnectionStrings), "Zoho CRM");
+                case SourceDb.SalesforcePardot:
+                    return Service(nameof(Settings.SalesforcePardotConnectionStrings), "Salesforce Pardot");
+                case SourceDb.NetSuite:
+                    return Service(nameof(Settings.NetSuiteConnectionStrings), "NetSuite");
+                case SourceDb.QuickBooks:
+                    return Service(nameof(Settings.QuickBooksConnectionStrings), "QuickBooks");
+                case SourceDb.Cognos:
+                    return Service(nameof(Settings.CognosConnectionStrings), "Cognos");
+                case SourceDb.Outlook:
+                    return Service(nameof(Settings.OutlookConnectionStrings), "Outlook");
+                case SourceDb.EMAIL:
+                    return Service(nameof(Settings.EmailConnectionStrings), "E-mail");
+                case SourceDb.FACEBOOK:
+                    return Service(nameof(Settings.FacebookConnectionStrings), "Facebook");
+                case SourceDb.TWITTER:
+                    return Service(nameof(Settings.TwitterConnectionStrings), "Twitter");
+                case SourceDb.HBASE:
+                    return Service(nameof(Settings.HbaseConnectionStrings), "HBase");
                 default:
                     throw new NotSupportedException("No connection history for the data source type '" + sourceDb + "'.");
             }
+        }
+
+        /// <summary>A service's history: its connection needs the service's address, a user and a password.</summary>
+        private static ConnectionHistory Service(string settingName, string friendlyName)
+        {
+            return new ConnectionHistory(settingName, friendlyName, true, "Url", "User", "Password");
         }
 
         /// <summary>The name of the source type as the connection dialogs show it.</summary>

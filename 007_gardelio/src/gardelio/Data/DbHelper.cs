@@ -347,7 +347,7 @@ namespace gardelio.Data
         /// when one is set, else every column of the table. With resetFields false the columns
         /// settings of the configuration are applied to the columns read.
         /// </summary>
-        public void ReadTable(ReaderConfiguration configuration, bool resetFields)
+        public virtual void ReadTable(ReaderConfiguration configuration, bool resetFields)
         {
             if (configuration != null)
                 SetConfiguration(configuration);
@@ -355,7 +355,7 @@ namespace gardelio.Data
         }
 
         /// <summary>Runs the query, which becomes SelectCmd, and opens its result for Read.</summary>
-        public void ExecuteReader(string sql, bool resetFields)
+        public virtual void ExecuteReader(string sql, bool resetFields)
         {
             SelectCmd = sql;
             OpenReader(sql, resetFields);
@@ -403,13 +403,13 @@ namespace gardelio.Data
         }
 
         /// <summary>Moves to the next row; false at the end, or when nothing was opened for reading.</summary>
-        public bool Read()
+        public virtual bool Read()
         {
             return _dataReader != null && _dataReader.Read();
         }
 
         /// <summary>The value of the current row at that column, DBNull for a null.</summary>
-        public object Value(int ordinal)
+        public virtual object Value(int ordinal)
         {
             return _dataReader.GetValue(ordinal);
         }
@@ -464,7 +464,7 @@ namespace gardelio.Data
         /// type than its field's is converted to it). objectName is a table name, or the
         /// FullObjectName of one. The statement is prepared once for a table and reused.
         /// </summary>
-        public void InsertValues(string objectName, List<object> values, List<Field> fields)
+        public virtual void InsertValues(string objectName, List<object> values, List<Field> fields)
         {
             var target = objectName.StartsWith(OpenQuote, StringComparison.Ordinal) ? objectName : QuoteName(objectName);
             if (_insertCommand == null || _insertTarget != target || _insertCommand.Parameters.Count != fields.Count
