@@ -3,10 +3,10 @@
 // moves over it, which object is under the pointer (GetActiveObjectInfo) and shows that object's text.
 using System;
 using System.Collections.Generic;
-using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Drawing;
-using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace DevExpress.Utils
@@ -19,60 +19,6 @@ namespace DevExpress.Utils
     /// <summary>The look of a hint, kept; the stand-in shows WinForms' tool tip.</summary>
     public enum ToolTipStyle { Default, Windows7 }
 
-    /// <summary>A line of a super tool tip.</summary>
-    public class ToolTipItem
-    {
-        public string Text { get; set; }
-    }
-
-    /// <summary>The line on top of a super tool tip.</summary>
-    public class ToolTipTitleItem : ToolTipItem
-    {
-    }
-
-    /// <summary>A line between parts of a super tool tip.</summary>
-    public class ToolTipSeparatorItem : ToolTipItem
-    {
-    }
-
-    public class ToolTipItemCollection : Collection<ToolTipItem>
-    {
-        public ToolTipItem Add(string text)
-        {
-            var item = new ToolTipItem { Text = text };
-            Add(item);
-            return item;
-        }
-
-        public ToolTipTitleItem AddTitle(string text)
-        {
-            var item = new ToolTipTitleItem { Text = text };
-            Add(item);
-            return item;
-        }
-
-        public ToolTipSeparatorItem AddSeparator()
-        {
-            var item = new ToolTipSeparatorItem();
-            Add(item);
-            return item;
-        }
-    }
-
-    /// <summary>A hint of several lines: a title, text and separators.</summary>
-    public class SuperToolTip
-    {
-        public ToolTipItemCollection Items { get; } = new ToolTipItemCollection();
-
-        /// <summary>The title as the tool tip's title; the other items' text, a separator as a blank line.</summary>
-        internal string GetText(out string title)
-        {
-            title = Items.OfType<ToolTipTitleItem>().FirstOrDefault()?.Text ?? "";
-            return string.Join(Environment.NewLine,
-                Items.Where(item => !(item is ToolTipTitleItem)).Select(item => item is ToolTipSeparatorItem ? "" : item.Text ?? "")).Trim();
-        }
-    }
-
     /// <summary>What a hint shows for an object under the pointer; the object tells one hint from the next.</summary>
     public class ToolTipControlInfo
     {
@@ -82,8 +28,21 @@ namespace DevExpress.Utils
             Text = text;
         }
 
+        public ToolTipControlInfo(object obj, string text, ToolTipIconType iconType) : this(obj, text)
+        {
+            IconType = iconType;
+        }
+
         public object Object { get; }
         public string Text { get; }
+        internal ToolTipIconType IconType { get; }
+
+        /// <summary>With True, the text's tags (bold, colour) are not shown.</summary>
+        public DefaultBoolean AllowHtmlText { get; set; } = DefaultBoolean.Default;
+
+        internal string ShownText => AllowHtmlText == DefaultBoolean.True ? WebUtility.HtmlDecode(HtmlTag.Replace(Text ?? "", "")) : Text;
+
+        private static readonly Regex HtmlTag = new Regex("<[^>]*>");
     }
 
     /// <summary>Asks which object is under the pointer of SelectedControl; a handler sets Info to show its hint.</summary>
@@ -271,15 +230,17 @@ namespace DevExpress.Utils
             }
             if (Equals(args.Info.Object, _activeObject) && _shownOn == control)
                 return;
-            Show(args.Info.Text, "", control, new Point(position.X, position.Y + 20));
+            Show(args.Info.ShownText, "", control, new Point(position.X, position.Y + 20), args.Info.IconType);
             _activeObject = args.Info.Object;
         }
 
-        private void Show(string text, string title, IWin32Window window, Point pos)
+        private void Show(string text, string title, IWin32Window window, Point pos, ToolTipIconType iconType = ToolTipIconType.None)
         {
             HideHint();
             _toolTip.ToolTipTitle = title ?? "";
-            _toolTip.ToolTipIcon = window is Control control && _icons.TryGetValue(control, out var icon) ? ToToolTipIcon(icon) : ToolTipIcon.None;
+            if (iconType == ToolTipIconType.None && window is Control control && _icons.TryGetValue(control, out var icon))
+                iconType = icon;
+            _toolTip.ToolTipIcon = ToToolTipIcon(iconType);
             _shownText = text ?? "";
             _shownOn = window;
             _toolTip.Show(_shownText, window, pos, AutoPopDelay > 0 ? AutoPopDelay : 5000);

@@ -6,7 +6,6 @@
 // display member, and their EditValue is the picked record's value member.
 using System;
 using System.Collections;
-using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -29,15 +28,13 @@ namespace DevExpress.XtraEditors
         internal ComboBoxEdit(RepositoryItemComboBox properties)
         {
             Properties = properties;
+            FormattingEnabled = true;
             properties.PropertiesChanged += (sender, e) => ApplyProperties();
             properties.Items.CollectionChanged += (sender, e) => SyncItems();
             ApplyProperties();
         }
 
         public RepositoryItemComboBox Properties { get; }
-
-        /// <summary>The menu manager that would show the editor's context menu, kept.</summary>
-        public IComponent MenuManager { get; set; }
 
         /// <summary>Raised when the drop-down button is pressed, before the list opens.</summary>
         public event ButtonPressedEventHandler ButtonPressed;
@@ -71,11 +68,21 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>Opens the drop-down list.</summary>
+        /// <summary>Opens the drop-down list; no button is pressed, so ButtonPressed is not raised (a handler of it may call this).</summary>
         public void ShowPopup()
         {
-            DroppedDown = true;
+            _showingPopup = true;
+            try
+            {
+                DroppedDown = true;
+            }
+            finally
+            {
+                _showingPopup = false;
+            }
         }
+
+        private bool _showingPopup;
 
         /// <summary>The index of the list entry for a value, or -1.</summary>
         internal virtual int IndexOfValue(object value)
@@ -110,7 +117,6 @@ namespace DevExpress.XtraEditors
         internal virtual void ApplyProperties()
         {
             DropDownStyle = Properties.TextEditStyle == TextEditStyles.Standard ? ComboBoxStyle.DropDown : ComboBoxStyle.DropDownList;
-            FormattingEnabled = Properties.HasCustomDisplayText;
             if (!string.IsNullOrEmpty(Properties.AccessibleName))
                 AccessibleName = Properties.AccessibleName;
         }
@@ -127,14 +133,14 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            if (!_syncing && SelectedIndex >= 0)
+            if (!_syncing && Properties != null && SelectedIndex >= 0)
                 SetEditValue(Properties.RaiseParseEditValue(this, ValueOfItem(SelectedItem)));
         }
 
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
-            if (!_syncing && SelectedIndex < 0 && DropDownStyle != ComboBoxStyle.DropDownList)
+            if (!_syncing && Properties != null && SelectedIndex < 0 && DropDownStyle != ComboBoxStyle.DropDownList)
                 SetEditValue(Properties.RaiseParseEditValue(this, Text));
         }
 
@@ -149,8 +155,15 @@ namespace DevExpress.XtraEditors
             if (Properties.HasDrawItem && DrawMode == DrawMode.Normal)
                 DrawMode = DrawMode.OwnerDrawFixed;
             var button = Properties.Buttons.FirstOrDefault(b => b.Kind == ButtonPredefines.Combo) ?? new EditorButton(ButtonPredefines.Combo);
-            ButtonPressed?.Invoke(this, new ButtonPressedEventArgs(button));
+            if (!_showingPopup)
+                ButtonPressed?.Invoke(this, new ButtonPressedEventArgs(button));
             base.OnDropDown(e);
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            Properties.RaiseEnter(this);
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -316,7 +329,7 @@ namespace DevExpress.XtraEditors
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
             base.OnSelectedIndexChanged(e);
-            if (_syncing || SelectedIndex < 0)
+            if (_syncing || Properties == null || SelectedIndex < 0)
                 return;
             var records = Properties.Records();
             _editValue = SelectedIndex < records.Count ? Properties.ValueOf(records[SelectedIndex]) : null;
@@ -334,7 +347,7 @@ namespace DevExpress.XtraEditors
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
-            if (m.Msg != 0x000F || SelectedIndex >= 0 || Text.Length > 0 || string.IsNullOrEmpty(Properties.NullText) || !IsHandleCreated)
+            if (m.Msg != 0x000F || Properties == null || SelectedIndex >= 0 || Text.Length > 0 || string.IsNullOrEmpty(Properties.NullText) || !IsHandleCreated)
                 return;
             using (var graphics = CreateGraphics())
                 TextRenderer.DrawText(graphics, Properties.NullText, Font, new Rectangle(2, 2, Math.Max(0, Width - 24), Height - 4), SystemColors.GrayText,

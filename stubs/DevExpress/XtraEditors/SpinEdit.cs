@@ -2,9 +2,9 @@
 // WinForms numeric up-down within its properties' MinValue..MaxValue (no limit while both are 0),
 // showing whole numbers unless IsFloatValue. A value out of range is taken as the nearest end.
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.Utils.Menu;
 
 namespace DevExpress.XtraEditors
 {
@@ -19,7 +19,7 @@ namespace DevExpress.XtraEditors
         public RepositoryItemSpinEdit Properties { get; } = new RepositoryItemSpinEdit();
 
         /// <summary>The menu manager that would show the editor's context menu, kept.</summary>
-        public IComponent MenuManager { get; set; }
+        public IDXMenuManager MenuManager { get; set; }
 
         /// <summary>Raised after the value changes.</summary>
         public event EventHandler EditValueChanged;

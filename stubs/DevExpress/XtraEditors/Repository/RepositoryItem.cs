@@ -76,6 +76,14 @@ namespace DevExpress.XtraEditors.Repository
 
         public AppearanceObject AppearanceReadOnly { get; } = new AppearanceObject();
 
+        /// <summary>Raised when an editor shown by this item gets the focus.</summary>
+        public event EventHandler Enter;
+
+        internal void RaiseEnter(object sender)
+        {
+            Enter?.Invoke(sender, EventArgs.Empty);
+        }
+
         /// <summary>Raised when the value of an editor shown by this item changes.</summary>
         public event EventHandler EditValueChanged;
 
@@ -85,7 +93,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>Raised for the editor control when a setting it applies to its WinForms base changes.</summary>
         internal event EventHandler PropertiesChanged;
 
-        protected void OnPropertiesChanged()
+        private protected void OnPropertiesChanged()
         {
             PropertiesChanged?.Invoke(this, EventArgs.Empty);
         }
@@ -176,10 +184,7 @@ namespace DevExpress.XtraEditors.Repository
         /// <summary>The prompt is shown for empty text too, not only for no value.</summary>
         public bool NullValuePromptShowForEmptyValue { get; set; }
 
-        /// <summary>How the value is shown while the editor does not have the focus.</summary>
-        public FormatInfo DisplayFormat { get; } = new FormatInfo();
-
-        /// <summary>How the value is shown while it is edited.</summary>
+        /// <summary>How the value is shown while it is edited, kept.</summary>
         public FormatInfo EditFormat { get; } = new FormatInfo();
     }
 
@@ -230,7 +235,7 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>The items of a combo box.</summary>
     public class ComboBoxItemCollection : ObservableCollection<object>
     {
-        public void AddRange(object[] items)
+        public void AddRange(ICollection items)
         {
             foreach (var item in items)
                 Add(item);
@@ -309,10 +314,9 @@ namespace DevExpress.XtraEditors.Repository
         internal Image GetImage(int index) => SmallImages?.GetImage(index);
     }
 
-    /// <summary>Cells show a number from Minimum to Maximum (0 to 100 unless set) as a bar, with the number as title.</summary>
+    /// <summary>Cells show a number from 0 to 100 as a bar, with the number as title; a progress bar control runs from 0 to Maximum.</summary>
     public class RepositoryItemProgressBar : RepositoryItem
     {
-        private int _minimum;
         private int _maximum = 100;
 
         public Color StartColor { get; set; }
@@ -328,16 +332,6 @@ namespace DevExpress.XtraEditors.Repository
 
         /// <summary>Whether the bar can take the focus (kept; a progress bar never does).</summary>
         public bool AllowFocused { get; set; } = true;
-
-        public int Minimum
-        {
-            get => _minimum;
-            set
-            {
-                _minimum = value;
-                OnPropertiesChanged();
-            }
-        }
 
         public int Maximum
         {
@@ -426,13 +420,6 @@ namespace DevExpress.XtraEditors.Repository
                 OnPropertiesChanged();
             }
         }
-
-        /// <summary>The edit values that stand for checked, unchecked and no value.</summary>
-        public object ValueChecked { get; set; } = true;
-
-        public object ValueUnchecked { get; set; } = false;
-
-        public object ValueGrayed { get; set; }
 
         /// <summary>The text the editor gives as its display text in each state, kept.</summary>
         public string DisplayValueChecked { get; set; }
@@ -635,5 +622,32 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>A look-up over a tree of records.</summary>
     public class RepositoryItemTreeListLookUpEdit : RepositoryItemLookUpEditBase
     {
+    }
+
+    /// <summary>A picture picked through a drop-down (the stand-in opens none); cells show the value with the buttons.</summary>
+    public class RepositoryItemImageEdit : RepositoryItemButtonEdit
+    {
+        public ShowDropDown ShowDropDown { get; set; }
+
+        /// <summary>Whether the editor offers its context menu, kept.</summary>
+        public bool ShowMenu { get; set; } = true;
+    }
+
+    /// <summary>Cells show their value as a link; Click is raised when a cell's link is clicked.</summary>
+    public class RepositoryItemHyperLinkEdit : RepositoryItemTextEdit
+    {
+        public event EventHandler Click;
+
+        internal void RaiseClick(object sender)
+        {
+            Click?.Invoke(sender, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>Cells show rich text (the stand-in shows it as text).</summary>
+    public class RepositoryItemRichTextEdit : RepositoryItem
+    {
+        /// <summary>Whether a read-only editor shows its caret, kept.</summary>
+        public bool ShowCaretInReadOnly { get; set; } = true;
     }
 }
