@@ -1,6 +1,8 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the list box is a
 // WinForms list box shown with its appearance's font and fore colour.
+using System.Collections;
 using System.ComponentModel;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.Utils;
@@ -10,6 +12,15 @@ namespace DevExpress.XtraEditors
     public class ListBoxControl : ListBox, ISupportInitialize
     {
         public AppearanceObject Appearance { get; } = new AppearanceObject();
+
+        /// <summary>The items' source: any sequence (the WinForms list box takes only a list, so a sequence is copied into one).</summary>
+        public new object DataSource
+        {
+            get => base.DataSource;
+            set => base.DataSource = value is IEnumerable sequence && !(value is IList) && !(value is IListSource) && !(value is string)
+                ? sequence.Cast<object>().ToList()
+                : value;
+        }
 
         /// <summary>The number of items.</summary>
         public int ItemCount => Items.Count;
