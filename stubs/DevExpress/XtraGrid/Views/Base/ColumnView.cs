@@ -460,6 +460,10 @@ namespace DevExpress.XtraGrid.Views.Base
                 grid.AutoGenerateColumns = Columns.Count == 0;
                 if (Columns.Count > 0)
                 {
+                    // Mono's grid leaves its current cell when its columns are cleared, and fails when that
+                    // cell's row is gone already (the rows of a grid not shown yet): the cell is let go first.
+                    if (grid.CurrentCell != null && grid.CurrentCell.RowIndex >= grid.Rows.Count)
+                        grid.CurrentCell = null;
                     grid.Columns.Clear();
                     var scale = FillScale();
                     foreach (var column in ShownColumns())

@@ -300,29 +300,35 @@ namespace VelviNex.Data.Data.Salesforce
         }
 
         /// <summary>
-        /// Asks which column goes to which field, and how the records are written (SfMappingForm),
-        /// until the mapping can be exported or the user cancels (false). Fields Salesforce makes
+        /// Asks which column goes to which field, and how the records are written (SfMappingForm);
+        /// false when the user cancels. Fields Salesforce makes
         /// itself are offered only as the Id of an update.
         /// </summary>
         protected virtual bool MapFields(List<string> columnNames, List<SalesforceField> sfFields)
         {
             using (var mappingForm = new SfMappingForm())
             {
-                mappingForm.PopulateFieldGrid(columnNames, sfFields.Where(f => f.Createable || f.Name == IdField).Select(f => f.Name).ToList());
-                while (true)
+                // The grid is filled once the form is shown: the grid builds its columns then.
+                var offered = sfFields.Where(f => f.Createable || f.Name == IdField).Select(f => f.Name).ToList();
+                mappingForm.Shown += (sender, e) => mappingForm.PopulateFieldGrid(columnNames, offered);
+                // OK closes the form only for a mapping that can be exported; otherwise it says why.
+                mappingForm.FormClosing += (sender, e) =>
                 {
-                    if (mappingForm.ShowDialog() != DialogResult.OK)
-                        return false;
+                    if (mappingForm.DialogResult != DialogResult.OK)
+                        return;
                     try
                     {
                         mappingForm.ValidateMapping();
-                        break;
                     }
                     catch (InvalidOperationException ex)
                     {
+                        e.Cancel = true;
+                        mappingForm.DialogResult = DialogResult.None;
                         XtraMessageBox.Show(ex.Message, "Salesforce", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
-                }
+                };
+                if (mappingForm.ShowDialog() != DialogResult.OK)
+                    return false;
                 Mapping = mappingForm.MappingDictionary;
                 ExportType = mappingForm.ExportType;
             }
