@@ -397,6 +397,7 @@ namespace gardelio.Data
                 case SourceDb.SalesforcePardot:                
                 case SourceDb.ZohoCrm:
                 case SourceDb.mongoDb:
+                case SourceDb.PostgreSql:
                     using (var cDataconnectorForm = new ConnectorForm(sourceDb, fileName, isExport))
                     {
                         if (cDataconnectorForm.ShowDialog() == DialogResult.OK)

@@ -462,8 +462,9 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (Columns.Count > 0)
                 {
                     // Mono's grid leaves its current cell when its columns are cleared, and fails when that
-                    // cell's row is gone already (the rows of a grid not shown yet): the cell is let go first.
-                    if (grid.CurrentCell != null && grid.CurrentCell.RowIndex >= grid.Rows.Count)
+                    // cell's row is gone by then (clearing the columns can drop the rows): the cell is let
+                    // go first, while it is still there.
+                    if (grid.CurrentCell != null)
                         grid.CurrentCell = null;
                     grid.Columns.Clear();
                     var scale = FillScale();
