@@ -26,25 +26,21 @@ namespace gardelio.Tests
             var timer = new Timer { Interval = 100 };
             timer.Tick += (sender, e) =>
             {
-                if (queue.Count == 0)
-                    return;
-                if (error != null)
-                {
-                    Fail(queue);
-                    return;
-                }
                 try
                 {
-                    if (clock.Elapsed > TimeSpan.FromSeconds(60))
-                        throw new TimeoutException("The window script stopped at step " + (steps.Length - queue.Count + 1) + ".");
-                    if (queue.Peek()())
+                    if (error == null && clock.Elapsed > TimeSpan.FromSeconds(60))
+                        throw new TimeoutException(queue.Count > 0
+                            ? "The window script stopped at step " + (steps.Length - queue.Count + 1) + "."
+                            : "The job did not end after the window script.");
+                    if (error == null && queue.Count > 0 && queue.Peek()())
                         queue.Dequeue();
                 }
                 catch (Exception ex)
                 {
                     error = ex;
-                    Fail(queue);
                 }
+                if (error != null)
+                    Fail(queue);
             };
             timer.Start();
             try
@@ -127,6 +123,25 @@ namespace gardelio.Tests
                 throw new InvalidOperationException("No enabled button '" + text + "' in " + parent.Text);
             button.PerformClick();
         }
+
+        /// <summary>Clicks the tool bar or menu item of a window that shows that text.</summary>
+        public static void ClickItem(Control parent, string text)
+        {
+            var item = All(parent).OfType<ToolStrip>().SelectMany(s => s.Items.Cast<ToolStripItem>()).FirstOrDefault(i => i.Text == text && i.Enabled);
+            if (item == null)
+                throw new InvalidOperationException("No enabled item '" + text + "' in " + parent.Text);
+            item.PerformClick();
+        }
+
+        /// <summary>A step that answers the open message box with the button of that text.</summary>
+        public static Func<bool> Answer(string button) => () =>
+        {
+            var box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().FullName.Contains("MessageBox"));
+            if (box == null || !box.Visible)
+                return false;
+            Post(box, () => Click(box, button));
+            return true;
+        };
 
         /// <summary>A step that picks a file in the open file dialog (the window Mono shows for it).</summary>
         public static Func<bool> PickFile(string fileName) => () =>

@@ -62,15 +62,8 @@ namespace DevExpress.XtraSplashScreen
         /// <summary>The manager of the wait form that ShowForm showed; null while none is shown.</summary>
         public static SplashScreenManager Default { get; private set; }
 
-        /// <summary>True while the wait form is shown.</summary>
-        public bool IsSplashFormVisible
-        {
-            get
-            {
-                lock (_sync)
-                    return _form != null;
-            }
-        }
+        /// <summary>True from ShowWaitForm until CloseWaitForm, also while the form waits for its delay to appear.</summary>
+        public bool IsSplashFormVisible => _thread != null;
 
         /// <summary>Shows a wait form over a form through a new Default manager; an open one is closed first.</summary>
         public static void ShowForm(Form parentForm, Type waitFormType, bool useFadeIn, bool useFadeOut, bool throwExceptionIfAlreadyOpened)

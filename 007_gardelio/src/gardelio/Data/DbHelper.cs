@@ -250,8 +250,8 @@ namespace gardelio.Data
         public virtual DataTable GetTables()
         {
             var tables = new DataTable("Tables");
-            tables.Columns.Add(DataSourceFieldNames.SchemaName, typeof(string));
-            tables.Columns.Add(DataSourceFieldNames.TableName, typeof(string));
+            tables.Columns.Add(TableListColumns.Schema, typeof(string));
+            tables.Columns.Add(TableListColumns.Name, typeof(string));
             CloseReader();
             if (TablesSql == null)
             {
@@ -265,7 +265,7 @@ namespace gardelio.Data
                         tables.Rows.Add(collection.Columns.Contains(schemaColumn) ? Convert.ToString(row[schemaColumn]) : string.Empty,
                             Convert.ToString(row["TABLE_NAME"]));
                 }
-                tables.DefaultView.Sort = DataSourceFieldNames.SchemaName + ", " + DataSourceFieldNames.TableName;
+                tables.DefaultView.Sort = TableListColumns.Schema + ", " + TableListColumns.Name;
                 return tables.DefaultView.ToTable();
             }
             using (var command = CreateCommand(TablesSql))

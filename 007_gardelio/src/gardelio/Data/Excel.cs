@@ -127,8 +127,8 @@ namespace gardelio.Data
         {
             var workbook = Workbook(false);
             var tables = new DataTable("Tables");
-            tables.Columns.Add("SchemaName", typeof(string));
-            tables.Columns.Add("TableName", typeof(string));
+            tables.Columns.Add(TableListColumns.Schema, typeof(string));
+            tables.Columns.Add(TableListColumns.Name, typeof(string));
             for (var i = 0; i < workbook.NumberOfSheets; i++)
                 tables.Rows.Add(string.Empty, workbook.GetSheetName(i));
             return tables;

@@ -32,7 +32,7 @@ namespace gardelio.Data
 
         void Disconnect();
 
-        /// <summary>The tables to choose from (columns SchemaName, TableName), or null for a single-table source.</summary>
+        /// <summary>The tables to choose from (columns TableListColumns.Schema and .Name), or null for a single-table source.</summary>
         DataTable GetTables();
 
         /// <summary>Opens the configured table for reading; resetFields takes the columns afresh from the source instead of the configured columns settings.</summary>
@@ -53,5 +53,12 @@ namespace gardelio.Data
         bool CreateTable(string schemaName, string tableName, List<Field> fields, bool withOverwriteDialog, bool dropIfExists);
 
         void InsertValues(string objectName, List<object> values, List<Field> fields);
+    }
+
+    /// <summary>The columns of the table list GetTables gives, as the table selector reads them.</summary>
+    public static class TableListColumns
+    {
+        public const string Schema = "TABLE_SCHEMA";
+        public const string Name = "TABLE_NAME";
     }
 }

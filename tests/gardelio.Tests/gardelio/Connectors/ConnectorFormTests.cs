@@ -163,7 +163,7 @@ namespace gardelio.Tests.gardelio.Connectors
 
                 // As IReaderHelper2.GetReader builds the reader from the form.
                 using (var reader = ClientFactory.Create(SourceDb.SugarCrm, form.ConnectionStringBuilder))
-                    Assert.Equal(new[] { "Contacts" }, reader.GetTables().Rows.Cast<DataRow>().Select(r => (string)r["TableName"]));
+                    Assert.Equal(new[] { "Contacts" }, reader.GetTables().Rows.Cast<DataRow>().Select(r => (string)r[TableListColumns.Name]));
             }
         }
 

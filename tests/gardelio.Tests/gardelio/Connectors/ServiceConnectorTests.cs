@@ -70,7 +70,7 @@ namespace gardelio.Tests.gardelio.Connectors
             using (var reader = ClientFactory.Create(SourceDb.SugarCrm, Settings(SourceDb.SugarCrm, dir, "secret")))
             {
                 reader.TestConnection();
-                Assert.Equal(new[] { "Accounts" }, reader.GetTables().Rows.Cast<DataRow>().Select(r => (string)r["TableName"]));
+                Assert.Equal(new[] { "Accounts" }, reader.GetTables().Rows.Cast<DataRow>().Select(r => (string)r[TableListColumns.Name]));
 
                 // As the import picks a table and reads it.
                 var configuration = reader.GetConfiguration();

@@ -1,13 +1,17 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.XtraGrid.Views.Grid;
 using gardelio.Data;
+using gardelio.DataSources;
 using gardelio.DataSourcesGUI;
 using gardelio.ImportSourcesWizard;
 using gardelio.Matching.Project;
+using gardelio.Project;
+using VelviNex.Data.Import.Helpers;
 using VelviNex.Connectors;
 using Xunit;
 using static gardelio.Tests.TestEnvironment;
@@ -87,6 +91,243 @@ namespace gardelio.Tests.gardelio.DataSources
                 Assert.Equal(2, source.InputTable.RecordCount);
                 Assert.Equal("Rome", source.InputTable.GetData(1, 1));
                 Assert.StartsWith(Path.GetFullPath(project.DataPath), Path.GetFullPath(source.InputTable.FilesPath));
+            }
+        }
+        /// <summary>A project with one CSV source imported through the tab, as the user does it.</summary>
+        private static ProjectInfo ProjectWithCsvSource(DataSourcesControl control, string csv)
+        {
+            var project = NewProject();
+            control.AssignProject(project);
+            Run(() => Click(control, "Add data sources..."),
+                ChooseSource(SourceDb.CSV),
+                On<CsvConnectorForm>(dialog =>
+                {
+                    dialog.FileName = csv;
+                    Click(dialog, "OK");
+                }),
+                On<ImportDataSourcesWizard>(wizard => Click(wizard, "Import")),
+                FinishWhenImported());
+            Assert.Equal(1, project.DataSourceCount);
+            return project;
+        }
+
+        [Fact]
+        public void WorkbookSheetsPickedInTheWizardAreImported()
+        {
+            var workbook = Path.Combine(TempDir(), "regions.xlsx");
+            var fields = new List<Field> { new Field { Ordinal = 0 }, new Field { Ordinal = 1 } };
+            fields[0].SetName("Name");
+            fields[1].SetName("Town");
+            using (var writer = new Excel2007(workbook))
+            {
+                foreach (var sheet in new[] { "North", "South" })
+                {
+                    Assert.True(writer.CreateTable(null, sheet, fields, false, true));
+                    writer.InsertValues(sheet, new List<object> { sheet + " Ann", "Oslo" }, fields);
+                }
+                writer.Disconnect();
+            }
+
+            using (var project = NewProject())
+            using (var control = new DataSourcesControl())
+            {
+                control.AssignProject(project);
+                Run(() => Click(control, "Add data sources..."),
+                    ChooseSource(SourceDb.XLSX),
+                    PickFile(workbook),
+                    On<ImportDataSourcesWizard>(wizard =>
+                    {
+                        Assert.Equal(new[] { "North", "South" }, wizard.ViewModel.Tables.Select(t => t.Name));
+                        // The user ticks the sheet in the tables grid.
+                        var view = (GridView)Field<DevExpress.XtraGrid.GridControl>(
+                            Field<global::gardelio.ImportSourcesWizard.Controls.SelectDataTablesControl>(wizard, "SelectTablesControl"), "TablesGridControl").MainView;
+                        var south = Enumerable.Range(0, view.DataRowCount).Single(row => ((VelviNex.Data.Import.Descriptors.TableDescriptor)view.GetRow(row)).Name == "South");
+                        view.FocusedRowHandle = south;
+                        view.SetRowCellValue(south, view.Columns["Selected"], true);
+                        Click(wizard, "Import");
+                    }),
+                    FinishWhenImported());
+
+                var source = project.Single();
+                Assert.Equal("South", source.Alias);
+                Assert.Equal("South Ann", source.InputTable.GetData(0, 0));
+            }
+        }
+
+        [Fact]
+        public void FixedWidthFileIsImportedWithTheLayoutLoadedForIt()
+        {
+            var dir = TempDir();
+            var data = Path.Combine(dir, "people.prn");
+            File.WriteAllLines(data, new[] { "Ann  Oslo  ", "Bob  Rome  " });
+            var layout = Path.Combine(dir, "people layout.ini");
+            using (var file = new global::gardelio.Data.FixedWidth.FixedWidthFile())
+            {
+                file.FixedWidthFields.Add("Name", typeof(string), 5);
+                file.FixedWidthFields.Add("City", typeof(string), 6);
+                file.SaveHeader(layout);
+            }
+
+            using (var project = NewProject())
+            using (var control = new DataSourcesControl())
+            {
+                control.AssignProject(project);
+                Run(() => Click(control, "Add data sources..."),
+                    ChooseSource(SourceDb.FIXED),
+                    On<FixedWidthFileConnectorForm>(dialog => Click(dialog, "Browse")),
+                    PickFile(data),
+                    On<FixedWidthFileConnectorForm>(dialog => ClickItem(dialog, "Load layout...")),
+                    PickFile(layout),
+                    On<FixedWidthFileConnectorForm>(dialog => Click(dialog, "OK")),
+                    On<ImportDataSourcesWizard>(wizard => Click(wizard, "Import")),
+                    FinishWhenImported());
+
+                var table = project.Single().InputTable;
+                Assert.Equal(new[] { "Name", "City" }, table.GetColumnNames());
+                Assert.Equal("Rome", table.GetData(1, 1));
+            }
+        }
+
+        [Fact]
+        public void CancelledImportLeavesTheProjectWithoutTheSource()
+        {
+            var csv = Csv("large", new[] { "Id,Text" }.Concat(Enumerable.Range(1, 300000).Select(i => i + ",row " + i)).ToArray());
+            using (var project = NewProject())
+            using (var control = new DataSourcesControl())
+            {
+                control.AssignProject(project);
+                Run(() => Click(control, "Add data sources..."),
+                    ChooseSource(SourceDb.CSV),
+                    On<CsvConnectorForm>(dialog =>
+                    {
+                        dialog.FileName = csv;
+                        Click(dialog, "OK");
+                    }),
+                    On<ImportDataSourcesWizard>(wizard => Click(wizard, "Import")),
+                    On<ImportDataSourcesWizard>(wizard => Click(wizard, "Cancel import")),
+                    Answer("Yes"),
+                    Answer("OK"));
+
+                Assert.Equal(0, project.DataSourceCount);
+                Assert.Empty(Directory.GetFiles(DataSourcesStorage.SharedSourcesUncompletePath));
+            }
+        }
+
+        [Fact]
+        public void ImportedSourceIsPreviewedDescribedRenamedAndRemoved()
+        {
+            var csv = Csv("towns", "Town,People", "Oslo,700000", "Rome,2800000");
+            using (var control = new DataSourcesControl())
+            using (var project = ProjectWithCsvSource(control, csv))
+            {
+                var preview = (GridView)Field<DevExpress.XtraGrid.GridControl>(control, "previewGridControl").MainView;
+                Assert.Equal(2, preview.DataRowCount);
+
+                Run(() => Click(control, "Properties..."),
+                    On<DataSourcePropertiesForm>(form =>
+                    {
+                        var table = (InputTableDescription)Field<DevExpress.XtraVerticalGrid.PropertyGridControl>(form, "inputInfoPropertyGridControl").SelectedObject;
+                        Assert.Equal(2, table.RecordCount);
+                        Assert.Equal(2, table.ColumnCount);
+                        form.Close();
+                    }));
+
+                Run(() => Click(control, "Rename..."),
+                    On<EditDataSourceDialog>(dialog =>
+                    {
+                        dialog.DataSourceName = "Cities";
+                        Click(dialog, "OK");
+                    }));
+                Assert.Equal("Cities", project.Single().Alias);
+
+                Run(() => Click(control, "Remove"), Answer("Yes"));
+                Assert.Equal(0, project.DataSourceCount);
+            }
+        }
+
+        [Fact]
+        public void RefreshTakesTheChangedFileAndAsksBeforeLeavingAnUnreachableSourceAsItIs()
+        {
+            var csv = Csv("stock", "Item,Count", "pen,3");
+            using (var control = new DataSourcesControl())
+            using (var project = ProjectWithCsvSource(control, csv))
+            {
+                File.AppendAllLines(csv, new[] { "ink,5" });
+                Run(() => Click(control, "Refresh"), () => project.Single().InputTable.RecordCount == 2);
+
+                File.Delete(csv);
+                Run(() => Click(control, "Refresh"),
+                    On<InaccessibleSourcesForm>(form => Click(form, "Cancel")));
+                Assert.Equal(2, project.Single().InputTable.RecordCount);
+            }
+        }
+
+        [Fact]
+        public void ProjectWhoseSourceFileMovedIsPointedAtTheNewPlace()
+        {
+            var csv = Csv("orders", "Order,Total", "A1,10", "A2,20");
+            string projectFile;
+            using (var control = new DataSourcesControl())
+            using (var project = ProjectWithCsvSource(control, csv))
+            {
+                projectFile = project.FullProjectFileName;
+                project.Save(projectFile);
+            }
+            var moved = Path.Combine(TempDir(), "orders 2026.csv");
+            File.Move(csv, moved);
+
+            using (var project = new ProjectInfo(null, null, null) { ProjectName = Path.GetFileNameWithoutExtension(projectFile) })
+            using (var form = new ProjectFilesExistanceForm(project))
+            {
+                form.SelectedProjectFullName = projectFile;
+                var configurations = Field<ProjectInputConfigurations>(form, "_projectInputConfigurations");
+                Assert.True(configurations[0].Critical || !configurations[0].FileExists);
+
+                Run(() => typeof(ProjectFilesExistanceForm).GetMethod("pathButtonEdit_OnButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(form, new object[] { null, null }),
+                    On<CsvConnectorForm>(dialog =>
+                    {
+                        dialog.FileName = moved;
+                        Click(dialog, "OK");
+                    }),
+                    On<global::gardelio.Matching.Forms.FieldsChooserRenamerForm>(dialog => Click(dialog, "OK")),
+                    () => Field<ProjectInputConfigurations>(form, "_projectInputConfigurations")[0].FileExists);
+            }
+
+            using (var reopened = new ProjectInfo())
+            {
+                Assert.True(reopened.Load(projectFile, false), reopened.LastError);
+                Assert.Equal(moved, reopened.Single().Reader.GetConfiguration().FileName);
+                Assert.Equal(2, reopened.Single().InputTable.RecordCount);
+            }
+        }
+
+        [Fact]
+        public void TableAliasesStayDistinctFileNamesAndImportNeedsAValidSelection()
+        {
+            var tables = new List<VelviNex.Data.Import.Descriptors.TableDescriptor>
+            {
+                new VelviNex.Data.Import.Descriptors.TableDescriptor { Name = "Orders" },
+                new VelviNex.Data.Import.Descriptors.TableDescriptor { Name = "orders" },
+                new VelviNex.Data.Import.Descriptors.TableDescriptor { Name = "a/b" }
+            };
+            DescriptorHelper.UpdateTableAliases(tables, new List<VelviNex.Data.Import.Descriptors.SourceDescriptor>(), new[] { "ORDERS" });
+            Assert.Equal(new[] { "Orders_2", "orders_3", "a_b" }, tables.Select(t => t.Alias));
+            Assert.True(DescriptorHelper.IsInvalidWinName("a/b", out var symbol));
+            Assert.Equal('/', symbol);
+
+            using (var wizard = new ImportDataSourcesWizard())
+            {
+                var selectTables = Field<global::gardelio.ImportSourcesWizard.Controls.SelectDataTablesControl>(wizard, "SelectTablesControl");
+                wizard.ViewModel.ProjectSources = new[] { "CLIENTS" };
+                wizard.ViewModel.AddDescriptor(new VelviNex.Data.Import.Descriptors.SourceDescriptor
+                {
+                    Tables = { new VelviNex.Data.Import.Descriptors.TableDescriptor { Name = "Clients", Alias = "clients", Selected = true } }
+                });
+                selectTables.RefreshDataSource();
+                Assert.False(selectTables.ImportIsPossible());
+                wizard.ViewModel.Tables[0].Alias = "Buyers";
+                Assert.True(selectTables.ImportIsPossible());
             }
         }
     }

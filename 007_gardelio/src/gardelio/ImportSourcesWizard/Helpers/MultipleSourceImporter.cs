@@ -25,7 +25,7 @@ namespace gardelio.ImportSourcesWizard.Helpers
     public class MultipleSourceImporter
     {
         private readonly ImportViewModel _viewModel;
-        private Thread _thread;
+        private volatile bool _running;
         private volatile bool _cancelled;
 
         public MultipleSourceImporter(ImportViewModel viewModel)
@@ -50,9 +50,10 @@ namespace gardelio.ImportSourcesWizard.Helpers
 
         public event EventHandler<LicensingEventArgs> DemoRecordLimitExceeded;
 
+        /// <summary>True from Start until the import has ended, before ImportCompleted is raised.</summary>
         public bool IsRunning
         {
-            get { return _thread != null && _thread.IsAlive; }
+            get { return _running; }
         }
 
         /// <summary>Starts importing the tables the view model holds as selected; does nothing while an import runs.</summary>
@@ -66,8 +67,8 @@ namespace gardelio.ImportSourcesWizard.Helpers
             var tables = _viewModel.SelectedTables;
             var importToProject = _viewModel.CurrentProjectDetails.ImportSourcesToProject;
             var projectDataPath = _viewModel.CurrentProjectDetails.DataPath;
-            _thread = new Thread(() => Import(tables, importToProject, projectDataPath)) { IsBackground = true };
-            _thread.Start();
+            _running = true;
+            new Thread(() => Import(tables, importToProject, projectDataPath)) { IsBackground = true }.Start();
         }
 
         /// <summary>Stops the import: the table being copied is dropped and the rest are not imported.</summary>
@@ -132,6 +133,7 @@ namespace gardelio.ImportSourcesWizard.Helpers
                 results.Add(result);
             }
 
+            _running = false;
             ImportCompleted?.Invoke(this, new ImportCompletedEventArgs(results, _cancelled));
         }
 

@@ -72,7 +72,7 @@ namespace gardelio.Tests.gardelio.Data.Connectors
                 try
                 {
                     using (var reader = new MysqlDbHelper(form.ConnectionString))
-                        Assert.Contains(reader.GetTables().Rows.Cast<DataRow>(), r => (string)r["TableName"] == name);
+                        Assert.Contains(reader.GetTables().Rows.Cast<DataRow>(), r => (string)r[TableListColumns.Name] == name);
                 }
                 finally
                 {

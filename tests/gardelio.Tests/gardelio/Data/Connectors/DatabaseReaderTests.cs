@@ -48,7 +48,7 @@ namespace gardelio.Tests.gardelio.Data.Connectors
                 using (var reader = new MysqlDbHelper(DbServers.MariaDb()))
                 {
                     var tables = reader.GetTables();
-                    Assert.Contains(tables.Rows.Cast<DataRow>(), r => (string)r["TableName"] == name && (string)r["SchemaName"] == DbServers.Database);
+                    Assert.Contains(tables.Rows.Cast<DataRow>(), r => (string)r[TableListColumns.Name] == name && (string)r[TableListColumns.Schema] == DbServers.Database);
 
                     var configuration = reader.GetConfiguration();
                     configuration.SchemaName = string.Empty;
@@ -81,7 +81,7 @@ namespace gardelio.Tests.gardelio.Data.Connectors
                 using (var client = ClientFactory.Create(SourceDb.POSTGRESQL, builder))
                 {
                     client.TestConnection();
-                    Assert.Contains(client.GetTables().Rows.Cast<DataRow>(), r => (string)r["SchemaName"] == "public" && (string)r["TableName"] == name);
+                    Assert.Contains(client.GetTables().Rows.Cast<DataRow>(), r => (string)r[TableListColumns.Schema] == "public" && (string)r[TableListColumns.Name] == name);
 
                     client.ExecuteReader("SELECT city FROM " + name + " WHERE id > 1 ORDER BY id", true);
                     Assert.Equal("city", client.Fields[0].Name);

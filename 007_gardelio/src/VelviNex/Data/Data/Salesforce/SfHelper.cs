@@ -176,8 +176,8 @@ namespace VelviNex.Data.Data.Salesforce
         public DataTable GetTables()
         {
             var tables = new DataTable("Tables");
-            tables.Columns.Add(DataSourceFieldNames.SchemaName, typeof(string));
-            tables.Columns.Add(DataSourceFieldNames.TableName, typeof(string));
+            tables.Columns.Add(TableListColumns.Schema, typeof(string));
+            tables.Columns.Add(TableListColumns.Name, typeof(string));
             foreach (var name in Session().DescribeGlobal())
                 tables.Rows.Add(string.Empty, name);
             return tables;

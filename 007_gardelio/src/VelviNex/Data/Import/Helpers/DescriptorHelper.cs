@@ -64,7 +64,7 @@ namespace VelviNex.Data.Import.Helpers
                             break;
                         var row = tables.Rows[i];
                         descriptor.Tables.Add(CreateTableDescriptor(descriptor, configuration,
-                            Convert.ToString(row["SchemaName"]), Convert.ToString(row["TableName"])));
+                            Convert.ToString(row[TableListColumns.Schema]), Convert.ToString(row[TableListColumns.Name])));
                         onProgress?.Invoke(i + 1, ReadingTablesMessage, "tables", string.Empty, tables.Rows.Count);
                     }
                 }

@@ -58,8 +58,8 @@ namespace gardelio.Data.AdoNetClients.NoSql
         public override DataTable GetTables()
         {
             var tables = new DataTable("Tables");
-            tables.Columns.Add(DataSourceFieldNames.SchemaName, typeof(string));
-            tables.Columns.Add(DataSourceFieldNames.TableName, typeof(string));
+            tables.Columns.Add(TableListColumns.Schema, typeof(string));
+            tables.Columns.Add(TableListColumns.Name, typeof(string));
             foreach (var name in Database.ListCollectionNames().ToList().OrderBy(n => n, StringComparer.Ordinal))
                 tables.Rows.Add(string.Empty, name);
             return tables;

@@ -74,8 +74,8 @@ namespace VelviNex.Connectors.Data.Compatibility.Readers
         public override DataTable GetTables()
         {
             var tables = new DataTable("Tables");
-            tables.Columns.Add("SchemaName", typeof(string));
-            tables.Columns.Add("TableName", typeof(string));
+            tables.Columns.Add(TableListColumns.Schema, typeof(string));
+            tables.Columns.Add(TableListColumns.Name, typeof(string));
             foreach (var name in Candidates(Load()).Select(c => c.Key))
                 tables.Rows.Add(string.Empty, name);
             return tables;
