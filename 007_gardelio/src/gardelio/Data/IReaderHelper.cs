@@ -37,57 +37,15 @@ namespace gardelio.Data
             error = string.Empty;
             try
             {
-                IReader reader;
-                switch (SourceDbHelper.GetDbTypeFromTypeIdentification(readerConfiguration.DataSourceTypeDescription))
+                var sourceDb = SourceDbHelper.GetDbTypeFromTypeIdentification(readerConfiguration.DataSourceTypeDescription);
+                // Several delimited files saved as one source are read back as one union.
+                var reader = sourceDb == SourceDb.CSV && Text.ParseConfigurationString(readerConfiguration.ConfigurationString).ContainsKey("file0")
+                    ? new UnionReader()
+                    : IReaderHelperGUI.CreateReader(sourceDb);
+                if (reader == null)
                 {
-                    case SourceDb.CSV:
-                        // Several files saved as one source are read back as one union.
-                        reader = Text.ParseConfigurationString(readerConfiguration.ConfigurationString).ContainsKey("file0")
-                            ? (IReader)new UnionReader()
-                            : new Text();
-                        break;
-                    case SourceDb.FIXED:
-                        reader = new FixedWidthFile();
-                        break;
-                    case SourceDb.XLS:
-                        reader = new Excel();
-                        break;
-                    case SourceDb.XLSX:
-                        reader = new Excel2007();
-                        break;
-                    case SourceDb.DBF:
-                        reader = new DBaseHelper();
-                        break;
-                    case SourceDb.XML:
-                        reader = new VelviNex.Connectors.Data.Compatibility.Readers.XmlCompatibilityReader();
-                        break;
-                    case SourceDb.JSON:
-                        reader = new VelviNex.Connectors.Data.Compatibility.Readers.JsonCompatibilityReader();
-                        break;
-                    case SourceDb.MSSQL:
-                        reader = new SqlDbHelper();
-                        break;
-                    case SourceDb.MYSQL:
-                        reader = new MysqlDbHelper();
-                        break;
-                    case SourceDb.POSTGRESQL:
-                        reader = new PostgreSqlClient();
-                        break;
-                    case SourceDb.ODBC:
-                        reader = new OdbcHelper();
-                        break;
-                    case SourceDb.ORACLE:
-                        reader = new OracleDbHelper();
-                        break;
-                    case SourceDb.IBMDB2:
-                        reader = new Db2Helper();
-                        break;
-                    case SourceDb.TERADATA:
-                        reader = new TeradataClient();
-                        break;
-                    default:
-                        error = "No reader for the data source type '" + readerConfiguration.DataSourceTypeDescription + "'";
-                        return null;
+                    error = "No reader for the data source type '" + readerConfiguration.DataSourceTypeDescription + "'";
+                    return null;
                 }
                 reader.SetConfiguration(readerConfiguration);
                 return reader;

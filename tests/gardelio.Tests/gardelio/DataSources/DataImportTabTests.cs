@@ -93,6 +93,40 @@ namespace gardelio.Tests.gardelio.DataSources
                 Assert.StartsWith(Path.GetFullPath(project.DataPath), Path.GetFullPath(source.InputTable.FilesPath));
             }
         }
+        [Fact]
+        public void SalesforceObjectIsImportedThroughTheWizardAfterSigningIn()
+        {
+            var org = TempDir();
+            File.WriteAllText(Path.Combine(org, "users"), "ann@example.org:pw:TOKEN\n");
+            var contact = new System.Data.DataTable("Contact");
+            contact.Columns.Add("Id", typeof(string));
+            contact.Columns.Add("LastName", typeof(string));
+            contact.Rows.Add("003A", "Nordmann");
+            new ServiceProviders.Common.ObjectFolder(org).Save(contact);
+            ServiceProviders.Salesforce.SalesforceSession.ProductionFolder = org;
+
+            using (var project = NewProject())
+            using (var control = new DataSourcesControl())
+            {
+                control.AssignProject(project);
+                Run(() => Click(control, "Add data sources..."),
+                    ChooseSource(SourceDb.Salesforce),
+                    On<global::gardelio.ConnectorsGUI.Salesforce.SfConnectorForm>(form =>
+                    {
+                        Field<DevExpress.XtraEditors.TextEdit>(form, "userNameTextEdit").Text = "ann@example.org";
+                        Field<DevExpress.XtraEditors.TextEdit>(form, "passwordTextEdit").Text = "pw";
+                        Field<DevExpress.XtraEditors.TextEdit>(form, "tokenTextEdit").Text = "TOKEN";
+                        Click(form, "OK");
+                    }),
+                    On<ImportDataSourcesWizard>(wizard => Click(wizard, "Import")),
+                    FinishWhenImported());
+
+                var source = project.Single();
+                Assert.Equal("Contact", source.Name);
+                Assert.Equal("Nordmann", source.InputTable.GetData(0, 1));
+            }
+        }
+
         /// <summary>A project with one CSV source imported through the tab, as the user does it.</summary>
         private static ProjectInfo ProjectWithCsvSource(DataSourcesControl control, string csv)
         {

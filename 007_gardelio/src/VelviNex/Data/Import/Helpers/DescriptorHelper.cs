@@ -76,7 +76,7 @@ namespace VelviNex.Data.Import.Helpers
                         Name = "Custom SQL",
                         CustomSql = string.Empty,
                         Configuration = CopyConfiguration(configuration, configuration.SchemaName, null),
-                        CustomSqlTable = new TableDescriptor { Type = descriptor.SourceType.ToString(), Source = descriptor.Source, ImportIssues = string.Empty }
+                        CustomSqlTable = new TableDescriptor { Type = configuration.DataSourceTypeDescription, Source = descriptor.Source, ImportIssues = string.Empty }
                     };
                 }
                 return descriptor;
@@ -212,7 +212,7 @@ namespace VelviNex.Data.Import.Helpers
         {
             return new TableDescriptor
             {
-                Type = source.SourceType.ToString(),
+                Type = configuration.DataSourceTypeDescription,
                 Name = name,
                 Schema = schema,
                 Source = source.Source,
