@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using VelviNex.Engine.Attributes;
@@ -501,7 +502,7 @@ namespace VelviNex.Engine
                     Log.Error(e);
                     continue;
                 }
-                foreach (var type in assembly.GetTypes())
+                foreach (var type in LoadableTypes(assembly))
                 {
                     try
                     {
@@ -513,6 +514,22 @@ namespace VelviNex.Engine
                         Log.Error(e);
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// The types of an assembly that can be loaded. Under Mono an assembly that also holds WPF
+        /// types, which Mono lacks, throws on GetTypes; its other types are still used.
+        /// </summary>
+        private static IEnumerable<Type> LoadableTypes(Assembly assembly)
+        {
+            try
+            {
+                return assembly.GetTypes();
+            }
+            catch (ReflectionTypeLoadException e)
+            {
+                return e.Types.Where(t => t != null);
             }
         }
 
@@ -567,7 +584,7 @@ namespace VelviNex.Engine
                 {
                     var assembly = Assembly.LoadFile(assemblyName);
 
-                    foreach (var type in assembly.GetTypes())
+                    foreach (var type in LoadableTypes(assembly))
                     {
                         foreach (var method in type.GetMethods())
                         {

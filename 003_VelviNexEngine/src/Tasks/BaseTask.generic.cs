@@ -34,7 +34,9 @@ namespace VelviNex.Engine.Tasks
                 // completed.
                 var finalState = CancelationPending ? TaskState.Canceled : TaskState.Done;
                 SetState(finalState);
-                result.TaskState = finalState;
+                // A state the task put on its own result (a failed profile) is kept.
+                if (result.TaskState == TaskState.Awaiting || result == TaskWorkResult.Empty)
+                    result.TaskState = finalState;
 
                 return result;
             }

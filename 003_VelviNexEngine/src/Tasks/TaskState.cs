@@ -58,6 +58,42 @@ namespace VelviNex.Engine.Tasks
     /// Task threw exception
     /// </summary>
     [Description("Task threw exception")]
-    Error
+    Error,
+
+    /// <summary>
+    /// Task finished with an error it reported itself (the profiling task, when its profiler failed)
+    /// </summary>
+    [Description("Task failed")]
+    Failed,
+
+    /// <summary>
+    /// Task finished successfully (same as Executed)
+    /// </summary>
+    Completed = Executed,
+
+    /// <summary>
+    /// Task canceled (same as Canceled)
+    /// </summary>
+    Cancelled = Canceled,
+
+    /// <summary>
+    /// Task stopped before its end without an error (same as Canceled)
+    /// </summary>
+    Paused = Canceled,
+
+    /// <summary>
+    /// Task finished successfully (same as Executed)
+    /// </summary>
+    State_FINISHED = Executed,
+
+    /// <summary>
+    /// Task stopped before its end (same as Canceled)
+    /// </summary>
+    State_WARNING = Canceled,
+
+    /// <summary>
+    /// Task failed (same as Failed)
+    /// </summary>
+    State_FAILED = Failed
   }
 }

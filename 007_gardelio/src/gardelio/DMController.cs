@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading;
 using VelviNex.Engine.Tasks;
 using VelviNex.ProcessingEngine.EventArgs;
-using gardelio.Collections;
 using gardelio.Data;
 using gardelio.DataProfileGUI;
 using gardelio.DataSources.UtilityClasses;

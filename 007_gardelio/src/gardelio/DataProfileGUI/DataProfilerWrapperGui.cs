@@ -3,10 +3,7 @@ using System.Data.SqlTypes;
 
 using gardelio.XtraGridHelper;
 using gardelio.Profiler;
-using gardelio.Attributes;
-using gardelio.Datasource;
 using gardelio.Data;
-using gardelio.Core;
 
 namespace gardelio.DataProfileGUI
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using gardelio.DataProfile;
-using gardelio.Globalization.Localizer;
 using gardelio.GlobalizationGUI;
 using gardelio.HelpersGUI;
 using gardelio.XtraGridHelper;

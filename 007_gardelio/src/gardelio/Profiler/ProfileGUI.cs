@@ -9,6 +9,9 @@ using gardelio.Data;
 
 namespace gardelio.Profiler
 {
+    // The settings class, not the namespace gardelio.ApplicationSettings.
+    using ApplicationSettings = gardelio.Matching.ApplicationSettings;
+
     /// <summary>
     /// Profiles every column of a source and shows the results in a modal form with the elapsed
     /// time.

@@ -18,6 +18,34 @@ namespace VelviNex.Project.Descriptors
         public FinalExportSettingsSpec FinalExportSettings { get; set; } = new FinalExportSettingsSpec();
 
         public RunProjectSpec RunProject { get; set; } = new RunProjectSpec();
+
+        /// <summary>The patterns and dictionaries of the project's profiles; null in files written without them.</summary>
+        public ProfilerOptionsSpec ProfilerOptions { get; set; }
+    }
+
+    public class ProfilerOptionsSpec
+    {
+        [XmlArrayItem("Pattern")]
+        public List<PatternSpec> Patterns { get; set; } = new List<PatternSpec>();
+
+        /// <summary>The names of the selected ones of the program's own dictionaries.</summary>
+        [XmlArrayItem("Dictionary")]
+        public List<string> SelectedDictionaries { get; set; } = new List<string>();
+    }
+
+    /// <summary>A pattern of the profiles: its regular expression, name, type and whether it is used.</summary>
+    public class PatternSpec
+    {
+        [XmlAttribute]
+        public bool Selected { get; set; }
+
+        [XmlAttribute]
+        public string Name { get; set; }
+
+        [XmlAttribute]
+        public gardelio.Data.QualityII.RegexTypeGuesser.Types Type { get; set; }
+
+        public string Expression { get; set; }
     }
 
     public class FinalExportSettingsSpec

@@ -6,6 +6,7 @@ using System.Linq;
 using gardelio.AddressVerification;
 using gardelio.App;
 using gardelio.Data;
+using gardelio.DataProfile;
 using log4net;
 using VelviNex.Api.Project.EventArguments;
 using VelviNex.Api.Specifications.Helpers;
@@ -81,11 +82,18 @@ namespace gardelio.Matching.Project
 
         public AddressVerificationSettings AddressVerificationSettings { get; } = new AddressVerificationSettings();
 
+        /// <summary>The patterns the project's profiles count and take column types from.</summary>
+        public PatternOptionItems ProfilerPatternOptions { get; } = new PatternOptionItems();
+
+        /// <summary>The dictionaries the project's profiles look values up in.</summary>
+        public DictionaryItems ProfilerDictionaryOptions { get; } = new DictionaryItems();
+
         /// <summary>Called whenever the project changes in a way the main window shows.</summary>
         public Action OnProjectChanged;
 
         public event EventHandler<DataSourceAddedEventArgs> DataSourceAdded;
         public event EventHandler<DataSourceRemovedEventArgs> DataSourceRemoved;
+        public event EventHandler<DataSourceReplacedEventArgs> DataSourceReplaced;
         public event EventHandler DataSourceListChanged;
         public event EventHandler<ProjectSavingEventArgs> ProjectSaving;
         public event EventHandler<ProjectSavedEventArgs> ProjectSaved;
@@ -185,6 +193,12 @@ namespace gardelio.Matching.Project
             spec.RunProject.UseExport = RunProjectSettings.UseExport;
             spec.RunProject.UseProfiling = RunProjectSettings.UseProfiling;
             spec.RunProject.UseEmail = RunProjectSettings.UseEmailNotification;
+            spec.ProfilerOptions = new ProfilerOptionsSpec
+            {
+                Patterns = ProfilerPatternOptions.Items.Select(p => new PatternSpec
+                    { Selected = p.Selected, Name = p.Name, Type = p.Type, Expression = p.Pattern }).ToList(),
+                SelectedDictionaries = ProfilerDictionaryOptions.Where(d => d.Selected).Select(d => d.Name).ToList()
+            };
             return spec;
         }
 
@@ -235,6 +249,7 @@ namespace gardelio.Matching.Project
                 UseProfiling = spec.RunProject.UseProfiling,
                 UseEmailNotification = spec.RunProject.UseEmail
             };
+            LoadProfilerOptions(spec.ProfilerOptions);
 
             foreach (var sourceSpec in spec.DataSource.DataSources)
             {
@@ -267,6 +282,25 @@ namespace gardelio.Matching.Project
             IsSaved = true;
             status?.Invoke("Project '" + ProjectName + "' loaded.");
             return true;
+        }
+
+        /// <summary>
+        /// Takes the profiles' patterns and dictionaries from the project file; a file without
+        /// them gets the predefined patterns and the program's own dictionaries.
+        /// </summary>
+        private void LoadProfilerOptions(ProfilerOptionsSpec options)
+        {
+            ProfilerPatternOptions.ClearItems();
+            ProfilerDictionaryOptions.FillWithDefaultDictionaries();
+            if (options == null)
+            {
+                ProfilerPatternOptions.FillInWithPredefinedPatterns();
+                return;
+            }
+            foreach (var pattern in options.Patterns)
+                ProfilerPatternOptions.AddItem(new PatternOptionItem(pattern.Selected, pattern.Expression, pattern.Name, pattern.Type));
+            foreach (var dictionary in ProfilerDictionaryOptions)
+                dictionary.Selected = options.SelectedDictionaries.Contains(dictionary.Name);
         }
 
         /// <summary>

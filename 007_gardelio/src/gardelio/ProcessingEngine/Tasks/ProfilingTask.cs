@@ -45,7 +45,7 @@ namespace gardelio.ProcessingEngine.Tasks
 				data.Profiler.RunProfiler(true);
 				switch (data.Profiler.ExecutionStatus)
 				{
-				case ProfilerExecutionStatus.Completed:
+				case ProfilerExecutionStatus.Complete:
 					profilingTaskWorkResult.TaskState = TaskState.Completed;
 					break;
 				case ProfilerExecutionStatus.Paused:
