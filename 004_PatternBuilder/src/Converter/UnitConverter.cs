@@ -103,6 +103,11 @@ namespace PatternBuilder.Converter
     public static class UnitConverter
     {
         /// <summary>
+        /// The entry of a unit list that stands for no unit.
+        /// </summary>
+        public const string NoUnitLbl = "(no unit)";
+
+        /// <summary>
         /// Converts a string representation of a value in a specified unit to another unit. 
         /// </summary>
         /// <param name="s">A string containing a number to convert.</param>

@@ -355,7 +355,7 @@ namespace PatternBuilder.RegexGroupHelper
                 // pattern values. Text of 2 characters or fewer is compared as it is.
                 if(nml.Length> 2)
                     nml = nml.Substring(1, nml.Length - 2);
-                var query = patterns.FirstOrDefault(p=> p.Value == nml);
+                var query = patterns.FirstOrDefault(p=> p.Expression == nml);
                 // Alias is empty when no stored pattern has this value or its Name is null.
                 var toRet = query == null ? String.Empty : query.Name ?? String.Empty;
                 temp.Add(

@@ -1,24 +1,18 @@
 using System.Collections.Generic;
 using System.ServiceModel;
 using PatternBuilder.BusinessLayer.Entities;
-using PatternBuilder.BusinessLayer.Regexp;
 using PatternBuilder.BusinessLayer.RegularExpression;
 using PatternBuilder.BusinessLayer.RegularExpression.Generator;
-using PatternBuilder.Core.Emun;
 using PatternBuilder.Core.Utils.Attributes;
-using PatternBuilder.Storage.Cache;
 using PatternBuilder.Core.Extensions;
 using PatternBuilder.Core.Trees;
-using PatternBuilder.Log;
 using log4net;
-using PatternBuilder.Storage.Constants;
 using PatternBuilder.Storage.MsSqlStorage;
 namespace PatternBuilder.BusinessLayer.Services
 {
     using System;
     using System.Collections.Generic;
 
-    using PatternBuilder.BusinessLayer.Regexp;
     using PatternBuilder.BusinessLayer.RegularExpression;
     using PatternBuilder.Core.Entities;
     using PatternBuilder.Core.Entities.Data;

@@ -3,23 +3,18 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Text;
-using PatternBuilder.Core.Entities.Variables;
 using PatternBuilder.Core.Entities.Data;
-using PatternBuilder.Common.Structs.Search;
 using PatternBuilder.Core.Utils;
 using PatternBuilder.Core.Utils.Attributes;
-using PatternBuilder.Core.Utils.Search;
 using PatternBuilder.Core.Entities;
 using PatternBuilder.BusinessLayer.SearchExpressions;
 using PatternBuilder.Storage.MsSqlStorage;
-using PatternBuilder.Common.Structs;
 using PatternBuilder.BusinessLayer.Entities;
 using PatternBuilder.Core;
 using PatternBuilder.BusinessLayer.RegularExpression;
 using PatternBuilder.Core.Extensions;
 using PatternBuilder.Core.Trees;
 using PatternBuilder.Core.Helpers;
-using PatternBuilder.Core.Entities.Trees;
 
 namespace PatternBuilder.BusinessLayer.Services
 {
@@ -27,7 +22,7 @@ namespace PatternBuilder.BusinessLayer.Services
     /// Service for patterns (Regexp rows) and their parent/child relations; a pattern with children
     /// has its Expression rebuilt from its tree.
     /// </summary>
-    internal sealed class RegexpService : BaseService<Regexp, Guid>
+    internal sealed partial class RegexpService : BaseService<Regexp, Guid>, IRegexpService
     {
         /// <summary>
         /// dontSaveChanges is passed straight to the base service, which decides whether writes are

@@ -1,5 +1,4 @@
 using PatternBuilder.Core.Common;
-using PatternBuilder.Log;
 using System;
 namespace PatternBuilder.Converter.Contracts
 {
@@ -8,12 +7,12 @@ namespace PatternBuilder.Converter.Contracts
     /// </summary>
     interface IConverter
     {
-        bool IsConvertible();
+        bool IsRuleActive { get; }
 
-        bool AreCompatible(UnitDescriptior src, UnitDescriptior dest);
+        bool IsRuleApplicable(UnitDescriptior src, UnitDescriptior dest);
 
-        Unit ConvertUnit(Unit unit);
+        Unit Convert(Unit unit);
 
-        IConverter Clone();
+        IConverter CreateRule();
     }
 }

@@ -1,4 +1,3 @@
-using PatternBuilder.Core.Converters;
 
 namespace PatternBuilder.Core.Entities
 {

@@ -26,7 +26,7 @@ namespace PatternBuilder.Core.Helpers
             // One pair of outer parentheses is dropped only when it encloses the whole pattern, so
             // "(a)(b)" stays as is.
             var exp = IsPatternEnclosedIntoBrackets(regex) ? regex.Substring(1, regex.Length - 2) : regex;
-            bool hasModifierCase = properties.CaseSensitivity != CaseSensitivity.Default;
+            bool hasModifierCase = properties.CaseSensitivity != CaseSensitivity.None;
 
             if (needToBracket)
             {

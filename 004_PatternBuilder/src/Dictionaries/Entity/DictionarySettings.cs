@@ -1,8 +1,6 @@
 using PatternBuilder.BusinessLayer.Entities;
 
-using PatternBuilder.Communication.Domain;
 
-using PatternBuilder.Communication.Enums;
 
 using PatternBuilder.Core.Entities.Data;
 

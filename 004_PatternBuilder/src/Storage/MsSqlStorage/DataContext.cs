@@ -17,7 +17,7 @@ namespace PatternBuilder.Storage.MsSqlStorage
 
     #endregion
 
-    public class DataContext : IDisposable
+    public partial class DataContext : IDisposable
     {
         /// <summary>
         /// Once a project store is set, the constructor replaces both lists with the store's own

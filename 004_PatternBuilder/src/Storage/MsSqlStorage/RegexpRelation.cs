@@ -4,7 +4,6 @@ using System.Xml;
 using log4net;
 using PatternBuilder.Core.Entities;
 using PatternBuilder.Core.Entities.Data.PropertyObjects;
-using PatternBuilder.Model.Entities.Regexp;
 using PatternBuilder.RegExpEditor;
 using PatternBuilder.RegExpEditor.Entities.Contracts;
 using PatternBuilder.RegExpEditor.RegexpStorage;

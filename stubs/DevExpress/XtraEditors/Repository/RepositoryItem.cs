@@ -622,6 +622,8 @@ namespace DevExpress.XtraEditors.Repository
     /// <summary>A look-up over a tree of records.</summary>
     public class RepositoryItemTreeListLookUpEdit : RepositoryItemLookUpEditBase
     {
+        /// <summary>The tree list that lays out the drop-down's records, kept (the stand-in's drop-down lists them by DisplayMember).</summary>
+        public DevExpress.XtraTreeList.TreeList TreeList { get; set; }
     }
 
     /// <summary>A picture picked through a drop-down (the stand-in opens none); cells show the value with the buttons.</summary>

@@ -5,15 +5,11 @@ using System.Text;
 using System.Text.RegularExpressions;
 using System.IO;
 using System.Xml.Serialization;
-using PatternBuilder.BusinessLayer.Core;
-using PatternBuilder.Common.Data;
 using PatternBuilder.Core.Entities.Data;
-using PatternBuilder.Core.Enums;
 using PatternBuilder.Core.Settings;
 using PatternBuilder.Core.Trees;
 using PatternBuilder.Core.Extensions;
 using PatternBuilder.Core.Helpers;
-using PatternBuilder.Core.I18N;
 using PatternBuilder.Core.Entities.Data.PropertyObjects;
 
 namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
@@ -171,7 +167,7 @@ namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
         /// </summary>
         public List<RegexpItem> GetWordSeparatorsRegexp()
         {
-            return this.rbCollection.GetWordSeparators().Select(r => r.RegularExpression.Root).ToList();
+            return this.rbCollection.GetWordSeparators().Select(r => (RegexpItem)r.RegularExpression.Root).ToList();
         }
 
         /// <summary>
@@ -179,7 +175,7 @@ namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
         /// </summary>
         public List<RegexpItem> GetWordSeparatorsBeginRegexp()
         {
-            return this.rbCollection.GetWordBeginSeparators().Select(r => r.RegularExpression.Root).ToList();
+            return this.rbCollection.GetWordBeginSeparators().Select(r => (RegexpItem)r.RegularExpression.Root).ToList();
         }
 
         /// <summary>
@@ -187,7 +183,7 @@ namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
         /// </summary>
         public List<RegexpItem> GetWordSeparatorsEndRegexp()
         {
-            return this.rbCollection.GetWordEndSeparators().Select(r => r.RegularExpression.Root).ToList();
+            return this.rbCollection.GetWordEndSeparators().Select(r => (RegexpItem)r.RegularExpression.Root).ToList();
         }
 
         /// <summary>
@@ -964,7 +960,7 @@ namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
             string currentOptions;
             // Case options are set once for every relation built here. IgnoreCase is used only
             // when UseCaseSensitivity is on.
-            currentOptions = this.MakePunctualOptions(new RegexProperties() { CaseSensitivity = this.GetSettings().Regex.UseCaseSensitivity ? (this.GetSettings().Regex.IgnoreCase ? CaseSensitivity.IgnoreCase : CaseSensitivity.CaseSensitive) : CaseSensitivity.DoNotIgnore });
+            currentOptions = this.MakePunctualOptions(new RegexProperties() { CaseSensitivity = this.GetSettings().Regex.UseCaseSensitivity ? (this.GetSettings().Regex.IgnoreCase ? CaseSensitivity.Insensitive : CaseSensitivity.Sensitive) : CaseSensitivity.None });
 
             // Longer phrases are handled first. When two phrases give the same regexp text, the
             // longer phrase's root is the one kept.

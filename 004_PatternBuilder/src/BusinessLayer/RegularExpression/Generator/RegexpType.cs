@@ -1,6 +1,5 @@
 namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
 {
-    using PatternBuilder.BusinessLayer.RegularExpression.Target;
     using PatternBuilder.Core.Common;
     using PatternBuilder.Core.Entities.Data.PropertyObjects;
     using PatternBuilder.Core.Extensions;

@@ -1,0 +1,12 @@
+/// <summary>
+/// Accessor for the program's hidden strings. The strings are not decoded here: each key is
+/// returned as its own text, so names that only have to agree at both ends (resource keys,
+/// control names) still agree.
+/// </summary>
+internal static class Native
+{
+    internal static string InitializeString(int key)
+    {
+        return key.ToString(System.Globalization.CultureInfo.InvariantCulture);
+    }
+}
