@@ -12,5 +12,13 @@ namespace PatternBuilder.BusinessLayer.Entities
         public string CategoryName { get; set; }
 
         public int PatternCount { get; set; }
+
+        /// <summary>
+        /// The same count under the name the category grid's column binds.
+        /// </summary>
+        public int PatternsCount
+        {
+            get { return PatternCount; }
+        }
     }
 }
