@@ -166,7 +166,17 @@ namespace DevExpress.XtraGrid
                 Grid.DataSource = null;
                 _mainView?.DataSourceChanging(value);
                 _mainView?.Rebuild();
-                Grid.DataSource = _mainView is ColumnView view ? view.ListToBind(value) : value;
+                if (_mainView is Views.Grid.GridView gridView)
+                    gridView.BindingDataSource = true;
+                try
+                {
+                    Grid.DataSource = _mainView is ColumnView view ? view.ListToBind(value) : value;
+                }
+                finally
+                {
+                    if (_mainView is Views.Grid.GridView boundView)
+                        boundView.BindingDataSource = false;
+                }
                 _mainView?.ApplyOptions();
                 _mainView?.DataChanged();
                 _mainView?.DataSourceBound();

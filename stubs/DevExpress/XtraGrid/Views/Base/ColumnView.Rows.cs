@@ -33,7 +33,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Raised when the selected rows or cells change.</summary>
         public event SelectionChangedEventHandler SelectionChanged;
 
-        /// <summary>Raised before the rows are sorted by the columns' sort orders.</summary>
+        /// <summary>Raised when a column's sort order has changed, before the rows are sorted by it (SortedColumns already tells the new order).</summary>
         public event EventHandler StartSorting;
 
         /// <summary>The sort orders of the columns, in the order they apply.</summary>
@@ -212,13 +212,13 @@ namespace DevExpress.XtraGrid.Views.Base
                 SortInfo.RemoveColumn(column);
             else
                 SortInfo.PutColumn(column);
+            StartSorting?.Invoke(this, EventArgs.Empty);
             ApplySort();
         }
 
-        /// <summary>Sorts by one column, as a click on its header does; StartSorting is raised first.</summary>
+        /// <summary>Sorts by one column, as a click on its header does.</summary>
         internal void SortBy(GridColumn column, ColumnSortOrder order)
         {
-            StartSorting?.Invoke(this, EventArgs.Empty);
             foreach (var other in SortInfo.Select(s => s.Column).Where(c => c != column).ToList())
                 other.SetSortOrder(ColumnSortOrder.None);
             SortInfo.ClearColumns(column);
@@ -308,7 +308,15 @@ namespace DevExpress.XtraGrid.Views.Base
                 FocusedColumnChanged?.Invoke(this, new FocusedColumnChangedEventArgs(prevColumn, column));
         }
 
-        private void Grid_CurrentCellMoved(object sender, EventArgs e) => RaiseFocusChanges();
+        /// <summary>Set while the grid view's WinForms grid binds a new data source: the focus is told of once it is bound
+        /// (Mono's grid adds no rows to another grid bound from a handler that runs inside its own binding).</summary>
+        internal bool BindingDataSource { get; set; }
+
+        private void Grid_CurrentCellMoved(object sender, EventArgs e)
+        {
+            if (!BindingDataSource)
+                RaiseFocusChanges();
+        }
 
         private void Grid_SelectionChanged(object sender, EventArgs e)
         {
