@@ -110,5 +110,221 @@ namespace gardelio.Tests.PatternBuilder
                 Assert.Equal(new[] { "Mail" }, Enumerable.Range(0, view.RowCount).Select(i => ((PatternListItem)view.GetRow(i)).Name));
             }
         }
+
+        /// <summary>The pattern list on a shown form, its categories read.</summary>
+        private static PatternControl ShowList(Form form)
+        {
+            var control = new PatternControl { Dock = DockStyle.Fill };
+            form.Controls.Add(control);
+            form.Show();
+            control.FillCategories();
+            return control;
+        }
+
+        private static void Focus(PatternControl control, string name)
+        {
+            var view = Field<GridView>(control, "PatternsGridView");
+            view.FocusedRowHandle = view.LocateByValue(0, Field<DevExpress.XtraGrid.Columns.GridColumn>(control, "PatternsGrid_colName"), name);
+        }
+
+        private static Regexp Stored(string name)
+        {
+            using (var service = ServiceFactory.CreateRegexpService())
+                return service.GetRegexpByName(name);
+        }
+
+        [Fact]
+        public void SimplePatternIsCreatedFromTheListIntoItsCategory()
+        {
+            NewStorage(Pattern("Zip", @"\d{5}", "Codes"));
+            using (var form = new Form())
+            {
+                var control = ShowList(form);
+                Run(() => ClickBarItem(control, "Simple pattern..."),
+                    On<RegexpCreateDialog>(dialog =>
+                    {
+                        Type(dialog, "nameTextEdit", "Phone");
+                        Type(dialog, "categoryTextEdit", "Codes");
+                        Type(dialog, "expressionTextEdit", @"\d{3}-\d{4}");
+                        Type(dialog, "exampleTextEdit", "555-1234");
+                        Click(dialog, "OK");
+                    }));
+
+                var phone = Stored("Phone");
+                Assert.Equal(@"\d{3}-\d{4}", phone.Expression);
+                Assert.Equal("Codes", phone.CategoryName);
+                Assert.NotEqual(Guid.Empty, phone.Id);
+                var view = Field<GridView>(control, "PatternsGridView");
+                Assert.Contains("Phone", Enumerable.Range(0, view.RowCount).Select(i => ((PatternListItem)view.GetRow(i)).Name));
+            }
+        }
+
+        [Fact]
+        public void CompoundPatternIsBuiltInTheDesignerFromTwoOthers()
+        {
+            NewStorage(Pattern("Letters", "[A-Z]+"), Pattern("Digits", @"\d+"));
+            using (var form = new Form())
+            {
+                var control = ShowList(form);
+                Run(() => ClickBarItem(control, "Compound pattern..."),
+                    On<PatternDesinger>(designer =>
+                    {
+                        var library = Field<ListBoxControl>(designer, "libraryListBox");
+                        library.SelectedItem = library.Items.Cast<Regexp>().Single(r => r.Name == "Letters");
+                        Click(designer, "Add part");
+                        library.SelectedItem = library.Items.Cast<Regexp>().Single(r => r.Name == "Digits");
+                        Click(designer, "Add part");
+                        Type(designer, "nameTextEdit", "Plate");
+                        Click(designer, "OK");
+                    }));
+            }
+
+            var plate = Stored("Plate");
+            Assert.Matches("^" + plate.Expression + "$", "AB123");
+            Assert.DoesNotMatch("^" + plate.Expression + "$", "123AB");
+            using (var service = ServiceFactory.CreateRegexpService())
+            {
+                Assert.True(service.IsRegexpHasChilds(plate.Id));
+                Assert.Equal(new[] { "Letters", "Digits" }, service.GetRegexpRelations(plate.Id).Select(r => r.RegularExpression.Name));
+                Assert.Equal(plate.Expression, service.GetRegexpTreeForParentRegexp(plate.Id).Root.BaseExpression);
+            }
+        }
+
+        [Fact]
+        public void PatternIsEditedFromTheList()
+        {
+            NewStorage(Pattern("Zip", @"\d{5}", "Codes"));
+            using (var form = new Form())
+            {
+                var control = ShowList(form);
+                Focus(control, "Zip");
+                Run(() => ClickBarItem(control, "Edit..."),
+                    On<RegexpCreateDialog>(dialog =>
+                    {
+                        Assert.Equal(@"\d{5}", Field<Control>(dialog, "expressionTextEdit").Text);
+                        Type(dialog, "expressionTextEdit", @"\d{5}(-\d{4})?");
+                        Click(dialog, "OK");
+                    }));
+            }
+
+            Assert.Equal(@"\d{5}(-\d{4})?", Stored("Zip").Expression);
+        }
+
+        [Fact]
+        public void PatternMadeSystemUnderANameAnotherPatternHasIsRenamedThroughTheExistsDialog()
+        {
+            var project = Guid.NewGuid();
+            NewStorage(Pattern("Zip", @"\d{5}", "Codes", project), Pattern("Zip", @"\d{4}", "Other", project));
+            using (var form = new Form())
+            {
+                var control = ShowList(form);
+                var categories = Field<GridView>(control, "GridViewCategory");
+                categories.FocusedRowHandle = categories.LocateByValue(0, Field<DevExpress.XtraGrid.Columns.GridColumn>(control, "GridColCategory"), "Codes");
+                Focus(control, "Zip");
+                Run(() => ClickBarItem(control, "Make system"),
+                    On<PatternExistsDialog>(dialog =>
+                    {
+                        // The message is a hidden string: its key is shown, not a text.
+                        Assert.Equal("-1177700144", Field<Control>(dialog, "messageLabel").Text);
+                        Type(dialog, "newNameTextBox", "Zip code");
+                        Click(dialog, "Rename");
+                    }));
+            }
+
+            var renamed = Stored("Zip code");
+            Assert.Equal(@"\d{5}", renamed.Expression);
+            Assert.Null(renamed.ProjectId);
+            Assert.Equal(project, Stored("Zip").ProjectId);
+        }
+
+        [Fact]
+        public void PatternIsRemovedAfterConfirmingButAPredefinedOneIsRefused()
+        {
+            var builtIn = Pattern("Built in", "x+");
+            builtIn.IsPredefined = true;
+            NewStorage(Pattern("Zip", @"\d{5}"), builtIn);
+            using (var form = new Form())
+            {
+                var control = ShowList(form);
+                Focus(control, "Zip");
+                Run(() => ClickBarItem(control, "Remove"), Answer("Yes"));
+                Assert.Null(Stored("Zip"));
+
+                Focus(control, "Built in");
+                Run(() => ClickBarItem(control, "Remove"), Answer("Yes"), Answer("OK"));
+                Assert.NotNull(Stored("Built in"));
+            }
+        }
+
+        [Fact]
+        public void PatternsAreGeneratedFromSampleValues()
+        {
+            NewStorage(Pattern("|Whitespace|", @"[\s]", "Строка символов"));
+            Dictionary<Guid, global::PatternBuilder.Core.Trees.RegexpTree> trees;
+            using (var service = ServiceFactory.CreateRegexpService())
+                trees = service.GetRegexpTrees();
+            var generator = new RegexpGenerationHelper(trees, new GenerateSettings());
+
+            var generated = generator.GetGeneratedPatterns(new List<string> { "Main Street", "Oak Road" }, true);
+
+            Assert.Equal(2, generated.Count);
+            Assert.Contains(generated.Keys, expression => Regex.IsMatch("Main Street", "^" + expression + "$"));
+            Assert.Contains(generated.Keys, expression => Regex.IsMatch("Oak Road", "^" + expression + "$"));
+            Assert.All(generated.Values, item => Assert.Equal(global::PatternBuilder.Common.UserMessateDictionary.RegexpCategory, item.CategoryName));
+        }
+
+        [Fact]
+        public void ValueIsConvertedBetweenTwoUnits()
+        {
+            var result = UnitConverter.Convert("12 in", new UnitConversion("inch" + ConverterUtility.ConversionSeparatorChars + "centimeter"));
+
+            Assert.Equal("centimeter", result.Descriptior.UnitName);
+            Assert.Equal(30.48, result.Value, 6);
+            Assert.Equal(2.5, UnitConverter.Convert("2,5", new UnitConversion("kilogram", "gram")).Value / 1000, 6);
+        }
+
+        [Fact]
+        public void EditPatternPicksAPatternAndGivesBackItsExpressionAndName()
+        {
+            NewStorage(Pattern("Zip", @"\d{5}", "Codes"), Pattern("Phone", @"\d{3}-\d{4}", "Codes"));
+            List<Regexp> regexps = null;
+            string expression = null, name = null;
+            bool picked = false;
+
+            Run(() => picked = PatternBuilderDialogHelper.EditPattern(@"\d{5}", out regexps, out expression, out name),
+                On<PatternListDialog>(dialog =>
+                {
+                    Assert.Equal(new[] { Stored("Zip").Id }, dialog.PatternControl.SelectedPatternsId);
+                    Click(dialog, "OK");
+                }));
+
+            Assert.True(picked);
+            Assert.Equal(@"\d{5}", expression);
+            Assert.Equal("Zip", name);
+            Assert.Equal("Zip", regexps.Single().Name);
+        }
+
+        [Fact]
+        public void PatternsSavedWithAProjectAreFoundAgainWhenItIsLoaded()
+        {
+            var letters = Pattern("Letters", "[A-Z]+");
+            var digits = Pattern("Digits", @"\d+");
+            var plate = Pattern("Plate", "[A-Z]+\\d+");
+            var storage = NewStorage(letters, digits, plate);
+            using (var service = ServiceFactory.CreateRegexpService())
+                service.UpdateRegexpWithRelations(plate, new List<RegexpRelationItem> { Part(letters, 0), Part(digits, 1) });
+            var projectFolder = TempDir();
+            storage.Save(projectFolder);
+
+            NewStorage();
+            DataContext.ProjectSpecificRegexpStorage = RegexpStorage.Load(projectFolder);
+
+            using (var service = ServiceFactory.CreateRegexpService())
+            {
+                var loaded = service.GetRegexpByName("Plate");
+                Assert.Equal(plate.Id, loaded.Id);
+                Assert.Equal(new[] { "Letters", "Digits" }, service.GetRegexpRelations(loaded.Id).Select(r => r.RegularExpression.Name));
+            }
+        }
     }
 }

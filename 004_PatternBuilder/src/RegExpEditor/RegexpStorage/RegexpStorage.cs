@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Xml;
 using System.Xml.Linq;
 
@@ -94,13 +95,13 @@ namespace PatternBuilder.RegExpEditor.RegexpStorage
 
         private static string InnerXml(XElement document, RegexpStorageFieldNames part)
         {
-            XElement element = document.Element(part.ToString());
-            if (element == null || !element.HasElements)
+            XElement table = document.Element(part.ToString())?.Elements().FirstOrDefault();
+            if (table == null)
             {
                 throw new InvalidDataException("The pattern storage has no " + part + ".");
             }
 
-            return element.FirstNode.ToString();
+            return table.ToString();
         }
     }
 }
