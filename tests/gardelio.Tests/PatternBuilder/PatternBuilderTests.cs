@@ -326,5 +326,185 @@ namespace gardelio.Tests.PatternBuilder
                 Assert.Equal(new[] { "Letters", "Digits" }, service.GetRegexpRelations(loaded.Id).Select(r => r.RegularExpression.Name));
             }
         }
+
+        // ---- rules and error paths -------------------------------------------------------------
+
+        [Fact]
+        public void SimplePatternDialogStaysOpenForATakenNameABadExpressionOrAnExampleItMisses()
+        {
+            NewStorage(Pattern("Zip", @"\d{5}"));
+            var errors = new List<string>();
+            using (var dialog = new RegexpCreateDialog { ManualUserExpression = true, Regexp = new Regexp() })
+            {
+                Run(() => dialog.ShowDialog(),
+                    On<RegexpCreateDialog>(d =>
+                    {
+                        Type(d, "nameTextEdit", "Zip");
+                        Type(d, "expressionTextEdit", @"\d+");
+                        Click(d, "OK");
+                        errors.Add(Field<DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider>(d, "<ErrorProvider>k__BackingField").GetError(Field<Control>(d, "nameTextEdit")));
+                        Type(d, "nameTextEdit", "Number");
+                        Type(d, "expressionTextEdit", @"\d+(");
+                        Click(d, "OK");
+                        errors.Add(Field<DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider>(d, "<ErrorProvider>k__BackingField").GetError(Field<Control>(d, "expressionTextEdit")));
+                        Type(d, "expressionTextEdit", @"^\d+$");
+                        Type(d, "exampleTextEdit", "12a");
+                        Click(d, "OK");
+                        errors.Add(Field<DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider>(d, "<ErrorProvider>k__BackingField").GetError(Field<Control>(d, "exampleTextEdit")));
+                        Assert.True(d.Visible);
+                        Click(d, "Cancel");
+                    }));
+                Assert.Equal(DialogResult.Cancel, dialog.DialogResult);
+                Assert.Null(dialog.Regexp.Name);
+            }
+
+            Assert.Equal(new[] { "Another pattern is named 'Zip'.", "The expression is not a valid regular expression.", "The expression does not match the example." }, errors);
+        }
+
+        [Fact]
+        public void ExistsDialogRefusesANewNameThatIsTakenToo()
+        {
+            NewStorage(Pattern("Zip", @"\d{5}"), Pattern("Zip code", @"\d{5}"));
+            using (var dialog = new PatternExistsDialog("Zip", true))
+            {
+                Run(() => dialog.ShowDialog(),
+                    On<PatternExistsDialog>(d =>
+                    {
+                        Type(d, "newNameTextBox", "Zip code");
+                        Click(d, "Rename");
+                        Assert.True(d.Visible);
+                        Assert.Equal("-1177700332", Field<Control>(d, "messageLabel").Text);
+                        Type(d, "newNameTextBox", "Postal code");
+                        Click(d, "Rename");
+                    }));
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal("Postal code", dialog.NewName);
+            }
+        }
+
+        [Fact]
+        public void EditPatternCancelledGivesNothingAndKeepsTheExpression()
+        {
+            NewStorage(Pattern("Zip", @"\d{5}"));
+            List<Regexp> regexps = null;
+            string expression = null, name = "x";
+            bool picked = true;
+
+            Run(() => picked = PatternBuilderDialogHelper.EditPattern(@"\w+", out regexps, out expression, out name),
+                On<PatternListDialog>(dialog => Click(dialog, "Cancel")));
+
+            Assert.False(picked);
+            Assert.Empty(regexps);
+            Assert.Equal(@"\w+", expression);
+            Assert.Null(name);
+        }
+
+        [Fact]
+        public void EditPatternSetsAStorageWhenTheProgramHasNoneYet()
+        {
+            DataContext.ProjectSpecificRegexpStorage = null;
+            List<Regexp> regexps = null;
+
+            Run(() => PatternBuilderDialogHelper.EditPattern(string.Empty, out regexps, out _, out _),
+                On<PatternListDialog>(dialog => Click(dialog, "Cancel")));
+
+            // The predefined patterns' file is named by a hidden string, so there is none to load.
+            Assert.NotNull(DataContext.ProjectSpecificRegexpStorage);
+            Assert.Empty(DataContext.ProjectSpecificRegexpStorage.RegexpTable.Items);
+        }
+
+        [Fact]
+        public void ConverterRefusesUnknownUnitsUnreadableValuesAndUnitsOfAnotherKind()
+        {
+            Assert.Throws<ArgumentException>(() => new UnitConversion("furlong", "meter"));
+            Assert.Throws<ArgumentException>(() => new UnitConversion("meter"));
+            Assert.Throws<ConversionException>(() => UnitConverter.Convert("ten", new UnitConversion("meter", "foot")));
+            var acrossKinds = Assert.Throws<ConversionException>(() => UnitConverter.Convert("1", new UnitConversion("meter", "gram")));
+            Assert.Contains("There is no conversion from meter to gram.", acrossKinds.InnerException.Message);
+
+            var fromMeter = UnitConverter.GetAllowedConversions(UnitConverter.Units["meter"]).Select(u => u.UnitName).ToList();
+            Assert.Contains("foot", fromMeter);
+            Assert.DoesNotContain("meter", fromMeter);
+            Assert.DoesNotContain("gram", fromMeter);
+            Assert.Equal(1, UnitConverter.Convert("3.28084 ft", new UnitConversion("foot", "meter")).Value, 4);
+        }
+
+        [Fact]
+        public void PatternPageCountsEveryMatchWhileItHoldsOnlyItsRows()
+        {
+            NewStorage(Enumerable.Range(1, 7).Select(i => Pattern("P" + i, "p" + i, i % 2 == 0 ? "Even" : "Odd")).ToArray());
+            var attributes = new global::PatternBuilder.Core.Utils.Attributes.ListAttributes();
+            attributes.Paging.FirstRowNum = 2;
+            attributes.Paging.RowCount = 2;
+            attributes.SortExpression.Fields.Add(new global::PatternBuilder.Core.Utils.Attributes.Sorting.SortField("Name", ColumnSortOrder.Descending));
+
+            using (var service = ServiceFactory.CreateRegexpService())
+            {
+                var odd = service.GetPatternsByCategory(attributes, false, "Odd");
+                Assert.Equal(4, odd.TotalCount);
+                Assert.Equal(new[] { "P3", "P1" }, odd.List.Select(p => p.Name));
+
+                var all = service.GetPatternsByCategory(attributes, true, null);
+                Assert.Equal(7, all.TotalCount);
+                Assert.Equal(new[] { "P5", "P4" }, all.List.Select(p => p.Name));
+                Assert.Contains(service.GetPatternCategories(), c => c.CategoryName == RegexpHelper.AllCategories && c.PatternsCount == 7);
+            }
+        }
+
+        [Fact]
+        public void PartOptionsShapeTheCompoundExpression()
+        {
+            var digit = Pattern("Digit", @"\d");
+            var dash = Pattern("Dash", "-");
+            var tail = Pattern("Tail digit", @"[0-9]");
+            var code = Pattern("Code", string.Empty);
+            NewStorage(digit, dash, tail, code);
+            using (var service = ServiceFactory.CreateRegexpService())
+            {
+                service.UpdateRegexpWithRelations(code, new List<RegexpRelationItem>
+                {
+                    Part(digit, 0, 0, new RegexProperties { Quantifier = RegexQuantifiers.ExactlyN, From = 3 }),
+                    Part(dash, 1, 0, new RegexProperties { Quantifier = RegexQuantifiers.ZeroOrOne }),
+                    Part(tail, 2, 0, new RegexProperties { Quantifier = RegexQuantifiers.OneOrMore, AddName = true, GroupName = "tail" })
+                });
+
+                string expression = service.GetRegexpTreeForParentRegexp(code.Id).Root.BaseExpression;
+                Assert.Matches("^" + expression + "$", "123-45");
+                Assert.Matches("^" + expression + "$", "12345");
+                Assert.DoesNotMatch("^" + expression + "$", "12-345");
+                Assert.Equal("45", Regex.Match("123-45", expression).Groups["tail"].Value);
+            }
+        }
+
+        [Fact]
+        public void DesignerTestsItsExpressionAgainstASampleAndTakesAGeneratedOne()
+        {
+            NewStorage(Pattern("|Whitespace|", @"[\s]", "Строка символов"));
+            using (var designer = new PatternDesinger(false))
+            {
+                Run(() => designer.ShowDialog(),
+                    On<PatternDesinger>(d =>
+                    {
+                        d.Mode = ModePatternControlType.Generate;
+                        Type(d, "samplesMemoEdit", "Red Apple");
+                        Click(d, "Generate");
+                        var generated = Field<ListBoxControl>(d, "generatedListBox");
+                        Assert.Equal(1, generated.Items.Count);
+                        generated.SelectedIndex = 0;
+                        Click(d, "Use");
+                        Assert.Equal(ModePatternControlType.Test, d.Mode);
+                        Type(d, "sampleTextEdit", "Red Apple");
+                        Click(d, "Test");
+                        Assert.Equal("The whole sample matches.", Field<Control>(d, "testResultLabel").Text);
+                        Type(d, "sampleTextEdit", "Green Pear");
+                        Click(d, "Test");
+                        Assert.Equal("No match.", Field<Control>(d, "testResultLabel").Text);
+                        Type(d, "nameTextEdit", "Fruit");
+                        Click(d, "OK");
+                    }));
+            }
+
+            Assert.Matches("^" + Stored("Fruit").Expression + "$", "Red Apple");
+        }
     }
 }
