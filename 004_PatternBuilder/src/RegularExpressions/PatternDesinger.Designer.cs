@@ -83,7 +83,7 @@ namespace PatternBuilder.RegularExpressions
                 | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             Place(this.workspacePanel, "workspacePanel", null, 444, 6, 222, this.constructorPage);
             this.workspacePanel.Size = new System.Drawing.Size(222, 288);
-            Place(this.noWorkspaceLabel, "noWorkspaceLabel", "The drawn workspace needs WPF, which is not available here; the parts are listed on the left.", 6, 6, 200, this.workspacePanel);
+            Place(this.noWorkspaceLabel, "noWorkspaceLabel", "Drawing the parts needs WPF.", 6, 6, 200, this.workspacePanel);
             this.noWorkspaceLabel.AutoSize = false;
             this.noWorkspaceLabel.Size = new System.Drawing.Size(200, 60);
             this.addPartButton.Click += new System.EventHandler(this.AddPartButton_Click);
