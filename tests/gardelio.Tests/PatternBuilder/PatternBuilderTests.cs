@@ -506,5 +506,32 @@ namespace gardelio.Tests.PatternBuilder
 
             Assert.Matches("^" + Stored("Fruit").Expression + "$", "Red Apple");
         }
+
+        [Fact]
+        public void ConversionControlOffersOnlyTheUnitsTheChosenOneConvertsTo()
+        {
+            using (var form = new Form())
+            using (var control = new global::PatternBuilder.Output.ConversionControl())
+            {
+                form.Controls.Add(control);
+                form.Show();
+                control.BindFromSource();
+                Assert.Null(control.From);
+                Assert.False(Field<ComboBoxEdit>(control, "ToComboBox").Enabled);
+                Assert.True(control.ValidateUserInput());
+
+                control.From = "kilogram";
+                var targets = Field<ComboBoxEdit>(control, "ToComboBox").Properties.Items.Cast<object>().Select(i => i.ToString()).ToList();
+                Assert.Equal(new[] { UnitConverter.NoUnitLbl, "gram", "ounce", "pound" }, targets);
+                Assert.False(control.ValidateUserInput());
+
+                control.To = "pound";
+                Assert.True(control.ValidateUserInput());
+                control.From = "gram";
+                Assert.Equal("pound", control.To);
+                control.From = "meter";
+                Assert.Null(control.To);
+            }
+        }
     }
 }
