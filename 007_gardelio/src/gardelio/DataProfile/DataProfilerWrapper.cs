@@ -95,9 +95,10 @@ namespace gardelio.DataProfile
             BeforeProgress?.Invoke(this, EventArgs.Empty);
             ExecutionStatus = ProfilerExecutionStatus.Running;
             LastRunError = null;
-            var view = (_input as ITable2CoordsMapper)?.GetReadOnlyView();
+            ITable2CoordsMapper view = null;
             try
             {
+                view = (_input as ITable2CoordsMapper)?.GetReadOnlyView();
                 _profiler.Patterns = _patternOptions?.Items.ToList() ?? new List<PatternOptionItem>();
                 _profiler.Dictionaries = _loadDictionaries && _dictionaryOptions != null ? _dictionaryOptions.ToList() : new List<DictionaryItem>();
                 _profiler.InMemory = _inMemory;

@@ -3,7 +3,6 @@ using System.Linq;
 using System.Windows.Forms;
 using gardelio.DataProfile;
 using gardelio.GlobalizationGUI;
-using gardelio.HelpersGUI;
 using gardelio.XtraGridHelper;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;

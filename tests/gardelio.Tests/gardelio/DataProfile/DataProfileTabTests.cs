@@ -9,6 +9,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraMap;
 using DevExpress.XtraTab;
 using gardelio.Data;
+using gardelio.Data.QualityII;
 using gardelio.DataProfile;
 using gardelio.DataProfileGUI;
 using gardelio.Matching.Project;
@@ -143,6 +144,278 @@ namespace gardelio.Tests.gardelio.DataProfile
                 var values = Field<GridControl>(view, "valuesGridControl");
                 Assert.Equal(new[] { "CA", "NY", "New York", "Ontario", "TX", "ny" }, Enumerable.Range(0, 6).Select(r => Cell(values, r, "Value")));
                 Assert.Equal("16.67", Cell(values, 0, "Percent"));
+            }
+        }
+
+        [Fact]
+        public void AllSourcesAreProfiledThroughTheEngineAsOneGroup()
+        {
+            using (var project = NewProject())
+            using (var control = new DataProfileControl())
+            {
+                Import(project, "customers", CustomersCsv);
+                Import(project, "orders", "Id,Amount\n1,10.50\n2,7.25\n");
+                control.AssignProject(project);
+                control.Activate();
+                var profiled = new List<string>();
+                var groupsEnded = 0;
+                EventHandler<VelviNex.ProcessingEngine.EventArgs.DataSourceProfiledEventArgs> onProfile = (o, e) => profiled.Add(e.DataSourceInfo.Name);
+                EventHandler onEnd = (o, e) => groupsEnded++;
+                DMController.ProfileCreated += onProfile;
+                DMController.AfterProfileCreated += onEnd;
+                try
+                {
+                    RunProfiling(control, "All data sources");
+                    WaitFor(() => ShownProfile(ProfileView(control, "customers")) != null && ShownProfile(ProfileView(control, "orders")) != null);
+                    WaitFor(() => groupsEnded == 1);
+                }
+                finally
+                {
+                    DMController.ProfileCreated -= onProfile;
+                    DMController.AfterProfileCreated -= onEnd;
+                }
+
+                Assert.Equal(new[] { "customers", "orders" }, profiled);
+                Assert.Equal(ProfTypes.Decimal, Column(ShownProfile(ProfileView(control, "orders")), "Amount").Type.Type);
+                Assert.Equal(6, ShownProfile(ProfileView(control, "customers")).RecordCount);
+            }
+        }
+
+        [Fact]
+        public void ProfilingCancelledInTheProgressWindowLeavesTheSourceWithoutAProfile()
+        {
+            using (var project = NewProject())
+            using (var control = new DataProfileControl())
+            using (var progress = new VelviNex.Frames.ProgressFrame.ProgressForm())
+            {
+                Import(project, "customers", CustomersCsv);
+                control.AssignProject(project);
+                control.Activate();
+                var view = ProfileView(control, "customers");
+                var wrapper = Field<Dictionary<DataSourceInfo, DataProfilerWrapper>>(control, "Profilers").Values.Single();
+                progress.Show();
+
+                // The engine's thread waits at the start of the profile until Cancel has been clicked.
+                var cancelled = new ManualResetEventSlim();
+                EventHandler<VelviNex.Engine.EventArguments.TaskStateChangedEventArgs> hold = (o, e) =>
+                {
+                    if (e.Persentage == 0 && !cancelled.IsSet)
+                        cancelled.Wait(TimeSpan.FromSeconds(30));
+                };
+                DMController.Engine.CurrentTaskStateChanged += hold;
+                try
+                {
+                    RunProfiling(control, "customers");
+                    var cancel = (Func<Button>)(() => All(progress).OfType<Button>().FirstOrDefault(b => b.Text == "Cancel" && b.Enabled));
+                    WaitFor(() => cancel() != null);
+                    cancel().PerformClick();
+                    cancelled.Set();
+                    WaitFor(() => wrapper.ExecutionStatus == ProfilerExecutionStatus.Cancelled && DMController.Engine.State == VelviNex.Engine.EngineState.Awaiting);
+                    WaitFor(() => !progress.Visible);
+                }
+                finally
+                {
+                    cancelled.Set();
+                    DMController.Engine.CurrentTaskStateChanged -= hold;
+                }
+
+                Assert.Null(ShownProfile(view));
+                Assert.Equal(0, wrapper.Profiler.RecordCount);
+            }
+        }
+
+        [Fact]
+        public void PatternOptionsChangeWhatTheNextProfileCounts()
+        {
+            var storage = new global::PatternBuilder.RegExpEditor.RegexpStorage.RegexpStorage();
+            storage.RegexpTable.Items.Add(new global::PatternBuilder.Storage.MsSqlStorage.Regexp
+            {
+                Id = Guid.NewGuid(), Name = "Zip", Alias = "Zip", Expression = @"^\d{5}$", CategoryName = "Codes", ShowInUi = true, UseForMatch = true
+            });
+            global::PatternBuilder.Storage.MsSqlStorage.DataContext.ProjectSpecificRegexpStorage = storage;
+            using (var project = NewProject())
+            using (var control = new DataProfileControl())
+            {
+                Import(project, "customers", CustomersCsv);
+                control.AssignProject(project);
+                control.Activate();
+                var view = ProfileView(control, "customers");
+
+                Run(() => ClickItem(control, "Pattern options"),
+                    On<PatternOptionsDialog>(dialog =>
+                    {
+                        var patterns = Field<GridView>(dialog, "patternGridView");
+                        patterns.SetRowCellValue(0, patterns.Columns["Selected"], false);
+                        var dictionaries = Field<GridView>(dialog, "dictionaryGridView");
+                        dictionaries.SetRowCellValue(0, dictionaries.Columns["Selected"], false);
+                        ClickItem(dialog, "Add");
+                    }),
+                    On<global::PatternBuilder.RegularExpressions.PatternListDialog>(list =>
+                    {
+                        list.SelectExpression(@"^\d{5}$");
+                        Click(list, "OK");
+                    }),
+                    On<PatternOptionsDialog>(dialog => Click(dialog, "OK")));
+
+                RunProfiling(control, "customers");
+                WaitFor(() => ShownProfile(view) != null);
+
+                var profile = ShownProfile(view);
+                Assert.Equal(ProfTypes.String, Column(profile, "Email").Type.Type);
+                var statistics = Enumerable.Range(0, profile.ColumnCount).Select(profile.GetColumnName).ToList();
+                Assert.DoesNotContain("Pattern: E-mail address", statistics);
+                Assert.Contains("Pattern: Zip", statistics);
+                Assert.DoesNotContain("Dictionary: US states (codes and names)", statistics);
+                Assert.Contains("Dictionary: Canadian provinces (codes and names)", statistics);
+                Assert.Equal(RegexTypeGuesser.Types.Custom, project.ProfilerPatternOptions.Items.Last().Type);
+            }
+        }
+
+        [Fact]
+        public void ProfileIsSavedIntoTheFolderThatShowInFolderOpens()
+        {
+            using (var project = NewProject())
+            using (var control = new DataProfileControl())
+            {
+                Import(project, "customers", CustomersCsv);
+                control.AssignProject(project);
+                control.Activate();
+                if (Directory.Exists(ProfilerUserControl.AutosaveFolder))
+                    Directory.Delete(ProfilerUserControl.AutosaveFolder, true);
+                // No folder yet: nothing to show.
+                ClickItem(control, "Show in folder");
+
+                RunProfiling(control, "customers");
+                WaitFor(() => ShownProfile(ProfileView(control, "customers")) != null);
+
+                var saved = Path.Combine(ProfilerUserControl.AutosaveFolder, project.ProjectName, "customers.txt");
+                var lines = File.ReadAllLines(saved);
+                Assert.StartsWith("Column\tType\tRecords\tEmpty", lines[0]);
+                Assert.StartsWith("Email\tE-mail\t6\t1\t5", lines[2]);
+                // The folder is handed to the desktop's file opener, which Mono finds none of without a desktop.
+                var opened = Record.Exception(() => ClickItem(control, "Show in folder"));
+                Assert.True(opened == null || opened is System.ComponentModel.Win32Exception, opened?.ToString());
+            }
+        }
+
+        [Fact]
+        public void MapOfAColumnOfStatesShowsABubblePerStateAndProvinceSizedByItsRecords()
+        {
+            using (var project = NewProject())
+            using (var window = new Form { Size = new System.Drawing.Size(900, 700) })
+            using (var control = new DataProfileControl { Dock = DockStyle.Fill })
+            {
+                Import(project, "customers", CustomersCsv);
+                window.Controls.Add(control);
+                window.Show();
+                control.AssignProject(project);
+                control.Activate();
+                var view = ProfileView(control, "customers");
+                RunProfiling(control, "customers");
+                WaitFor(() => ShownProfile(view) != null);
+                Application.DoEvents();
+
+                ((GridView)Field<GridControl>(view, "columnsGridControl").MainView).FocusedRowHandle = 4;
+                var map = Field<MapControl>(view, "mapControl");
+                WaitFor(() => map.Layers.Count > 0);
+
+                var buttons = All(view).OfType<Button>().Where(b => b.Parent.Name == "mapButtonsPanelControl").ToList();
+                Assert.Equal(new[] { "US+CAN", "US", "CAN" }, buttons.Where(b => b.Enabled).Select(b => b.Text));
+                Assert.Equal(new[] { "New York: 3 records", "California: 1 records", "Texas: 1 records", "Ontario: 1 records" },
+                    Bubbles(map).Select(b => b.ToolTipPattern));
+                Assert.Equal(5, Bubbles(map).First().Size);
+
+                var details = Field<XtraTabControl>(view, "detailsXtraTabControl");
+                details.SelectedTabPage = details.TabPages.Single(p => p.Text == "Records per state or province");
+                Click(view, "CAN");
+                Assert.Equal(new[] { "Ontario: 1 records" }, Bubbles(map).Select(b => b.ToolTipPattern));
+                Assert.Equal(2.0, map.ZoomLevel);
+
+                // A column of names has no states to map.
+                ((GridView)Field<GridControl>(view, "columnsGridControl").MainView).FocusedRowHandle = 0;
+                WaitFor(() => map.Layers.Count == 0);
+                Assert.DoesNotContain(buttons, b => b.Enabled);
+            }
+        }
+
+        private static IEnumerable<MapBubble> Bubbles(MapControl map) =>
+            map.Layers.OfType<VectorItemsLayer>().Select(l => l.Data).OfType<MapItemStorage>().SelectMany(s => s.Items.OfType<MapBubble>());
+
+        [Fact]
+        public void ASourceThatCannotBeReadShowsItsErrorAndTheOthersAreStillProfiled()
+        {
+            using (var project = NewProject())
+            using (var control = new DataProfileControl())
+            {
+                Import(project, "customers", CustomersCsv);
+                var orders = Import(project, "orders", "Id,Amount\n1,10.50\n");
+                control.AssignProject(project);
+                control.Activate();
+                // The imported files of one source are gone.
+                orders.InputTable.Flush();
+                foreach (var file in Directory.GetFiles(orders.InputTable.FilesPath, orders.InputTable.FileNameBase + ".*"))
+                    File.Delete(file);
+                var ordersProfiler = Field<Dictionary<DataSourceInfo, DataProfilerWrapper>>(control, "Profilers")[orders];
+
+                string shownError = null;
+                Run(() => RunProfiling(control, "All data sources"),
+                    () =>
+                    {
+                        // The box is the engine thread's; a click before its window loop runs is
+                        // lost, so it is clicked until it is gone.
+                        var box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().FullName.Contains("MessageBox"));
+                        if (box == null)
+                            return shownError != null;
+                        if (!box.Visible)
+                            return false;
+                        shownError = Field<string>(box, "msgbox_text");
+                        try
+                        {
+                            box.BeginInvoke((MethodInvoker)(() => All(box).OfType<Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick()));
+                        }
+                        catch (Exception ex) when (ex is ObjectDisposedException || ex is InvalidOperationException)
+                        {
+                        }
+                        return false;
+                    });
+                WaitFor(() => ShownProfile(ProfileView(control, "customers")) != null);
+
+                Assert.Equal(ProfilerExecutionStatus.Failed, ordersProfiler.ExecutionStatus);
+                Assert.Contains(ordersProfiler.LastRunError, shownError);
+                Assert.Null(ShownProfile(ProfileView(control, "orders")));
+            }
+        }
+
+        [Fact]
+        public void ProfilingAllSourcesAgainKeepsTheFinishedProfilesWhenAskedTo()
+        {
+            using (var project = NewProject())
+            using (var control = new DataProfileControl())
+            {
+                Import(project, "customers", CustomersCsv);
+                control.AssignProject(project);
+                control.Activate();
+                RunProfiling(control, "customers");
+                WaitFor(() => ShownProfile(ProfileView(control, "customers")) != null);
+                Import(project, "orders", "Id,Amount\n1,10.50\n");
+
+                var profiled = new List<string>();
+                EventHandler<VelviNex.ProcessingEngine.EventArgs.DataSourceProfiledEventArgs> onProfile = (o, e) => profiled.Add(e.DataSourceInfo.Name);
+                DMController.ProfileCreated += onProfile;
+                try
+                {
+                    Run(() => RunProfiling(control, "All data sources"), Answer("Yes"));
+                    WaitFor(() => ShownProfile(ProfileView(control, "orders")) != null);
+                    Assert.Equal(new[] { "orders" }, profiled);
+
+                    Run(() => RunProfiling(control, "All data sources"), Answer("No"));
+                    WaitFor(() => profiled.Count == 3);
+                    Assert.Equal(new[] { "orders", "customers", "orders" }, profiled);
+                }
+                finally
+                {
+                    DMController.ProfileCreated -= onProfile;
+                }
             }
         }
     }
