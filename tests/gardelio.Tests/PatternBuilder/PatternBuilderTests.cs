@@ -313,11 +313,16 @@ namespace gardelio.Tests.PatternBuilder
             var storage = NewStorage(letters, digits, plate);
             using (var service = ServiceFactory.CreateRegexpService())
                 service.UpdateRegexpWithRelations(plate, new List<RegexpRelationItem> { Part(letters, 0), Part(digits, 1) });
-            var projectFolder = TempDir();
-            storage.Save(projectFolder);
+            string projectFile;
+            using (var project = new global::gardelio.Matching.Project.ProjectInfo(null, null, null) { ProjectName = "P" + Guid.NewGuid().ToString("N").Substring(0, 8) })
+            {
+                projectFile = project.FullProjectFileName;
+                project.Save(projectFile);
+            }
 
             NewStorage();
-            DataContext.ProjectSpecificRegexpStorage = RegexpStorage.Load(projectFolder);
+            using (var project = new global::gardelio.Matching.Project.ProjectInfo())
+                Assert.True(project.Load(projectFile, false), project.LastError);
 
             using (var service = ServiceFactory.CreateRegexpService())
             {

@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using global::PatternBuilder.RegExpEditor.RegexpStorage;
+using global::PatternBuilder.Storage.MsSqlStorage;
 using gardelio.AddressVerification;
 using gardelio.App;
 using gardelio.Data;
@@ -154,6 +156,8 @@ namespace gardelio.Matching.Project
                 foreach (var source in _dataSources)
                     source.InputTable?.SaveHeaderFile();
                 ProjectSpecHelper.Write(ToSpec(), fileName);
+                // The project's own patterns (Pattern Builder) are kept in its data folder.
+                DataContext.ProjectSpecificRegexpStorage?.Save(DataPath);
                 FullProjectFileName = fileName;
                 ProjectName = Path.GetFileNameWithoutExtension(fileName);
                 IsSaved = true;
@@ -227,6 +231,7 @@ namespace gardelio.Matching.Project
             FullProjectFileName = fileName;
             ProjectName = Path.GetFileNameWithoutExtension(fileName);
             Description = spec.Description;
+            DataContext.ProjectSpecificRegexpStorage = RegexpStorage.Load(DataPath);
             FinalExportSettings = new FinalExportSettings { DataSetsToInclude = spec.FinalExportSettings.DataSetsToInclude.ToArray() };
             RunProjectSettings = new RunProjectSettings
             {
@@ -307,7 +312,7 @@ namespace gardelio.Matching.Project
 
         /// <summary>
         /// Copies the project's data folder to a new one and reopens the sources' tables from
-        /// there; with removeSource the old tables' files are deleted once the copy is complete.
+        /// there; with removeSource the old folder's files are deleted once the copy is complete.
         /// The copy stops with OperationCanceledException, leaving the old folder as it was, when
         /// the operation is cancelled; onMinSpaceReached is called when the target drive is
         /// nearly full.
@@ -338,6 +343,12 @@ namespace gardelio.Matching.Project
                 source.InputTable = new OnDriveTable(newDataPath, old.FileNameBase) { Name = old.Name };
                 old.ToDeleteFilesAfterClosing = removeSource;
                 old.Dispose();
+            }
+            if (removeSource)
+            {
+                // The rest of the old folder (the project's patterns, logs) has been copied too.
+                foreach (var file in files.Where(File.Exists))
+                    File.Delete(file);
             }
             IsSaved = false;
         }
