@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
 using System.IO;
 using System.Linq;
 using VelviNex.SchedulerNamespace;
-using VelviNex.SchedulerNamespace.Enums;
+using DevExpress.XtraScheduler;
 
 namespace DmeScheduler
 {
@@ -31,8 +30,9 @@ namespace DmeScheduler
         /// <summary>
         /// The id of the defined task that is due, or -1. A task that starts on project detection
         /// is due when its project file was written after its last run. Any other task is due when
-        /// its latest start up to now came after its last run; its starts are its calendar
-        /// appointments, or else its start time, each repeated every recurrence period. A task
+        /// its latest start up to now came after its last run; its starts are those of its calendar
+        /// appointments (each occurrence of a series; a single appointment repeated every recurrence
+        /// period), or else its start time, repeated every recurrence period. A task
         /// whose description changed counts as not yet run. Of several due tasks, the one due
         /// longest runs first.
         /// </summary>
@@ -62,17 +62,20 @@ namespace DmeScheduler
 
         private static DateTime? LatestStart(ProjectTask.TaskJobs jobs, DateTime now)
         {
+            // A series gives its own starts; a single appointment, and the start time of a task
+            // without appointments, repeat every recurrence period.
             var starts = jobs.XtraSchedulerStorageIsEmpty
-                ? new[] { jobs.StartTime }
-                : jobs.XtraSchedulerStorage.Rows.Cast<DataRow>()
-                    .Where(r => r.RowState != DataRowState.Deleted && r[AppointmentFields.Start.ToString()] is DateTime)
-                    .Select(r => (DateTime)r[AppointmentFields.Start.ToString()]);
+                ? new[] { Tuple.Create(jobs.StartTime, true) }
+                : AppointmentsStorageHelper.CreateStorage(jobs.XtraSchedulerStorage)
+                    .GetAppointments(new TimeInterval(DateTime.MinValue, now))
+                    .Select(a => Tuple.Create(a.Start, a.Type == AppointmentType.Normal));
             DateTime? latest = null;
-            foreach (var start in starts.Where(s => s <= now))
+            // An appointment without a start (DateTime.MinValue) never starts.
+            foreach (var start in starts.Where(s => s.Item1 > DateTime.MinValue && s.Item1 <= now))
             {
-                var occurrence = start;
-                if (jobs.RecurrencePeriod > TimeSpan.Zero)
-                    occurrence = start.AddTicks((now - start).Ticks / jobs.RecurrencePeriod.Ticks * jobs.RecurrencePeriod.Ticks);
+                var occurrence = start.Item1;
+                if (start.Item2 && jobs.RecurrencePeriod > TimeSpan.Zero)
+                    occurrence = occurrence.AddTicks((now - occurrence).Ticks / jobs.RecurrencePeriod.Ticks * jobs.RecurrencePeriod.Ticks);
                 if (latest == null || occurrence > latest)
                     latest = occurrence;
             }

@@ -1,14 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using gardelio.XtraGridHelper;
 
 namespace DmeScheduler
 {
     /// <summary>
-    /// The scheduled tasks as a list, served to a grid by row and column; the derived classes
-    /// save and load them and say what each grid cell shows.
+    /// The scheduled tasks as a list, served to a grid by row and column (one column per
+    /// ProjectTask.TaskJobs.FieldNames value); the derived classes save and load them and say what
+    /// each grid cell shows.
     /// </summary>
-    public abstract class SchedulerAbstract
+    public abstract class SchedulerAbstract : IContainer2CoordsMapper
     {
         protected List<ProjectTask> tasksList = new List<ProjectTask>();
 
@@ -16,9 +18,22 @@ namespace DmeScheduler
 
         public int RecordCount => tasksList?.Count ?? 0;
 
+        public int ColumnCount => Enum.GetValues(typeof(ProjectTask.TaskJobs.FieldNames)).Length;
+
+        public string GetColumnName(int colIndex)
+        {
+            return ((ProjectTask.TaskJobs.FieldNames)colIndex).ToString();
+        }
+
         public void Add(ProjectTask task)
         {
             tasksList.Add(task);
+        }
+
+        /// <summary>Takes the task at that index out of the list (the caller disposes it).</summary>
+        public void RemoveAt(int index)
+        {
+            tasksList.RemoveAt(index);
         }
 
         /// <summary>The task with this id (TaskId as text), or null.</summary>
