@@ -26,7 +26,8 @@ namespace VelviNexEnterpriseAgent.Helpers
                     ExportMatchedData = jobs.ExportMatchedData,
                     ExportDataProfile = jobs.ExportDataProfile,
                     ExportSummaryReport = jobs.ExportSummaryReport,
-                    Settings = string.Format("{0}: {1}",
+                    // A task whose export target is not set yet has no reader configuration.
+                    Settings = jobs.ReaderConfiguration == null ? string.Empty : string.Format("{0}: {1}",
                                 jobs.ReaderConfiguration.DataSourceType != gardelio.Data.SourceDb.Text
                                     ? jobs.ReaderConfiguration.DataSourceTypeDescription
                                     : (Path.GetExtension(jobs.ReaderConfiguration.FileName)?.TrimStart('.').ToUpper() ??

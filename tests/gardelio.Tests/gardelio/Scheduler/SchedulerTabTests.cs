@@ -236,6 +236,21 @@ namespace gardelio.Tests.gardelio.Scheduler
         }
 
         [Fact]
+        public void TaskWithoutAnExportTargetIsListedByTheAgentButNotRun()
+        {
+            using (var project = SavedProject())
+                WithTab(project, tab =>
+                {
+                    Click(tab, "Add task");
+                    Run(() => Click(tab, "Schedule..."), ScheduleAs(0, DateTime.Now.AddHours(-1)));
+
+                    var agent = TasksFileTests.Load(tab.TasksFileName);
+                    Assert.Equal(string.Empty, VelviNexEnterpriseAgent.Helpers.TaskInfoListHelper.GetTaskInfoList(agent).Single().Settings);
+                    Assert.Equal(-1, agent.GetTaskIdToExecute());
+                });
+        }
+
+        [Fact]
         public void AgentIsStartedWithTheProgramTheTasksFileAndTheDataFoldersOnceATaskCanRun()
         {
             var agent = Path.Combine(TempDir(), "agent" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".sh");
