@@ -212,7 +212,7 @@ namespace VelviNex.SchedulerNamespace
             if (File.Exists(TasksFileName))
                 _savedWriteTime = File.GetLastWriteTimeUtc(TasksFileName);
 
-            if (_agent != null && !_agent.IsCompleted || !File.Exists(AgentExecutableName)
+            if ((_agent != null && !_agent.IsCompleted) || !File.Exists(AgentExecutableName)
                 || !Enumerable.Range(0, Scheduler.RecordCount).Any(i => Scheduler[i].Jobs.IsDefined())
                 || Process.GetProcessesByName(Path.GetFileNameWithoutExtension(AgentExecutableName)).Length > 0)
                 return;
@@ -232,8 +232,8 @@ namespace VelviNex.SchedulerNamespace
         }
 
         /// <summary>
-        /// A task's schedule changed: it counts as not run yet (the agent runs it at its next start
-        /// that has passed), and is saved.
+        /// A task was changed (its schedule or a cell of the grid): it counts as not run yet (the
+        /// agent runs it at its latest start that has passed), and is saved.
         /// </summary>
         private void TaskChanged(int taskIndex)
         {
