@@ -90,7 +90,6 @@ namespace gardelio.DataProfileGUI
                 : string.Format("{0}: {1} columns of {2} records profiled{3}.", GetSourceCaption(), profiler.RecordCount,
                     profiler[0].RecordCount, profiler.IsFullProfile ? string.Empty : " (types only)");
             columnsGridControl.DataSource = new VirtualListDynamic(profiler);
-            MiscRoutines.BestFitColumns(columnsGridView);
             columnsGridView.FocusedRowHandle = 0;
             ShowColumn(profiler.RecordCount > 0 ? profiler[0] : null);
             ShowProfileGridData(profiler);
@@ -288,7 +287,6 @@ namespace gardelio.DataProfileGUI
             columnsGridView.GridControl = columnsGridControl;
             columnsGridView.OptionsBehavior.Editable = false;
             columnsGridView.OptionsView.ShowGroupPanel = false;
-            columnsGridView.OptionsView.ColumnAutoWidth = false;
             columnsGridView.FocusedRowChanged += columnsGridView_FocusedRowChanged;
 
             valuesGridControl.MainView = valuesGridView;
