@@ -295,7 +295,7 @@ namespace VelviNex.Engine
         /// </summary>
         public IEnumerable<TaskDescriptor> GetTaskDescriptors()
         {
-            lock (_lock)
+            lock (ProcessingQueue)
             {
                 var list = new List<TaskDescriptor>();
 

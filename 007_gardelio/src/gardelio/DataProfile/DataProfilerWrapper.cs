@@ -95,6 +95,8 @@ namespace gardelio.DataProfile
             BeforeProgress?.Invoke(this, EventArgs.Empty);
             ExecutionStatus = ProfilerExecutionStatus.Running;
             LastRunError = null;
+            // Fresh shared token, so a cancel of an earlier import or profile does not stop this one.
+            gardelio.Data.DataEvents.CreateNewCancelationToken();
             ITable2CoordsMapper view = null;
             try
             {

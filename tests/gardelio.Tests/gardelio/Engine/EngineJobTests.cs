@@ -27,11 +27,11 @@ using static gardelio.Tests.TestEnvironment;
 namespace gardelio.Tests.gardelio.Engine
 {
     /// <summary>
-    /// An engine like the program's: the tasks it finds next to the engine assembly, and a callback
+    /// The program's engine: the tasks it finds next to the engine assembly, and a callback
     /// for the import and refresh jobs. The callback is static, so any engine that runs these jobs
     /// can call it.
     /// </summary>
-    public class JobEngine : BaseEngine
+    public class JobEngine : global::gardelio.ProcessingEngine.VelviNexEngine
     {
         private static readonly CallbackResults Results = new CallbackResults();
 
