@@ -248,8 +248,14 @@ namespace DevExpress.XtraTab
                 ShowPage(page);
         }
 
+        /// <summary>
+        /// A page that holds the focus gives it to the tab control first: Mono's TabControl would
+        /// move it while the page is being taken out, and read a selected tab no longer there.
+        /// </summary>
         internal void PageRemoved(XtraTabPage page)
         {
+            if (GetContainerControl() is ContainerControl container && container.ActiveControl != null && page.Contains(container.ActiveControl))
+                container.ActiveControl = this;
             ChangeTabs(() => base.TabPages.Remove(page));
             page.TabControl = null;
         }

@@ -67,6 +67,29 @@ namespace gardelio.Tests.gardelio.DataProfile
             return source;
         }
 
+        /// <summary>
+        /// Ends a test as closing the project ends the tab's work: once the engine has run every
+        /// job the test gave it, the tab is given no project, which takes it off the controller's
+        /// events.
+        /// </summary>
+        internal static IDisposable Closing(DataProfileControl control) => new ClosingTab(control);
+
+        private sealed class ClosingTab : IDisposable
+        {
+            private readonly DataProfileControl _control;
+
+            public ClosingTab(DataProfileControl control)
+            {
+                _control = control;
+            }
+
+            public void Dispose()
+            {
+                Engine.EngineJobTests.WaitUntilIdle();
+                _control.AssignProject(null);
+            }
+        }
+
         /// <summary>Clicks an item of the tab's "Run profiling" menu.</summary>
         internal static void RunProfiling(DataProfileControl control, string item)
         {
@@ -110,6 +133,7 @@ namespace gardelio.Tests.gardelio.DataProfile
         {
             using (var project = NewProject())
             using (var control = new DataProfileControl())
+            using (Closing(control))
             {
                 Import(project, "customers", CustomersCsv);
                 control.AssignProject(project);
@@ -152,6 +176,7 @@ namespace gardelio.Tests.gardelio.DataProfile
         {
             using (var project = NewProject())
             using (var control = new DataProfileControl())
+            using (Closing(control))
             {
                 Import(project, "customers", CustomersCsv);
                 Import(project, "orders", "Id,Amount\n1,10.50\n2,7.25\n");
@@ -187,6 +212,7 @@ namespace gardelio.Tests.gardelio.DataProfile
             using (var project = NewProject())
             using (var control = new DataProfileControl())
             using (var progress = new VelviNex.Frames.ProgressFrame.ProgressForm())
+            using (Closing(control))
             {
                 Import(project, "customers", CustomersCsv);
                 control.AssignProject(project);
@@ -235,6 +261,7 @@ namespace gardelio.Tests.gardelio.DataProfile
             global::PatternBuilder.Storage.MsSqlStorage.DataContext.ProjectSpecificRegexpStorage = storage;
             using (var project = NewProject())
             using (var control = new DataProfileControl())
+            using (Closing(control))
             {
                 Import(project, "customers", CustomersCsv);
                 control.AssignProject(project);
@@ -276,6 +303,7 @@ namespace gardelio.Tests.gardelio.DataProfile
         {
             using (var project = NewProject())
             using (var control = new DataProfileControl())
+            using (Closing(control))
             {
                 Import(project, "customers", CustomersCsv);
                 control.AssignProject(project);
@@ -304,6 +332,7 @@ namespace gardelio.Tests.gardelio.DataProfile
             using (var project = NewProject())
             using (var window = new Form { Size = new System.Drawing.Size(900, 700) })
             using (var control = new DataProfileControl { Dock = DockStyle.Fill })
+            using (Closing(control))
             {
                 Import(project, "customers", CustomersCsv);
                 window.Controls.Add(control);
@@ -346,6 +375,7 @@ namespace gardelio.Tests.gardelio.DataProfile
         {
             using (var project = NewProject())
             using (var control = new DataProfileControl())
+            using (Closing(control))
             {
                 Import(project, "customers", CustomersCsv);
                 var orders = Import(project, "orders", "Id,Amount\n1,10.50\n");
@@ -391,6 +421,7 @@ namespace gardelio.Tests.gardelio.DataProfile
         {
             using (var project = NewProject())
             using (var control = new DataProfileControl())
+            using (Closing(control))
             {
                 Import(project, "customers", CustomersCsv);
                 control.AssignProject(project);
@@ -404,12 +435,16 @@ namespace gardelio.Tests.gardelio.DataProfile
                 DMController.ProfileCreated += onProfile;
                 try
                 {
+                    // The tab shows a profile before the controller's later listeners hear of it,
+                    // so the events are counted once the engine has run the whole group.
                     Run(() => RunProfiling(control, "All data sources"), Answer("Yes"));
                     WaitFor(() => ShownProfile(ProfileView(control, "orders")) != null);
+                    Engine.EngineJobTests.WaitUntilIdle();
                     Assert.Equal(new[] { "orders" }, profiled);
 
                     Run(() => RunProfiling(control, "All data sources"), Answer("No"));
                     WaitFor(() => profiled.Count == 3);
+                    Engine.EngineJobTests.WaitUntilIdle();
                     Assert.Equal(new[] { "orders", "customers", "orders" }, profiled);
                 }
                 finally

@@ -27,11 +27,12 @@ using static gardelio.Tests.TestEnvironment;
 namespace gardelio.Tests.gardelio.Engine
 {
     /// <summary>
-    /// The program's engine: the tasks it finds next to the engine assembly, and a callback
-    /// for the import and refresh jobs. The callback is static, so any engine that runs these jobs
-    /// can call it.
+    /// A callback for the import and refresh jobs, which the engine finds next to its assembly as
+    /// it finds the program's own. It is static and kept out of any engine type: an engine type
+    /// derived from the program's would list the program's callbacks a second time for every
+    /// engine, which then reports each finished job twice.
     /// </summary>
-    public class JobEngine : global::gardelio.ProcessingEngine.VelviNexEngine
+    public static class JobResults
     {
         private static readonly CallbackResults Results = new CallbackResults();
 
@@ -49,13 +50,31 @@ namespace gardelio.Tests.gardelio.Engine
     }
 
     [Collection("Engine jobs")]
-    public class EngineJobTests
+    public class EngineJobTests : IDisposable
     {
         /// <summary>
-        /// One engine for all these tests: the engines share one queue, so a worker of an engine
-        /// that is just finishing could otherwise run the next test's job.
+        /// The program's engine, for these tests as for the Data Profile tab's: the engines share
+        /// one queue, so a worker of another engine could run a job of this one.
         /// </summary>
-        private static readonly JobEngine Engine = new JobEngine();
+        private static global::gardelio.ProcessingEngine.VelviNexEngine Engine => DMController.Engine;
+
+        /// <summary>
+        /// Waits, running the window loop, until the engine has run every job it was given and
+        /// its worker has left the queue, so the next test finds it idle.
+        /// </summary>
+        internal static void WaitUntilIdle()
+        {
+            var clock = System.Diagnostics.Stopwatch.StartNew();
+            while (Engine.State != EngineState.Awaiting || Engine.GetTaskDescriptors().Any())
+            {
+                if (clock.Elapsed > TimeSpan.FromSeconds(30))
+                    throw new TimeoutException("The engine did not finish its jobs.");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        public void Dispose() => WaitUntilIdle();
 
         private static string Csv(string dir, string name, int rows, string prefix = "n")
         {
@@ -90,7 +109,7 @@ namespace gardelio.Tests.gardelio.Engine
             DataEvents.CreateNewCancelationToken();
             var results = new List<DataSourceInfoOrError>();
             Engine.BeginTask(new ImportMultipleSourcesTaskData(new List<ReaderConfiguration> { Configuration(file) }, results));
-            JobEngine.WaitForResult();
+            JobResults.WaitForResult();
             Assert.Null(Assert.Single(results).Error);
             return results[0].DataSourceInfo;
         }
@@ -109,7 +128,7 @@ namespace gardelio.Tests.gardelio.Engine
             {
                 handler = Engine.BeginTask(new ImportMultipleSourcesTaskData(files.Select(Configuration).ToList(), results));
                 Assert.NotEqual(long.MinValue, handler);
-                Assert.Equal(TaskState.Executed, JobEngine.WaitForResult().TaskState);
+                Assert.Equal(TaskState.Executed, JobResults.WaitForResult().TaskState);
             }
             Assert.Equal(3, results.Count);
             foreach (var (index, name, rows) in new[] { (0, "clients", 2), (2, "orders", 3) })
@@ -158,7 +177,7 @@ namespace gardelio.Tests.gardelio.Engine
             {
                 handler = Engine.BeginTask(new RefreshDataSourcesTaskData(info.DataPath, DataSourcesStorage.SharedSourcesUncompletePath, null,
                     new List<DataSourceInfoCore> { info }));
-                result = JobEngine.WaitForResult();
+                result = JobResults.WaitForResult();
             }
 
             Assert.Equal(TaskState.Executed, result.TaskState);
@@ -195,7 +214,7 @@ namespace gardelio.Tests.gardelio.Engine
                    }))
             {
                 Engine.BeginTask(new ImportMultipleSourcesTaskData(new List<ReaderConfiguration> { Configuration(file) }, results));
-                Assert.Equal(TaskState.Canceled, JobEngine.WaitForResult().TaskState);
+                Assert.Equal(TaskState.Canceled, JobResults.WaitForResult().TaskState);
             }
 
             Assert.Null(Assert.Single(results).DataSourceInfo);
@@ -225,7 +244,7 @@ namespace gardelio.Tests.gardelio.Engine
             {
                 Engine.BeginTask(new RefreshDataSourcesTaskData(info.DataPath, DataSourcesStorage.SharedSourcesUncompletePath, null,
                     new List<DataSourceInfoCore> { info }));
-                finished = JobEngine.WaitForResult();
+                finished = JobResults.WaitForResult();
             }
 
             var result = Assert.IsType<RefreshDataSourcesTaskWorkResult>(finished);
