@@ -1,4 +1,5 @@
 using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors;
 using DevExpress.XtraWaitForm;
 using System;
 using System.Collections;
