@@ -17,9 +17,17 @@ namespace DevExpress.XtraEditors
         public new object DataSource
         {
             get => base.DataSource;
-            set => base.DataSource = value is IEnumerable sequence && !(value is IList) && !(value is IListSource) && !(value is string)
-                ? sequence.Cast<object>().ToList()
-                : value;
+            set
+            {
+                // Mono keeps one position per list and does not see a plain list change: the same list
+                // given again after it shrank would select past its end and throw, so the position is
+                // brought up to date first.
+                if (value is IList && BindingContext != null)
+                    ((CurrencyManager)BindingContext[value]).Refresh();
+                base.DataSource = value is IEnumerable sequence && !(value is IList) && !(value is IListSource) && !(value is string)
+                    ? sequence.Cast<object>().ToList()
+                    : value;
+            }
         }
 
         /// <summary>The number of items.</summary>
