@@ -523,7 +523,22 @@ namespace gardelio.Globalization
         {
             /// <summary>Captions of the WordSmith dictionary grid, by field name.</summary>
             public static Dictionary<string, string> Columns = Captions("WordSmithVisualizator.Columns",
-                "WORDS", "REPLACEMENT", "NEWCOLUMNNAME", "PRIORITY", "TODELETE", "WORDSFOUND");
+                "WORDS", "REPLACEMENT", "NEWCOLUMNNAME", "PRIORITY", "TODELETE", "WORDCOUNT", "WORDSFOUND");
+        }
+
+        public static class TransformationTypeHelper
+        {
+            /// <summary>The shown names of the transformation types, by type name.</summary>
+            public static Dictionary<string, string> TransformationTypes = Captions("TransformationTypeHelper.TransformationTypes",
+                Enum.GetNames(typeof(VelviNex.Transformation.TransformationTypes)));
+
+            /// <summary>Captions of the Standardization tab's columns grid, by field name.</summary>
+            public static Dictionary<string, string> ColumnNames = Captions("TransformationTypeHelper.ColumnNames",
+                "Input", "TransformationType", "CopyField", "UpperCase", "LowerCase", "ChangeCase", "ProperCase",
+                "RemoveNonPrintableCharacters", "ReplacementForNonPrintableCharacters", "CharactersToRemove", "RemoveDigits",
+                "RemoveLetters", "ReplacementForEmptyValues", "StringsToReplace", "RemoveSpaces", "RemoveLeadingSpaces",
+                "RemoveTrailingSpaces", "ReplaceOsWithZeros", "ReplaceZerosWithOs", "RegularExpression", "WordSmith", "Notes",
+                "RegExErrorMessage");
         }
 
         public static class ProfilerMapControl

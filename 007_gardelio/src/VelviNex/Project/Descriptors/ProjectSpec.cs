@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using VelviNex.Project.Descriptors.DataSource;
 using VelviNex.Project.Descriptors.RunProject;
 
 namespace VelviNex.Project.Descriptors
@@ -50,6 +51,15 @@ namespace VelviNex.Project.Descriptors
         public string ImportedDataFileNameBase { get; set; }
 
         public bool ImportedSuccessfully { get; set; }
+
+        /// <summary>What the Standardization tab does with each column.</summary>
+        public ColumnTransformationsSpec StandardizedInfo { get; set; } = new ColumnTransformationsSpec();
+
+        /// <summary>The merged fields of the transformed table.</summary>
+        public MergeInfoSpec MergingInfo { get; set; } = new MergeInfoSpec();
+
+        /// <summary>The file name base of the transformed table, in the imported table's folder; empty when the source is not transformed.</summary>
+        public string TransformedDataFileNameBase { get; set; }
     }
 
     /// <summary>A reader configuration as the project file keeps it, with its columns.</summary>

@@ -20,8 +20,10 @@ namespace VelviNex.RegexOutput.Dialogs
 
         #region Fields
         protected int Counter = 1;
-        protected System.Windows.Forms.Integration.ElementHost WpfHostElement;
-        protected RegexOutputWpfControl Workspace;
+        // Typed without WPF, which Mono does not have: the drawn workspace and its host are made
+        // only where WPF runs (InitializeWpfComponent); elsewhere the tiles are listed.
+        protected Control WpfHostElement;
+        protected IRegexOutputWorkspace Workspace;
         protected RegexpOutput JustAddedRegexp;
         #endregion
 
@@ -31,9 +33,10 @@ namespace VelviNex.RegexOutput.Dialogs
             this.InitializeComponent();
 
             // This creates Workspace, so it must run before the handlers below are attached.
-            this.InitializeWpfComponent();
-            this.Workspace.AllowDrop = true;
-            this.Workspace.BeforeRegexItemAdded += this.Workspace_BeforeRegexItemAdded;
+            if (Type.GetType("Mono.Runtime") == null)
+                this.InitializeWpfComponent();
+            else
+                this.WpfPanelControl.Controls.Add((Control)(this.Workspace = new RegexOutputTileList()));
             this.Workspace.RegExChanged += Workspace_RegExChanged;
         }
 
@@ -70,9 +73,13 @@ namespace VelviNex.RegexOutput.Dialogs
 
         private void InitializeWpfComponent()
         {
-            this.WpfHostElement = new System.Windows.Forms.Integration.ElementHost();
+            var wpfHostElement = new System.Windows.Forms.Integration.ElementHost();
+            this.WpfHostElement = wpfHostElement;
             this.WpfPanelControl.Controls.Add(this.WpfHostElement);
-            this.Workspace = new RegexOutputWpfControl();
+            var workspace = new RegexOutputWpfControl();
+            this.Workspace = workspace;
+            workspace.AllowDrop = true;
+            workspace.BeforeRegexItemAdded += this.Workspace_BeforeRegexItemAdded;
 
             // 
             // WpfHostElement
@@ -86,7 +93,7 @@ namespace VelviNex.RegexOutput.Dialogs
             this.WpfHostElement.Text = "WpfHostElement";
             // Fill docking overrides the anchor, location and size set above.
             this.WpfHostElement.Dock = DockStyle.Fill;
-            this.WpfHostElement.Child = this.Workspace;
+            wpfHostElement.Child = workspace;
         }
 
         private void PopulateColumns()

@@ -1,7 +1,12 @@
+using System;
+using System.Linq;
 using System.Threading;
 using gardelio.AddressVerification;
 using gardelio.Data;
+using gardelio.Data.DataTransformation;
 using gardelio.XtraGridHelper;
+using VelviNex.Transformation;
+using VelviNex.Transformation.ProperCase;
 
 namespace gardelio.Matching.Project
 {
@@ -23,13 +28,119 @@ namespace gardelio.Matching.Project
         /// <summary>Whether the last import of the source finished without error.</summary>
         public bool ImportedSuccessfully { get; set; }
 
-        /// <summary>The transformed values of the source; null until the source is transformed.</summary>
+        /// <summary>
+        /// The transformed values of the source. Once its diagram is made and until it is
+        /// transformed, a table with the transformed columns and no rows; null before.
+        /// </summary>
         public ITable2CoordsMapper TransformedValuesTable { get; set; }
 
-        /// <summary>Whether the source has been transformed since it was imported.</summary>
+        /// <summary>The merged fields of the transformed table.</summary>
+        public MergeBlocksStorage MergeBlocksStorage { get; } = new MergeBlocksStorage();
+
+        /// <summary>Builds and runs the source's transformation diagram.</summary>
+        public DiagramCreator DiagramCreator { get; } = new DiagramCreator();
+
+        private bool _processed;
+
+        /// <summary>Whether TransformedValuesTable holds the source's transformed values for the settings as they are.</summary>
         public bool IsProcessed()
         {
-            return TransformedValuesTable != null;
+            return _processed && TransformedValuesTable != null;
+        }
+
+        /// <summary>Whether a column is an address part (a Cass type) that address verification reads.</summary>
+        public bool IsAddressVerificationUsed()
+        {
+            return Enumerable.Range(0, ColumnTransformationList.Count)
+                .Any(i => TransformationTypeHelper.IsCassTransformation(ColumnTransformationList[i].TransformationType));
+        }
+
+        /// <summary>
+        /// Builds the diagram of the source's settings (its preview shows the first recordCount
+        /// records; 0 for all), telling OnError what is wrong with them. With useLoadedData the
+        /// settings are those the transformed table was made with, so a table whose columns are
+        /// the diagram's stays; otherwise the settings changed, and an empty table with the
+        /// diagram's columns takes its place until the source is transformed again.
+        /// </summary>
+        public void CreateDiagram(int recordCount, bool useLoadedData, OperationModes operationMode)
+        {
+            IContainer2CoordsMapper input = InputTable;
+            if (recordCount > 0 && recordCount < InputTable.RecordCount)
+                input = new FirstRecords(InputTable, recordCount);
+            DiagramCreator.CreateDiagram(input, ColumnTransformationList, MergeBlocksStorage, LoadProperCaseOptions());
+            var outputs = DiagramCreator.DiagramVariableTableHelper.GetOutputNames();
+            var table = TransformedValuesTable;
+            if (!useLoadedData || table == null || !Enumerable.Range(0, table.ColumnCount).Select(table.GetColumnName).SequenceEqual(outputs))
+                ReplaceTransformedTable(DiagramCreator.CreateEmptyTable(InputTable.FilesPath, Name), false);
+            if (DiagramCreator.Errors.Count > 0)
+                OnError?.Invoke(string.Join(Environment.NewLine, DiagramCreator.Errors));
+        }
+
+        /// <summary>Transforms every record of the source into TransformedValuesTable (see RunTransformation with a space callback).</summary>
+        public void RunTransformation(OperationModes operationMode)
+        {
+            RunTransformation(operationMode, null);
+        }
+
+        /// <summary>
+        /// Transforms every record of the source into a new table in the imported table's folder,
+        /// which becomes TransformedValuesTable (the old one's files are deleted), telling the
+        /// progress to DiagramCreator.OnTableProgress. onMinSpaceReached (may be null) is called
+        /// with the folder as the table grows. On cancel (DataEvents' token) the old table stays
+        /// and OperationCanceledException is thrown.
+        /// </summary>
+        public void RunTransformation(OperationModes operationMode, DataEvents.MinSpaceReachedDelegate onMinSpaceReached)
+        {
+            var table = DiagramCreator.Run(InputTable, ColumnTransformationList, MergeBlocksStorage, LoadProperCaseOptions(),
+                InputTable.FilesPath, InputTable.FileNameBase + "_transformed_" + Guid.NewGuid().ToString("N").Substring(0, 8), Name,
+                DataEvents.CancellationToken, onMinSpaceReached);
+            ReplaceTransformedTable(table, true);
+        }
+
+        /// <summary>Takes a table as the transformed table, disposing the old one and deleting its files.</summary>
+        internal void ReplaceTransformedTable(ITable2CoordsMapper table, bool processed)
+        {
+            var old = TransformedValuesTable;
+            TransformedValuesTable = table;
+            _processed = processed;
+            if (old != null && !ReferenceEquals(old, table))
+            {
+                if (old is OnDriveTable onDriveTable)
+                    onDriveTable.ToDeleteFilesAfterClosing = true;
+                old.Dispose();
+            }
+        }
+
+        private static ProperCaseOptions LoadProperCaseOptions()
+        {
+            var options = new ProperCaseOptions(App.Paths.ProperCaseStorage);
+            options.Load();
+            return options;
+        }
+
+        public override void Dispose()
+        {
+            TransformedValuesTable?.Dispose();
+            TransformedValuesTable = null;
+            base.Dispose();
+        }
+
+        /// <summary>The first records of a table, for a preview.</summary>
+        private sealed class FirstRecords : IContainer2CoordsMapper
+        {
+            private readonly IContainer2CoordsMapper _table;
+
+            public FirstRecords(IContainer2CoordsMapper table, int recordCount)
+            {
+                _table = table;
+                RecordCount = recordCount;
+            }
+
+            public int RecordCount { get; }
+            public int ColumnCount => _table.ColumnCount;
+            public string GetColumnName(int colIndex) => _table.GetColumnName(colIndex);
+            public object GetData(int rowIndex, int colIndex) => _table.GetData(rowIndex, colIndex);
+            public void SetData(object obj, int rowIndex, int colIndex) => _table.SetData(obj, rowIndex, colIndex);
         }
 
         /// <summary>Imports the source again from its reader, keeping its columns settings.</summary>
@@ -73,7 +184,7 @@ namespace gardelio.Matching.Project
                 old?.Dispose();
                 moved = fileBase == null ? table.Move(dataPath) : table.Move(dataPath, fileBase);
                 table.Name = name;
-                TransformedValuesTable = null;
+                ReplaceTransformedTable(null, false);
                 InputTable = table;
             };
             if (context != null)

@@ -1,5 +1,6 @@
 using System;
 using gardelio.Data;
+using VelviNex.Transformation;
 
 namespace gardelio.Matching.Project
 {
@@ -45,6 +46,9 @@ namespace gardelio.Matching.Project
 
         public IReader Reader { get; set; }
 
+        /// <summary>What the transformation does with each column of InputTable; it follows the table's columns.</summary>
+        public ColumnTransformationList ColumnTransformationList { get; } = new ColumnTransformationList(ApplicationSettings.TempDataPath);
+
         public OnDriveTable InputTable
         {
             get => _inputTable;
@@ -54,6 +58,8 @@ namespace gardelio.Matching.Project
                     return;
                 DoOnInputTableChanging?.Invoke(this);
                 _inputTable = value;
+                if (value != null)
+                    ColumnTransformationList.Synchronize(value.GetColumnNames());
                 DoOnInputTableChanged?.Invoke(this);
             }
         }
@@ -64,6 +70,7 @@ namespace gardelio.Matching.Project
         public virtual void Dispose()
         {
             Reader?.Dispose();
+            ColumnTransformationList.Dispose();
             _inputTable?.Dispose();
             _inputTable = null;
         }

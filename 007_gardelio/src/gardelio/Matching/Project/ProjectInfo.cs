@@ -138,6 +138,34 @@ namespace gardelio.Matching.Project
             OnProjectChanged?.Invoke();
         }
 
+        /// <summary>
+        /// Transforms each source that is not transformed for its settings as they are (see
+        /// DataSourceInfo.RunTransformation), its progress told to DataEvents.OnProgress;
+        /// onMinSpaceReached (may be null) is called as the tables grow. Stops with
+        /// OperationCanceledException when DataEvents' token is cancelled.
+        /// </summary>
+        public void RunTransformation(DataEvents.MinSpaceReachedDelegate onMinSpaceReached = null)
+        {
+            foreach (var source in _dataSources)
+            {
+                if (source.IsProcessed())
+                    continue;
+                DataEvents.CancellationToken.ThrowIfCancellationRequested();
+                var onProgress = DataEvents.OnProgress;
+                if (onProgress != null)
+                    source.DiagramCreator.OnTableProgress += onProgress;
+                try
+                {
+                    source.RunTransformation(OperationModes.Normal, onMinSpaceReached);
+                }
+                finally
+                {
+                    if (onProgress != null)
+                        source.DiagramCreator.OnTableProgress -= onProgress;
+                }
+            }
+        }
+
         /// <summary>Whether every source has been transformed since it was imported.</summary>
         public bool IsProcessed()
         {
@@ -182,7 +210,10 @@ namespace gardelio.Matching.Project
                     Configuration = SpecificationHelper.BuildReaderConfigurationSpec(source.Reader?.GetConfiguration()),
                     ImportedDataFilesPath = source.InputTable?.FilesPath,
                     ImportedDataFileNameBase = source.InputTable?.FileNameBase,
-                    ImportedSuccessfully = source.ImportedSuccessfully
+                    ImportedSuccessfully = source.ImportedSuccessfully,
+                    StandardizedInfo = SpecificationHelper.BuildColumnTransformationsSpec(source.ColumnTransformationList),
+                    MergingInfo = SpecificationHelper.BuildMergeInfoSpec(source.MergeBlocksStorage),
+                    TransformedDataFileNameBase = source.IsProcessed() ? (source.TransformedValuesTable as OnDriveTable)?.FileNameBase : null
                 });
             spec.FinalExportSettings.DataSetsToInclude = FinalExportSettings.DataSetsToInclude.ToList();
             spec.RunProject.ExportConfiguration = SpecificationHelper.BuildReaderConfigurationSpec(RunProjectSettings.ExportConfiguration);
@@ -258,6 +289,12 @@ namespace gardelio.Matching.Project
                     Alias = sourceSpec.Alias,
                     ImportedSuccessfully = sourceSpec.ImportedSuccessfully
                 };
+                using (var transformations = SpecificationHelper.BuildColumnTransformationList(sourceSpec.StandardizedInfo, TempDataPath))
+                    source.ColumnTransformationList.Copy(transformations);
+                source.MergeBlocksStorage.Copy(SpecificationHelper.BuildMergeBlockStorage(sourceSpec.MergingInfo));
+                if (!reloadSources && !string.IsNullOrEmpty(sourceSpec.TransformedDataFileNameBase)
+                    && OnDriveTableHelper.Exists(sourceSpec.ImportedDataFilesPath, sourceSpec.TransformedDataFileNameBase))
+                    source.ReplaceTransformedTable(new OnDriveTable(sourceSpec.ImportedDataFilesPath, sourceSpec.TransformedDataFileNameBase) { Name = sourceSpec.Name }, true);
                 AddDataSource(source);
                 if (reloadSources)
                 {
