@@ -94,6 +94,21 @@ namespace VelviNex.Engine.Tasks
     /// <summary>
     /// Task failed (same as Failed)
     /// </summary>
-    State_FAILED = Failed
+    State_FAILED = Failed,
+
+    /// <summary>
+    /// Task finished successfully (same as Executed)
+    /// </summary>
+    Complete = Executed,
+
+    /// <summary>
+    /// Task stopped before its end (same as Canceled)
+    /// </summary>
+    CompleteWithWarning = Canceled,
+
+    /// <summary>
+    /// Task failed (same as Failed)
+    /// </summary>
+    CompleteWithErrors = Failed
   }
 }

@@ -2,7 +2,7 @@
 // WinForms split container (side by side when Horizontal, else one above the other). Its splitter
 // position is the size of the fixed panel: Panel2's when Panel2 is fixed, else Panel1's. A position
 // set before the container is large enough is applied once it is. The splitter control is a
-// WinForms splitter.
+// WinForms splitter. Each of its two panels is a SplitGroupPanel filling the WinForms panel.
 using System;
 using System.Windows.Forms;
 
@@ -19,7 +19,17 @@ namespace DevExpress.XtraEditors
         public SplitContainerControl()
         {
             base.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
+            Panel1 = new SplitGroupPanel { Dock = DockStyle.Fill };
+            Panel2 = new SplitGroupPanel { Dock = DockStyle.Fill };
+            base.Panel1.Controls.Add(Panel1);
+            base.Panel2.Controls.Add(Panel2);
         }
+
+        /// <summary>The first panel: left, or top when not Horizontal.</summary>
+        public new SplitGroupPanel Panel1 { get; }
+
+        /// <summary>The second panel: right, or bottom when not Horizontal.</summary>
+        public new SplitGroupPanel Panel2 { get; }
 
         /// <summary>True puts the panels side by side; false one above the other.</summary>
         public bool Horizontal
@@ -92,6 +102,11 @@ namespace DevExpress.XtraEditors
             ApplyPosition();
             base.OnLayout(e);
         }
+    }
+
+    /// <summary>A panel of a split container.</summary>
+    public class SplitGroupPanel : Panel
+    {
     }
 
     public class SplitterControl : Splitter

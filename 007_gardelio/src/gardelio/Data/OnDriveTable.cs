@@ -96,6 +96,23 @@ namespace gardelio.Data
             }
         }
 
+        /// <summary>A column of the table: its name, index and type.</summary>
+        public sealed class ColumnInfo
+        {
+            public ColumnInfo(string name, int index, Type type)
+            {
+                Name = name;
+                Index = index;
+                Type = type;
+            }
+
+            public string Name { get; }
+
+            public int Index { get; }
+
+            public Type Type { get; }
+        }
+
         private static string _commonPath;
 
         private readonly object _sync = new object();
@@ -319,6 +336,18 @@ namespace gardelio.Data
         public string GetColumnName(int colIndex)
         {
             return _columns[colIndex].Name;
+        }
+
+        /// <summary>The column of this name and its index; ArgumentException when there is none.</summary>
+        public ColumnInfo this[string columnName]
+        {
+            get
+            {
+                var index = _columns.FindIndex(c => c.Name == columnName);
+                if (index < 0)
+                    throw new ArgumentException("The table has no column '" + columnName + "'.", nameof(columnName));
+                return new ColumnInfo(columnName, index, _columns[index].Type);
+            }
         }
 
         /// <summary>The names of the columns in order.</summary>

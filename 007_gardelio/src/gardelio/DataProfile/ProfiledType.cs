@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 
 namespace gardelio.DataProfile
@@ -72,6 +73,26 @@ namespace gardelio.DataProfile
         public static string GetDescription(ProfTypes type)
         {
             return Descriptions.TryGetValue(type, out var description) ? description : type.ToString();
+        }
+
+        /// <summary>
+        /// A 16x16 picture of the type for menus and cells: the first letter of its description
+        /// on a square coloured by who gave it (grey nobody, blue the profiler, green the user).
+        /// </summary>
+        public Image ToImage()
+        {
+            var bitmap = new Bitmap(16, 16);
+            var back = Source == ProfSource.UserDefined ? Color.SeaGreen : Source == ProfSource.BuiltIn ? Color.SteelBlue : Color.Gray;
+            using (var graphics = Graphics.FromImage(bitmap))
+            using (var brush = new SolidBrush(back))
+            using (var font = new Font(FontFamily.GenericSansSerif, 8f, FontStyle.Bold, GraphicsUnit.Pixel))
+            using (var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+            {
+                graphics.FillRectangle(brush, 1, 1, 14, 14);
+                graphics.DrawString(Description.Substring(0, 1), font, Brushes.White, new RectangleF(0, 0, 16, 16), format);
+            }
+
+            return bitmap;
         }
 
         public override string ToString()

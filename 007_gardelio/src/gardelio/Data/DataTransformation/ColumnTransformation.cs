@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using gardelio.DataProfile;
 using VelviNex.Transformation;
 using VelviNex.Transformation.Blocks.RegexBlock;
 
@@ -47,6 +48,9 @@ namespace gardelio.Data.DataTransformation
         public TransformationTypes TransformationType { get; set; }
 
         public TransformationTypesSource TransformationTypeSource { get; set; }
+
+        /// <summary>The column's type as short profiling found it, or as the user set it.</summary>
+        public ProfiledType ProfiledType { get; set; } = new ProfiledType();
 
         /// <summary>Whether the original values are kept too, in a column "field_original".</summary>
         public bool CopyField { get; set; }
@@ -154,6 +158,7 @@ namespace gardelio.Data.DataTransformation
         {
             TransformationType = other.TransformationType;
             TransformationTypeSource = other.TransformationTypeSource;
+            ProfiledType = other.ProfiledType;
             CopyField = other.CopyField;
             UpperCase = other.UpperCase;
             LowerCase = other.LowerCase;

@@ -28,8 +28,6 @@ namespace gardelio.Data.DataTransformation
     using log4net;
 
     using VelviNex.Api.Backups;
-    using VelviNex.Core.Enums;
-    using VelviNex.Matching;
 
     using gardelio.ApplicationSettingsGui;
     using gardelio.Matching.Project;
@@ -42,12 +40,11 @@ namespace gardelio.Data.DataTransformation
     using gardelio.Globalization;
     using gardelio.GlobalizationGUI;
     using gardelio.GridModified;
-    using gardelio.HelpersGUI;
     using gardelio.IO;
     using gardelio.Licensing;
     using gardelio.Properties;
     using gardelio.Profiler.WPF_Controls;
-    using gardelio.WaitForms.ProgressUserControl;
+    using gardelio.WaitForms;
     using gardelio.XtraGridHelper;
 
     using BarDockControl = DevExpress.XtraBars.BarDockControl;
@@ -116,7 +113,7 @@ namespace gardelio.Data.DataTransformation
         /// the same source twice throws ArgumentException.
         /// </summary>
         private readonly Dictionary<DataSourceInfo, GridControl> ColumnGrids;
-        private readonly Dictionary<DataSourceInfo, ProfileGrid> TransformedDataGrids;
+        private readonly Dictionary<DataSourceInfo, IProfileGrid> TransformedDataGrids;
 
         private readonly Dictionary<DataSourceInfo, DataProfilerWrapper> ProfilerWrappers;
         /// <summary>
@@ -138,7 +135,7 @@ namespace gardelio.Data.DataTransformation
             toolTipController.GetActiveObjectInfo += toolTipController_GetActiveObjectInfo;
 
             ColumnGrids = new Dictionary<DataSourceInfo, GridControl>();
-            TransformedDataGrids = new Dictionary<DataSourceInfo, ProfileGrid>();
+            TransformedDataGrids = new Dictionary<DataSourceInfo, IProfileGrid>();
             ProfilerWrappers = new Dictionary<DataSourceInfo, DataProfilerWrapper>();
             _keepForCleansing = new Dictionary<DataSourceInfo, DataProfilerWrapper>();
             _heads = new Dictionary<DataSourceInfo, OnDriveTable>();
@@ -503,7 +500,7 @@ namespace gardelio.Data.DataTransformation
                         ProfilerWrappers[dsi] = dpw;
                     }
 
-                    ProfileGrid grid;
+                    IProfileGrid grid;
                     if (TransformedDataGrids.TryGetValue(dsi, out grid))
                     {
                         InvokeAssignData(grid, dpw.Profiler, dsi);
@@ -522,7 +519,7 @@ namespace gardelio.Data.DataTransformation
         /// The profile event may come from a worker thread, so both the grid update and the rebuild
         /// are marshalled to the UI thread when needed.
         /// </summary>
-        private void InvokeAssignData(ProfileGrid profileGrid, Profiler.Profiler profiler, DataSourceInfo dataSourceInfo)
+        private void InvokeAssignData(IProfileGrid profileGrid, Profiler.Profiler profiler, DataSourceInfo dataSourceInfo)
         {
             if (InvokeRequired)
             {
@@ -1336,10 +1333,9 @@ namespace gardelio.Data.DataTransformation
 
             GridSelectionControl matchDefinitionGridSelectionControl = new GridSelectionControl();
 
-            var elementHost = new System.Windows.Forms.Integration.ElementHost();
-            elementHost.Dock = DockStyle.Fill;
-            var transformedDataGrid = new ProfileGrid();
-            elementHost.Child = transformedDataGrid;
+            // Mono has no WPF: the preview is made only where it runs (CreatePreview).
+            Control elementHost;
+            var transformedDataGrid = CreatePreview(out elementHost);
 
             ColumnGrids.Add(dataSourceInfo, columnsGridControl);
             TransformedDataGrids.Add(dataSourceInfo, transformedDataGrid);
@@ -1501,10 +1497,10 @@ namespace gardelio.Data.DataTransformation
             }
         }
 
-        private ProfileGrid GetActiveTransformedDataGrid()
+        private IProfileGrid GetActiveTransformedDataGrid()
         {
             var currSourceInfo = mainTabControl.SelectedTabPage.Tag as DataSourceInfo;
-            ProfileGrid transformedDataGrid;
+            IProfileGrid transformedDataGrid;
             if (currSourceInfo != null && TransformedDataGrids.TryGetValue(currSourceInfo, out transformedDataGrid))
             {
                 return transformedDataGrid;

@@ -14,7 +14,7 @@ namespace gardelio.Matching.Project
     /// A data source of a project: the reader it is imported from, the imported table, and what
     /// the project has made of it.
     /// </summary>
-    public class DataSourceInfo : DataSourceInfoCore
+    public partial class DataSourceInfo : DataSourceInfoCore
     {
         public DataSourceInfo(IReader reader, OnDriveTable inputTable, AddressVerificationSettings addressVerificationSettings)
         {

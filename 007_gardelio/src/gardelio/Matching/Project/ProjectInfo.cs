@@ -22,7 +22,7 @@ namespace gardelio.Matching.Project
     /// (a ProjectSpec document) and a data folder named after the project under the
     /// application's data folder.
     /// </summary>
-    public class ProjectInfo : IDisposable, IEnumerable<DataSourceInfo>
+    public partial class ProjectInfo : IDisposable, IEnumerable<DataSourceInfo>
     {
         public const string ProjectFileExtension = ".dmeproj";
 

@@ -13,7 +13,7 @@ namespace gardelio.Profiler.WPF_Controls
     /// A table's data in a grid whose column headers show the profile of each column (its type
     /// and a bar per most frequent value) once a profile is assigned.
     /// </summary>
-    public partial class ProfileGrid : UserControl
+    public partial class ProfileGrid : UserControl, IProfileGrid
     {
         private readonly ChartDataProvider _chartDataProvider = new ChartDataProvider();
         private object _dataSource;
@@ -42,6 +42,9 @@ namespace gardelio.Profiler.WPF_Controls
                 dataGrid.ItemsSource = value as IEnumerable;
             }
         }
+
+        /// <summary>The grid's columns.</summary>
+        public IEnumerable Columns => dataGrid.Columns;
 
         /// <summary>Shows the profile of each column in its header.</summary>
         public void AssignData(Profiler profiler)
