@@ -41,6 +41,9 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>Whether the group has the focus: one of its buttons has it after a click, as the group itself would.</summary>
+        public new bool Focused => ContainsFocus;
+
         public event EventHandler SelectedIndexChanged;
 
         public event EventHandler EditValueChanged;

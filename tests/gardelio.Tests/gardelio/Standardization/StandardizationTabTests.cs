@@ -1,10 +1,15 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
 using System.Reflection;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using gardelio.Data;
 using gardelio.Data.DataTransformation;
+using gardelio.DataTransformationGUI;
+using gardelio.DataTransformationGUI.ProperCase;
 using gardelio.Matching.Project;
 using gardelio.XtraGridHelper;
 using VelviNex.Transformation;
@@ -86,6 +91,114 @@ namespace gardelio.Tests.gardelio.Standardization
                     project.RunTransformation();
                     Assert.True(source.IsProcessed());
                     Assert.Equal(new[] { "Oslo", "Rome", "Oslo" }, Values(source, "City"));
+                }
+            }
+        }
+
+        [Fact]
+        public void ProperCaseOnANameColumnFollowsTheMcAndORulesAndTheExceptionList()
+        {
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    Focus(control, "Name");
+                    Run(() => Handle(control, "properCaseButtonEdit_OnButtonClick"),
+                        On<ProperCaseSettingsForm>(form =>
+                        {
+                            foreach (var box in new[] { "Use proper case", "Capital after Mc (McDonald)", "Capital after O' (O'Brien)" })
+                                All(form).OfType<CheckEdit>().Single(c => c.Text == box).Checked = true;
+                            Click(form, "OK");
+                        }));
+                    Run(() => ClickItem(control, "Proper case options"),
+                        On<ProperCaseOptionsDialog>(dialog =>
+                        {
+                            Field<MemoEdit>(Field<ProperCaseOptionsControl>(dialog, "CaseOptionsControl"), "ExceptionsMemoEdit").Lines = new[] { "LEE" };
+                            Click(dialog, "OK");
+                        }));
+
+                    project.RunTransformation();
+                    Assert.Equal(new[] { "McDonald O'Brien", "Ann LEE", "Bob Stone" }, Values(source, "Name"));
+                }
+            }
+        }
+
+        [Fact]
+        public void StringsToReplaceAreReplacedInTheirColumn()
+        {
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    Focus(control, "Street");
+                    Run(() => Handle(control, "stringsReplaceButtonEdit_OnButtonClick"),
+                        On<VelviNex.Transformation.StringsToReplaceForm>(form =>
+                        {
+                            form.CharactersToReplaceStorage.Add("St.", "Street");
+                            Click(form, "OK");
+                        }));
+
+                    project.RunTransformation();
+                    Assert.Equal(new[] { "12 Main Street", "4 High Street", "9 Park Street" }, Values(source, "Street"));
+                }
+            }
+        }
+
+        [Fact]
+        public void APhoneIsExtractedWithARegularExpressionAndWrittenInItsOutputFormat()
+        {
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    Focus(control, "Phone");
+                    var view = ColumnsView(control);
+                    view.SetRowCellValue(view.FocusedRowHandle, view.Columns[19], @"(\d{3})\D*(\d{3})\D*(\d{4})");
+                    Run(() => Handle(control, "regExButtonEdit_OnButtonClick", new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(
+                            new DevExpress.XtraEditors.Controls.EditorButton { Caption = "Edit Output" })),
+                        On<EditRegexOutputDialog>(dialog =>
+                        {
+                            Field<TextEdit>(Field<EditRegexOutputControl>(dialog, "EditRegexOutputControl"), "OutputFormatTextEdit").Text = "$1-$2-$3";
+                            Click(dialog, "OK");
+                        }));
+
+                    project.RunTransformation();
+                    Assert.Equal(new[] { "212-555-0101", "212-555-0102", "415-555-0103" }, Values(source, "Phone"));
+                }
+            }
+        }
+
+        [Fact]
+        public void TwoFieldsAreMergedWithTheChosenDelimiter()
+        {
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    Run(() => ClickItem(control, "Merge fields"),
+                        On<MergeFieldsEditorForm>(form =>
+                        {
+                            Click(form, "Add merged field");
+                            var available = Field<GridView>(form, "availableFieldsGridView");
+                            foreach (var field in new[] { "Street", "City" })
+                            {
+                                available.FocusedRowHandle = Field<System.Collections.Generic.List<string>>(form, "tmpAvailableFieldNames").IndexOf(field);
+                                Assert.Equal(field, available.GetRowCellDisplayText(available.FocusedRowHandle, available.Columns[0]));
+                                Click(form, "Add field");
+                            }
+                            var comma = Field<RadioGroup>(form, "delimiterRadioGroup").Controls.OfType<RadioButton>().Single(b => b.Text == "Comma");
+                            comma.Focus();
+                            comma.PerformClick();
+                            Click(form, "Ok");
+                        }));
+
+                    project.RunTransformation();
+                    var merged = source.MergeBlocksStorage[0].Name;
+                    Assert.Equal(new[] { "12 Main St.,Oslo", "4 High St.,Rome", "9 Park St.,Oslo" }, Values(source, merged));
                 }
             }
         }

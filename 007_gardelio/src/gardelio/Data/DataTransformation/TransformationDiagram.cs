@@ -110,6 +110,9 @@ namespace gardelio.Data.DataTransformation
                 _columnBlocks.Add(block);
             }
 
+            // The address-verification block (issue 16) goes here: after the column blocks, whose
+            // Cass-typed outputs it reads, and before the merged fields, which may join its outputs.
+
             for (int i = 0; i < _mergeBlocks.Count; i++)
             {
                 var storage = _mergeBlocks[i];

@@ -91,6 +91,9 @@ namespace DevExpress.XtraGrid.Views.Base
         internal object ListToBind(object dataSource)
         {
             WatchList(null);
+            // A list of plain texts is shown as one column of the texts (WinForms would show their Length).
+            if (dataSource != null && ListBindingHelper.GetListItemType(dataSource) == typeof(string) && ListBindingHelper.GetList(dataSource) is IList texts)
+                return texts.Cast<string>().Select(t => new TextRow(t)).ToList();
             if (_filter == null || dataSource == null || !(ListBindingHelper.GetList(dataSource) is IList list))
                 return dataSource;
             WatchList(list as IBindingList);
@@ -100,6 +103,17 @@ namespace DevExpress.XtraGrid.Views.Base
                 if (FilterCriteria.Fits(_filter, name => fields.Find(name, false)?.GetValue(row)))
                     shown.Add(row);
             return shown;
+        }
+
+        /// <summary>A row of a list of plain texts: the text, under the column "Column".</summary>
+        internal sealed class TextRow
+        {
+            public TextRow(string text)
+            {
+                Column = text;
+            }
+
+            public string Column { get; }
         }
 
         /// <summary>Shows the rows that pass the filter now.</summary>

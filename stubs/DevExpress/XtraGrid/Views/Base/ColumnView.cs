@@ -322,6 +322,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 return null;
             try
             {
+                if (ListBindingHelper.GetListItemType(dataSource) == typeof(string))
+                    return TypeDescriptor.GetProperties(typeof(TextRow));
                 return ListBindingHelper.GetListItemProperties(dataSource);
             }
             catch (Exception)
