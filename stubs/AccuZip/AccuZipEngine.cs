@@ -102,7 +102,8 @@ namespace AccuZip
         /// Verifies an address given in parts (any may be null or empty). The address is looked for
         /// among the reference addresses of its ZIP code, or of its city and state when the ZIP code is
         /// not in the data; a street name one or two letters off a street of the same house number
-        /// there (a quarter of its length at most) is taken for that street.
+        /// there (a quarter of its length at most; two letters swapped count as one) is taken for that
+        /// street.
         /// </summary>
         public CassResult Verify(string address, string address2, string city, string state, string zip)
         {

@@ -54,23 +54,24 @@ namespace AccuZip
             return text == null ? string.Empty : new string(text.Where(char.IsDigit).ToArray());
         }
 
-        /// <summary>The number of letters to insert, delete or change to make one text the other.</summary>
+        /// <summary>The number of letters to insert, delete, change or swap with the next to make one text the other.</summary>
         public static int Distance(string a, string b)
         {
-            var previous = new int[b.Length + 1];
-            var current = new int[b.Length + 1];
+            var d = new int[a.Length + 1, b.Length + 1];
+            for (var i = 0; i <= a.Length; i++)
+                d[i, 0] = i;
             for (var j = 0; j <= b.Length; j++)
-                previous[j] = j;
+                d[0, j] = j;
             for (var i = 1; i <= a.Length; i++)
             {
-                current[0] = i;
                 for (var j = 1; j <= b.Length; j++)
-                    current[j] = Math.Min(Math.Min(current[j - 1] + 1, previous[j] + 1), previous[j - 1] + (a[i - 1] == b[j - 1] ? 0 : 1));
-                var swap = previous;
-                previous = current;
-                current = swap;
+                {
+                    d[i, j] = Math.Min(Math.Min(d[i, j - 1] + 1, d[i - 1, j] + 1), d[i - 1, j - 1] + (a[i - 1] == b[j - 1] ? 0 : 1));
+                    if (i > 1 && j > 1 && a[i - 1] == b[j - 2] && a[i - 2] == b[j - 1])
+                        d[i, j] = Math.Min(d[i, j], d[i - 2, j - 2] + 1);
+                }
             }
-            return previous[b.Length];
+            return d[a.Length, b.Length];
         }
     }
 }

@@ -2,10 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Threading;
+using gardelio.AddressVerification;
 using gardelio.Data;
 using gardelio.Data.DataTransformation;
 using gardelio.XtraGridHelper;
 using VelviNex.Transformation.ProperCase;
+using ApplicationSettings = gardelio.Matching.ApplicationSettings;
 
 namespace VelviNex.Transformation
 {
@@ -35,11 +37,21 @@ namespace VelviNex.Transformation
             get { return Diagram == null ? (IList<string>)new string[0] : Diagram.Errors; }
         }
 
+        /// <summary>
+        /// The address-verification settings of the source (null: no address verification); its
+        /// diagrams verify the address parts with the data of ApplicationSettings.AccuPath.
+        /// </summary>
+        public AddressVerificationSettings AddressVerificationSettings { get; set; }
+
         /// <summary>A diagram of the settings, its blocks and outputs made.</summary>
         public static TransformationDiagram BuildDiagram(IContainer2CoordsMapper input, ColumnTransformationList transformations,
-            MergeBlocksStorage mergeBlocks, ProperCaseOptions properCaseOptions)
+            MergeBlocksStorage mergeBlocks, ProperCaseOptions properCaseOptions, AddressVerificationSettings addressVerificationSettings = null)
         {
-            var diagram = new TransformationDiagram(input, transformations, mergeBlocks, properCaseOptions);
+            var diagram = new TransformationDiagram(input, transformations, mergeBlocks, properCaseOptions)
+            {
+                AddressVerificationSettings = addressVerificationSettings,
+                CassPath = ApplicationSettings.AccuPath
+            };
             diagram.CreateOutputs();
             diagram.Prepare();
             return diagram;
@@ -49,7 +61,7 @@ namespace VelviNex.Transformation
         public void CreateDiagram(IContainer2CoordsMapper input, ColumnTransformationList transformations,
             MergeBlocksStorage mergeBlocks, ProperCaseOptions properCaseOptions)
         {
-            Diagram = BuildDiagram(input, transformations, mergeBlocks, properCaseOptions);
+            Diagram = BuildDiagram(input, transformations, mergeBlocks, properCaseOptions, AddressVerificationSettings);
             DiagramVariableTableHelper = new DiagramVariableTableHelper(Diagram, input);
         }
 
@@ -83,7 +95,7 @@ namespace VelviNex.Transformation
             ProperCaseOptions properCaseOptions, string path, string fileNameBase, string name, CancellationToken cancellationToken,
             DataEvents.MinSpaceReachedDelegate onMinSpaceReached)
         {
-            var diagram = BuildDiagram(input, transformations, mergeBlocks, properCaseOptions);
+            var diagram = BuildDiagram(input, transformations, mergeBlocks, properCaseOptions, AddressVerificationSettings);
             var table = new OnDriveTable(path, fileNameBase, FileAccess.ReadWrite, FileShare.ReadWrite, false, false,
                 OperationModes.Default, true, OnDriveTable.PrioritiesForMemory.PreferDisk, 0) { Name = name };
             try

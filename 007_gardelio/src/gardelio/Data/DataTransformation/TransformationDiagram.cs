@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using AccuZip;
+using gardelio.AddressVerification;
 using gardelio.XtraGridHelper;
 using VelviNex.Transformation;
 using VelviNex.Transformation.Blocks;
@@ -10,14 +13,15 @@ namespace gardelio.Data.DataTransformation
 {
     /// <summary>
     /// The transformation of a source as a flow of blocks: a ColumnBlock per column of the input
-    /// (by its ColumnTransformation), then a MergeFieldsBlock per merged field. Its outputs, in
+    /// (by its ColumnTransformation), the address-verification block (CassBlock), then a
+    /// MergeFieldsBlock per merged field. Its outputs, in
     /// order, are the columns of the transformed table: for each input column, its copy
     /// ("field_original") when kept, the column itself, "Regex error field" when its regular
     /// expression does not parse, the formatted output's and the chosen groups' columns, the
     /// WordSmith columns (the words found, "field_WordSmith", and the new columns); then the
-    /// merged fields. Names that repeat get "_2", "_3"…. Process computes the outputs of one
-    /// record. The address verification of the address parts (the Cass types) is not a block of
-    /// the diagram yet: those columns are kept as text.
+    /// address verification's output parts, when its settings are given and columns are typed as
+    /// address parts (the Cass types); then the merged fields. Names that repeat get "_2", "_3"….
+    /// Process computes the outputs of one record.
     /// </summary>
     public class TransformationDiagram
     {
@@ -40,6 +44,7 @@ namespace gardelio.Data.DataTransformation
         private readonly ProperCaseOptions _properCaseOptions;
         private readonly List<ColumnBlock> _columnBlocks = new List<ColumnBlock>();
         private readonly List<MergeFieldsBlock> _mergeFieldsBlocks = new List<MergeFieldsBlock>();
+        private CassBlock _cassBlock;
         private object[] _values = new object[0];
 
         public TransformationDiagram(IContainer2CoordsMapper input, ColumnTransformationList transformations,
@@ -54,6 +59,15 @@ namespace gardelio.Data.DataTransformation
         }
 
         public List<DiagramOutput> Outputs { get; private set; }
+
+        /// <summary>
+        /// The settings of the address verification (which output parts become columns); null for a
+        /// diagram without it.
+        /// </summary>
+        public AddressVerificationSettings AddressVerificationSettings { get; set; }
+
+        /// <summary>The address data folder the address verification reads.</summary>
+        public string CassPath { get; set; }
 
         /// <summary>What is wrong with the transformation (a regular expression that does not parse), one text per problem.</summary>
         public List<string> Errors { get; private set; }
@@ -110,8 +124,9 @@ namespace gardelio.Data.DataTransformation
                 _columnBlocks.Add(block);
             }
 
-            // The address-verification block (issue 16) goes here: after the column blocks, whose
-            // Cass-typed outputs it reads, and before the merged fields, which may join its outputs.
+            // The address-verification block comes after the column blocks, whose Cass-typed outputs
+            // it reads, and before the merged fields, which may join its outputs.
+            _cassBlock = CreateCassBlock();
 
             for (int i = 0; i < _mergeBlocks.Count; i++)
             {
@@ -142,6 +157,8 @@ namespace gardelio.Data.DataTransformation
                 block.Process(_input.GetData(recordIndex, block.InputIndex), _values);
             }
 
+            _cassBlock?.Process(_values);
+
             foreach (var block in _mergeFieldsBlocks)
             {
                 block.Process(_values);
@@ -151,6 +168,49 @@ namespace gardelio.Data.DataTransformation
             {
                 Outputs[i].Value = _values[i];
             }
+        }
+
+        /// <summary>
+        /// The address-verification block, with an output for each output part the settings include,
+        /// when there are settings and a column typed as an address part (the first of each type is
+        /// read); else null. A data folder that cannot be read is told in Errors.
+        /// </summary>
+        private CassBlock CreateCassBlock()
+        {
+            if (AddressVerificationSettings == null)
+            {
+                return null;
+            }
+
+            var partSlots = new Dictionary<TransformationTypes, int>();
+            foreach (var block in _columnBlocks)
+            {
+                var type = block.Transformation.TransformationType;
+                if (TransformationTypeHelper.IsCassTransformation(type) && !partSlots.ContainsKey(type))
+                {
+                    partSlots[type] = block.MainSlot;
+                }
+            }
+
+            if (partSlots.Count == 0)
+            {
+                return null;
+            }
+
+            AccuZipEngine engine = null;
+            try
+            {
+                engine = AccuZipEngine.Open(CassPath);
+            }
+            catch (Exception e) when (e is IOException || e is InvalidDataException)
+            {
+                Errors.Add("The addresses are not verified: " + e.Message);
+            }
+
+            var outputSlots = AddressVerificationSettings.IncludedOutputColumns
+                .Select(s => new KeyValuePair<CassOutputParts, int>(s.CassOutputPart, AddOutput(s.FieldName)))
+                .ToList();
+            return new CassBlock(engine, partSlots, outputSlots);
         }
 
         /// <summary>The slot of the output of that name (case ignored), or -1.</summary>

@@ -21,6 +21,7 @@ namespace gardelio.Matching.Project
             Reader = reader;
             InputTable = inputTable;
             AddressVerificationSettings = addressVerificationSettings;
+            DiagramCreator.AddressVerificationSettings = addressVerificationSettings;
         }
 
         public AddressVerificationSettings AddressVerificationSettings { get; }
