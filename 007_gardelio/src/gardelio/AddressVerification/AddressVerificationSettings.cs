@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using VelviNex.Project.Descriptors;
 
 namespace gardelio.AddressVerification
 {
@@ -79,6 +80,37 @@ namespace gardelio.AddressVerification
         public void DoOnSomethingChanged()
         {
             OnSomethingChanged();
+        }
+
+        /// <summary>The settings as the project file keeps them.</summary>
+        public AddressVerificationSpec ToSpec()
+        {
+            return new AddressVerificationSpec
+            {
+                OutputColumns = OutputColumnSettings
+                    .Select(s => new CassOutputColumnSpec { Part = s.CassOutputPart, Include = s.Include, Order = s.Order })
+                    .ToList()
+            };
+        }
+
+        /// <summary>
+        /// Takes the output columns a project file keeps (a part it does not name keeps its setting;
+        /// null changes nothing) as the ones applied.
+        /// </summary>
+        public void Load(AddressVerificationSpec spec)
+        {
+            if (spec == null)
+                return;
+            foreach (var column in spec.OutputColumns)
+            {
+                var setting = OutputColumnSettings.FirstOrDefault(s => s.CassOutputPart == column.Part);
+                if (setting != null)
+                {
+                    setting.Include = column.Include;
+                    setting.Order = column.Order;
+                }
+            }
+            _applied = Snapshot();
         }
 
         private List<KeyValuePair<bool, int>> Snapshot()

@@ -100,6 +100,36 @@ namespace gardelio.Tests.gardelio.AddressVerification
         }
 
         [Fact]
+        public void TheChosenOutputColumnsAreKeptInTheProjectFile()
+        {
+            var file = Path.Combine(TempDir(), "av.dmeproj");
+            using (var project = NewProject())
+            using (var control = new AddressVerificationSettingsControl())
+            {
+                control.ProjectInfo = project;
+                control.AddressVerificationSettings = project.AddressVerificationSettings;
+                var selector = Field<ItemsSelectionControl>(control, "itemsSelectionControl");
+                var selected = Field<ListBoxControl>(selector, "selectedListBox");
+                selected.SelectedIndex = selected.FindString("CASS_Address2");
+                Click(selector, "Remove");
+                selected.SelectedIndex = selected.FindString("CASS_Zip4");
+                Call(selector, "ListBox_MouseDown", selected, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+                Click(selector, "Move up");
+                control.Deactivate();
+                project.Save(file);
+                Assert.True(project.IsSaved, project.LastError);
+            }
+
+            using (var opened = new ProjectInfo())
+            {
+                Assert.True(opened.Load(file, false), opened.LastError);
+                Assert.Equal(new[] { "CASS_Address", "CASS_City", "CASS_State", "CASS_Zip4", "CASS_Zip", "CASS_MatchKey", "CASS_ErrorCode" },
+                    Included(opened.AddressVerificationSettings));
+                Assert.False(opened.AddressVerificationSettings.SettingsChanged());
+            }
+        }
+
+        [Fact]
         public void ReleaseDateAndExpiryAreReadFromTheAddressDataFolder()
         {
             UseAddressData(AddressData("202612", dataDays: 30, libraryDays: 200));

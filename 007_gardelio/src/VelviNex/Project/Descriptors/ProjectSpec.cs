@@ -22,6 +22,9 @@ namespace VelviNex.Project.Descriptors
 
         /// <summary>The patterns and dictionaries of the project's profiles; null in files written without them.</summary>
         public ProfilerOptionsSpec ProfilerOptions { get; set; }
+
+        /// <summary>The address-verification settings; null in files written without them.</summary>
+        public AddressVerificationSpec AddressVerification { get; set; }
     }
 
     public class ProfilerOptionsSpec

@@ -234,6 +234,7 @@ namespace gardelio.Matching.Project
                     { Selected = p.Selected, Name = p.Name, Type = p.Type, Expression = p.Pattern }).ToList(),
                 SelectedDictionaries = ProfilerDictionaryOptions.Where(d => d.Selected).Select(d => d.Name).ToList()
             };
+            spec.AddressVerification = AddressVerificationSettings.ToSpec();
             return spec;
         }
 
@@ -286,6 +287,7 @@ namespace gardelio.Matching.Project
                 UseEmailNotification = spec.RunProject.UseEmail
             };
             LoadProfilerOptions(spec.ProfilerOptions);
+            AddressVerificationSettings.Load(spec.AddressVerification);
 
             foreach (var sourceSpec in spec.DataSource.DataSources)
             {
