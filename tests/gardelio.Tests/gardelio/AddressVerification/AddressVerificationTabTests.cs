@@ -151,14 +151,15 @@ namespace gardelio.Tests.gardelio.AddressVerification
         {
             using (var form = new AccuZipSearchForm())
             {
+                var log = Field<DevExpress.XtraRichEdit.RichEditControl>(form, "logMemoEdit");
                 Run(() => form.ShowDialog(),
-                    () => form.Visible && form.IsProcessRunning,
+                    () => form.Visible && log.HtmlText.Contains("Searching on drive"),
                     On<AccuZipSearchForm>(f => Click(f, "Stop")),
                     () => !form.IsProcessRunning,
                     On<AccuZipSearchForm>(f => Click(f, "OK")));
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
-                Assert.Contains("Cancelled!", Field<DevExpress.XtraRichEdit.RichEditControl>(form, "logMemoEdit").HtmlText);
+                Assert.Contains("Cancelled!", log.HtmlText);
                 Assert.Equal(string.Empty, form.AccuZipPath);
                 Assert.Equal(string.Empty, form.AccuGeoPath);
             }
