@@ -202,5 +202,104 @@ namespace gardelio.Tests.gardelio.Standardization
                 }
             }
         }
+
+        /// <summary>The row of the WordSmith grid that holds these words.</summary>
+        private static int WordsRow(GridView view, string words) =>
+            Enumerable.Range(0, view.RowCount).Single(r => string.Equals(Convert.ToString(view.GetRowCellValue(r, view.Columns[0])), words, StringComparison.OrdinalIgnoreCase));
+
+        [Fact]
+        public void AWordSmithDictionaryBuiltFromAColumnReplacesWordsAndFillsANewColumn()
+        {
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    Focus(control, "Street");
+                    Run(() => Handle(control, "wordSmithButtonEdit_OnButtonClick"),
+                        On<WordSmithForm>(form => ClickItem(form, "Find words")),
+                        () =>
+                        {
+                            var smith = Field<WordSmithControl>(Open<WordSmithForm>(), "wordSmithControl");
+                            return !smith.IsProcessRunning && Field<GridView>(smith, "gridView").RowCount > 0;
+                        },
+                        On<WordSmithForm>(form =>
+                        {
+                            var view = Field<GridView>(Field<WordSmithControl>(form, "wordSmithControl"), "gridView");
+                            view.SetRowCellValue(WordsRow(view, "st"), view.Columns[(int)WordSmithVisualizator.Fields.REPLACEMENT], "Street");
+                            view.SetRowCellValue(WordsRow(view, "main st"), view.Columns[(int)WordSmithVisualizator.Fields.NEWCOLUMNNAME], "Road");
+                            form.Close();
+                        }),
+                        Answer("No"));
+
+                    project.RunTransformation();
+                    Assert.Equal(new[] { "12 Main Street", "4 High Street", "9 Park Street" }, Values(source, "Street"));
+                    Assert.Equal(new[] { "Main St", "", "" }, Values(source, "Road"));
+                }
+            }
+        }
+
+        [Fact]
+        public void TheTransformationsAreSavedWithTheProjectAndReadAgainWhenItIsOpened()
+        {
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    Focus(control, "Street");
+                    Run(() => Handle(control, "stringsReplaceButtonEdit_OnButtonClick"),
+                        On<VelviNex.Transformation.StringsToReplaceForm>(form =>
+                        {
+                            form.CharactersToReplaceStorage.Add("St.", "Street");
+                            Click(form, "OK");
+                        }));
+                }
+                var name = source.ColumnTransformationList.Find("Name");
+                name.ProperCaseSettings = new ProperCaseSettings { UseProperCase = true, ToUpperAfterMc = true };
+                var phone = source.ColumnTransformationList.Find("Phone");
+                phone.RegExSettings.Expression = @"(\d{3})\D*(\d{3})\D*(\d{4})";
+                phone.RegExSettings.FormatExpression = "$1-$2-$3";
+                source.MergeBlocksStorage.Add(new MergeBlockSingleStorage("Place", new System.Collections.Generic.List<string> { "Street", "City" }) { Delimiter = "," });
+                project.RunTransformation();
+                var file = project.FullProjectFileName;
+                project.Save(file);
+
+                using (var opened = new ProjectInfo(null, null, null))
+                {
+                    Assert.True(opened.Load(file, false), opened.LastError);
+                    var again = opened[0];
+                    Assert.Equal(source.ColumnTransformationList.Find("Street").CharactersToReplace, again.ColumnTransformationList.Find("Street").CharactersToReplace);
+                    Assert.Equal(name.ProperCaseSettings, again.ColumnTransformationList.Find("Name").ProperCaseSettings);
+                    Assert.Equal("$1-$2-$3", again.ColumnTransformationList.Find("Phone").RegExSettings.FormatExpression);
+                    Assert.Equal(phone.RegExSettings.Expression, again.ColumnTransformationList.Find("Phone").RegExSettings.Expression);
+                    Assert.Equal(new[] { "Street", "City" }, again.MergeBlocksStorage[0].MergedFieldNames);
+                    Assert.True(again.IsProcessed());
+                    Assert.Equal(new[] { "12 Main Street,Oslo", "4 High Street,Rome", "9 Park Street,Oslo" }, Values(again, "Place"));
+                }
+            }
+        }
+
+        [Fact]
+        public void ARegularExpressionThatDoesNotParseIsReportedInTheColumnsGridAndUnderIt()
+        {
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    var phone = Focus(control, "Phone");
+                    var view = ColumnsView(control);
+                    view.SetRowCellValue(view.FocusedRowHandle, view.Columns[19], "(\\d{3}");
+
+                    Assert.NotEqual(string.Empty, view.GetRowCellValue(view.FocusedRowHandle, view.Columns[22]));
+                    Assert.Equal(phone.RegExErrorMessage, view.GetRowCellValue(view.FocusedRowHandle, view.Columns[22]));
+                    Assert.Contains("Phone", Field<MemoEdit>(control, "errorMemoEdit").Text);
+                    project.RunTransformation();
+                    Assert.Equal(new[] { "(212) 555-0101", "212.555.0102", "415 555 0103" }, Values(source, "Phone"));
+                    Assert.All(Values(source, "Regex error Phone"), v => Assert.Equal(phone.RegExErrorMessage, v));
+                }
+            }
+        }
     }
 }
