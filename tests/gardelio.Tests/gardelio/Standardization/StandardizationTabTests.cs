@@ -301,5 +301,88 @@ namespace gardelio.Tests.gardelio.Standardization
                 }
             }
         }
+
+        [Fact]
+        public void ShortProfilingOfTheFirstRowsPredictsTheTransformationTypesAndKeepsTheTypeTheUserChose()
+        {
+            using (var project = NewProject())
+            using (var window = new Form())
+            {
+                var source = Import(project, "customers", CustomersCsv);
+                var joined = source.ColumnTransformationList.Find("Joined");
+                joined.TransformationTypeSource = TransformationTypesSource.UserDefined;
+                var control = new TransformationControl { Dock = DockStyle.Fill };
+                window.Controls.Add(control);
+                window.Show();
+                control.AssignProject(project);
+
+                var email = source.ColumnTransformationList.Find("Email");
+                WaitFor(() => email.TransformationTypeSource == TransformationTypesSource.Predicted);
+                Assert.Equal(TransformationTypes.Email, email.TransformationType);
+                Assert.Equal(TransformationTypes.Phone, source.ColumnTransformationList.Find("Phone").TransformationType);
+                Assert.Equal(global::gardelio.DataProfile.ProfTypes.Date, joined.ProfiledType.Type);
+                Assert.Equal(TransformationTypes.String, joined.TransformationType);
+                Assert.True(source.ProfileTypesAreDetermined);
+
+                project.RunTransformation();
+                Assert.Equal("2125550101", Values(source, "Phone")[0]);
+            }
+        }
+
+        [Fact]
+        public void AnUnregisteredCopyCannotExportTheTransformedData()
+        {
+            using (var project = NewProject())
+            {
+                Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    Assert.False(Field<DevExpress.XtraBars.BarButtonItem>(control, "exportBarButtonItem").Enabled);
+                    Assert.True(Field<DevExpress.XtraBars.BarButtonItem>(control, "mergeFieldsBarButtonItem").Enabled);
+                }
+            }
+        }
+
+        [Fact]
+        public void TheTransformationTellsItsProgressAndTheFolderItFillsAndACancelledRunKeepsTheOldTable()
+        {
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    var progress = new System.Collections.Generic.List<double>();
+                    var folders = new System.Collections.Generic.List<string>();
+                    DataEvents.OnProgress = (count, message, unit, perSecond, total) => progress.Add(count);
+                    try
+                    {
+                        project.RunTransformation(folders.Add);
+                    }
+                    finally
+                    {
+                        DataEvents.OnProgress = null;
+                    }
+                    Assert.Contains(3.0, progress);
+                    Assert.Equal(source.InputTable.FilesPath, folders.Distinct().Single());
+                    var transformed = source.TransformedValuesTable;
+
+                    source.ColumnTransformationList.Find("City").UpperCase = true;
+                    source.CreateDiagram(0, false, OperationModes.Normal);
+                    Assert.False(source.IsProcessed());
+                    DataEvents.TokenSource.Cancel();
+                    try
+                    {
+                        Assert.ThrowsAny<OperationCanceledException>(() => project.RunTransformation());
+                    }
+                    finally
+                    {
+                        DataEvents.CreateNewCancelationToken();
+                    }
+                    Assert.False(source.IsProcessed());
+                    project.RunTransformation();
+                    Assert.Equal(new[] { "OSLO", "ROME", "OSLO" }, Values(source, "City"));
+                }
+            }
+        }
     }
 }
