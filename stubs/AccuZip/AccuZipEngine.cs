@@ -17,10 +17,10 @@ namespace AccuZip
     public sealed class AccuZipEngine
     {
         /// <summary>The version file in the data folder.</summary>
-        public const string ConfigFileName = "Config.acu";
+        private const string ConfigFileName = "Config.acu";
 
         /// <summary>The reference list, in the data folder's "Database" folder.</summary>
-        public const string AddressListFileName = "Addresses.txt";
+        private const string AddressListFileName = "Addresses.txt";
 
         private readonly List<ReferenceAddress> _addresses;
 

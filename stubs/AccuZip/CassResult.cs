@@ -11,16 +11,16 @@ namespace AccuZip
     public sealed class CassResult
     {
         /// <summary>No address line was given.</summary>
-        public const string NoAddress = "E1";
+        internal const string NoAddress = "E1";
 
         /// <summary>Neither the ZIP code nor the city and state are in the data.</summary>
-        public const string ZipNotFound = "E2";
+        internal const string ZipNotFound = "E2";
 
         /// <summary>The data has no street of that name (or one close to it) in that ZIP code or city.</summary>
-        public const string StreetNotFound = "E3";
+        internal const string StreetNotFound = "E3";
 
         /// <summary>The street is in the data, but not with that house number.</summary>
-        public const string HouseNumberNotFound = "E4";
+        internal const string HouseNumberNotFound = "E4";
 
         /// <summary>The delivery line: house number and street.</summary>
         public string Address { get; internal set; }
@@ -43,11 +43,5 @@ namespace AccuZip
 
         /// <summary>Empty when the address was found, else one of the codes above.</summary>
         public string ErrorCode { get; internal set; }
-
-        /// <summary>Whether the address was found in the data.</summary>
-        public bool Found
-        {
-            get { return string.IsNullOrEmpty(ErrorCode); }
-        }
     }
 }

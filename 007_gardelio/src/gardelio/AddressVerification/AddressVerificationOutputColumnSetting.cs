@@ -62,10 +62,5 @@ namespace gardelio.AddressVerification
         {
             return other == null ? 1 : Order.CompareTo(other.Order);
         }
-
-        public override string ToString()
-        {
-            return FieldName;
-        }
     }
 }
