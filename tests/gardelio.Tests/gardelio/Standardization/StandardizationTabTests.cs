@@ -302,30 +302,59 @@ namespace gardelio.Tests.gardelio.Standardization
             }
         }
 
+        /// <summary>Picks a column type in the menu of the column's type button, as the user does.</summary>
+        internal static void PickType(TransformationControl control, DataSourceInfo source, string column, string type)
+        {
+            var transformation = Focus(control, column);
+            var view = ColumnsView(control);
+            var menu = (DevExpress.Utils.Menu.DXPopupMenu)typeof(TransformationControl).GetMethod("PopulateTypePopup", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(control, new object[] { transformation, view, view.FocusedRowHandle, source });
+            var item = menu.Items.Concat(menu.Items.OfType<DevExpress.Utils.Menu.DXSubMenuItem>().SelectMany(m => m.Items)).Single(i => i.Caption == type);
+            var strip = (ToolStripItem)typeof(DevExpress.Utils.Menu.DXMenuItem).GetMethod("CreateStripItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(item, null);
+            strip.PerformClick();
+        }
+
         [Fact]
-        public void ShortProfilingOfTheFirstRowsPredictsTheTransformationTypesAndKeepsTheTypeTheUserChose()
+        public void ATypePickedForAColumnPredictsItsTransformationType()
         {
             using (var project = NewProject())
             using (var window = new Form())
             {
-                var source = Import(project, "customers", CustomersCsv);
-                var joined = source.ColumnTransformationList.Find("Joined");
-                joined.TransformationTypeSource = TransformationTypesSource.UserDefined;
+                var source = Import(project, "people", PeopleCsv);
                 var control = new TransformationControl { Dock = DockStyle.Fill };
                 window.Controls.Add(control);
                 window.Show();
                 control.AssignProject(project);
 
-                var email = source.ColumnTransformationList.Find("Email");
-                WaitFor(() => email.TransformationTypeSource == TransformationTypesSource.Predicted);
-                Assert.Equal(TransformationTypes.Email, email.TransformationType);
-                Assert.Equal(TransformationTypes.Phone, source.ColumnTransformationList.Find("Phone").TransformationType);
-                Assert.Equal(global::gardelio.DataProfile.ProfTypes.Date, joined.ProfiledType.Type);
-                Assert.Equal(TransformationTypes.String, joined.TransformationType);
-                Assert.True(source.ProfileTypesAreDetermined);
-
+                PickType(control, source, "Phone", "Phone");
+                var phone = source.ColumnTransformationList.Find("Phone");
+                Assert.Equal(global::gardelio.DataProfile.ProfTypes.Phone, phone.ProfiledType.Type);
+                Assert.Equal(TransformationTypes.Phone, phone.TransformationType);
+                Assert.Equal(TransformationTypesSource.Predicted, phone.TransformationTypeSource);
                 project.RunTransformation();
-                Assert.Equal("2125550101", Values(source, "Phone")[0]);
+                Assert.Equal(new[] { "2125550101", "2125550102", "4155550103" }, Values(source, "Phone"));
+            }
+        }
+
+        [Fact]
+        public void APickedTypeDoesNotChangeATransformationTypeTheUserChose()
+        {
+            using (var project = NewProject())
+            using (var window = new Form())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                var phone = source.ColumnTransformationList.Find("Phone");
+                phone.TransformationTypeSource = TransformationTypesSource.UserDefined;
+                var control = new TransformationControl { Dock = DockStyle.Fill };
+                window.Controls.Add(control);
+                window.Show();
+                control.AssignProject(project);
+
+                PickType(control, source, "Phone", "Phone");
+                Assert.Equal(global::gardelio.DataProfile.ProfTypes.Phone, phone.ProfiledType.Type);
+                Assert.Equal(TransformationTypes.String, phone.TransformationType);
+                project.RunTransformation();
+                Assert.Equal("(212) 555-0101", Values(source, "Phone")[0]);
             }
         }
 

@@ -10,8 +10,11 @@ namespace gardelio.Matching.Project
     /// </summary>
     public partial class DataSourceInfo
     {
-        /// <summary>Whether ProjectInfo.MakePredictionsAboutTransformationTypes may set the source's transformation types.</summary>
-        public bool EnablePredictionsAboutTransformationTypes { get; set; }
+        /// <summary>
+        /// Whether ProjectInfo.MakePredictionsAboutTransformationTypes may set the source's
+        /// transformation types: at first it may, until the user edits the source's columns.
+        /// </summary>
+        public bool EnablePredictionsAboutTransformationTypes { get; set; } = true;
 
         /// <summary>Whether every column has a type, from the profiler or the user.</summary>
         public bool ProfileTypesAreDetermined
