@@ -216,6 +216,9 @@ namespace DevExpress.XtraTab
                 }
                 _pendingSelection = null;
                 SelectedTab = value;
+                // A page filled while its layout was suspended (ResumeLayout(false)) is laid out
+                // when it is selected; Mono drops the layout the resize of the page left pending.
+                value?.PerformLayout();
             }
         }
 
