@@ -150,6 +150,26 @@ namespace gardelio.Tests.gardelio.AddressVerification
         }
 
         [Fact]
+        public void UnderTheTrialLicenceTheStandardizationTabRefusesAnAddressTypeForAColumn()
+        {
+            using (var project = NewProject())
+            {
+                var source = Import(project, "customers", CustomersCsv);
+                using (var control = Tab(project))
+                {
+                    var street = Focus(control, "Street");
+                    var view = ColumnsView(control);
+                    Run(() => Handle(control, "activeColumnsGridView_CellValueChanging",
+                            new DevExpress.XtraGrid.Views.Base.CellValueChangedEventArgs(view.FocusedRowHandle, view.Columns[1], "CassAddress")),
+                        Answer("OK"));
+
+                    Assert.NotEqual(TransformationTypes.CassAddress, street.TransformationType);
+                    Assert.False(source.IsAddressVerificationUsed());
+                }
+            }
+        }
+
+        [Fact]
         public void ASourceWithoutAddressColumnsGetsNoAddressVerificationColumns()
         {
             UseAddressData(AddressData());
