@@ -154,7 +154,9 @@ namespace gardelio.Tests.gardelio.AddressVerification
                 var log = Field<DevExpress.XtraRichEdit.RichEditControl>(form, "logMemoEdit");
                 Run(() => form.ShowDialog(),
                     () => form.Visible && log.HtmlText.Contains("Searching on drive"),
-                    On<AccuZipSearchForm>(f => Click(f, "Stop")),
+                    // The Stop button's own handler: the search may have ended by itself already (a
+                    // folder of /proc that goes away while it is read ends it), and then the button is hidden.
+                    On<AccuZipSearchForm>(f => Call(f, "stopButton_Click", null, EventArgs.Empty)),
                     () => !form.IsProcessRunning,
                     On<AccuZipSearchForm>(f => Click(f, "OK")));
 
