@@ -477,10 +477,11 @@ namespace VelviNex.Engine
 
             result.TaskName = CurrentItem.Name;
 
-            // MethodInfo.Invoke ignores the target for static methods. Instance methods must be
-            // declared on this engine's type or one of its bases.
+            // MethodInfo.Invoke ignores the target for static methods. Instance methods of another
+            // engine type cannot take this engine as target, so they are skipped.
             foreach (var _callback in _callbacks[name])
-                _callback.Invoke(this, new object[] {result});
+                if (_callback.IsStatic || _callback.DeclaringType.IsInstanceOfType(this))
+                    _callback.Invoke(this, new object[] {result});
         }
 
         /// <summary>
@@ -519,7 +520,9 @@ namespace VelviNex.Engine
 
         /// <summary>
         /// The types of an assembly that can be loaded. Under Mono an assembly that also holds WPF
-        /// types, which Mono lacks, throws on GetTypes; its other types are still used.
+        /// types, which Mono lacks, throws on GetTypes; its other types are still used. A type
+        /// derived from such a type, or with a method whose signature names one, is listed all the
+        /// same but throws when its methods or their attributes are read: it is left out too.
         /// </summary>
         private static IEnumerable<Type> LoadableTypes(Assembly assembly)
         {
@@ -529,7 +532,26 @@ namespace VelviNex.Engine
             }
             catch (ReflectionTypeLoadException e)
             {
-                return e.Types.Where(t => t != null);
+                return e.Types.Where(t => t != null && MethodsLoad(t));
+            }
+        }
+
+        private static bool MethodsLoad(Type type)
+        {
+            try
+            {
+                foreach (var method in type.GetMethods())
+                    method.GetCustomAttributes(true);
+                return true;
+            }
+            catch (TypeLoadException)
+            {
+                return false;
+            }
+            catch (IOException)
+            {
+                // A method whose signature names a type of an assembly that cannot be found.
+                return false;
             }
         }
 

@@ -413,5 +413,39 @@ namespace gardelio.Tests.gardelio.Standardization
                 }
             }
         }
+
+        [Fact]
+        public void APatternPickedInThePatternBuilderBecomesTheColumnsRegularExpressionAndClearsItsOldOutputFormat()
+        {
+            var phonePattern = new global::PatternBuilder.Storage.MsSqlStorage.Regexp
+            {
+                Id = Guid.NewGuid(), Name = "US phone", Alias = "US phone", Expression = @"(\d{3})\D*(\d{3})\D*(\d{4})",
+                CategoryName = "Phones", ShowInUi = true, UseForMatch = true
+            };
+            var storage = new global::PatternBuilder.RegExpEditor.RegexpStorage.RegexpStorage();
+            storage.RegexpTable.Items.Add(phonePattern);
+            global::PatternBuilder.Storage.MsSqlStorage.DataContext.ProjectSpecificRegexpStorage = storage;
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    var phone = Focus(control, "Phone");
+                    phone.RegExSettings.FormatExpression = "$1";
+                    Run(() => Handle(control, "regExButtonEdit_OnButtonClick", new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(
+                            new DevExpress.XtraEditors.Controls.EditorButton { Caption = "Edit..." })),
+                        On<global::PatternBuilder.RegularExpressions.PatternListDialog>(dialog =>
+                        {
+                            dialog.PatternControl.SelectedPatternsId = new System.Collections.Generic.List<Guid> { phonePattern.Id };
+                            Click(dialog, "OK");
+                        }));
+
+                    Assert.Equal(phonePattern.Expression, phone.RegExSettings.Expression);
+                    Assert.Equal(string.Empty, phone.RegExSettings.FormatExpression);
+                    project.RunTransformation();
+                    Assert.Equal(new[] { "212) 555-0101", "212.555.0102", "415 555 0103" }, Values(source, "Phone"));
+                }
+            }
+        }
     }
 }
