@@ -147,7 +147,8 @@ namespace VelviNex.Connectors
         private void Ok_SimpleButton_Click(object sender, EventArgs e)
         {
             string problem = null;
-            if (FileNames.Length == 0 && fileTextBox.Text.Trim().Length > 0)
+            // A file typed in the box replaces the one given or browsed.
+            if (fileTextBox.Text.Trim() != string.Join("; ", FileNames) && fileTextBox.Text.Trim().Length > 0)
                 FileName = fileTextBox.Text.Trim();
             if (FileNames.Length == 0)
                 problem = "Choose a file.";

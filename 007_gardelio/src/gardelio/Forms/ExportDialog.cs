@@ -9,7 +9,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using VelviNex.Core;
 using DevExpress.XtraEditors;
-using gardelio.Serialization.Entities;
+using DXErrorProvider = DevExpress.XtraEditors.DXErrorProvider;
+using System.Security.Principal;
 using gardelio.Helpers;
 
 namespace gardelio.Forms
@@ -58,6 +59,24 @@ namespace gardelio.Forms
         /// _rowsFiltered
         /// </summary>
         private int _rowsFiltered;
+
+        /// <summary>
+        /// The dialog of one export: the targets not offered, the targets that cannot take it, the
+        /// table's records and those the grid's filter leaves, and whether only the target is
+        /// picked (the records are written later).
+        /// </summary>
+        public ExportDialog(IEnumerable<SourceDb> sourcesInvisibleForExport, IEnumerable<SourceDb> sourcesToDisable, int rowsTotal, int rowsFiltered, bool selectSourceOnly)
+        {
+            InitializeComponent();
+            _sourcesInvisibleForExport = sourcesInvisibleForExport;
+            _sourcesToDisable = sourcesToDisable;
+            _rowsTotal = rowsTotal;
+            _rowsFiltered = rowsFiltered;
+            _selectSourceOnly = selectSourceOnly;
+            _isAdministrator = new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
+            _parameters = new ExportParameters { SourceType = DataSourceTypeSelectorControl.SelectedSource };
+            DisableSources();
+        }
 
         /// <summary>
         /// UpdateControls
