@@ -38,6 +38,7 @@ namespace VelviNex.SchedulerNamespace
             this.exportSummaryReportGridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
             this.summaryReportFileNameGridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
             this.summaryReportFileButtonEdit = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
+            this.exportTargetButtonEdit = new DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit();
             this.bulkCopyGridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
             this.taskStateGridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
             this.lastRunGridColumn = new DevExpress.XtraGrid.Columns.GridColumn();
@@ -98,7 +99,8 @@ namespace VelviNex.SchedulerNamespace
             this.tasksGridControl.RepositoryItems.AddRange(new DevExpress.XtraEditors.Repository.RepositoryItem[] {
             this.projectFileButtonEdit,
             this.checkEdit,
-            this.summaryReportFileButtonEdit});
+            this.summaryReportFileButtonEdit,
+            this.exportTargetButtonEdit});
             this.tasksGridControl.ViewCollection.AddRange(new DevExpress.XtraGrid.Views.Base.BaseView[] {
             this.tasksGridView});
             // 
@@ -146,9 +148,15 @@ namespace VelviNex.SchedulerNamespace
             // descriptionGridColumn
             // 
             resources.ApplyResources(this.descriptionGridColumn, "descriptionGridColumn");
+            this.descriptionGridColumn.ColumnEdit = this.exportTargetButtonEdit;
             this.descriptionGridColumn.FieldName = "Description";
             this.descriptionGridColumn.Name = "descriptionGridColumn";
-            this.descriptionGridColumn.OptionsColumn.AllowEdit = false;
+            // 
+            // exportTargetButtonEdit
+            // 
+            this.exportTargetButtonEdit.Name = "exportTargetButtonEdit";
+            this.exportTargetButtonEdit.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.DisableTextEditor;
+            this.exportTargetButtonEdit.ButtonClick += new DevExpress.XtraEditors.Controls.ButtonPressedEventHandler(this.exportTargetButtonEdit_ButtonClick);
             // 
             // executionsDayGridColumn
             // 
@@ -310,6 +318,7 @@ namespace VelviNex.SchedulerNamespace
         private DevExpress.XtraGrid.Columns.GridColumn exportSummaryReportGridColumn;
         private DevExpress.XtraGrid.Columns.GridColumn summaryReportFileNameGridColumn;
         private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit summaryReportFileButtonEdit;
+        private DevExpress.XtraEditors.Repository.RepositoryItemButtonEdit exportTargetButtonEdit;
         private DevExpress.XtraGrid.Columns.GridColumn bulkCopyGridColumn;
         private DevExpress.XtraGrid.Columns.GridColumn taskStateGridColumn;
         private DevExpress.XtraGrid.Columns.GridColumn lastRunGridColumn;

@@ -437,9 +437,17 @@ namespace VelviNex.SchedulerNamespace
             TaskChanged(index);
         }
 
-        // The export target of a task (its Description column, ReaderConfiguration) is set with the
-        // export dialog (gardelio.Forms.ExportDialog, picking the target only); that dialog joins
-        // with the survivorship and export issue.
+        /// <summary>The export target of a task (its Description column) is picked with the export dialog, as a run of the project writes it.</summary>
+        private void exportTargetButtonEdit_ButtonClick(object sender, ButtonPressedEventArgs e)
+        {
+            var index = FocusedTaskIndex;
+            if (!gardelio.Export.ExportFormHelper.DefineConfiguration(out var configuration))
+                return;
+            tasksGridView.CloseEditor();
+            Scheduler[index].Jobs.ReaderConfiguration = configuration;
+            DescribeAppointments(index);
+            TaskChanged(index);
+        }
 
         /// <summary>An edited cell is kept: the task counts as changed and is saved.</summary>
         private void tasksGridView_CellValueChanged(object sender, CellValueChangedEventArgs e)

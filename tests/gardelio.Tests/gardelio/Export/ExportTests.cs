@@ -27,17 +27,17 @@ namespace gardelio.Tests.gardelio.Export
     public class ExportTests
     {
         /// <summary>Picks the target kind in the export dialog's list.</summary>
-        private static void Target(ExportDialog dialog, SourceDb sourceDb) =>
+        internal static void Target(ExportDialog dialog, SourceDb sourceDb) =>
             Field<GridLookUpEdit>(Field<SourceTypeSelectorControl>(dialog, "DataSourceTypeSelectorControl"), "SourceTypesLookUpEdit").EditValue = sourceDb;
 
-        private static Func<bool> Confirm(Action<ExportDialog> fill) => On<ExportDialog>(dialog =>
+        internal static Func<bool> Confirm(Action<ExportDialog> fill) => On<ExportDialog>(dialog =>
         {
             fill(dialog);
             Click(dialog, "OK");
         });
 
         /// <summary>Gives the CSV target's own dialog a file and confirms it.</summary>
-        private static Func<bool> CsvFile(string file) => On<CsvConnectorForm>(form =>
+        internal static Func<bool> CsvFile(string file) => On<CsvConnectorForm>(form =>
         {
             Field<TextBox>(form, "fileTextBox").Text = file;
             Click(form, "OK");

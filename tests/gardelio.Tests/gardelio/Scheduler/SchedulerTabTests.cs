@@ -46,6 +46,7 @@ namespace gardelio.Tests.gardelio.Scheduler
                     TasksFileName = Path.Combine(TempDir(), "ScheduledTasks.xml"), AgentExecutableName = Path.Combine(TempDir(), "VelviNexEnterpriseAgent.exe")
                 };
                 form.Controls.Add(tab);
+                global::gardelio.Export.ExportFormHelper.StaticLookAndFeel = new DevExpress.LookAndFeel.UserLookAndFeel(form);
                 form.Show();
                 Application.DoEvents();
                 test(tab);
@@ -55,12 +56,20 @@ namespace gardelio.Tests.gardelio.Scheduler
         private static VelviNex.SchedulerNamespace.DmeScheduler Tasks(SchedulerControl tab) =>
             Field<VelviNex.SchedulerNamespace.DmeScheduler>(tab, "_scheduler");
 
-        /// <summary>Gives a task the export target that the export dialog sets (it joins with the export issue).</summary>
-        private static void ExportTo(SchedulerControl tab, int task) =>
-            Tasks(tab)[task].Jobs.ReaderConfiguration = new ReaderConfiguration
+        /// <summary>Picks a task's export target with the export dialog, from the button of its export column.</summary>
+        private static void ExportTo(SchedulerControl tab, int task)
+        {
+            var view = Field<GridView>(tab, "tasksGridView");
+            view.FocusedRowHandle = task;
+            view.FocusedColumn = Field<GridColumn>(tab, "descriptionGridColumn");
+            view.ShowEditor();
+            var button = All(tab).OfType<ButtonEdit>().SelectMany(e => All(e).OfType<Button>()).First();
+            Run(() => button.PerformClick(), Export.ExportTests.Confirm(d =>
             {
-                DataSourceTypeDescription = nameof(SourceDb.CSV), FileName = Path.Combine(TempDir(), "out.csv"), TableName = "matched"
-            };
+                Export.ExportTests.Target(d, SourceDb.CSV);
+                Field<TextEdit>(d, "TableNameTextEdit").Text = "matched";
+            }), Export.ExportTests.CsvFile(Path.Combine(TempDir(), "out.csv")));
+        }
 
         /// <summary>A step that fills the schedule dialog (0 once, 1 daily, 2 weekly, 3 monthly) and closes it with OK.</summary>
         private static Func<bool> ScheduleAs(int kind, DateTime start, params DayOfWeek[] days) => On<TaskScheduleDialog>(dialog =>
