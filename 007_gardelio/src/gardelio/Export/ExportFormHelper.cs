@@ -37,10 +37,12 @@ namespace gardelio.Export
 
         /// <summary>
         /// Exports the table, or with "visible columns only" the grid's visible columns and the
-        /// records its filter leaves. The targets given are not offered.
+        /// records its filter leaves (view is the screen's grid of the table; another kind of view
+        /// than a grid view exports it whole). The targets given are not offered.
         /// </summary>
-        public static void Export(IContainer2CoordsMapper table, GridView view, SourceDb[] sourcesInvisibleForExport = null)
+        public static void Export(IContainer2CoordsMapper table, object gridView, SourceDb[] sourcesInvisibleForExport = null)
         {
+            var view = gridView as GridView;
             var rowsFiltered = view != null ? view.DataRowCount : table.RecordCount;
             ExportParameters parameters;
             using (var dialog = new ExportDialog(sourcesInvisibleForExport, SourcesNotWritable, table.RecordCount, rowsFiltered, false))
