@@ -37,7 +37,7 @@ namespace gardelio.Matching
         public AvailableFieldsFromOneTable this[int tableIndex] =>
             tableIndex >= 0 && tableIndex < _tables.Count ? _tables[tableIndex] : null;
 
-        internal IEnumerable<AvailableFieldsFromOneTable> Tables => _tables;
+        public IEnumerable<AvailableFieldsFromOneTable> Tables => _tables;
 
         internal int IndexOfTable(string tableName) =>
             _tables.FindIndex(t => string.Equals(t.TableName, tableName, StringComparison.OrdinalIgnoreCase));
@@ -57,13 +57,17 @@ namespace gardelio.Matching
             _tables[index].Table = dataSourceInfo.TransformedValuesTable;
         }
 
-        /// <summary>Puts the tables in the given order; tables not named are dropped with their mappings.</summary>
-        internal void SetTableOrder(IList<string> tableNames)
+        /// <summary>
+        /// Puts the tables in the given order, dropping the others; the rows keep the fields of
+        /// the tables named in keptTableNames (a source whose table is not there yet) and lose
+        /// the rest.
+        /// </summary>
+        internal void SetTableOrder(IList<string> tableNames, ICollection<string> keptTableNames)
         {
             var ordered = tableNames.Select(n => this[n]).Where(t => t != null).ToList();
             _tables.Clear();
             _tables.AddRange(ordered);
-            var names = new HashSet<string>(tableNames, StringComparer.OrdinalIgnoreCase);
+            var names = new HashSet<string>(keptTableNames.Concat(tableNames), StringComparer.OrdinalIgnoreCase);
             foreach (var row in MappedFieldsRowList)
                 row.RemoveTablesNotIn(names);
         }

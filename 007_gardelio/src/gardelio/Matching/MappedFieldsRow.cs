@@ -41,9 +41,9 @@ namespace gardelio.Matching
             {
                 for (var i = 0; i < _owner.TableCount; i++)
                 {
-                    var field = this[_owner.GetTableName(i)];
-                    if (field != null)
-                        return field;
+                    var fieldMapInfo = this[_owner.GetTableName(i)];
+                    if (fieldMapInfo != null)
+                        return fieldMapInfo;
                 }
                 return null;
             }

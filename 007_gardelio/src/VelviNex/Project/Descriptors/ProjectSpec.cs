@@ -21,6 +21,9 @@ namespace VelviNex.Project.Descriptors
 
         /// <summary>The patterns and dictionaries of the project's profiles; null in files written without them.</summary>
         public ProfilerOptionsSpec ProfilerOptions { get; set; }
+
+        /// <summary>The match scenario and saved results; null in files written without them.</summary>
+        public MatchingSpec Matching { get; set; }
     }
 
     public class ProfilerOptionsSpec

@@ -22,7 +22,7 @@ namespace gardelio.Matching.Project
     /// (a ProjectSpec document) and a data folder named after the project under the
     /// application's data folder.
     /// </summary>
-    public class ProjectInfo : IDisposable, IEnumerable<DataSourceInfo>
+    public partial class ProjectInfo : IDisposable, IEnumerable<DataSourceInfo>
     {
         public const string ProjectFileExtension = ".dmeproj";
 
@@ -203,6 +203,7 @@ namespace gardelio.Matching.Project
                     { Selected = p.Selected, Name = p.Name, Type = p.Type, Expression = p.Pattern }).ToList(),
                 SelectedDictionaries = ProfilerDictionaryOptions.Where(d => d.Selected).Select(d => d.Name).ToList()
             };
+            spec.Matching = ToMatchingSpec();
             return spec;
         }
 
@@ -284,6 +285,7 @@ namespace gardelio.Matching.Project
                     }
                 }
             }
+            LoadMatching(spec.Matching, loadResults);
             IsSaved = true;
             status?.Invoke("Project '" + ProjectName + "' loaded.");
             return true;
@@ -410,6 +412,7 @@ namespace gardelio.Matching.Project
 
         public void Dispose()
         {
+            MatchEngine?.Dispose();
             foreach (var source in _dataSources)
                 source.Dispose();
             _dataSources.Clear();
