@@ -1,6 +1,5 @@
 using System.Drawing;
 using gardelio.Colors;
-using gardelio.DataStorage;
 using DevExpress.Utils;
 using DevExpress.XtraScheduler;
 using System.Collections.Generic;

@@ -203,7 +203,7 @@ namespace gardelio.Matching
         /// run to run and machine to machine; with a results table, also of its shape. The report
         /// setting counts only with withAutogenerateReport.
         /// </summary>
-        public string GetPortableHashCode(ITable2CoordsMapper resultsTable = null, bool withAutogenerateReport = false)
+        public string GetPortableHashCode(IContainer2CoordsMapper resultsTable = null, bool withAutogenerateReport = false)
         {
             var spec = ToSpec();
             spec.LastRunHash = null;
@@ -226,7 +226,7 @@ namespace gardelio.Matching
         /// Whether the scenario is the one the results table was made with (LastRunHash); when no
         /// run has been recorded, emptyHashIsSame.
         /// </summary>
-        public bool ScenarioSameAsSaved(ITable2CoordsMapper resultsTable, bool emptyHashIsSame)
+        public bool ScenarioSameAsSaved(IContainer2CoordsMapper resultsTable, bool emptyHashIsSame)
         {
             if (string.IsNullOrEmpty(LastRunHash))
                 return emptyHashIsSame;

@@ -94,7 +94,7 @@ namespace gardelio.XtraGridHelper
             gridView.Columns[columnIndex].OptionsColumn.ReadOnly = true;
         }
 
-        public static void MakeSingleColumnReadOnly(GridView gridView, int columnIndex)
+        public static void MakeSingleColumnReadOnly(this GridView gridView, int columnIndex)
         {
             // AllowEdit stays on while ReadOnly is set, so the editor opens and text can be
             // selected and copied but not changed.
@@ -108,7 +108,7 @@ namespace gardelio.XtraGridHelper
             gridView.Columns[colIndex].OptionsColumn.ReadOnly = false;
         }
 
-        public static void ConvertBooleanColumnsToCheckBoxes(GridView gridView)
+        public static void ConvertBooleanColumnsToCheckBoxes(this GridView gridView)
         {
             object ds = gridView.DataSource;
             if (ds is VirtualListDynamic)
@@ -139,7 +139,7 @@ namespace gardelio.XtraGridHelper
             }
         }
 
-        public static void ConvertSingleColumnToCheckBox(GridView gridView, int colIndex)
+        public static void ConvertSingleColumnToCheckBox(this GridView gridView, int colIndex)
         {
             object ds = gridView.DataSource;
             if (ds is VirtualListDynamic)

@@ -524,7 +524,7 @@ namespace gardelio.Matching.Forms
             // matchDefinitionGridSelectionControl
             //
             matchDefinitionGridSelectionControl.Dock = DockStyle.Bottom;
-            matchDefinitionGridSelectionControl.GridView = activeMatchDefinitionGridView;
+            matchDefinitionGridSelectionControl.GridView = matchDefinitionGridView;
             matchDefinitionGridSelectionControl.Location = new System.Drawing.Point(0, 309);
             matchDefinitionGridSelectionControl.Name = "matchDefinitionGridSelectionControl";
             matchDefinitionGridSelectionControl.Size = new System.Drawing.Size(1201, 30);
