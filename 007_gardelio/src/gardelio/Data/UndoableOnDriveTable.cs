@@ -32,6 +32,9 @@ namespace gardelio.Data
         /// <summary>The table underneath.</summary>
         public OnDriveTable Table { get; }
 
+        /// <summary>What the table holds, for those who read it (a match result's ResultTableTags).</summary>
+        public object Tag { get; set; }
+
         public int PossibleUndoCount => _undo.Count;
 
         public int PossibleRedoCount => _redo.Count;

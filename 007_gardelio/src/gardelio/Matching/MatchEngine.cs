@@ -72,6 +72,7 @@ namespace gardelio.Matching
         private readonly List<Definition> _definitions = new List<Definition>();
         private List<PairResult> _pairs = new List<PairResult>();
         private int _maxMatchesPerGroup;
+        private MatchDefinitionBuilder _resultsBuilder;
 
         /// <summary>An engine for the project's scenario; its results go to resultsPath.</summary>
         public MatchEngine(ProjectInfo projectInfo, string resultsPath)
@@ -96,7 +97,8 @@ namespace gardelio.Matching
 
         public EngineStatuses Status { get; private set; }
 
-        public MultipleMatchDefinitionsManager MultipleMatchDefinitionsManager => _builder.MultipleMatchDefinitionsManager;
+        /// <summary>The definitions of the results (of the scenario as it was run), or of the scenario before a run.</summary>
+        public MultipleMatchDefinitionsManager MultipleMatchDefinitionsManager => (_resultsBuilder ?? _builder).MultipleMatchDefinitionsManager;
 
         /// <summary>The transformed table of each matched source, by the source's alias.</summary>
         public Dictionary<string, IContainer2CoordsMapper> InputDataMapperDict { get; }
@@ -492,6 +494,7 @@ namespace gardelio.Matching
         {
             Status = EngineStatuses.ProcessingResults;
             DisposeResults();
+            _resultsBuilder = _builder.Copy();
             var groups = MakeGroups(_pairs, _builder.AllRecordsInGoupMustBeSimilar, _maxMatchesPerGroup);
             var groupOf = new Dictionary<long, int>();
             for (var g = 0; g < groups.Count; g++)
@@ -684,6 +687,7 @@ namespace gardelio.Matching
             if (!new[] { GroupsFileName, PairsFileName, PairsScoresFileName }.All(f => OnDriveTableHelper.Exists(_resultsPath, f)))
                 return false;
             DisposeResults();
+            _resultsBuilder = savedBuilder;
             var definitions = Enumerable.Range(0, savedBuilder.MultipleMatchDefinitionsManager.Count)
                 .Select(d => new Definition(d, savedBuilder.MultipleMatchDefinitionsManager[d].InternalMatchCriteriaList.Where(c => c.Include).ToList())).ToList();
             var scoreColumns = ScoreColumns(definitions);
@@ -702,6 +706,20 @@ namespace gardelio.Matching
             UndoableFinalScoresGroupsTable?.Table.Flush();
             FinalPairsTable?.Table.Flush();
             PairsScoresTable?.Flush();
+        }
+
+        /// <summary>
+        /// The statistics of the groups table or the pairs view: per source (or for all sources
+        /// with joinDataSources) how many records or pairs each definition matched, by score
+        /// bands of percentStep points.
+        /// </summary>
+        public MatchingResultsStats AnalyzeResultStats(MatchingResultsStats.Kind kind, int percentStep, bool joinDataSources)
+        {
+            var table = kind == MatchingResultsStats.Kind.Groups ? UndoableFinalScoresGroupsTable : FinalPairsTable;
+            if (table == null)
+                return null;
+            table.Tag = new ResultTableTags(table, kind, MultipleMatchDefinitionsManager.Count, _projectInfo.Select(s => s.InputTable?.RecordCount ?? 0).ToList());
+            return new MatchingResultsStats(table, percentStep, joinDataSources, _projectInfo.Select(MatchingDataSourcePairsVisualizator.GetKey).ToList());
         }
 
         #endregion
