@@ -13,6 +13,10 @@ namespace VelviNex.Project.Descriptors
 
         /// <summary>The folder of the saved result tables; null when there are none.</summary>
         public string ResultsFilesPath { get; set; }
+
+        /// <summary>The number of records of each source when the saved results were made.</summary>
+        [XmlArrayItem("Count")]
+        public List<int> ResultsRecordCounts { get; set; }
     }
 
     /// <summary>A match scenario: the source pairs, the field mapping, the definitions and the run settings.</summary>

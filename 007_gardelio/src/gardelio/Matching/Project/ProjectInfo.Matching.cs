@@ -22,6 +22,17 @@ namespace gardelio.Matching.Project
         public bool ResultsInSyncWithSavedDefinition =>
             SavedResultsMatchDefinitionBuilder != null && SavedResultsMatchDefinitionBuilder.GetPortableHashCode() == MatchDefinitionBuilder.GetPortableHashCode();
 
+        /// <summary>The number of records of each source when the results were made; null when there are none.</summary>
+        private int[] _resultsRecordCounts;
+
+        /// <summary>
+        /// Whether the sources hold as many records as when the results were made (true when
+        /// there are no results).
+        /// </summary>
+        public bool AreTheInputDataAndMatchResultConsistent =>
+            MatchEngine?.FinalScoresGroupsTable == null || _resultsRecordCounts == null
+            || _resultsRecordCounts.SequenceEqual(_dataSources.Select(s => s.InputTable?.RecordCount ?? 0));
+
         /// <summary>The folder of the project's match results.</summary>
         public string ResultsPath => Path.Combine(DataPath ?? Data.OnDriveTable.CommonPath, "results");
 
@@ -37,6 +48,7 @@ namespace gardelio.Matching.Project
         public void DoAfterMatch()
         {
             SavedResultsMatchDefinitionBuilder = MatchDefinitionBuilder.Copy();
+            _resultsRecordCounts = _dataSources.Select(s => s.InputTable?.RecordCount ?? 0).ToArray();
             IsSaved = false;
             OnProjectChanged?.Invoke();
         }
@@ -75,7 +87,8 @@ namespace gardelio.Matching.Project
             {
                 Scenario = MatchDefinitionBuilder.ToSpec(),
                 SavedResultsScenario = hasResults ? SavedResultsMatchDefinitionBuilder.ToSpec() : null,
-                ResultsFilesPath = hasResults ? ResultsPath : null
+                ResultsFilesPath = hasResults ? ResultsPath : null,
+                ResultsRecordCounts = hasResults && _resultsRecordCounts != null ? _resultsRecordCounts.ToList() : null
             };
         }
 
@@ -87,6 +100,7 @@ namespace gardelio.Matching.Project
             _matchDefinitionBuilder.MatchingDataSourcePairsVisualizator.Rebuild();
             _matchDefinitionBuilder.InitOrRefresh();
             SavedResultsMatchDefinitionBuilder = null;
+            _resultsRecordCounts = null;
             MatchEngine?.Dispose();
             MatchEngine = null;
             if (!loadResults || spec?.SavedResultsScenario == null || string.IsNullOrEmpty(spec.ResultsFilesPath))
@@ -101,6 +115,7 @@ namespace gardelio.Matching.Project
                 return;
             }
             SavedResultsMatchDefinitionBuilder = saved;
+            _resultsRecordCounts = spec.ResultsRecordCounts?.ToArray();
             MatchEngine = engine;
         }
     }

@@ -18,6 +18,19 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private int _indicatorWidth = -1;
 
+        /// <summary>Adds to the selection the cells of the rows and shown columns between the two corners.</summary>
+        public void SelectCells(int startRowHandle, GridColumn startColumn, int endRowHandle, GridColumn endColumn)
+        {
+            var grid = GridControl?.Grid;
+            DataGridViewColumn first = FindGridColumn(startColumn), last = FindGridColumn(endColumn);
+            if (grid == null || first == null || last == null)
+                return;
+            int fromCol = Math.Min(first.Index, last.Index), toCol = Math.Max(first.Index, last.Index);
+            for (var row = Math.Max(0, Math.Min(startRowHandle, endRowHandle)); row <= Math.Max(startRowHandle, endRowHandle) && row < grid.RowCount; row++)
+                for (var col = fromCol; col <= toCol; col++)
+                    grid.Rows[row].Cells[col].Selected = true;
+        }
+
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
         public GridOptionsSelection OptionsSelection { get; } = new GridOptionsSelection();
         public GridOptionsDetail OptionsDetail { get; } = new GridOptionsDetail();
