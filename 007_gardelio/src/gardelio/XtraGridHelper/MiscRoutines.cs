@@ -94,7 +94,7 @@ namespace gardelio.XtraGridHelper
             gridView.Columns[columnIndex].OptionsColumn.ReadOnly = true;
         }
 
-        public static void MakeSingleColumnReadOnly(this GridView gridView, int columnIndex)
+        public static void MakeSingleColumnReadOnly(GridView gridView, int columnIndex)
         {
             // AllowEdit stays on while ReadOnly is set, so the editor opens and text can be
             // selected and copied but not changed.

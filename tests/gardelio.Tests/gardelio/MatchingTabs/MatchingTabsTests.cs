@@ -3,10 +3,14 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using gardelio.Engine.DefinitionBuilderValidation;
+using gardelio.Engine.Stats;
 using gardelio.Matching;
 using gardelio.Matching.Project;
 using gardelio.ProgressControl;
+using gardelio.XtraGridHelper;
 using Xunit;
 using static gardelio.Tests.gardelio.MatchingTabs.MatchingTestData;
 using static gardelio.Tests.UiScript;
@@ -199,6 +203,44 @@ namespace gardelio.Tests.gardelio.MatchingTabs
                 Assert.Equal(1, undoable.PossibleRedoCount);
                 undoable.Redo();
                 Assert.Equal(2, table.GetData(dragged, 1));
+            }
+        }
+
+        [Fact]
+        public void TheStatisticsTabCountsPerScoreBandAndShowsTheRecordsOfTheSelectedCells()
+        {
+            using (var project = KnownDuplicatesProject())
+            using (var engine = Run(project))
+            using (var form = new Form())
+            using (var control = new MatchingStatsUserControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(control);
+                form.Show();
+                // As the results tab sets up its groups statistics.
+                control.MatchEngine = engine;
+                control.StatsKind = MatchingResultsStats.Kind.Groups;
+                control.SetButtonsEnabledState(true);
+                Click(control, "Analyze");
+                Assert.Equal(new object[] { "All", 8, 6 }, Enumerable.Range(0, 3).Select(c => control.MatchingResultsStats.GetData(0, c)));
+                Field<DevExpress.XtraEditors.CheckEdit>(control, "separateDataSourcesCheckEdit").Checked = true;
+                Click(control, "Analyze");
+                Assert.Equal(10, control.PercentStep);
+                var stats = control.MatchingResultsStats;
+                Assert.Equal(new object[] { "customers", 6, 5 }, Enumerable.Range(0, 3).Select(c => stats.GetData(0, c)));
+
+                // The customers' count under definition 1, then its 90-100 band.
+                var statsGrid = Field<GridView>(control, "groupsStatsGridView");
+                statsGrid.GridControl.Grid.ClearSelection();
+                statsGrid.SelectCells(0, statsGrid.Columns[4], 0, statsGrid.Columns[4]);
+                var bands = Field<GridView>(control, "scoreStepsGridView");
+                var bandsShown = (MatchingStatsCell)((VirtualListDynamic)bands.GridControl.DataSource).Values;
+                Assert.Equal("Score 1", bandsShown.GetColumnName(2));
+                bands.GridControl.Grid.ClearSelection();
+                bands.SelectCells(0, bands.Columns[2], 0, bands.Columns[2]);
+                var records = (RecordsFilter)((VirtualListDynamic)Field<GridControl>(control, "resultsGridControl").DataSource).Values;
+                Assert.Equal((int)bandsShown.GetData(0, 2), records.RecordCount);
+                Assert.True(records.RecordCount > 0);
+                Assert.True(Enumerable.Range(0, records.RecordCount).All(r => (double)records.GetData(r, 12) >= 90 && (int)records.GetData(r, 3) == 0));
             }
         }
 

@@ -18,6 +18,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTab;
+using gardelio.Classes.UIAdaptation;
 using gardelio.Colors;
 using gardelio.Data;
 using gardelio.Engine.DefinitionBuilderValidation;

@@ -318,7 +318,16 @@ namespace DevExpress.XtraGrid.Views.Base
                 RaiseFocusChanges();
         }
 
+        /// <summary>Set while a block of cells is selected at once; SelectionChanged is raised once after it.</summary>
+        internal bool SelectingCells;
+
         private void Grid_SelectionChanged(object sender, EventArgs e)
+        {
+            if (!SelectingCells)
+                RaiseSelectionChanged();
+        }
+
+        internal void RaiseSelectionChanged()
         {
             SelectionChanged?.Invoke(this, new SelectionChangedEventArgs());
         }

@@ -26,9 +26,20 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (grid == null || first == null || last == null)
                 return;
             int fromCol = Math.Min(first.Index, last.Index), toCol = Math.Max(first.Index, last.Index);
-            for (var row = Math.Max(0, Math.Min(startRowHandle, endRowHandle)); row <= Math.Max(startRowHandle, endRowHandle) && row < grid.RowCount; row++)
-                for (var col = fromCol; col <= toCol; col++)
-                    grid.Rows[row].Cells[col].Selected = true;
+            // The selection is told once, when the whole block is selected (the grid under Mono
+            // may not tell a cell selected in code at all).
+            SelectingCells = true;
+            try
+            {
+                for (var row = Math.Max(0, Math.Min(startRowHandle, endRowHandle)); row <= Math.Max(startRowHandle, endRowHandle) && row < grid.RowCount; row++)
+                    for (var col = fromCol; col <= toCol; col++)
+                        grid.Rows[row].Cells[col].Selected = true;
+            }
+            finally
+            {
+                SelectingCells = false;
+            }
+            RaiseSelectionChanged();
         }
 
         public GridOptionsCustomization OptionsCustomization { get; } = new GridOptionsCustomization();
