@@ -69,9 +69,17 @@ namespace gardelio.Data
             _newLog = true;
         }
 
-        /// <summary>Forgets the steps; the values stay as they are and count as the original ones.</summary>
-        public void Clear()
+        /// <summary>Whether the table's files are deleted when it is disposed.</summary>
+        public bool ToDeleteFilesAfterClosing
         {
+            get => Table.ToDeleteFilesAfterClosing;
+            set => Table.ToDeleteFilesAfterClosing = value;
+        }
+
+        /// <summary>Removes the rows (with clearColumns the columns too) and forgets the steps.</summary>
+        public void Clear(bool clearColumns)
+        {
+            Table.Clear(clearColumns);
             _undo.Clear();
             _redo.Clear();
             _originals.Clear();

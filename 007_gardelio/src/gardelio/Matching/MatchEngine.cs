@@ -106,7 +106,7 @@ namespace gardelio.Matching
         public MatchingStats MatchingStats { get; }
 
         /// <summary>Every pair kept by DoMatch with its scores.</summary>
-        public OnDriveTable PairsScoresTable { get; private set; }
+        public OnDriveTable PairsScoresTable { get; set; }
 
         /// <summary>The matched pairs, with their scores and the first record's data.</summary>
         public IContainer2CoordsMapperWithTag FinalPairsView => FinalPairsTable;
@@ -114,10 +114,20 @@ namespace gardelio.Matching
         internal UndoableOnDriveTable FinalPairsTable { get; private set; }
 
         /// <summary>Each grouped record with its group, its best match in the group and its data.</summary>
-        public IContainer2CoordsMapperWithTag FinalScoresGroupsTable => UndoableFinalScoresGroupsTable;
+        public UndoableOnDriveTable FinalScoresGroupsTable
+        {
+            get => UndoableFinalScoresGroupsTable;
+            set => UndoableFinalScoresGroupsTable = value;
+        }
 
         /// <summary>The groups table, whose changes (a record moved to another group) can be undone.</summary>
         public UndoableOnDriveTable UndoableFinalScoresGroupsTable { get; private set; }
+
+        /// <summary>A filtered view of the groups table that a screen made; disposed with the results.</summary>
+        public ITable2CoordsMapper FinalScoresGroupsTableFilter { get; set; }
+
+        /// <summary>A filtered view of the final export table that a screen made; disposed with the results.</summary>
+        public ITable2CoordsMapper FinalExportTableFilter { get; set; }
 
         /// <summary>The merged table of the final export; made by the final export, null until then.</summary>
         public OnDriveTable FinalExportTable { get; set; }
@@ -740,10 +750,13 @@ namespace gardelio.Matching
             FinalExportTable = null;
         }
 
-        /// <summary>Closes the result tables (their files stay, unless ToDeleteFilesAfterClosing).</summary>
+        /// <summary>Closes the result tables (their files stay, unless ToDeleteFilesAfterClosing) and the run's log.</summary>
         public void Dispose()
         {
             DisposeResults();
+            FinalScoresGroupsTableFilter?.Dispose();
+            FinalExportTableFilter?.Dispose();
+            MatchingStats.LogTable.Dispose();
         }
     }
 }
