@@ -7,7 +7,8 @@ using System.Text;
 using System.Xml.Serialization;
 using gardelio.Matching.Project;
 using gardelio.XtraGridHelper;
-using VelviNex.Project.Descriptors;
+using VelviNex.Project.Descriptors.MatchDefinition;
+using VelviNex.Project.Descriptors.SourcePairs;
 
 namespace gardelio.Matching
 {
@@ -211,7 +212,10 @@ namespace gardelio.Matching
                 spec.AutogenerateReport = false;
             var text = new StringBuilder();
             using (var writer = new StringWriter(text))
-                new XmlSerializer(typeof(ScenarioSpec)).Serialize(writer, spec);
+            {
+                new XmlSerializer(typeof(MatchDefinitionSpec)).Serialize(writer, spec);
+                new XmlSerializer(typeof(SourcePairsSpec)).Serialize(writer, MatchingDataSourcePairsVisualizator.ToSpec());
+            }
             if (resultsTable != null)
             {
                 text.Append('|').Append(resultsTable.RecordCount).Append('|').Append(resultsTable.ColumnCount);
@@ -233,10 +237,10 @@ namespace gardelio.Matching
             return LastRunHash == GetPortableHashCode(resultsTable);
         }
 
-        /// <summary>The scenario as the project file keeps it.</summary>
-        public ScenarioSpec ToSpec()
+        /// <summary>The mapping, definitions and settings as the project file keeps them (the pairs: MatchingDataSourcePairsVisualizator.ToSpec).</summary>
+        public MatchDefinitionSpec ToSpec()
         {
-            var spec = new ScenarioSpec
+            var spec = new MatchDefinitionSpec
             {
                 AllRecordsInGoupMustBeSimilar = AllRecordsInGoupMustBeSimilar,
                 AutogenerateReport = AutogenerateReport,
@@ -244,20 +248,19 @@ namespace gardelio.Matching
                 MaxMatchesPerGroup = MaxMatchesPerGroup,
                 LastRunHash = LastRunHash
             };
-            spec.Pairs.AddRange(MatchingDataSourcePairsVisualizator.MatchingDataSourcePairs.Pairs.Select(p => new SourcePairSpec { A = p.Item1, B = p.Item2 }));
             foreach (var row in AvailableFields.MappedFieldsRowList.Where(r => !r.IsEmpty))
-                spec.Mapping.Add(new MappingRowSpec
-                {
-                    Include = row.Include,
-                    Fields = row.Fields.OrderBy(f => AvailableFields.IndexOfTable(f.TableName)).ThenBy(f => f.TableName, StringComparer.Ordinal)
-                        .Select(f => new FieldMapSpec { Table = f.TableName, Field = f.FieldName }).ToList()
-                });
+            {
+                var rowSpec = new MappedFieldSpec { Include = row.Include };
+                foreach (var field in row.Fields.OrderBy(f => AvailableFields.IndexOfTable(f.TableName)).ThenBy(f => f.TableName, StringComparer.Ordinal))
+                    rowSpec.MappedFields[field.TableName] = field.FieldName;
+                spec.MappedFields.MappedFields.Add(rowSpec);
+            }
             foreach (var visualizator in MultipleMatchDefinitionsManager.Visualizators)
             {
                 var definition = new DefinitionSpec();
                 foreach (var c in visualizator.MatchCriteriaList.InternalMatchCriteriaList)
                 {
-                    var criteriaSpec = new CriteriaSpec
+                    var criteriaSpec = new MatchCriteriaSpec
                     {
                         Include = c.Include, NoCase = c.NoCase, AlphanumericOnly = c.AlphanumericOnly, RemoveDiacritics = c.RemoveDiacritics,
                         PermissiveFirstEmpty = c.PermissiveFirstEmpty, PermissiveBothEmpty = c.PermissiveBothEmpty,
@@ -266,17 +269,18 @@ namespace gardelio.Matching
                         WordOrderIrregularity = c.WordOrderIrregularity, Level = c.Level, GroupWeight = c.GroupWeight, MaxEmptyWeight = c.MaxEmptyWeight
                     };
                     foreach (var tableName in c.TableNames.OrderBy(AvailableFields.IndexOfTable).ThenBy(n => n, StringComparer.Ordinal))
-                        criteriaSpec.Fields.Add(new FieldMapSpec { Table = tableName, Field = c.GetMappedFieldName(tableName, out _) });
-                    definition.Criteria.Add(criteriaSpec);
+                        criteriaSpec.TableFieldDictionary[tableName] = c.GetMappedFieldName(tableName, out _);
+                    definition.MatchCriteriaList.Add(criteriaSpec);
                 }
-                spec.Definitions.Add(definition);
+                spec.Definitions.Definitions.Add(definition);
             }
             return spec;
         }
 
         /// <summary>Takes the scenario of a project file; the tables come from the project's sources (InitOrRefresh).</summary>
-        public void Load(ScenarioSpec spec)
+        public void Load(MatchDefinitionSpec spec, SourcePairsSpec pairs)
         {
+            MatchingDataSourcePairsVisualizator.Load(pairs);
             if (spec == null)
                 return;
             AllRecordsInGoupMustBeSimilar = spec.AllRecordsInGoupMustBeSimilar;
@@ -284,23 +288,20 @@ namespace gardelio.Matching
             MaxMatchesForOneRow = spec.MaxMatchesForOneRow;
             MaxMatchesPerGroup = spec.MaxMatchesPerGroup;
             LastRunHash = spec.LastRunHash;
-            MatchingDataSourcePairsVisualizator.MatchingDataSourcePairs.Clear();
-            foreach (var pair in spec.Pairs)
-                MatchingDataSourcePairsVisualizator.MatchingDataSourcePairs.Add(pair.A, pair.B);
             AvailableFields.MappedFieldsRowList.Clear();
-            foreach (var rowSpec in spec.Mapping)
+            foreach (var rowSpec in spec.MappedFields.MappedFields)
             {
                 var row = AvailableFields.NewRow();
                 row.Include = rowSpec.Include;
-                foreach (var field in rowSpec.Fields)
-                    row[field.Table] = new FieldMapInfo(field.Table, field.Field);
+                foreach (var field in rowSpec.MappedFields.Where(f => !string.IsNullOrEmpty(f.Value)))
+                    row[field.Key] = new FieldMapInfo(field.Key, field.Value);
                 AvailableFields.MappedFieldsRowList.Add(row);
             }
             MultipleMatchDefinitionsManager.Visualizators.Clear();
-            foreach (var definition in spec.Definitions.DefaultIfEmpty(new DefinitionSpec()))
+            foreach (var definition in spec.Definitions.Definitions.DefaultIfEmpty(new DefinitionSpec()))
             {
                 NewMatchDefinition();
-                foreach (var c in definition.Criteria)
+                foreach (var c in definition.MatchCriteriaList)
                 {
                     var criteria = new MatchCriteria
                     {
@@ -310,8 +311,8 @@ namespace gardelio.Matching
                         CrossColumnGroupId = c.CrossColumnGroupId, CrossColumnNonMatch = c.CrossColumnNonMatch, EmptyToMinScore = c.EmptyToMinScore,
                         WordOrderIrregularity = c.WordOrderIrregularity, Level = c.Level, GroupWeight = c.GroupWeight, MaxEmptyWeight = c.MaxEmptyWeight
                     };
-                    foreach (var field in c.Fields)
-                        criteria.SetMappedFieldName(field.Table, field.Field);
+                    foreach (var field in c.TableFieldDictionary)
+                        criteria.SetMappedFieldName(field.Key, field.Value);
                     ActiveMatchDefinitionVisualizator.MatchCriteriaList.Add(criteria);
                 }
             }
@@ -322,7 +323,7 @@ namespace gardelio.Matching
         public MatchDefinitionBuilder Copy()
         {
             var copy = new MatchDefinitionBuilder(_projectInfo);
-            copy.Load(ToSpec());
+            copy.Load(ToSpec(), MatchingDataSourcePairsVisualizator.ToSpec());
             foreach (var table in AvailableFields.Tables)
                 copy.Add(table.DataSourceInfo);
             return copy;

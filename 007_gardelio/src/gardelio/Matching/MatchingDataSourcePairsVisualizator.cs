@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using gardelio.Matching.Project;
 using gardelio.XtraGridHelper;
+using VelviNex.Project.Descriptors.SourcePairs;
 
 namespace gardelio.Matching
 {
@@ -96,6 +97,23 @@ namespace gardelio.Matching
                         if (pairsType == PairsType.All || pairsType == PairsType.BetweenOnly && c != r || pairsType == PairsType.WithinOnly && c == r)
                             MatchingDataSourcePairs.Add(keys[r], keys[c]);
             }, raiseEvents);
+        }
+
+        /// <summary>The pairs as the project file keeps them.</summary>
+        public SourcePairsSpec ToSpec()
+        {
+            var spec = new SourcePairsSpec { TableNames = _aliases.ToList() };
+            spec.Pairs.AddRange(MatchingDataSourcePairs.Pairs.Select(p => new SourcePairSpec { A = p.Item1, B = p.Item2 }));
+            return spec;
+        }
+
+        /// <summary>Takes the pairs of a project file (none when it has none).</summary>
+        public void Load(SourcePairsSpec spec)
+        {
+            MatchingDataSourcePairs.Clear();
+            foreach (var pair in spec?.Pairs ?? new List<SourcePairSpec>())
+                MatchingDataSourcePairs.Add(pair.A, pair.B);
+            Rebuild();
         }
 
         private void Change(Action change, bool raiseEvents)

@@ -23,8 +23,14 @@ namespace VelviNex.Project.Descriptors
         /// <summary>The patterns and dictionaries of the project's profiles; null in files written without them.</summary>
         public ProfilerOptionsSpec ProfilerOptions { get; set; }
 
-        /// <summary>The match scenario and saved results; null in files written without them.</summary>
-        public MatchingSpec Matching { get; set; }
+        /// <summary>The match scenario; null in files written without one.</summary>
+        public global::VelviNex.Project.Descriptors.MatchDefinition.MatchDefinitionSpec MatchDefinition { get; set; }
+
+        /// <summary>The pairs of sources to match; null in files written without them.</summary>
+        public global::VelviNex.Project.Descriptors.SourcePairs.SourcePairsSpec MatchingDataSourcePairs { get; set; }
+
+        /// <summary>The saved match results; null when there are none.</summary>
+        public global::VelviNex.Project.Descriptors.MatchDefinition.MatchResultsSpec MatchResults { get; set; }
     }
 
     public class ProfilerOptionsSpec

@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using VelviNex.Project.Descriptors;
+using VelviNex.Project.Descriptors.MatchDefinition;
 using VelviNex.Project.Helpers;
 
 namespace gardelio.Matching.Project
@@ -73,49 +74,52 @@ namespace gardelio.Matching.Project
             if (string.IsNullOrEmpty(fileName) || !File.Exists(fileName))
                 return;
             var spec = ProjectSpecHelper.Read(fileName);
-            spec.Matching = spec.Matching ?? new MatchingSpec();
-            spec.Matching.Scenario = projectInfo.MatchDefinitionBuilder.ToSpec();
+            spec.MatchDefinition = projectInfo.MatchDefinitionBuilder.ToSpec();
+            spec.MatchingDataSourcePairs = projectInfo.MatchDefinitionBuilder.MatchingDataSourcePairsVisualizator.ToSpec();
             ProjectSpecHelper.Write(spec, fileName);
         }
 
-        /// <summary>The scenario, the results' scenario and the results' folder (the result tables are flushed first).</summary>
-        private MatchingSpec ToMatchingSpec()
+        /// <summary>Puts the scenario and the saved results (their tables flushed) into the project file.</summary>
+        private void WriteMatching(ProjectSpec spec)
         {
+            spec.MatchDefinition = MatchDefinitionBuilder.ToSpec();
+            spec.MatchingDataSourcePairs = MatchDefinitionBuilder.MatchingDataSourcePairsVisualizator.ToSpec();
             MatchEngine?.Flush();
-            var hasResults = MatchEngine?.FinalScoresGroupsTable != null && SavedResultsMatchDefinitionBuilder != null;
-            return new MatchingSpec
+            if (MatchEngine?.FinalScoresGroupsTable == null || SavedResultsMatchDefinitionBuilder == null)
+                return;
+            spec.MatchResults = new MatchResultsSpec
             {
-                Scenario = MatchDefinitionBuilder.ToSpec(),
-                SavedResultsScenario = hasResults ? SavedResultsMatchDefinitionBuilder.ToSpec() : null,
-                ResultsFilesPath = hasResults ? ResultsPath : null,
-                ResultsRecordCounts = hasResults && _resultsRecordCounts != null ? _resultsRecordCounts.ToList() : null
+                MatchDefinition = SavedResultsMatchDefinitionBuilder.ToSpec(),
+                MatchingDataSourcePairs = SavedResultsMatchDefinitionBuilder.MatchingDataSourcePairsVisualizator.ToSpec(),
+                ResultsFilesPath = ResultsPath,
+                RecordCounts = (_resultsRecordCounts ?? new int[0]).ToList()
             };
         }
 
         /// <summary>Takes the scenario of a project file and, with loadResults, opens its saved results.</summary>
-        private void LoadMatching(MatchingSpec spec, bool loadResults)
+        private void LoadMatching(ProjectSpec spec, bool loadResults)
         {
             _matchDefinitionBuilder = new MatchDefinitionBuilder(this);
-            _matchDefinitionBuilder.Load(spec?.Scenario);
-            _matchDefinitionBuilder.MatchingDataSourcePairsVisualizator.Rebuild();
+            _matchDefinitionBuilder.Load(spec.MatchDefinition, spec.MatchingDataSourcePairs);
             _matchDefinitionBuilder.InitOrRefresh();
             SavedResultsMatchDefinitionBuilder = null;
             _resultsRecordCounts = null;
             MatchEngine?.Dispose();
             MatchEngine = null;
-            if (!loadResults || spec?.SavedResultsScenario == null || string.IsNullOrEmpty(spec.ResultsFilesPath))
+            var results = spec.MatchResults;
+            if (!loadResults || results?.MatchDefinition == null || string.IsNullOrEmpty(results.ResultsFilesPath))
                 return;
             var saved = new MatchDefinitionBuilder(this);
-            saved.Load(spec.SavedResultsScenario);
+            saved.Load(results.MatchDefinition, results.MatchingDataSourcePairs);
             saved.InitOrRefresh();
-            var engine = new MatchEngine(this, spec.ResultsFilesPath);
+            var engine = new MatchEngine(this, results.ResultsFilesPath);
             if (!engine.LoadResults(saved))
             {
                 engine.Dispose();
                 return;
             }
             SavedResultsMatchDefinitionBuilder = saved;
-            _resultsRecordCounts = spec.ResultsRecordCounts?.ToArray();
+            _resultsRecordCounts = results.RecordCounts.ToArray();
             MatchEngine = engine;
         }
     }

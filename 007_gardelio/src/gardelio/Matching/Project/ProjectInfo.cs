@@ -234,7 +234,7 @@ namespace gardelio.Matching.Project
                     { Selected = p.Selected, Name = p.Name, Type = p.Type, Expression = p.Pattern }).ToList(),
                 SelectedDictionaries = ProfilerDictionaryOptions.Where(d => d.Selected).Select(d => d.Name).ToList()
             };
-            spec.Matching = ToMatchingSpec();
+            WriteMatching(spec);
             return spec;
         }
 
@@ -322,7 +322,7 @@ namespace gardelio.Matching.Project
                     }
                 }
             }
-            LoadMatching(spec.Matching, loadResults);
+            LoadMatching(spec, loadResults);
             IsSaved = true;
             status?.Invoke("Project '" + ProjectName + "' loaded.");
             return true;
