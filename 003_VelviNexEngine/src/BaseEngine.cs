@@ -519,17 +519,35 @@ namespace VelviNex.Engine
 
         /// <summary>
         /// The types of an assembly that can be loaded. Under Mono an assembly that also holds WPF
-        /// types, which Mono lacks, throws on GetTypes; its other types are still used.
+        /// types, which Mono lacks, throws on GetTypes; its other types are still used. A type
+        /// whose methods name WPF types throws there when its methods or their attributes are
+        /// read, and is left out too.
         /// </summary>
         private static IEnumerable<Type> LoadableTypes(Assembly assembly)
         {
+            Type[] types;
             try
             {
-                return assembly.GetTypes();
+                types = assembly.GetTypes();
             }
             catch (ReflectionTypeLoadException e)
             {
-                return e.Types.Where(t => t != null);
+                types = e.Types.Where(t => t != null).ToArray();
+            }
+            return types.Where(MethodsLoad);
+        }
+
+        private static bool MethodsLoad(Type type)
+        {
+            try
+            {
+                foreach (var method in type.GetMethods())
+                    method.GetCustomAttributes(typeof(EngineTaskCallBackMethodAttribute), true);
+                return true;
+            }
+            catch (Exception e) when (e is TypeLoadException || e is FileNotFoundException)
+            {
+                return false;
             }
         }
 

@@ -530,35 +530,47 @@ namespace gardelio.Matching
                 .Concat(dataColumns.Select(c => Column(c.Item1, typeof(object), null)))
                 .Concat(dataColumns.Select(c => Column(MatchingDataSourceFieldName.Split(' ')[0] + " " + c.Item1, typeof(object), null))).ToList();
             var pairsTable = NewTable(PairsFileName, pairsColumns, out var pairsTags);
-            var pairId = 0;
-            foreach (var pair in _pairs)
+            // A pair's id is its place among the kept pairs (best first), in both result tables.
+            for (var p = 0; p < _pairs.Count; p++)
             {
+                var pair = _pairs[p];
                 groupOf.TryGetValue(RecordKey(pair.SourceA, pair.RecordA), out var groupA);
                 groupOf.TryGetValue(RecordKey(pair.SourceB, pair.RecordB), out var groupB);
-                if (calculateOnlyIdealPairs && groupA != groupB)
+                if (calculateOnlyIdealPairs && (groupA == 0 || groupA != groupB))
                     continue;
-                pairsTable.AddRecord(new object[] { ++pairId, groupA == groupB ? groupA : 0, Definitions(pair), pair.SourceA, pair.RecordA, pair.SourceB, pair.RecordB, pair.Total }
+                pairsTable.AddRecord(new object[] { p + 1, groupA == groupB ? groupA : 0, Definitions(pair), pair.SourceA, pair.RecordA, pair.SourceB, pair.RecordB, pair.Total }
                     .Concat(ScoreValues(pair)).Concat(DataValues(dataColumns, pair.SourceA, pair.RecordA)).Concat(DataValues(dataColumns, pair.SourceB, pair.RecordB)).ToArray());
             }
             pairsTable.Flush();
             FinalPairsTable = new UndoableOnDriveTable(pairsTable, pairsTags);
 
             var groupsTable = NewTable(GroupsFileName, GroupsColumns(scoreColumns, dataColumns), out var groupsTags);
+            // Each grouped record's best pair within its group: the pairs come best first.
+            var best = new Dictionary<long, int>();
+            for (var p = 0; p < _pairs.Count; p++)
+            {
+                long a = RecordKey(_pairs[p].SourceA, _pairs[p].RecordA), b = RecordKey(_pairs[p].SourceB, _pairs[p].RecordB);
+                if (!groupOf.TryGetValue(a, out var groupA) || !groupOf.TryGetValue(b, out var groupB) || groupA != groupB)
+                    continue;
+                if (!best.ContainsKey(a))
+                    best[a] = p;
+                if (!best.ContainsKey(b))
+                    best[b] = p;
+            }
             for (var g = 0; g < groups.Count; g++)
             {
                 for (var m = 0; m < groups[g].Count; m++)
                 {
                     var record = groups[g][m];
                     int source = (int)(record >> 32), row = (int)(uint)record;
-                    var best = _pairs.Where(p => RecordKey(p.SourceA, p.RecordA) == record && groupOf[RecordKey(p.SourceB, p.RecordB)] == g + 1
-                                                 || RecordKey(p.SourceB, p.RecordB) == record && groupOf[RecordKey(p.SourceA, p.RecordA)] == g + 1).First();
-                    var isA = RecordKey(best.SourceA, best.RecordA) == record;
+                    var pair = _pairs[best[record]];
+                    var isA = RecordKey(pair.SourceA, pair.RecordA) == record;
                     groupsTable.AddRecord(new object[]
                         {
-                            g + 1, g + 1, m == 0, source, row, true, isA ? best.SourceB : best.SourceA, isA ? best.RecordB : best.RecordA, false,
-                            _pairs.IndexOf(best) + 1, best.Total, Definitions(best), best.Total
+                            g + 1, g + 1, m == 0, source, row, true, isA ? pair.SourceB : pair.SourceA, isA ? pair.RecordB : pair.RecordA, false,
+                            best[record] + 1, pair.Total, Definitions(pair), pair.Total
                         }
-                        .Concat(ScoreValues(best)).Concat(DataValues(dataColumns, source, row)).ToArray());
+                        .Concat(ScoreValues(pair)).Concat(DataValues(dataColumns, source, row)).ToArray());
                 }
             }
             groupsTable.Flush();

@@ -37,9 +37,13 @@ namespace gardelio.Matching.Project
         /// <summary>The folder of the project's match results.</summary>
         public string ResultsPath => Path.Combine(DataPath ?? Data.OnDriveTable.CommonPath, "results");
 
-        /// <summary>A new engine for the scenario as it is; it becomes the project's engine.</summary>
+        /// <summary>
+        /// A new engine for the scenario as it is; it becomes the project's engine (the previous
+        /// one is closed: its result files are made again).
+        /// </summary>
         public MatchEngine CreateMatchEngine()
         {
+            MatchEngine?.Dispose();
             MatchDefinitionBuilder.InitOrRefresh();
             MatchEngine = new MatchEngine(this, ResultsPath);
             return MatchEngine;
