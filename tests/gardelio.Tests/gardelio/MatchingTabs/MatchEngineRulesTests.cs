@@ -156,7 +156,12 @@ namespace gardelio.Tests.gardelio.MatchingTabs
             {
                 project.MatchDefinitionBuilder.MaxMatchesPerGroup = 2;
                 using (var engine = Run(project))
+                {
                     Assert.Equal(new[] { "0:0 0:1", "0:2 0:3" }, Groups(engine));
+                    // All six pairs match; the pairs view keeps the two within a group.
+                    Assert.Equal(6, engine.PairsScoresTable.RecordCount);
+                    Assert.Equal(2, engine.FinalPairsView.RecordCount);
+                }
             }
         }
 
