@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using gardelio.Matching;
@@ -32,11 +33,12 @@ namespace gardelio.Tests.gardelio.MatchingTabs
         /// Imports a CSV text as a source with its alias, as the Data Import tab does, and gives it
         /// the table a transformation with no column settings yields: its loaded table.
         /// </summary>
-        internal static DataSourceInfo AddSource(ProjectInfo project, string name, string csv)
+        internal static DataSourceInfo AddSource(ProjectInfo project, string name, string csv, bool transformLater = false)
         {
             var source = DataProfileTabTests.Import(project, name, csv);
             source.Alias = name;
-            source.TransformedValuesTable = source.InputTable;
+            if (!transformLater)
+                source.TransformedValuesTable = source.InputTable;
             return source;
         }
 
@@ -60,12 +62,13 @@ namespace gardelio.Tests.gardelio.MatchingTabs
         }
 
         /// <summary>The scenario of the known duplicates: pairs of all sources, fields mapped automatically, first and last name a crossed group.</summary>
-        internal static ProjectInfo KnownDuplicatesProject(bool withLeads = true)
+        internal static ProjectInfo KnownDuplicatesProject(bool withLeads = true, Action<ProjectInfo> transform = null)
         {
             var project = NewProject();
-            AddSource(project, "customers", CustomersCsv);
+            AddSource(project, "customers", CustomersCsv, transform != null);
             if (withLeads)
-                AddSource(project, "leads", LeadsCsv);
+                AddSource(project, "leads", LeadsCsv, transform != null);
+            transform?.Invoke(project);
             var builder = project.MatchDefinitionBuilder;
             builder.MatchingDataSourcePairsVisualizator.MakePairs(MatchingDataSourcePairsVisualizator.PairsType.All, true);
             builder.InitOrRefresh();
