@@ -210,6 +210,7 @@ namespace gardelio.Matching
                         values[k] = new string[table.RecordCount];
                     for (var r = 0; r < table.RecordCount; r++)
                     {
+                        DataEvents.CancellationToken.ThrowIfCancellationRequested();
                         for (var k = 0; k < values.Length; k++)
                         {
                             var value = columns[k] < 0 ? string.Empty : Normalize(table.GetData(r, columns[k]), definition.Criteria[k]);

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using gardelio.Data;
 using gardelio.Matching;
 using gardelio.Matching.Project;
 using Xunit;
@@ -176,6 +177,27 @@ namespace gardelio.Tests.gardelio.MatchingTabs
                 var log = engine.MatchingStats.LogTable;
                 Assert.StartsWith("2 pairs compared", (string)log.GetData(1, 1));
                 Assert.Equal(new[] { "0:0 0:1", "0:2 0:3" }, Groups(engine));
+            }
+        }
+
+        [Fact]
+        public void ACancelledRunStopsAndKeepsNoResults()
+        {
+            using (var project = SameNames(3))
+            {
+                var engine = project.CreateMatchEngine();
+                DataEvents.CreateNewCancelationToken();
+                DataEvents.TokenSource.Cancel();
+                try
+                {
+                    Assert.Throws<System.OperationCanceledException>(() => engine.DoIndex());
+                    Assert.Throws<System.OperationCanceledException>(() => engine.DoMatch(10, true, 0));
+                    Assert.Null(engine.FinalScoresGroupsTable);
+                }
+                finally
+                {
+                    DataEvents.CreateNewCancelationToken();
+                }
             }
         }
 
