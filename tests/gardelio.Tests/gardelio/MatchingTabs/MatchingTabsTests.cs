@@ -257,9 +257,19 @@ namespace gardelio.Tests.gardelio.MatchingTabs
                 Assert.False(builder.AvailableFields.IsAnythingMapped());
                 Assert.False(builder.IsValid(project.DataSourceCount));
 
+                // Refused with its reasons, as a scheduled run is.
+                Assert.False(MatchDefinitionBuilderHelper.EnsureIfMatchIsPossible(builder, out var message));
+                Assert.Contains("No data source is selected for matching.", message);
+
+                builder.MatchingDataSourcePairsVisualizator.MakePairs(MatchingDataSourcePairsVisualizator.PairsType.BetweenOnly, true);
                 builder.AvailableFields.SetData("Note", 0, 1);
                 AddCriteria(builder, "First");
                 Assert.True(builder.IsValid(project.DataSourceCount));
+                Assert.True(MatchDefinitionBuilderHelper.EnsureIfMatchIsPossible(builder, out message), message);
+                SetOption(builder, 0, StaticFields.References, "3");
+                Assert.False(MatchDefinitionBuilderHelper.EnsureIfMatchIsPossible(builder, out message));
+                Assert.Equal("Cross column ID 3 in definition 1 is assigned to a single match criterion.", message);
+                SetOption(builder, 0, StaticFields.References, MatchDefinitionVisualizator.EmptyValue);
                 // "Note" is empty in every record: no pair can pass.
                 Assert.True(new DefinitionBuilderChecker(builder).MatchResultsAreEmptyBeforehand());
                 SetOption(builder, 0, StaticFields.PermissiveFirstEmpty, true);
@@ -295,6 +305,7 @@ namespace gardelio.Tests.gardelio.MatchingTabs
                 Assert.Equal(groups, Groups(reopened.MatchEngine));
                 Assert.True(((FieldTag)reopened.MatchEngine.FinalScoresGroupsTable.GetTag(12)).IsTotalScore);
                 Assert.True(builder.ScenarioSameAsSaved(reopened.MatchEngine.FinalScoresGroupsTable, false));
+                Assert.True(reopened.AreTheInputDataAndMatchResultConsistent);
             }
         }
     }

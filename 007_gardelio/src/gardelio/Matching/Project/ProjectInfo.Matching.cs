@@ -23,16 +23,11 @@ namespace gardelio.Matching.Project
         public bool ResultsInSyncWithSavedDefinition =>
             SavedResultsMatchDefinitionBuilder != null && SavedResultsMatchDefinitionBuilder.GetPortableHashCode() == MatchDefinitionBuilder.GetPortableHashCode();
 
-        /// <summary>The number of records of each source when the results were made; null when there are none.</summary>
-        private int[] _resultsRecordCounts;
-
         /// <summary>
-        /// Whether the sources hold as many records as when the results were made (true when
-        /// there are no results).
+        /// Whether the results were made from the sources' data as it is: set after a run, cleared
+        /// when the results are cleared; kept in the project file with the results.
         /// </summary>
-        public bool AreTheInputDataAndMatchResultConsistent =>
-            MatchEngine?.FinalScoresGroupsTable == null || _resultsRecordCounts == null
-            || _resultsRecordCounts.SequenceEqual(_dataSources.Select(s => s.InputTable?.RecordCount ?? 0));
+        public bool AreTheInputDataAndMatchResultConsistent { get; set; }
 
         /// <summary>The folder of the project's match results.</summary>
         public string ResultsPath => Path.Combine(DataPath ?? Data.OnDriveTable.CommonPath, "results");
@@ -53,7 +48,7 @@ namespace gardelio.Matching.Project
         public void DoAfterMatch()
         {
             SavedResultsMatchDefinitionBuilder = MatchDefinitionBuilder.Copy();
-            _resultsRecordCounts = _dataSources.Select(s => s.InputTable?.RecordCount ?? 0).ToArray();
+            AreTheInputDataAndMatchResultConsistent = true;
             IsSaved = false;
             OnProjectChanged?.Invoke();
         }
@@ -96,7 +91,7 @@ namespace gardelio.Matching.Project
                 MatchDefinition = SavedResultsMatchDefinitionBuilder.ToSpec(),
                 MatchingDataSourcePairs = SavedResultsMatchDefinitionBuilder.MatchingDataSourcePairsVisualizator.ToSpec(),
                 ResultsFilesPath = ResultsPath,
-                RecordCounts = (_resultsRecordCounts ?? new int[0]).ToList()
+                InputDataConsistent = AreTheInputDataAndMatchResultConsistent
             };
         }
 
@@ -107,7 +102,7 @@ namespace gardelio.Matching.Project
             _matchDefinitionBuilder.Load(spec.MatchDefinition, spec.MatchingDataSourcePairs);
             _matchDefinitionBuilder.InitOrRefresh();
             SavedResultsMatchDefinitionBuilder = null;
-            _resultsRecordCounts = null;
+            AreTheInputDataAndMatchResultConsistent = false;
             MatchEngine?.Dispose();
             MatchEngine = null;
             var results = spec.MatchResults;
@@ -123,7 +118,7 @@ namespace gardelio.Matching.Project
                 return;
             }
             SavedResultsMatchDefinitionBuilder = saved;
-            _resultsRecordCounts = results.RecordCounts.ToArray();
+            AreTheInputDataAndMatchResultConsistent = results.InputDataConsistent;
             MatchEngine = engine;
         }
     }

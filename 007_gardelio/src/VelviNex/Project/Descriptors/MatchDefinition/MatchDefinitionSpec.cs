@@ -103,7 +103,7 @@ namespace VelviNex.Project.Descriptors.MatchDefinition
         }
     }
 
-    /// <summary>The saved match results: the scenario they were made with, their folder and the sources' sizes then.</summary>
+    /// <summary>The saved match results: the scenario they were made with, their folder, and whether the sources have not changed since.</summary>
     public class MatchResultsSpec
     {
         public MatchDefinitionSpec MatchDefinition { get; set; }
@@ -112,7 +112,6 @@ namespace VelviNex.Project.Descriptors.MatchDefinition
 
         public string ResultsFilesPath { get; set; }
 
-        [XmlArrayItem("Count")]
-        public List<int> RecordCounts { get; set; } = new List<int>();
+        public bool InputDataConsistent { get; set; }
     }
 }
