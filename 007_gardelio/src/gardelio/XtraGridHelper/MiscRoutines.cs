@@ -108,7 +108,7 @@ namespace gardelio.XtraGridHelper
             gridView.Columns[colIndex].OptionsColumn.ReadOnly = false;
         }
 
-        public static void ConvertBooleanColumnsToCheckBoxes(GridView gridView)
+        public static void ConvertBooleanColumnsToCheckBoxes(this GridView gridView)
         {
             object ds = gridView.DataSource;
             if (ds is VirtualListDynamic)
@@ -139,7 +139,7 @@ namespace gardelio.XtraGridHelper
             }
         }
 
-        public static void ConvertSingleColumnToCheckBox(GridView gridView, int colIndex)
+        public static void ConvertSingleColumnToCheckBox(this GridView gridView, int colIndex)
         {
             object ds = gridView.DataSource;
             if (ds is VirtualListDynamic)

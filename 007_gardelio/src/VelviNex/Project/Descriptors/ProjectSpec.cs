@@ -25,6 +25,14 @@ namespace VelviNex.Project.Descriptors
 
         /// <summary>The address-verification settings; null in files written without them.</summary>
         public AddressVerificationSpec AddressVerification { get; set; }
+        /// <summary>The match scenario; null in files written without one.</summary>
+        public global::VelviNex.Project.Descriptors.MatchDefinition.MatchDefinitionSpec MatchDefinition { get; set; }
+
+        /// <summary>The pairs of sources to match; null in files written without them.</summary>
+        public global::VelviNex.Project.Descriptors.SourcePairs.SourcePairsSpec MatchingDataSourcePairs { get; set; }
+
+        /// <summary>The saved match results; null when there are none.</summary>
+        public global::VelviNex.Project.Descriptors.MatchDefinition.MatchResultsSpec MatchResults { get; set; }
     }
 
     public class ProfilerOptionsSpec

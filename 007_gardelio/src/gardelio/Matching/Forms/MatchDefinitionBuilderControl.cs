@@ -18,6 +18,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraTab;
+using gardelio.Classes.UIAdaptation;
 using gardelio.Colors;
 using gardelio.Data;
 using gardelio.Engine.DefinitionBuilderValidation;
@@ -524,7 +525,7 @@ namespace gardelio.Matching.Forms
             // matchDefinitionGridSelectionControl
             //
             matchDefinitionGridSelectionControl.Dock = DockStyle.Bottom;
-            matchDefinitionGridSelectionControl.GridView = activeMatchDefinitionGridView;
+            matchDefinitionGridSelectionControl.GridView = matchDefinitionGridView;
             matchDefinitionGridSelectionControl.Location = new System.Drawing.Point(0, 309);
             matchDefinitionGridSelectionControl.Name = "matchDefinitionGridSelectionControl";
             matchDefinitionGridSelectionControl.Size = new System.Drawing.Size(1201, 30);

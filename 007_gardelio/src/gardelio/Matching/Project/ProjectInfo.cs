@@ -235,6 +235,7 @@ namespace gardelio.Matching.Project
                 SelectedDictionaries = ProfilerDictionaryOptions.Where(d => d.Selected).Select(d => d.Name).ToList()
             };
             spec.AddressVerification = AddressVerificationSettings.ToSpec();
+            WriteMatching(spec);
             return spec;
         }
 
@@ -323,6 +324,7 @@ namespace gardelio.Matching.Project
                     }
                 }
             }
+            LoadMatching(spec, loadResults);
             IsSaved = true;
             status?.Invoke("Project '" + ProjectName + "' loaded.");
             return true;
@@ -449,6 +451,7 @@ namespace gardelio.Matching.Project
 
         public void Dispose()
         {
+            MatchEngine?.Dispose();
             foreach (var source in _dataSources)
                 source.Dispose();
             _dataSources.Clear();
