@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 using VelviNex.Api.Backups;
 using VelviNex.Core;
-using VelviNex.Core.Delegates;
 using VelviNex.Core.Helpers;
 using VelviNex.SchedulerNamespace;
 using gardelio.AddressVerificationGUI;
@@ -104,7 +103,7 @@ namespace gardelio
 
         public void CheckForDmeUpdates()
         {
-            if (ApplicationSettings.CheckForUpdates)
+            if (Matching.ApplicationSettings.CheckForUpdates)
             {
                 _dmeDownloadManager.CheckForDmeUpdatesAsync(this);
             }
@@ -112,7 +111,7 @@ namespace gardelio
 
         public void CheckForCassUpdates()
         {
-            if (ApplicationSettings.CheckForUpdates)
+            if (Matching.ApplicationSettings.CheckForUpdates)
             {
                 _dmeDownloadManager.CheckForCassUpdatesAsync(this);
             }
@@ -209,7 +208,7 @@ namespace gardelio
             // The data folder is derived from the file name alone; for example "C:\P\Acme.xml"
             // maps to a folder "Acme" under the data path, whatever folder the project file itself
             // is in.
-            string projectPath = Path.Combine(ApplicationSettings.DataPath, Path.GetFileNameWithoutExtension(fullProjectFileName));
+            string projectPath = Path.Combine(Matching.ApplicationSettings.DataPath, Path.GetFileNameWithoutExtension(fullProjectFileName));
             IO.IOHelper.RemoveAllFiles(projectPath);
             // Directory.Delete without recursion succeeds only on an empty folder, so it relies on
             // RemoveAllFiles having emptied it first.
@@ -225,11 +224,11 @@ namespace gardelio
             SetTabsEnabledState();
         }
 
-        private bool OpenProject(string selectedProjectFullName, bool restoreFromBackup)
+        private bool OpenProject(string selectedProjectFullName, bool restoreFromBackup = false)
         {
             // The settings folders are checked first because every project path is resolved under
             // them; nothing else is attempted when they are not valid.
-            if (!ApplicationSettings.SettingsValid())
+            if (!Matching.ApplicationSettings.SettingsValid())
             {
                 XtraMessageBox.Show("Please check permissions for \"Application settings\" folders.", Localizer.PopUps.CannotOpenProject.Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
@@ -714,7 +713,7 @@ namespace gardelio
                 settingsForm.ShowDialog();
                 if (settingsForm.DialogResult == DialogResult.OK)
                 {
-                    GlobalLookAndFeel.SkinName = ApplicationSettings.SkinName;
+                    GlobalLookAndFeel.SkinName = Matching.ApplicationSettings.SkinName;
                 }
             }
 
@@ -749,7 +748,7 @@ namespace gardelio
             if (!Registration.IsAvFoldersNotFound)
             {
                 string expiredMessage;
-                if (DiagramGenerator.IsCassExpired(ApplicationSettings.AccuPath, out expiredMessage))
+                if (DiagramGenerator.IsCassExpired(Matching.ApplicationSettings.AccuPath, out expiredMessage))
                 {
                     expiredMessage = expiredMessage + "\n\n" + Resources.UpdateAvFilesSuggestionMsg;
                     XtraMessageBox.Show(expiredMessage, Localizer.PopUps.AddressVerificationError.Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -43,12 +43,9 @@ using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 
 using VelviNex.Api.Backups;
-using VelviNex.BusinessLayer.BusinessLayer;
 using VelviNex.Common.UI.Contracts;
 using VelviNex.Core;
-using VelviNex.Core.Caching;
 using VelviNex.Core.Helpers;
-using VelviNex.Core.Persist;
 using VelviNex.Frames.ProgressFrame;
 using gardelio.AutoUpdate;
 using gardelio.Data;
@@ -64,16 +61,10 @@ using gardelio.Licensing;
 using VelviNex.Matching;
 using gardelio.Matching;
 using gardelio.Matching.Project;
-using gardelio.PatternBuilder;
 using gardelio.ProjectGUI;
-using gardelio.ScenarioGUI;
 using VelviNex.Transformation;
 using gardelio.Utils;
-using gardelio.VisualOutput;
 using VelviNex.Common.UI.Controls;
-using VelviNex.Core.CacheManager;
-using VelviNex.Salesforce;
-using gardelio.DMEDownloader;
 
 #endregion //Using Directives
 
@@ -171,9 +162,9 @@ namespace gardelio
 			Log.Info("Copying project file...");
 
 			// Duplicate project
-			string newDataPath = Path.Combine(ApplicationSettings.DataPath, Path.GetFileNameWithoutExtension(newProjectFileName));
+			string newDataPath = Path.Combine(Matching.ApplicationSettings.DataPath, Path.GetFileNameWithoutExtension(newProjectFileName));
 			string oldProjectFileName = ProjectInfo.FullProjectFileName;
-			string oldDataPath = Path.Combine(ApplicationSettings.DataPath, Path.GetFileNameWithoutExtension(oldProjectFileName));
+			string oldDataPath = Path.Combine(Matching.ApplicationSettings.DataPath, Path.GetFileNameWithoutExtension(oldProjectFileName));
 
 			string newProjectName = Path.GetFileNameWithoutExtension(newProjectFileName);
 			string oldProjectName = Path.GetFileNameWithoutExtension(oldProjectFileName);
@@ -534,7 +525,7 @@ namespace gardelio
 				// shows the box backing the storage
 				// using a key up here sets off the scenario management
 				// so we are far safer handling the event in the main form.
-				StorageExplorerForm.ShowStorageInfo();
+				MemoryExplorerForm.ShowMemoryInfo();
 			}
 			else if (e.KeyCode == Keys.F11 && e.Alt && e.Shift && e.Control)
 			{
@@ -686,7 +677,7 @@ namespace gardelio
 
 			SetExceptionIndicatorState();
 
-			if (!ApplicationSettings.AreValid)
+			if (!Matching.ApplicationSettings.AreValid)
 				ShowSettingsForm();
 
 			// The licence checks run in order: blocked shows a warning; otherwise missing database
@@ -846,10 +837,10 @@ namespace gardelio
 		/// </summary>
 		private bool WorkerFoldersAreAccessibile()
 		{
-			if (!IOHelper.FolderAccessible(ApplicationSettings.DataPath))
+			if (!IOHelper.FolderAccessible(Matching.ApplicationSettings.DataPath))
 				return false;
 
-			if (!IOHelper.FolderAccessible(ApplicationSettings.TempDataPath))
+			if (!IOHelper.FolderAccessible(Matching.ApplicationSettings.TempDataPath))
 				return false;
 
 			return true;

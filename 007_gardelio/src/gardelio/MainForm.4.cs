@@ -13,15 +13,12 @@ using DevExpress.XtraBars.Ribbon;
 using gardelio.Matching.Controls;
 using gardelio.Dialogs;
 using gardelio.Data.DataTransformation;
-using VelviNex.Common.UI.Messages;
 using gardelio.Matching.Project;
 using gardelio.Properties;
-using VelviNex.Common.UI.Common;
 using gardelio.Utils;
 using DevExpress.XtraBars.Navigation;
 using gardelio.Matching.Forms;
 using gardelio.Extensions;
-using gardelio.ProgressForms;
 using DevExpress.XtraEditors;
 
 namespace gardelio
@@ -33,14 +30,12 @@ namespace gardelio
     using gardelio.IO;
 
     using DevExpress.Utils;
-    using gardelio.Matching.HotKeys;
     using VelviNex.Common.UI.Contracts;
     using VelviNex.Common.UI.Controls;
     using log4net;
     using gardelio.AutoUpdate;
     using gardelio.Licensing;
     using DevExpress.XtraBars.Alerter;
-    using VelviNex.Common.UI.Messages;
     using VelviNex.Core.Helpers;
     
     internal partial class MainForm : RibbonForm
@@ -49,8 +44,8 @@ namespace gardelio
 
         private bool AccuZipPathsArePresent()
         {
-            var accuPresent = !string.IsNullOrEmpty(ApplicationSettings.AccuPath) && IOHelper.FolderAccessible(ApplicationSettings.AccuPath);
-            var geoCodePresent = File.Exists(ApplicationSettings.GeoCodePath + ".dat");
+            var accuPresent = !string.IsNullOrEmpty(Matching.ApplicationSettings.AccuPath) && IOHelper.FolderAccessible(Matching.ApplicationSettings.AccuPath);
+            var geoCodePresent = File.Exists(Matching.ApplicationSettings.GeoCodePath + ".dat");
             return accuPresent && geoCodePresent;
         }
         #endregion

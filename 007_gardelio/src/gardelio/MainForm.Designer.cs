@@ -21,8 +21,6 @@ using gardelio.Matching.Controls;
 using gardelio.Matching.Forms;
 using gardelio.Matching.Project;
 using gardelio.DataSourcesGUI;
-using gardelio.Configuration.Settings;
-using gardelio.Addons.Salesforce;
 
 namespace gardelio
 {

@@ -10,11 +10,11 @@ using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
+using gardelio.Data.Clean;
 
 using VelviNex.Core.Helpers;
 
 using gardelio.App;
-using gardelio.Data.Clean;
 using gardelio.DataSources;
 using gardelio.Forms;
 using gardelio.Globalization;
@@ -23,6 +23,9 @@ using gardelio.Matching;
 
 namespace gardelio.ApplicationSettingsGui
 {
+    // The settings class, not the namespace gardelio.ApplicationSettings that the enclosing namespace would find first.
+    using ApplicationSettings = gardelio.Matching.ApplicationSettings;
+
     /// <summary>
     /// Form, that allows to configure the application.
     /// </summary>

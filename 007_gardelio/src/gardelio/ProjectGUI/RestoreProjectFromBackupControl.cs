@@ -9,7 +9,6 @@ using VelviNex.Api.Backups;
 using VelviNex.Project.Descriptors;
 using VelviNex.Project.Descriptors.DataSource;
 using VelviNex.Project.Helpers;
-using gardelio.BusinessLogic.Grid;
 using gardelio.Data;
 using gardelio.Matching;
 using gardelio.Properties;
@@ -22,13 +21,15 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using ResourceStrings = gardelio.Properties.Resources;
-using VelviNex.Project.Backups;
 using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraGrid.Views.Layout.ViewInfo;
 using DevExpress.XtraGrid.Views.Layout;
 
 namespace gardelio.ProjectGUI
 {
+    // The settings class, not the namespace gardelio.ApplicationSettings that the enclosing namespace would find first.
+    using ApplicationSettings = gardelio.Matching.ApplicationSettings;
+
     public partial class RestoreProjectFromBackupControl : XtraUserControl
     {
         #region Properties

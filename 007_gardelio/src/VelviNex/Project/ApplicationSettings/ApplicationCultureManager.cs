@@ -16,5 +16,11 @@ namespace VelviNex.Project.ApplicationSettings
         {
             Registry.SetValue(c_keyName, c_valueName, culture ?? string.Empty);
         }
+
+        /// <summary>The culture name saved last; empty when none was chosen.</summary>
+        public static string LoadCultureSettings()
+        {
+            return Registry.GetValue(c_keyName, c_valueName, null) as string ?? string.Empty;
+        }
     }
 }

@@ -1,6 +1,6 @@
 // Two screens the Standardization tab opens are first-commit classes whose files join the build with
 // other issues: TransformationWaitForm (declared in AddressVerificationGUI/UserControl1.Designer.cs,
-// issue 16) and ApplicationSettingsForm (ApplicationSettingsGui/ApplicationSettingsForm*.cs, issue 21).
+// issue 16).
 // Until then they are declared here, plainly; each declaration goes when its file comes in.
 
 namespace gardelio.AddressVerificationGUI
@@ -8,17 +8,5 @@ namespace gardelio.AddressVerificationGUI
     /// <summary>The wait form shown while the Standardization tab rebuilds its previews.</summary>
     public class TransformationWaitForm : DevExpress.XtraWaitForm.WaitForm
     {
-    }
-}
-
-namespace gardelio.ApplicationSettingsGui
-{
-    /// <summary>The application's settings; the tab opens it when the address-data folders are missing.</summary>
-    public class ApplicationSettingsForm : DevExpress.XtraEditors.XtraForm
-    {
-        public ApplicationSettingsForm(bool showAll)
-        {
-            Text = "Settings";
-        }
     }
 }
