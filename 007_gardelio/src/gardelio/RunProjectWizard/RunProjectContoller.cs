@@ -23,6 +23,9 @@ using System.Windows.Forms;
 
 namespace gardelio.RunProjectWizard
 {
+    // The settings class, not the namespace gardelio.ApplicationSettings that the enclosing namespace would find first.
+    using ApplicationSettings = gardelio.Matching.ApplicationSettings;
+
     public class RunProjectContoller
     {
         private static readonly ILog Log = LogManager.GetLogger(typeof(RunProjectContoller));
