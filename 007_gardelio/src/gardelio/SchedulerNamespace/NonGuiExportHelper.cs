@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using gardelio.Data;
 using gardelio.Data.FixedWidth;
-using gardelio.Data.DataEvents;
+using static gardelio.Data.DataEvents;
 using gardelio.XtraGridHelper;
 using gardelio.XtraComponents;
 using gardelio.AddressVerification;
