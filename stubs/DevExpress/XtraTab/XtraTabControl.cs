@@ -216,6 +216,9 @@ namespace DevExpress.XtraTab
                 }
                 _pendingSelection = null;
                 SelectedTab = value;
+                // A page filled while its layout was suspended (ResumeLayout(false)) is laid out
+                // when it is selected; Mono drops the layout the resize of the page left pending.
+                value?.PerformLayout();
             }
         }
 
@@ -248,8 +251,14 @@ namespace DevExpress.XtraTab
                 ShowPage(page);
         }
 
+        /// <summary>
+        /// A page that holds the focus gives it to the tab control first: Mono's TabControl would
+        /// move it while the page is being taken out, and read a selected tab no longer there.
+        /// </summary>
         internal void PageRemoved(XtraTabPage page)
         {
+            if (GetContainerControl() is ContainerControl container && container.ActiveControl != null && page.Contains(container.ActiveControl))
+                container.ActiveControl = this;
             ChangeTabs(() => base.TabPages.Remove(page));
             page.TabControl = null;
         }

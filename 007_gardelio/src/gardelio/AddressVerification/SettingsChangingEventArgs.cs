@@ -2,7 +2,7 @@ using System;
 
 namespace gardelio.AddressVerification
 {
-    /// <summary>Tells the handlers of a settings change about to happen; Change false refuses it.</summary>
+    /// <summary>Asks the listeners whether the address-verification settings may change; one that says no sets Change to false.</summary>
     public class SettingsChangingEventArgs : EventArgs
     {
         public SettingsChangingEventArgs(bool change)
@@ -10,7 +10,7 @@ namespace gardelio.AddressVerification
             Change = change;
         }
 
-        /// <summary>Whether the change goes ahead.</summary>
+        /// <summary>Whether the change may go ahead.</summary>
         public bool Change { get; set; }
     }
 }

@@ -31,6 +31,8 @@ namespace VelviNex.Project.Descriptors
 
         /// <summary>The saved match results; null when there are none.</summary>
         public global::VelviNex.Project.Descriptors.MatchDefinition.MatchResultsSpec MatchResults { get; set; }
+        /// <summary>The address-verification settings; null in files written without them.</summary>
+        public AddressVerificationSpec AddressVerification { get; set; }
     }
 
     public class ProfilerOptionsSpec

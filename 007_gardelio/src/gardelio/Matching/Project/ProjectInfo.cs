@@ -235,6 +235,7 @@ namespace gardelio.Matching.Project
                 SelectedDictionaries = ProfilerDictionaryOptions.Where(d => d.Selected).Select(d => d.Name).ToList()
             };
             WriteMatching(spec);
+            spec.AddressVerification = AddressVerificationSettings.ToSpec();
             return spec;
         }
 
@@ -287,6 +288,7 @@ namespace gardelio.Matching.Project
                 UseEmailNotification = spec.RunProject.UseEmail
             };
             LoadProfilerOptions(spec.ProfilerOptions);
+            AddressVerificationSettings.Load(spec.AddressVerification);
 
             foreach (var sourceSpec in spec.DataSource.DataSources)
             {
