@@ -1,12 +1,12 @@
-using DevExpress.XtraGrid.Views.Grid;
-using gardelio.XtraGridHelper;
+using gardelio.GridModified;
 
 namespace gardelio.XtraComponents
 {
-    /// <summary>A grid view whose rows, as its filter leaves them, are what gets exported.</summary>
-    public class GridViewFilteredExport : GridView
+    /// <summary>
+    /// A grid view whose rows, as its filter leaves them, are what gets exported; its selection
+    /// bar (GridSelectionControl, null when there is none) sets its yes/no columns.
+    /// </summary>
+    public class GridViewFilteredExport : XtraGridModified
     {
-        /// <summary>The bar under the grid that sets a value in the selected rows; null when there is none.</summary>
-        public GridSelectionControl GridSelectionControl { get; set; }
     }
 }

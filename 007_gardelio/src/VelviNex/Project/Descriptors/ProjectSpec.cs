@@ -31,6 +31,12 @@ namespace VelviNex.Project.Descriptors
 
         /// <summary>The saved match results; null when there are none.</summary>
         public global::VelviNex.Project.Descriptors.MatchDefinition.MatchResultsSpec MatchResults { get; set; }
+
+        /// <summary>The master record rules of the saved results; null when there are none.</summary>
+        public OverwriteRulesSpec MasterRecordDeterminant { get; set; }
+
+        /// <summary>The overwrite rules of the saved results; null when there are none.</summary>
+        public OverwriteRulesSpec MergeSettings { get; set; }
     }
 
     public class ProfilerOptionsSpec

@@ -9,8 +9,6 @@ using gardelio.Globalization;
 using gardelio.XtraGridHelper;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
-using gardelio.Data.MasterRecordsPrompting;
-using gardelio.Matching.ResultsViewers;
 
 namespace gardelio.Matching.Controls
 {

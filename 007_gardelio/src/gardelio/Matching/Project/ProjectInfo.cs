@@ -235,6 +235,7 @@ namespace gardelio.Matching.Project
                 SelectedDictionaries = ProfilerDictionaryOptions.Where(d => d.Selected).Select(d => d.Name).ToList()
             };
             WriteMatching(spec);
+            WriteSurvivorship(spec);
             return spec;
         }
 
@@ -323,6 +324,7 @@ namespace gardelio.Matching.Project
                 }
             }
             LoadMatching(spec, loadResults);
+            LoadSurvivorship(spec);
             IsSaved = true;
             status?.Invoke("Project '" + ProjectName + "' loaded.");
             return true;

@@ -3,6 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using gardelio.Data;
 using gardelio.Data.DataTransformation;
+using gardelio.Engine;
+using gardelio.Matching;
+using gardelio.XtraGridHelper;
 using VelviNex.Project.Descriptors;
 using VelviNex.Project.Descriptors.DataSource;
 using VelviNex.Transformation;
@@ -223,6 +226,46 @@ namespace VelviNex.Api.Specifications.Helpers
                     Fields = new List<string>(storage[i].MergedFieldNames)
                 });
             return spec;
+        }
+
+        /// <summary>
+        /// The survivorship rules a spec describes for the data fields of a groups table: the
+        /// saved rules of fields the table has, in their order, then a rule with no operation for
+        /// each field the spec does not name.
+        /// </summary>
+        public static List<OverwriteFieldRule> BuildOverwriteRulesList(OverwriteRulesSpec spec, ITable2CoordsMapper groupsTable)
+        {
+            var fields = ResultOverwritterHelper.DataFieldNames(groupsTable);
+            var rules = (spec?.Rules ?? new List<OverwriteRuleSpec>()).Where(r => fields.Contains(r.FieldName)).GroupBy(r => r.FieldName).Select(g => g.First())
+                .Select(r => new OverwriteFieldRule(r.FieldName)
+                {
+                    Operation = r.Operation ?? string.Empty,
+                    OverwriteIf = string.IsNullOrEmpty(r.OverwriteIf) ? ResultsOverwritter.NoCondition : r.OverwriteIf,
+                    DoNotOverwriteIf = string.IsNullOrEmpty(r.DoNotOverwriteIf) ? ResultsOverwritter.NoCondition : r.DoNotOverwriteIf,
+                    OverwriteOnlyEmptyValues = r.OverwriteOnlyEmptyValues,
+                    OverwriteWithEmptyValues = r.OverwriteWithEmptyValues
+                }).ToList();
+            rules.AddRange(fields.Where(f => rules.All(r => r.FieldName != f)).Select(f => new OverwriteFieldRule(f)));
+            return rules;
+        }
+
+        /// <summary>The spec of survivorship rules; null for null rules.</summary>
+        public static OverwriteRulesSpec BuildOverwriteRulesSpec(IEnumerable<OverwriteFieldRule> rules)
+        {
+            if (rules == null)
+                return null;
+            return new OverwriteRulesSpec
+            {
+                Rules = rules.Select(r => new OverwriteRuleSpec
+                {
+                    FieldName = r.FieldName,
+                    Operation = r.Operation,
+                    OverwriteIf = r.OverwriteIf,
+                    DoNotOverwriteIf = r.DoNotOverwriteIf,
+                    OverwriteOnlyEmptyValues = r.OverwriteOnlyEmptyValues,
+                    OverwriteWithEmptyValues = r.OverwriteWithEmptyValues
+                }).ToList()
+            };
         }
     }
 }
