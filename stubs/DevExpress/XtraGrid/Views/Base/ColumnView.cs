@@ -37,7 +37,9 @@ namespace DevExpress.XtraGrid.Views.Base
             get => _gridControl;
             set
             {
-                if (value != null && value.MainView != this)
+                // A second view of the grid's view collection (a designer sets the grid of each)
+                // does not take the place of the main view the grid already has.
+                if (value != null && value.MainView == null)
                     value.MainView = this;
             }
         }
