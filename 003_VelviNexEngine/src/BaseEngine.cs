@@ -586,11 +586,29 @@ namespace VelviNex.Engine
 
                     foreach (var type in LoadableTypes(assembly))
                     {
-                        foreach (var method in type.GetMethods())
+                        // A type or method naming a type whose assembly is missing (WPF under Mono) holds no callback.
+                        MethodInfo[] methods;
+                        try
                         {
-                            var attributes =
-                                method.GetCustomAttributes(typeof (EngineTaskCallBackMethodAttribute), true) as
-                                    EngineTaskCallBackMethodAttribute[];
+                            methods = type.GetMethods();
+                        }
+                        catch (TypeLoadException)
+                        {
+                            continue;
+                        }
+                        foreach (var method in methods)
+                        {
+                            EngineTaskCallBackMethodAttribute[] attributes;
+                            try
+                            {
+                                attributes =
+                                    method.GetCustomAttributes(typeof (EngineTaskCallBackMethodAttribute), true) as
+                                        EngineTaskCallBackMethodAttribute[];
+                            }
+                            catch (FileNotFoundException)
+                            {
+                                continue;
+                            }
 
                             if (attributes == null || attributes.Length == 0)
                                 continue;

@@ -42,6 +42,8 @@ namespace gardelio.Matching.Controls {
             set {
                 _projectInfo = value;
                 finalExportSettingsControl.ProjectInfo = value;
+                // The settings "restore settings" goes back to: those the project has when it is assigned.
+                _savedExportSettings = value?.FinalExportSettings.Clone() as FinalExportSettings;
                 finalResultControl.ProjectInfo = value;
             }
         }
