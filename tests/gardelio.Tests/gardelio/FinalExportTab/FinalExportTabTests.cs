@@ -6,6 +6,9 @@ using DevExpress.LookAndFeel;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using gardelio.Data;
+using gardelio.Data.AdoNetClients.DB;
+using gardelio.Tests.gardelio.Data.Connectors;
+using VelviNex.Api.Export;
 using gardelio.EngineGUI.ResultControls.Final_Export;
 using gardelio.Export;
 using gardelio.Matching;
@@ -159,6 +162,40 @@ namespace gardelio.Tests.gardelio.FinalExportTab
                 var sheet = new XSSFWorkbook(stream).GetSheetAt(0);
                 Assert.Equal("Data source name", sheet.GetRow(0).GetCell(2).StringCellValue);
                 Assert.Equal("Zed", sheet.GetRow(4).GetCell(8).ToString());
+            }
+        }
+
+        [Fact]
+        public void TheFinalTableIsExportedIntoAMariaDbTable()
+        {
+            var name = DbServers.NewTableName("final");
+            using (var project = KnownDuplicatesProject())
+            using (var engine = Run(project))
+            using (var form = new Form())
+            {
+                var control = ShowTab(form, project, engine);
+                Preview(control, engine);
+                var reader = new MysqlDbHelper(DbServers.MariaDb());
+                try
+                {
+                    // What the Export button runs once the export dialog and the MySQL connection dialog are answered.
+                    Assert.True(DataExportHelper.ExportWithBulkCheck(engine.FinalExportTable, reader, new ExportSettings(SourceDb.MYSQL, string.Empty, name, false, false, false)));
+                    var configuration = reader.GetConfiguration();
+                    configuration.TableName = name;
+                    configuration.SelectCmd = null;
+                    reader.ReadTable(configuration, true);
+                    Assert.Equal(12, reader.Fields.Count);
+                    Assert.Equal("Data source name", reader.Fields[2].Name);
+                    var rows = new System.Collections.Generic.List<string>();
+                    while (reader.Read())
+                        rows.Add(reader.Value(2) + ":" + reader.Value(3) + ":" + reader.Value(8));
+                    Assert.Equal(new[] { "customers:0:John", "customers:3:Mary", "customers:5:Peter", "leads:1:Zed" }, rows.OrderBy(r => r));
+                }
+                finally
+                {
+                    reader.Disconnect();
+                    DbServers.OnMariaDb("DROP TABLE IF EXISTS " + name);
+                }
             }
         }
     }
