@@ -76,6 +76,7 @@ namespace gardelio.EngineGUI.ResultControls.Final_Export
         {
             finalGridView.Columns.Clear();
             finalGridControl.DataSource = MatchEngine?.FinalExportTable == null ? null : new VirtualListDynamic(MatchEngine.FinalExportTable);
+            MiscRoutines.BestFitColumns(finalGridView, 50);
         }
 
         public void ClearGrids()
