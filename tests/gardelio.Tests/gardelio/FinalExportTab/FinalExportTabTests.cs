@@ -120,6 +120,21 @@ namespace gardelio.Tests.gardelio.FinalExportTab
         }
 
         [Fact]
+        public void ARenamedDataSourceIsShownUnderItsNewName()
+        {
+            using (var project = KnownDuplicatesProject())
+            using (var engine = Run(project))
+            using (var form = new Form())
+            {
+                var control = ShowTab(form, project, engine);
+                project[1].Alias = "prospects";
+                // As the main window's handler of a changed alias calls it.
+                control.RefreshDataSourceNames(null, null);
+                Assert.Equal(new[] { "customers", "prospects" }, All(control).OfType<CheckEdit>().Select(c => c.Text));
+            }
+        }
+
+        [Fact]
         public void TheFinalTableIsExportedToACsvFileAndAnExcelWorkbook()
         {
             var csv = Path.Combine(TempDir(), "final.csv");

@@ -221,6 +221,26 @@ namespace gardelio.Tests.gardelio.Survivorship
         }
 
         [Fact]
+        public void ARunThatFailsIsReportedAndItsProgressClosed()
+        {
+            using (var project = KnownDuplicatesProject())
+            using (var engine = Run(project))
+            using (var control = new global::gardelio.Matching.Controls.SurvivorshipControl())
+            {
+                control.MatchEngine = engine;
+                var started = 0;
+                var finished = 0;
+                var determined = 0;
+                control.ProgressStarting = () => started++;
+                control.ProgressFinished = () => finished++;
+                control.AfterDetermineMaster = () => determined++;
+                // No master record rules were given to the tab.
+                Assert.Throws<NullReferenceException>(() => control.DetermineMasterRecords());
+                Assert.Equal(new[] { 1, 1, 0 }, new[] { started, finished, determined });
+            }
+        }
+
+        [Fact]
         public void TheRulesAreKeptInTheProjectFileAndFollowTheFieldsOfTheResults()
         {
             string file;
