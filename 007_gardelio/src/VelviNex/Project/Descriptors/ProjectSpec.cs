@@ -33,6 +33,12 @@ namespace VelviNex.Project.Descriptors
         public global::VelviNex.Project.Descriptors.MatchDefinition.MatchResultsSpec MatchResults { get; set; }
         /// <summary>The address-verification settings; null in files written without them.</summary>
         public AddressVerificationSpec AddressVerification { get; set; }
+
+        /// <summary>The master record rules of the saved results; null when there are none.</summary>
+        public OverwriteRulesSpec MasterRecordDeterminant { get; set; }
+
+        /// <summary>The overwrite rules of the saved results; null when there are none.</summary>
+        public OverwriteRulesSpec MergeSettings { get; set; }
     }
 
     public class ProfilerOptionsSpec

@@ -236,6 +236,7 @@ namespace gardelio.Matching.Project
             };
             WriteMatching(spec);
             spec.AddressVerification = AddressVerificationSettings.ToSpec();
+            WriteSurvivorship(spec);
             return spec;
         }
 
@@ -325,6 +326,7 @@ namespace gardelio.Matching.Project
                 }
             }
             LoadMatching(spec, loadResults);
+            LoadSurvivorship(spec);
             IsSaved = true;
             status?.Invoke("Project '" + ProjectName + "' loaded.");
             return true;
