@@ -1,6 +1,5 @@
 namespace gardelio.SchedulerNamespace
 {
-    using ApplicationSettings.StructuresAndEnumerators;
     using Data;
     using log4net;
     using Matching;
@@ -9,7 +8,6 @@ namespace gardelio.SchedulerNamespace
     using System.Collections.Generic;
     using System.IO;
     using VelviNex.Api.Export;
-    using VelviNex.Api.Transform.Transformations;
     using Engine;
     using Extensions;
     using FileHelper;
