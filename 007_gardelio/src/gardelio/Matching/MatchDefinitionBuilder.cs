@@ -58,10 +58,10 @@ namespace gardelio.Matching
         public void ReplaceAvailableFields(DataSourceInfo dataSourceInfo) => Add(dataSourceInfo);
 
         /// <summary>A source replaced by another (imported again): its table and fields are known by the new name.</summary>
-        public void ReplaceInAvailableFields(DataSourceInfo oldDataSourceInfo, DataSourceInfo newDataSourceInfo)
+        public void ReplaceInAvailableFields(DataSourceInfoCore oldDataSourceInfo, DataSourceInfoCore newDataSourceInfo)
         {
             RenameDataSource(oldDataSourceInfo?.Name, newDataSourceInfo?.Name);
-            Add(newDataSourceInfo);
+            Add(newDataSourceInfo as DataSourceInfo);
         }
 
         /// <summary>Keeps the mapping and criteria of a table whose name changes.</summary>

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using VelviNex.Project.Descriptors;
 using VelviNex.Project.Descriptors.DataSource;
 using VelviNex.Project.Descriptors.MatchDefinition;
 using VelviNex.Project.Descriptors.SourcePairs;

@@ -31,6 +31,12 @@ namespace VelviNex.Project.Descriptors
 
         /// <summary>The saved match results; null when there are none.</summary>
         public global::VelviNex.Project.Descriptors.MatchDefinition.MatchResultsSpec MatchResults { get; set; }
+        /// <summary>The saved match groups table, under the project's data folder (where ResultsFilesPath points).</summary>
+        public string DuplicateGroupsBaseName => System.IO.Path.Combine("results", "match_groups");
+
+        /// <summary>The saved match pairs table, under the project's data folder.</summary>
+        public string DuplicatePairsBaseName => System.IO.Path.Combine("results", "match_pairs");
+
         /// <summary>The address-verification settings; null in files written without them.</summary>
         public AddressVerificationSpec AddressVerification { get; set; }
 

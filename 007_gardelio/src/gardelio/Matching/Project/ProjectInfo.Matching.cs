@@ -30,9 +30,13 @@ namespace gardelio.Matching.Project
         /// Whether the sources hold as many records as when the results were made (true when
         /// there are no results).
         /// </summary>
-        public bool AreTheInputDataAndMatchResultConsistent =>
-            MatchEngine?.FinalScoresGroupsTable == null || _resultsRecordCounts == null
-            || _resultsRecordCounts.SequenceEqual(_dataSources.Select(s => s.InputTable?.RecordCount ?? 0));
+        public bool AreTheInputDataAndMatchResultConsistent
+        {
+            get => MatchEngine?.FinalScoresGroupsTable == null || _resultsRecordCounts == null
+                   || _resultsRecordCounts.SequenceEqual(_dataSources.Select(s => s.InputTable?.RecordCount ?? 0));
+            // A finished match (true) keeps the record counts it was made from; false forgets them.
+            set => _resultsRecordCounts = value ? _dataSources.Select(s => s.InputTable?.RecordCount ?? 0).ToArray() : null;
+        }
 
         /// <summary>The folder of the project's match results.</summary>
         public string ResultsPath => Path.Combine(DataPath ?? Data.OnDriveTable.CommonPath, "results");

@@ -68,6 +68,24 @@ namespace VelviNex.Api.Specifications.Helpers
             };
         }
 
+        /// <summary>
+        /// A source's transformation diagram as a run of the project builds it (its outputs and
+        /// blocks are made by the caller): the proper-case options kept in properCasePath, and the
+        /// address data of cassPath for its address columns.
+        /// </summary>
+        public static TransformationDiagram BuildTransformationDiagram(string tempPath, string cassPath, string geoPath, string properCasePath,
+            ColumnTransformationList transformations, MergeBlocksStorage mergeBlocks, IContainer2CoordsMapper input,
+            gardelio.AddressVerification.AddressVerificationSettings addressVerificationSettings)
+        {
+            var properCaseOptions = new VelviNex.Transformation.ProperCase.ProperCaseOptions(properCasePath);
+            properCaseOptions.Load();
+            return new TransformationDiagram(input, transformations, mergeBlocks, properCaseOptions)
+            {
+                AddressVerificationSettings = addressVerificationSettings,
+                CassPath = cassPath
+            };
+        }
+
         /// <summary>The column transformations a spec describes; their WordSmith tables are kept in tempPath.</summary>
         public static ColumnTransformationList BuildColumnTransformationList(ColumnTransformationsSpec spec, string tempPath)
         {
