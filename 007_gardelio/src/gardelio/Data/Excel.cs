@@ -22,7 +22,7 @@ namespace gardelio.Data
     /// </para>
     /// <para>ConfigurationString is empty: the file and the sheet (TableName) are all a workbook needs.</para>
     /// </summary>
-    public class Excel : FileReader
+    public class Excel : FileReader, IExportLimitable
     {
         private IWorkbook _workbook;
         private bool _changed;
@@ -55,6 +55,9 @@ namespace gardelio.Data
         #region Properties
 
         public override string TypeIdentification => nameof(SourceDb.XLS);
+
+        /// <summary>The rows a worksheet holds, its header row included.</summary>
+        public virtual int RowLimit => 65536;
 
         /// <summary>The configured sheet name, as it is.</summary>
         protected override string TableName => _tableName;

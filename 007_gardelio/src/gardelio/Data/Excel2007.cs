@@ -12,6 +12,8 @@ namespace gardelio.Data
     /// </summary>
     public class Excel2007 : Excel
     {
+        public override int RowLimit => 1048576;
+
         public Excel2007()
         {
         }

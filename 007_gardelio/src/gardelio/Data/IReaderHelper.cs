@@ -76,6 +76,50 @@ namespace gardelio.Data
             }
         }
 
+        /// <summary>The extension of a file of this type (".csv" for delimited text); empty for a type that is no file.</summary>
+        public static string GetFormatExtension(SourceDb sourceDb)
+        {
+            switch (sourceDb)
+            {
+                case SourceDb.CSV:
+                    return ".csv";
+                case SourceDb.FIXED:
+                    return ".prn";
+                case SourceDb.XLS:
+                    return ".xls";
+                case SourceDb.XLSX:
+                    return ".xlsx";
+                case SourceDb.DBF:
+                    return ".dbf";
+                case SourceDb.XML:
+                    return ".xml";
+                case SourceDb.JSON:
+                    return ".json";
+                case SourceDb.TABLEAU:
+                    return ".tde";
+                default:
+                    return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// The reader that writes a table of this type: into the file a file type names, or over
+        /// the connection string of a database.
+        /// </summary>
+        public static IReader GetReader(SourceDb sourceDb, string connectionString, string fileName, string tableName)
+        {
+            var reader = IReaderHelperGUI.CreateReader(sourceDb);
+            var configuration = reader.GetConfiguration();
+            configuration.DataSourceTypeDescription = reader.TypeIdentification;
+            if (IsFileBased(sourceDb))
+                configuration.FileName = fileName;
+            else
+                configuration.ConfigurationString = connectionString;
+            configuration.TableName = tableName;
+            reader.SetConfiguration(configuration);
+            return reader;
+        }
+
         /// <summary>Whether the reader's database has a bulk-load path that CreateBulkCopyWrapper can use: SQL Server, MySQL/MariaDB and PostgreSQL.</summary>
         public static bool BulkCopyIsPossible(IReader reader)
         {

@@ -40,6 +40,10 @@ namespace gardelio.DataSources
         [Browsable(false)]
         public InputTableDescription SourceDescription { get; set; }
 
+        /// <summary>The source as a project describes it (DataSourceInfo.ToTable), for a source shared from an export.</summary>
+        [Browsable(false)]
+        public System.Data.DataTable ProjectInfoTable { get; set; }
+
         [XmlIgnore]
         public int RecordCount => SourceDescription?.RecordCount ?? 0;
 

@@ -112,6 +112,18 @@ namespace gardelio.Matching.Project
             }
         }
 
+        /// <summary>The source in one row: its name, alias, kind, file, table and number of records.</summary>
+        public System.Data.DataTable ToTable()
+        {
+            var configuration = Reader?.GetConfiguration();
+            var table = new System.Data.DataTable("DataSourceInfo");
+            foreach (var column in new[] { "Name", "Alias", "DataSourceType", "FileName", "TableName" })
+                table.Columns.Add(column, typeof(string));
+            table.Columns.Add("RecordCount", typeof(int));
+            table.Rows.Add(Name, Alias, configuration?.DataSourceTypeDescription, configuration?.FileName, configuration?.TableName, InputTable?.RecordCount ?? 0);
+            return table;
+        }
+
         private static ProperCaseOptions LoadProperCaseOptions()
         {
             var options = new ProperCaseOptions(App.Paths.ProperCaseStorage);
