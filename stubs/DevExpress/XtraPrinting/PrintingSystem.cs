@@ -1,6 +1,6 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the printing system
 // holds the pages a report creates, with their page settings and preview zoom, and saves or exports
-// them (a PDF of page pictures, HTML, CSV).
+// them (a PDF of page pictures, HTML, CSV); its own document file holds the page pictures and opens again.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -85,10 +85,18 @@ namespace DevExpress.XtraPrinting
                 DocumentExport.WriteCsv(Document.Pages, writer);
         }
 
-        /// <summary>The stand-in's document file is the PDF of the pages.</summary>
+        /// <summary>The stand-in's document file: each page's size and a PNG picture of it.</summary>
         public void SaveDocument(string path)
         {
-            ExportToPdf(path);
+            using (var stream = File.Create(path))
+                DocumentExport.WriteDocument(Document.Pages, stream);
+        }
+
+        /// <summary>Opens a file SaveDocument wrote: its pages (pictures) replace the pages held.</summary>
+        public void LoadDocument(string path)
+        {
+            using (var stream = File.OpenRead(path))
+                SetPages(DocumentExport.ReadDocument(stream));
         }
     }
 }

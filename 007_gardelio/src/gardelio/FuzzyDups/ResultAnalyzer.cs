@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Threading;
-using gardelio.Configuration;
 using gardelio.Data;
-using gardelio.Data.Tables;
 using gardelio.Matching;
 using gardelio.XtraGridHelper;
 

@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): a document's pages
 // written as a PDF (each page a picture), as HTML (the texts, lines and pictures placed as on the
-// page) and as CSV (a line for each line of texts of a printed band, from left to right).
+// page), as CSV (a line for each line of texts of a printed band, from left to right) and as the
+// printing system's own document (the page pictures, which open again as pages).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -108,6 +109,52 @@ namespace DevExpress.XtraPrinting.Native
                     writer.WriteLine(string.Join(",", row.OrderBy(b => b.Bounds.Left).Select(b => CsvField(b.Text))));
             }
             writer.Flush();
+        }
+
+        private const string DocumentMark = "PrintingSystemDocument 1";
+
+        /// <summary>The mark, the page count, then for each page its size and a PNG picture of it (at the PDF resolution).</summary>
+        public static void WriteDocument(IList<DocumentPage> pages, Stream stream)
+        {
+            using (var writer = new BinaryWriter(stream, Encoding.UTF8, true))
+            {
+                writer.Write(DocumentMark);
+                writer.Write(pages.Count);
+                foreach (var page in pages)
+                    using (var picture = page.Render(PdfDpi))
+                    using (var buffer = new MemoryStream())
+                    {
+                        picture.Save(buffer, ImageFormat.Png);
+                        writer.Write(page.Size.Width);
+                        writer.Write(page.Size.Height);
+                        writer.Write((int)buffer.Length);
+                        writer.Write(buffer.ToArray());
+                    }
+            }
+        }
+
+        /// <summary>The pages of a file WriteDocument wrote, each one picture over the whole page.</summary>
+        public static List<DocumentPage> ReadDocument(Stream stream)
+        {
+            using (var reader = new BinaryReader(stream, Encoding.UTF8, true))
+            {
+                if (reader.ReadString() != DocumentMark)
+                    throw new InvalidDataException("The file is not a printing system document.");
+                var pages = new List<DocumentPage>();
+                for (var count = reader.ReadInt32(); pages.Count < count;)
+                {
+                    var page = new DocumentPage(new SizeF(reader.ReadSingle(), reader.ReadSingle()));
+                    var png = reader.ReadBytes(reader.ReadInt32());
+                    page.Bricks.Add(new ImageBrick
+                    {
+                        Bounds = new RectangleF(PointF.Empty, page.Size),
+                        Image = Image.FromStream(new MemoryStream(png)),
+                        Stretch = true
+                    });
+                    pages.Add(page);
+                }
+                return pages;
+            }
         }
 
         private static string CsvField(string text) =>

@@ -3,6 +3,8 @@ using gardelio.FuzzyDups;
 using gardelio.Matching;
 using gardelio.Matching.Project;
 using gardelio.Print;
+// Both System.Windows.Forms and gardelio.Print declare a PrintPreviewControl; the form shows the latter.
+using PrintPreviewControl = gardelio.Print.PrintPreviewControl;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

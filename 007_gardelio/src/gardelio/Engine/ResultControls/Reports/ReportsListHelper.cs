@@ -8,6 +8,9 @@ using gardelio.Matching;
 
 namespace gardelio.Engine.ResultControls.Reports
 {
+    // The settings class, not the namespace gardelio.ApplicationSettings that the enclosing namespace would find first.
+    using ApplicationSettings = gardelio.Matching.ApplicationSettings;
+
     /// <summary>
     /// Reads and writes the per-project report history kept as XML under the data folder.
     /// </summary>

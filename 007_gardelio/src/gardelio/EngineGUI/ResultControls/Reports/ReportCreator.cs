@@ -4,7 +4,6 @@ using DevExpress.XtraReports.UI;
 using gardelio.Matching;
 using gardelio.Matching.Project;
 using log4net;
-using VennDiagramCreator = gardelio.VennDiagrams.VennDiagramCreator;
 
 namespace gardelio.EngineGUI.ResultControls.Reports
 {
