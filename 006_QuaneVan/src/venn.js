@@ -2,6 +2,10 @@
 // sets written by VennDiagramBuilder without a DOM. The data object maps "A", "B", "A&B", ... to
 // counts; the result holds Sets (per source: cx, cy, r) and Columns (a label point per data key, in
 // the data's order), in a width by height space.
+// venn.js warns through console.log (an area left out of the drawing, say one source's circle inside
+// another's); the script engine has no console, so those warnings are dropped.
+var console = { log: function () { } };
+
 function VennDiagram() {
     var width = 600, height = 600, padding = 15, fontSize = null;
 

@@ -380,6 +380,12 @@ namespace gardelio.FuzzyDups
                             pairsGroups[source1index, source2index][row20] = new HashSet<int>();
                         }
                         pairsGroups[source1index, source2index][row20].Add(row30);
+                        // A pair is listed once: its matching record is found in the first source too.
+                        if (!pairsGroups[source2index, source1index].ContainsKey(row30))
+                        {
+                            pairsGroups[source2index, source1index][row30] = new HashSet<int>();
+                        }
+                        pairsGroups[source2index, source1index][row30].Add(row20);
                     }
                 }
                 else
@@ -680,6 +686,12 @@ namespace gardelio.FuzzyDups
                             pairsGroups[source1Idx, source2Idx][row20] = new HashSet<int>();
                         }
                         pairsGroups[source1Idx, source2Idx][row20].Add(row30);
+                        // A pair is listed once: its matching record is found in the first source too.
+                        if (!pairsGroups[source2Idx, source1Idx].ContainsKey(row30))
+                        {
+                            pairsGroups[source2Idx, source1Idx][row30] = new HashSet<int>();
+                        }
+                        pairsGroups[source2Idx, source1Idx][row30].Add(row20);
                         if (!pairsRecordDocumentID[source1Idx].ContainsKey(row20))
                         {
                             pairsRecordDocumentID[source1Idx].Add(row20, new Dictionary<int, int>());
