@@ -12,13 +12,13 @@ namespace gardelio.Matching.Project
 {
     /// <summary>
     /// The saved projects of the projects folder, newest first: name, description, when the file
-    /// was last written and when it was created. A project whose file cannot be read is listed
-    /// without its description.
+    /// was last written and when it was created, and whether the description could be read (a
+    /// project whose file cannot be read is listed without it).
     /// </summary>
     public class ProjectList : IContainer2CoordsMapper
     {
         private static readonly ILog Log = LogManager.GetLogger(typeof(ProjectList));
-        private static readonly string[] ColumnNames = { "Project", "Description", "LastModified", "Created" };
+        private static readonly string[] ColumnNames = { "Project", "Description", "LastModified", "Created", "DescriptionLoaded" };
         private readonly List<object[]> _projects = new List<object[]>();
 
         /// <summary>The name of a project of the list.</summary>
@@ -43,15 +43,17 @@ namespace gardelio.Matching.Project
             foreach (var file in Directory.GetFiles(Paths.Projects, "*" + ProjectInfo.ProjectFileExtension).Select(f => new FileInfo(f)).OrderByDescending(f => f.LastWriteTime))
             {
                 string description = null;
+                var descriptionLoaded = false;
                 try
                 {
                     description = ProjectSpecHelper.Read(file.FullName).Description;
+                    descriptionLoaded = true;
                 }
                 catch (Exception e)
                 {
                     Log.Warn("The project file '" + file.FullName + "' cannot be read: " + e.Message);
                 }
-                _projects.Add(new object[] { Path.GetFileNameWithoutExtension(file.Name), description, file.LastWriteTime, file.CreationTime });
+                _projects.Add(new object[] { Path.GetFileNameWithoutExtension(file.Name), description, file.LastWriteTime, file.CreationTime, descriptionLoaded });
             }
         }
     }

@@ -1,0 +1,72 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraTab;
+using gardelio.Forms;
+using gardelio.Licensing;
+using Microsoft.Win32;
+using Xunit;
+using static gardelio.Tests.UiScript;
+
+namespace gardelio.Tests.gardelio.App
+{
+    /// <summary>The main program started as a user starts it, and the licence rule of its start.</summary>
+    [Collection("Data")]
+    public class ProgramStartTests
+    {
+        [Fact]
+        public void TheProgramShowsItsSplashScreenThenTheMainWindowWithEveryTab()
+        {
+            string[] tabs = null;
+            Run(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null),
+                On<SplashScreen>(splash => Click(splash, "Proceed")),
+                On<MainForm>(main =>
+                {
+                    tabs = All(main).OfType<XtraTabControl>().First().TabPages.Cast<XtraTabPage>().Select(p => p.Name).ToArray();
+                    Post(main, main.Close);
+                }),
+                Answer("Yes"));
+
+            Assert.Equal(new[]
+            {
+                "startXtraTabPage", "dataImportXtraTabPage", "dataProfileXtraTabPage", "addressVerificationXtraTabPage",
+                "standardizationXtraTabPage", "dataSourcesToMatchXtraTabPage", "scenarioXtraTabPage", "deduplicationResultsXtraTabPage",
+                "survivorXtraTabPage", "finalExportXtraTabPage", "schedulerXtraTabPage"
+            }.OrderBy(n => n), tabs.OrderBy(n => n));
+        }
+
+        [Fact]
+        public void AnEndedTrialOrAClockSetBackEndsTheProgramAfterTheSplashScreen()
+        {
+            var allows = typeof(MainForm).Assembly.GetType("gardelio.Program").GetMethod("LicenceAllowsStart", BindingFlags.NonPublic | BindingFlags.Static);
+            var folder = Path.Combine(Path.GetTempPath(), "gardelio.Start." + Guid.NewGuid().ToString("N"));
+            var keyPath = @"Software\GardeLio.Tests." + Guid.NewGuid().ToString("N");
+            try
+            {
+                Func<DateTime, DateTime, bool> startsWith = (start, lastSeen) =>
+                {
+                    Directory.CreateDirectory(folder);
+                    File.WriteAllLines(Path.Combine(folder, "registration.dat"), new[] { "TrialStart=" + start.ToString("o"), "LastSeen=" + lastSeen.ToString("o") });
+                    using (var key = Registry.CurrentUser.CreateSubKey(keyPath))
+                    {
+                        key.SetValue("TrialStart", start.ToString("o"));
+                        key.SetValue("LastSeen", lastSeen.ToString("o"));
+                    }
+                    return (bool)allows.Invoke(null, new object[] { new Registration(Path.Combine(folder, "registration.dat"), keyPath) });
+                };
+
+                Assert.True(startsWith(DateTime.UtcNow.AddDays(-3), DateTime.UtcNow.AddHours(-1)));
+                Assert.False(startsWith(DateTime.UtcNow.AddDays(-31), DateTime.UtcNow.AddHours(-1)));
+                Assert.False(startsWith(DateTime.UtcNow.AddDays(-3), DateTime.UtcNow.AddDays(2)));
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(keyPath, false);
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
+        }
+    }
+}
