@@ -604,29 +604,11 @@ namespace VelviNex.Engine
 
                     foreach (var type in LoadableTypes(assembly))
                     {
-                        // A type or method naming a type whose assembly is missing (WPF under Mono) holds no callback.
-                        MethodInfo[] methods;
-                        try
+                        foreach (var method in type.GetMethods())
                         {
-                            methods = type.GetMethods();
-                        }
-                        catch (TypeLoadException)
-                        {
-                            continue;
-                        }
-                        foreach (var method in methods)
-                        {
-                            EngineTaskCallBackMethodAttribute[] attributes;
-                            try
-                            {
-                                attributes =
-                                    method.GetCustomAttributes(typeof (EngineTaskCallBackMethodAttribute), true) as
-                                        EngineTaskCallBackMethodAttribute[];
-                            }
-                            catch (FileNotFoundException)
-                            {
-                                continue;
-                            }
+                            var attributes =
+                                method.GetCustomAttributes(typeof (EngineTaskCallBackMethodAttribute), true) as
+                                    EngineTaskCallBackMethodAttribute[];
 
                             if (attributes == null || attributes.Length == 0)
                                 continue;
