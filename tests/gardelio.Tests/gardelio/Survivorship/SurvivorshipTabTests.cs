@@ -170,5 +170,26 @@ namespace gardelio.Tests.gardelio.Survivorship
                 Assert.False(overwrite.Enabled);
             }
         }
+
+        [Fact]
+        public void TheMasterGridOffersTheFiveAggregateOperationsAndTheOverwriteGridAllEightWithItsConditions()
+        {
+            using (var project = KnownDuplicatesProject())
+            using (var engine = Run(project))
+            using (var form = new Form())
+            {
+                var control = ShowTab(form, project, engine);
+                var master = Field<DevExpress.XtraGrid.Views.Grid.GridView>(control, "masterRecordGridView");
+                var overwrite = Field<DevExpress.XtraGrid.Views.Grid.GridView>(control, "resultsOverwritterGridView");
+                var masterOperations = (DevExpress.XtraEditors.Repository.RepositoryItemComboBox)master.Columns["Operation"].ColumnEdit;
+                var overwriteOperations = (DevExpress.XtraEditors.Repository.RepositoryItemComboBox)overwrite.Columns["Operation"].ColumnEdit;
+                Assert.Equal(5, masterOperations.Items.Count);
+                Assert.Equal(8, overwriteOperations.Items.Count);
+                Assert.False(master.Columns["Overwrite If"].Visible);
+                Assert.True(overwrite.Columns["Overwrite If"].Visible);
+                Assert.Equal(6, ((DevExpress.XtraEditors.Repository.RepositoryItemComboBox)overwrite.Columns["Do Not Overwrite If"].ColumnEdit).Items.Count);
+                Assert.False(overwrite.Columns["Overwrite Only Empty Values"].Visible);
+            }
+        }
     }
 }
