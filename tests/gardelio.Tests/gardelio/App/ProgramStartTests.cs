@@ -20,14 +20,25 @@ namespace gardelio.Tests.gardelio.App
         public void TheProgramShowsItsSplashScreenThenTheMainWindowWithEveryTab()
         {
             string[] tabs = null;
-            Run(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null),
-                On<SplashScreen>(splash => Click(splash, "Proceed")),
-                On<MainForm>(main =>
-                {
-                    tabs = All(main).OfType<XtraTabControl>().First().TabPages.Cast<XtraTabPage>().Select(p => p.Name).ToArray();
-                    Post(main, main.Close);
-                }),
-                Answer("Yes"));
+            MainForm mainForm = null;
+            try
+            {
+                Run(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null),
+                    On<SplashScreen>(splash => Click(splash, "Proceed")),
+                    On<MainForm>(main =>
+                    {
+                        mainForm = main;
+                        tabs = All(main).OfType<XtraTabControl>().First().TabPages.Cast<XtraTabPage>().Select(p => p.Name).ToArray();
+                        Post(main, main.Close);
+                    }),
+                    Answer("Yes"));
+            }
+            finally
+            {
+                // The program ends with its window; here the engine goes on, so the window's handlers leave it.
+                Unsubscribe(typeof(DMController), null, mainForm);
+                Unsubscribe(DMController.Engine.GetType(), DMController.Engine, mainForm);
+            }
 
             Assert.Equal(new[]
             {
@@ -35,6 +46,22 @@ namespace gardelio.Tests.gardelio.App
                 "standardizationXtraTabPage", "dataSourcesToMatchXtraTabPage", "scenarioXtraTabPage", "deduplicationResultsXtraTabPage",
                 "survivorXtraTabPage", "finalExportXtraTabPage", "schedulerXtraTabPage"
             }.OrderBy(n => n), tabs.OrderBy(n => n));
+        }
+
+        private static void Unsubscribe(Type type, object owner, MainForm mainForm)
+        {
+            for (var t = type; t != null; t = t.BaseType)
+            {
+                foreach (var field in t.GetFields(BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
+                             .Where(f => typeof(Delegate).IsAssignableFrom(f.FieldType) && f.IsStatic == (owner == null)))
+                {
+                    var handlers = (Delegate)field.GetValue(owner);
+                    foreach (var handler in handlers?.GetInvocationList() ?? new Delegate[0])
+                        if (handler.Target == mainForm || handler.Target?.GetType().DeclaringType == typeof(MainForm))
+                            handlers = Delegate.Remove(handlers, handler);
+                    field.SetValue(owner, handlers);
+                }
+            }
         }
 
         [Fact]
