@@ -93,6 +93,8 @@ namespace gardelio.FuzzyDups
             // creation throws, it stays hidden.
             VennDiagramXrSubreport.Visible = false;
             var data2 = ResultAnalyzer.CalculateIntersectionCount();
+            // A table cut short by cancellation has no rows to draw a diagram from.
+            if (CancellationToken.IsCancellationRequested) return;
             var vennDiagramCreator = new VennDiagramCreator(data2);
             var bitmap = vennDiagramCreator.CreateDiagram();
             var matchVennDiagram =

@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Windows.Forms;
 using DevExpress.XtraPrinting.Control;
 using DevExpress.XtraReports.UI;
 using gardelio.Data.MatchControl;
@@ -11,6 +12,7 @@ using gardelio.Engine.ResultControls.Reports;
 using gardelio.EngineGUI.ResultControls.Reports;
 using gardelio.FuzzyDups;
 using gardelio.Matching;
+using gardelio.Matching.Controls;
 using gardelio.Matching.Project;
 using QuaneVan;
 using Xunit;
@@ -118,62 +120,77 @@ namespace gardelio.Tests.gardelio.Reports
             }
         }
 
+        /// <summary>Runs a job on the results tab showing the results of a match, as the main window sets it up.</summary>
+        private static void OnResultsTab(ProjectInfo project, MatchEngine engine, Action<MatchingResultsControl> job)
+        {
+            using (var form = new Form())
+            using (var control = new MatchingResultsControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(control);
+                form.Show();
+                control.AssignProject(project);
+                control.MatchEngine = engine;
+                control.SetButtonsEnabledState();
+                job(control);
+            }
+        }
+
         [Fact]
-        public void TheSummaryReportButtonsWindowShowsTheReportOfTheResults()
+        public void TheSummaryReportButtonOfTheResultsTabShowsTheReportOfTheResults()
         {
             using (var project = KnownDuplicatesProject())
             {
                 var engine = Run(project);
                 string[] shown = null;
-                // As the results tab's "Summary report" buttons do it.
-                Run(() =>
-                    {
-                        using (var form = new ReportsXtraForm())
-                        {
-                            form.Show();
-                            var draw = form.DrawReports(engine, project);
-                            form.Visible = false;
-                            Assert.True(draw);
-                            form.ShowDialog();
-                        }
-                    },
-                    On<ReportsXtraForm>(form =>
+                OnResultsTab(project, engine, control => Run(() => Click(control, "Summary report"),
+                    // The window shows while the report is built, then again as a dialog.
+                    () => Open<ReportsXtraForm>()?.Modal == true && On<ReportsXtraForm>(form =>
                     {
                         var printControl = Field<List<PrintControl>>(form, "PrintControlsList").Single();
                         Assert.True(printControl.Visible && printControl.AutoScrollMinSize.Height > 1000);
                         shown = Texts(printControl.PrintingSystem);
                         form.Close();
-                    }));
+                    })()));
                 Assert.Contains(shown, l => l.StartsWith(Properties.Resources.MatchReportNumberOfRecordsLbl + ": 8"));
                 Assert.Single(new ReportsListHelper().GetReports(project.ProjectName).Rows);
             }
         }
 
         [Fact]
-        public void TheHistoryListsTheSavedReportAndOpensItInTheReportWindow()
+        public void TheReportHistoryButtonListsTheSavedReportAndOpensItInTheReportWindow()
         {
             using (var project = KnownDuplicatesProject())
             {
-                BuildReport(Run(project), project);
-                var reports = new ReportsListHelper().GetReports(project.ProjectName);
+                var engine = Run(project);
+                BuildReport(engine, project);
                 var opened = false;
-                Run(() =>
+                var listed = 0;
+                OnResultsTab(project, engine, control => Run(() => Click(control, "Report history"),
+                    On<ReportsListForm>(form =>
                     {
-                        using (var form = new ReportsListForm(project))
-                        {
-                            form.Populate(reports);
-                            form.ShowDialog();
-                        }
-                    },
-                    On<ReportsListForm>(form => Click(form, "Open")),
+                        listed = ((DataTable)Field<DevExpress.XtraGrid.GridControl>(form, "reportsGridControl").DataSource).Rows.Count;
+                        Click(form, "Open");
+                    }),
                     On<ReportsXtraForm>(form =>
                     {
                         var printControl = Field<List<PrintControl>>(form, "PrintControlsList").Single();
                         opened = printControl.AutoScrollMinSize.Height > 1000;
                         form.Close();
                     }),
-                    On<ReportsListForm>(form => form.Close()));
+                    On<ReportsListForm>(form => form.Close())));
+                Assert.Equal(1, listed);
                 Assert.True(opened);
+            }
+        }
+
+        [Fact]
+        public void TheReportHistoryOfAProjectWithoutReportsIsNotShown()
+        {
+            using (var project = KnownDuplicatesProject())
+            {
+                var engine = Run(project);
+                OnResultsTab(project, engine, control => Run(() => Click(control, "Report history"), Answer("OK")));
+                Assert.Null(Open<ReportsListForm>());
             }
         }
 
@@ -293,6 +310,26 @@ namespace gardelio.Tests.gardelio.Reports
                     Field<CancellationTokenSource>(form, "CancellationTokenSource").Cancel();
                     Assert.False(form.DrawReports(engine, project));
                 }
+            }
+        }
+
+        [Fact]
+        public void AReportCancelledWhileTheSourcesOverlapsAreCountedStopsBeforeTheDiagram()
+        {
+            using (var project = KnownDuplicatesProject())
+            using (var cancellation = new CancellationTokenSource())
+            {
+                var engine = Run(project);
+                // As the report window's Cancel button does, once the analysis reaches the overlaps.
+                var report = new MatchReport(engine, project, (step, percent) =>
+                {
+                    if (step == "Calculating Data Sources in Groups")
+                        cancellation.Cancel();
+                }, cancellation.Token);
+                report.Build();
+                Assert.Equal(2, report.ResultAnalyzer.GroupCount);
+                Assert.Null(((MatchVennDiagramSubreport)report.VennDiagramXrSubreport.ReportSource).VennDiagram);
+                Assert.False(report.VennDiagramXrSubreport.Visible);
             }
         }
 
