@@ -1,6 +1,7 @@
 // Stand-in for the DevExpress WinForms suite (not served by any registry): the skinnable form is a
 // plain WinForms form; its appearance's fore colour, when used, is the form's. Its skin settings are
 // kept (it draws WinForms' own title bar and border).
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
@@ -31,6 +32,18 @@ namespace DevExpress.XtraEditors
         {
             get => Appearance.Options.UseForeColor && !Appearance.ForeColor.IsEmpty ? Appearance.ForeColor : base.ForeColor;
             set => base.ForeColor = value;
+        }
+
+        /// <summary>
+        /// Under Mono, ShowDialog disables every open form, the dialog itself too when it was shown
+        /// and hidden before; disabled, it would ignore its closing and never return. It is enabled
+        /// again as it shows.
+        /// </summary>
+        protected override void OnVisibleChanged(EventArgs e)
+        {
+            base.OnVisibleChanged(e);
+            if (Visible && Modal && !Enabled)
+                Enabled = true;
         }
     }
 }

@@ -136,30 +136,21 @@ namespace gardelio.Tests.gardelio.Reports
         }
 
         [Fact]
-        public void TheReportWindowShowsTheSummaryReportOfTheResults()
+        public void TheSummaryReportButtonOfTheResultsTabShowsTheReportOfTheResults()
         {
             using (var project = KnownDuplicatesProject())
             {
                 var engine = Run(project);
                 string[] shown = null;
-                // As the results tab's "Summary report" buttons do it, but for showing the window
-                // while the report is built (under Mono a form shown, hidden and shown again as a
-                // dialog does not come back).
-                Run(() =>
-                    {
-                        using (var form = new ReportsXtraForm())
-                        {
-                            Assert.True(form.DrawReports(engine, project));
-                            form.ShowDialog();
-                        }
-                    },
-                    On<ReportsXtraForm>(form =>
+                OnResultsTab(project, engine, control => Run(() => Click(control, "Summary report"),
+                    // The window shows while the report is built, then again as a dialog.
+                    () => Open<ReportsXtraForm>()?.Modal == true && On<ReportsXtraForm>(form =>
                     {
                         var printControl = Field<List<PrintControl>>(form, "PrintControlsList").Single();
                         Assert.True(printControl.Visible && printControl.AutoScrollMinSize.Height > 1000);
                         shown = Texts(printControl.PrintingSystem);
                         form.Close();
-                    }));
+                    })()));
                 Assert.Contains(shown, l => l.StartsWith(Properties.Resources.MatchReportNumberOfRecordsLbl + ": 8"));
                 Assert.Single(new ReportsListHelper().GetReports(project.ProjectName).Rows);
             }
