@@ -13,6 +13,7 @@ using gardelio.EngineGUI.ResultControls.Reports;
 using gardelio.FuzzyDups;
 using gardelio.Matching;
 using gardelio.Matching.Controls;
+using gardelio.Matching.Forms;
 using gardelio.Matching.Project;
 using QuaneVan;
 using Xunit;
@@ -98,6 +99,31 @@ namespace gardelio.Tests.gardelio.Reports
                 Assert.True(new FileInfo(document).Length > 0);
                 Assert.Equal(new object[] { project.ProjectName, 2, 1, 6 },
                     new[] { history["Project"], history["Data Sources"], history["Match Definitions"], history["Matched Records"] });
+            }
+        }
+
+        [Fact]
+        public void AMatchWithTheReportOptionSetBuildsAndSavesTheSummaryReport()
+        {
+            using (var project = KnownDuplicatesProject())
+            using (var form = new Form())
+            using (var control = new MatchDefinitionBuilderControl { Dock = DockStyle.Fill })
+            {
+                project.MatchDefinitionBuilder.AutogenerateReport = true;
+                form.Controls.Add(control);
+                form.Show();
+                control.AssignProject(project);
+                // As the tab's match button runs it.
+                var match = control.DoMatch();
+                while (!match.IsCompleted)
+                    Application.DoEvents();
+                Assert.True(match.Result);
+
+                var history = new ReportsListHelper().GetReports(project.ProjectName).Rows.Cast<DataRow>().Single();
+                Assert.Equal(6, history["Matched Records"]);
+                Assert.Equal(Path.GetFileNameWithoutExtension(ReportCreator.AutoSaveFullFileName), Path.GetFileName((string)history["Report Path"]));
+                Assert.Contains(File.ReadAllLines(Path.ChangeExtension(ReportCreator.AutoSaveFullFileName, "csv")),
+                    l => l.StartsWith(Properties.Resources.MatchReportNumberOfRecordsLbl + ": 8"));
             }
         }
 
