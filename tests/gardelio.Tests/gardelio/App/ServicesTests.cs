@@ -115,7 +115,7 @@ namespace gardelio.Tests.gardelio.App
             Assert.Equal(csvFolder, PathsHelper.GetLastVisitedPath(VisitedPathKind.Open, SourceDb.TextDelimited));
             Assert.Equal(excelFolder, PathsHelper.GetLastVisitedPath(VisitedPathKind.Open, SourceDb.XLSX));
             Assert.Equal(projectsFolder, PathsHelper.GetLastVisitedPath(VisitedPathKind.Projects));
-            Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), PathsHelper.GetLastVisitedPath(VisitedPathKind.Save, SourceDb.CSV));
+            Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), PathsHelper.GetLastVisitedPath(VisitedPathKind.Save, SourceDb.DBF));
 
             // A remembered folder that is gone gives the default again.
             Directory.Delete(projectsFolder);
