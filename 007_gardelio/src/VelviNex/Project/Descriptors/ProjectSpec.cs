@@ -23,8 +23,6 @@ namespace VelviNex.Project.Descriptors
         /// <summary>The patterns and dictionaries of the project's profiles; null in files written without them.</summary>
         public ProfilerOptionsSpec ProfilerOptions { get; set; }
 
-        /// <summary>The address-verification settings; null in files written without them.</summary>
-        public AddressVerificationSpec AddressVerification { get; set; }
         /// <summary>The match scenario; null in files written without one.</summary>
         public global::VelviNex.Project.Descriptors.MatchDefinition.MatchDefinitionSpec MatchDefinition { get; set; }
 
@@ -33,6 +31,20 @@ namespace VelviNex.Project.Descriptors
 
         /// <summary>The saved match results; null when there are none.</summary>
         public global::VelviNex.Project.Descriptors.MatchDefinition.MatchResultsSpec MatchResults { get; set; }
+        /// <summary>The saved match groups table, under the project's data folder (where ResultsFilesPath points).</summary>
+        public string DuplicateGroupsBaseName => System.IO.Path.Combine("results", "match_groups");
+
+        /// <summary>The saved match pairs table, under the project's data folder.</summary>
+        public string DuplicatePairsBaseName => System.IO.Path.Combine("results", "match_pairs");
+
+        /// <summary>The address-verification settings; null in files written without them.</summary>
+        public AddressVerificationSpec AddressVerification { get; set; }
+
+        /// <summary>The master record rules of the saved results; null when there are none.</summary>
+        public OverwriteRulesSpec MasterRecordDeterminant { get; set; }
+
+        /// <summary>The overwrite rules of the saved results; null when there are none.</summary>
+        public OverwriteRulesSpec MergeSettings { get; set; }
     }
 
     public class ProfilerOptionsSpec

@@ -234,8 +234,9 @@ namespace gardelio.Matching.Project
                     { Selected = p.Selected, Name = p.Name, Type = p.Type, Expression = p.Pattern }).ToList(),
                 SelectedDictionaries = ProfilerDictionaryOptions.Where(d => d.Selected).Select(d => d.Name).ToList()
             };
-            spec.AddressVerification = AddressVerificationSettings.ToSpec();
             WriteMatching(spec);
+            spec.AddressVerification = AddressVerificationSettings.ToSpec();
+            WriteSurvivorship(spec);
             return spec;
         }
 
@@ -325,6 +326,7 @@ namespace gardelio.Matching.Project
                 }
             }
             LoadMatching(spec, loadResults);
+            LoadSurvivorship(spec);
             IsSaved = true;
             status?.Invoke("Project '" + ProjectName + "' loaded.");
             return true;
