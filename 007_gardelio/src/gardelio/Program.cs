@@ -7,9 +7,11 @@ using gardelio.App;
 using gardelio.ErrorHandler;
 using gardelio.Forms;
 using gardelio.Licensing;
+using gardelio.SchedulerNamespace;
 using gardelio.Windows;
 using log4net;
 using log4net.Config;
+using DmeSchedulerServer;
 using VelviNex.Project.ApplicationSettings;
 
 namespace gardelio
@@ -17,15 +19,30 @@ namespace gardelio
     static class Program
     {
         private const string MutexId = "gardelio_VelviNexEnterprise_3F2B6C1E-7A4D-4E59-9C1B-2D8E5F0A6B17";
+        private const int AgentConnectTimeout = 30000;
         private static readonly ILog Log = LogManager.GetLogger(typeof(Program));
 
         /// <summary>
-        /// One copy at a time: the settings and folders first, then the log, the saved language,
-        /// the licence and its splash screen, and the main window.
+        /// "-p &lt;project&gt; ..." runs a saved project without a window; the Enterprise Agent's
+        /// "&lt;tasks file&gt; &lt;task&gt; &lt;data&gt; &lt;temp&gt; [/r]" runs one of its tasks; otherwise one copy at a time: the
+        /// settings and folders first, then the log, the saved language, the licence and its splash
+        /// screen, and the main window.
         /// </summary>
         [STAThread]
         static void Main()
         {
+            var args = Environment.GetCommandLineArgs();
+            if (args.Length > 1 && args[1] == "-p")
+            {
+                RunFromCommandLine(args);
+                return;
+            }
+            if (args.Length > 2)
+            {
+                RunScheduledTask(args);
+                return;
+            }
+
             using (var mutex = new VelviNexMutex(MutexId))
             {
                 if (!mutex.TryOpenMutex())
@@ -59,6 +76,43 @@ namespace gardelio
                 mainForm.SubscribeToEvents();
                 Application.Run(mainForm);
             }
+        }
+
+        /// <summary>A project run from the command line: its parameters, or what is wrong with them and the help.</summary>
+        private static void RunFromCommandLine(string[] args)
+        {
+            Matching.ApplicationSettings.Load();
+            XmlConfigurator.Configure();
+            var parameters = new ProjectRunParameters();
+            if (!parameters.ParseArgs(args, out var error))
+            {
+                Console.WriteLine(error);
+                ProjectRunParameters.ShowHelpMessage();
+                Environment.ExitCode = 1;
+                return;
+            }
+            var processor = new ProjectBackgroundProcessor(parameters);
+            if (processor.Init())
+                processor.AutoProcessProject();
+            else
+                Environment.ExitCode = 1;
+        }
+
+        /// <summary>
+        /// A task of the Enterprise Agent, which waits for this run on its pipe and hears its stages;
+        /// the run writes the task's state back to the tasks file.
+        /// </summary>
+        private static void RunScheduledTask(string[] args)
+        {
+            Matching.ApplicationSettings.Load();
+            XmlConfigurator.Configure();
+            var agentClient = new DmeAgentClient();
+            agentClient.Connect(AgentConnectTimeout);
+            var processor = new ProjectProcessor(args, agentClient);
+            if (processor.Init())
+                processor.AutoProcessProject();
+            else
+                Environment.ExitCode = 1;
         }
 
         /// <summary>
