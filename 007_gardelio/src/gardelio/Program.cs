@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -29,9 +30,10 @@ namespace gardelio
         /// screen, and the main window.
         /// </summary>
         [STAThread]
-        static void Main()
+        static void Main(string[] commandLine)
         {
-            var args = Environment.GetCommandLineArgs();
+            // The runs read the program's own path first, as the command line gives it.
+            var args = new[] { Application.ExecutablePath }.Concat(commandLine).ToArray();
             if (args.Length > 1 && args[1] == "-p")
             {
                 RunFromCommandLine(args);

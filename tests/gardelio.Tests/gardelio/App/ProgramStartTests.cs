@@ -23,7 +23,7 @@ namespace gardelio.Tests.gardelio.App
             MainForm mainForm = null;
             try
             {
-                Run(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, null),
+                Run(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }),
                     On<SplashScreen>(splash => Click(splash, "Proceed")),
                     On<MainForm>(main =>
                     {
