@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
+using gardelio.Data;
 using gardelio.Forms;
 using gardelio.Licensing;
 using Microsoft.Win32;
@@ -21,6 +22,9 @@ namespace gardelio.Tests.gardelio.App
         {
             string[] tabs = null;
             MainForm mainForm = null;
+            var beforeProgress = DataEvents.BeforeProgress;
+            var onProgress = DataEvents.OnProgress;
+            var afterProgress = DataEvents.AfterProgress;
             try
             {
                 Run(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }),
@@ -35,8 +39,11 @@ namespace gardelio.Tests.gardelio.App
             }
             finally
             {
-                // The program ends with its window; here the engine goes on, so the window's handlers leave it.
+                // The program ends with its window; here the engine and the progress callbacks go on, so the window's handlers leave them.
                 Unsubscribe(typeof(DMController), null, mainForm);
+                DataEvents.BeforeProgress = beforeProgress;
+                DataEvents.OnProgress = onProgress;
+                DataEvents.AfterProgress = afterProgress;
                 Unsubscribe(DMController.Engine.GetType(), DMController.Engine, mainForm);
             }
 
