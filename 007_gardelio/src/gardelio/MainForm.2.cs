@@ -545,6 +545,8 @@ namespace gardelio
             ProjectInfo.DataSourceReplaced       += ProjectInfo_DataSourceReplaced;
             ProjectInfo.DataSourceListChanged    += schedulerControl.DoOnDataSourceListChanged;
             ProjectInfo.OnProjectChanged         += SetTabsEnabledState;
+            ProjectInfo.ProjectSaving            += ProjectInfo_ProjectSaving;
+            ProjectInfo.ProjectSaved             += ProjectInfo_ProjectSaved;
             // Tab states are recomputed whenever the project, its match definition builder, or the
             // pair visualizator reports a change.
             ProjectInfo.MatchDefinitionBuilder.OnProjectChanged += SetTabsEnabledState;
