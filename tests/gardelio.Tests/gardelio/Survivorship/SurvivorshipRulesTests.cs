@@ -7,6 +7,7 @@ using gardelio.Matching;
 using gardelio.Matching.Project;
 using Xunit;
 using static gardelio.Tests.gardelio.MatchingTabs.MatchingTestData;
+using static gardelio.Tests.gardelio.Survivorship.SurvivorshipTabTests;
 
 namespace gardelio.Tests.gardelio.Survivorship
 {
@@ -18,24 +19,6 @@ namespace gardelio.Tests.gardelio.Survivorship
     [Collection("Matching")]
     public class SurvivorshipRulesTests
     {
-        private static int Row(MatchEngine engine, int source, int record)
-        {
-            var table = engine.FinalScoresGroupsTable;
-            return Enumerable.Range(0, table.RecordCount).Single(r => (int)table.GetData(r, 3) == source && (int)table.GetData(r, 4) == record);
-        }
-
-        private static int Column(MatchEngine engine, string name)
-        {
-            var table = engine.FinalScoresGroupsTable;
-            return Enumerable.Range(0, table.ColumnCount).Single(c => table.GetColumnName(c) == name);
-        }
-
-        private static object Value(MatchEngine engine, int source, int record, string field) =>
-            engine.FinalScoresGroupsTable.GetData(Row(engine, source, record), Column(engine, field));
-
-        private static void Set(MatchEngine engine, int source, int record, string field, object value) =>
-            engine.FinalScoresGroupsTable.SetData(value, Row(engine, source, record), Column(engine, field));
-
         /// <summary>The records of the second group (customers 3, 4, leads 0).</summary>
         private static readonly int[][] Marys = { new[] { 0, 3 }, new[] { 0, 4 }, new[] { 1, 0 } };
 

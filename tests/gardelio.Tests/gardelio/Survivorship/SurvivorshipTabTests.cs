@@ -23,22 +23,22 @@ namespace gardelio.Tests.gardelio.Survivorship
     public class SurvivorshipTabTests
     {
         /// <summary>The row of the groups table that holds a source's record.</summary>
-        private static int Row(MatchEngine engine, int source, int record)
+        internal static int Row(MatchEngine engine, int source, int record)
         {
             var table = engine.FinalScoresGroupsTable;
             return Enumerable.Range(0, table.RecordCount).Single(r => (int)table.GetData(r, 3) == source && (int)table.GetData(r, 4) == record);
         }
 
-        private static int Column(MatchEngine engine, string name)
+        internal static int Column(MatchEngine engine, string name)
         {
             var table = engine.FinalScoresGroupsTable;
             return Enumerable.Range(0, table.ColumnCount).Single(c => table.GetColumnName(c) == name);
         }
 
-        private static object Value(MatchEngine engine, int source, int record, string field) =>
+        internal static object Value(MatchEngine engine, int source, int record, string field) =>
             engine.FinalScoresGroupsTable.GetData(Row(engine, source, record), Column(engine, field));
 
-        private static void Set(MatchEngine engine, int source, int record, string field, object value) =>
+        internal static void Set(MatchEngine engine, int source, int record, string field, object value) =>
             engine.FinalScoresGroupsTable.SetData(value, Row(engine, source, record), Column(engine, field));
 
         /// <summary>The masters of the groups, as "source:record", by group.</summary>
