@@ -108,12 +108,20 @@ namespace gardelio
         {
             Matching.ApplicationSettings.Load();
             XmlConfigurator.Configure();
-            var agentClient = new DmeAgentClient();
-            agentClient.Connect(AgentConnectTimeout);
+            DmeAgentClient agentClient = null;
+            try
+            {
+                agentClient = new DmeAgentClient();
+                agentClient.Connect(AgentConnectTimeout);
+            }
+            catch (PlatformNotSupportedException exception)
+            {
+                // Mono opens a pipe of the local machine only: the task runs without the agent's cancel.
+                Log.Warn("No pipe to the agent: " + exception.Message);
+            }
             var processor = new ProjectProcessor(args, agentClient);
-            if (processor.Init())
-                processor.AutoProcessProject();
-            else
+            // The agent reports any exit code but 0, 100 (cancelled) and 102 (warnings) as an error.
+            if (!processor.Init() || !processor.AutoProcessProject())
                 Environment.ExitCode = 1;
         }
 

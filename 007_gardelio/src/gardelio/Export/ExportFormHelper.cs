@@ -102,6 +102,9 @@ namespace gardelio.Export
             configuration.TableName = parameters.TableName;
             if (!string.IsNullOrEmpty(parameters.SchemaName))
                 configuration.SchemaName = parameters.SchemaName;
+            // The run-project wizard exports to the names as they were given.
+            configuration.UntemplatedFileName = configuration.FileName;
+            configuration.UntemplatedTableName = configuration.TableName;
             return true;
         }
 

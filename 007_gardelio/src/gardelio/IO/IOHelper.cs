@@ -77,10 +77,13 @@ namespace gardelio.IO
 
         /// <summary>
         /// The file name with the suffix before its extension, in the same folder:
-        /// "C:\out\data.csv" with "_pairs" gives "C:\out\data_pairs.csv".
+        /// "C:\out\data.csv" with "_pairs" gives "C:\out\data_pairs.csv". A database export has no
+        /// file name, and keeps it empty.
         /// </summary>
         public static string AddSuffixToFileName(string fileName, string suffix)
         {
+            if (string.IsNullOrEmpty(fileName))
+                return fileName;
             return Path.Combine(Path.GetDirectoryName(fileName) ?? string.Empty,
                 Path.GetFileNameWithoutExtension(fileName) + suffix + Path.GetExtension(fileName));
         }

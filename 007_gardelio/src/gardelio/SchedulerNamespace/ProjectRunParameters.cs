@@ -254,8 +254,8 @@ namespace gardelio.SchedulerNamespace
 
             Console.WriteLine("\n  <OutputFormat> - One of the next export format types:");
             // Lists only the formats that ParseArgs would accept, so the help text stays in step
-            // with IsExportSupported.
-            var exportTypes = Enum.GetValues(typeof(SourceDb)).Cast<gardelio.Data.SourceDb>()
+            // with IsExportSupported; a format with other names is listed once.
+            var exportTypes = Enum.GetValues(typeof(SourceDb)).Cast<gardelio.Data.SourceDb>().Distinct()
                 .Where(et => IsExportSupported(et)).Select(et => Enum.GetName(typeof(SourceDb), et)).ToArray();
 
             // Prints three rows, and row i holds items i, i+3, i+6 and so on. The names therefore

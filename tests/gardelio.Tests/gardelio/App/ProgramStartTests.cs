@@ -21,31 +21,7 @@ namespace gardelio.Tests.gardelio.App
         public void TheProgramShowsItsSplashScreenThenTheMainWindowWithEveryTab()
         {
             string[] tabs = null;
-            MainForm mainForm = null;
-            var beforeProgress = DataEvents.BeforeProgress;
-            var onProgress = DataEvents.OnProgress;
-            var afterProgress = DataEvents.AfterProgress;
-            try
-            {
-                Run(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }),
-                    On<SplashScreen>(splash => Click(splash, "Proceed")),
-                    On<MainForm>(main =>
-                    {
-                        mainForm = main;
-                        tabs = All(main).OfType<XtraTabControl>().First().TabPages.Cast<XtraTabPage>().Select(p => p.Name).ToArray();
-                        Post(main, main.Close);
-                    }),
-                    Answer("Yes"));
-            }
-            finally
-            {
-                // The program ends with its window; here the engine and the progress callbacks go on, so the window's handlers leave them.
-                Unsubscribe(typeof(DMController), null, mainForm);
-                DataEvents.BeforeProgress = beforeProgress;
-                DataEvents.OnProgress = onProgress;
-                DataEvents.AfterProgress = afterProgress;
-                Unsubscribe(DMController.Engine.GetType(), DMController.Engine, mainForm);
-            }
+            RunTheProgram(On<MainForm>(main => tabs = All(main).OfType<XtraTabControl>().First().TabPages.Cast<XtraTabPage>().Select(p => p.Name).ToArray()));
 
             Assert.Equal(new[]
             {
@@ -53,6 +29,37 @@ namespace gardelio.Tests.gardelio.App
                 "standardizationXtraTabPage", "dataSourcesToMatchXtraTabPage", "scenarioXtraTabPage", "deduplicationResultsXtraTabPage",
                 "survivorXtraTabPage", "finalExportXtraTabPage", "schedulerXtraTabPage"
             }.OrderBy(n => n), tabs.OrderBy(n => n));
+        }
+
+        /// <summary>
+        /// Starts the program as a user does, past its splash screen, plays the steps in its main
+        /// window, and closes it.
+        /// </summary>
+        internal static void RunTheProgram(params Func<bool>[] steps)
+        {
+            MainForm mainForm = null;
+            var beforeProgress = DataEvents.BeforeProgress;
+            var onProgress = DataEvents.OnProgress;
+            var afterProgress = DataEvents.AfterProgress;
+            try
+            {
+                Run(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }),
+                    new[] { On<SplashScreen>(splash => Click(splash, "Proceed")), On<MainForm>(main => mainForm = main) }
+                        .Concat(steps)
+                        .Concat(new[] { On<MainForm>(main => Post(main, main.Close)), Answer("Yes") }).ToArray());
+            }
+            finally
+            {
+                // The program ends with its window; here the engine and the progress callbacks go on, so the window's handlers leave them.
+                if (mainForm != null)
+                {
+                    Unsubscribe(typeof(DMController), null, mainForm);
+                    Unsubscribe(DMController.Engine.GetType(), DMController.Engine, mainForm);
+                }
+                DataEvents.BeforeProgress = beforeProgress;
+                DataEvents.OnProgress = onProgress;
+                DataEvents.AfterProgress = afterProgress;
+            }
         }
 
         private static void Unsubscribe(Type type, object owner, MainForm mainForm)

@@ -19,6 +19,13 @@ namespace VelviNex.Project.Helpers
                 spec.DataSource = loaded.DataSource;
                 spec.FinalExportSettings = loaded.FinalExportSettings;
                 spec.RunProject = loaded.RunProject;
+                spec.ProfilerOptions = loaded.ProfilerOptions;
+                spec.MatchDefinition = loaded.MatchDefinition;
+                spec.MatchingDataSourcePairs = loaded.MatchingDataSourcePairs;
+                spec.MatchResults = loaded.MatchResults;
+                spec.AddressVerification = loaded.AddressVerification;
+                spec.MasterRecordDeterminant = loaded.MasterRecordDeterminant;
+                spec.MergeSettings = loaded.MergeSettings;
                 return true;
             }
             catch (Exception ex) when (ex is IOException || ex is InvalidOperationException || ex is UnauthorizedAccessException)
