@@ -70,7 +70,7 @@ namespace gardelio.Tests.gardelio.RunProject
                     var view = Field<GridView>(list, "projectGridView");
                     for (var row = 0; row < 100 && list.SelectedProjectFullName != file; row++)
                         view.FocusedRowHandle = row;
-                    ClickItem(main, "Run project button item");
+                    ClickItem(main, "Run project");
                 }),
                 () => Open<RunProjectForm>()?.Visible == true && Field<SimpleButton>(Open<RunProjectForm>(), "_closeButton").Text == "Close",
                 On<RunProjectForm>(form => Click(form, "Export settings...")),

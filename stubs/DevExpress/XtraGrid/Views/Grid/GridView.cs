@@ -213,7 +213,11 @@ namespace DevExpress.XtraGrid.Views.Grid
             grid.RowsDefaultCellStyle.BackColor = OptionsView.EnableAppearanceEvenRow ? Appearance.EvenRow.BackColor : Color.Empty;
             grid.AlternatingRowsDefaultCellStyle.BackColor = OptionsView.EnableAppearanceOddRow ? Appearance.OddRow.BackColor : Color.Empty;
             if (Appearance.Row.IsFontSet && grid.DefaultCellStyle.Font != Appearance.Row.Font)
+            {
                 grid.DefaultCellStyle.Font = Appearance.Row.Font;
+                // Rows are as high as their font needs (a line that does not fit is not drawn).
+                grid.RowTemplate.Height = Math.Max(grid.RowTemplate.Height, Appearance.Row.Font.Height + 6);
+            }
             if (Appearance.HeaderPanel.IsFontSet && grid.ColumnHeadersDefaultCellStyle.Font != Appearance.HeaderPanel.Font)
                 grid.ColumnHeadersDefaultCellStyle.Font = Appearance.HeaderPanel.Font;
             ApplyGridOptions(grid);
