@@ -32,12 +32,14 @@ namespace gardelio.Tests.Agent
         private static void PumpUntil(Func<bool> condition, int seconds = 30)
         {
             var until = DateTime.Now.AddSeconds(seconds);
-            while (!condition() && DateTime.Now < until)
+            bool met;
+            // Asked once a round: a file being written may read as met, then as not yet.
+            while (!(met = condition()) && DateTime.Now < until)
             {
                 Application.DoEvents();
                 Thread.Sleep(20);
             }
-            Assert.True(condition(), "timed out");
+            Assert.True(met, "timed out");
         }
 
         /// <summary>Shows a form away from the pointer, so no pointer event reaches it after the test disposes it.</summary>

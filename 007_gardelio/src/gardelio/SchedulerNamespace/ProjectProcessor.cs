@@ -50,8 +50,8 @@ namespace gardelio.SchedulerNamespace
 
         /// <summary>
         /// Positional arguments: index 1 is the settings file and index 2 is the task id, and index
-        /// 0 is not read. Supplying indexes 3 and 4 as data paths also turns on source reloading.
-        /// With null args, every path stays null.
+        /// 0 is not read. Indexes 3 and 4 are the data paths, and a "/r" after them, which the agent
+        /// adds when asked to, turns on source reloading. With null args, every path stays null.
         /// </summary>
         public ProjectProcessor(string[] args, DmeAgentClient agentClient)
         {
@@ -66,7 +66,7 @@ namespace gardelio.SchedulerNamespace
                     {
                         DataPath = args[3];
                         TempDataPath = args[4];
-                        IsReloadSources = true;
+                        IsReloadSources = args.Length > 5 && args[5] == "/r";
                     }
                     else
                     {

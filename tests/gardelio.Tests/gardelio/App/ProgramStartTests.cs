@@ -7,6 +7,7 @@ using DevExpress.XtraTab;
 using gardelio.Data;
 using gardelio.Forms;
 using gardelio.Licensing;
+using gardelio.Matching.Project;
 using Microsoft.Win32;
 using Xunit;
 using static gardelio.Tests.UiScript;
@@ -50,9 +51,10 @@ namespace gardelio.Tests.gardelio.App
             }
             finally
             {
-                // The program ends with its window; here the engine and the progress callbacks go on, so the window's handlers leave them.
+                // The program ends with its window; here the engine, the progress callbacks and the projects folder go on, so the window's handlers leave them.
                 if (mainForm != null)
                 {
+                    Field<ProjectListControl>(mainForm, "projectListControl").StopWatcher();
                     Unsubscribe(typeof(DMController), null, mainForm);
                     Unsubscribe(DMController.Engine.GetType(), DMController.Engine, mainForm);
                 }

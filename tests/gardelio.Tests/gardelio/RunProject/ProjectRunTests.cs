@@ -27,10 +27,13 @@ namespace gardelio.Tests.gardelio.RunProject
     public class ProjectRunTests
     {
         /// <summary>The known duplicates' project, saved; gives its file.</summary>
-        private static string SavedProject()
+        private static string SavedProject() => SavedProject(out _);
+
+        private static string SavedProject(out string customersFile)
         {
             using (var project = MatchingTestData.KnownDuplicatesProject())
             {
+                customersFile = project[0].Reader.GetConfiguration().FileName;
                 var file = project.FullProjectFileName;
                 project.Save(file);
                 return file;
@@ -147,9 +150,15 @@ namespace gardelio.Tests.gardelio.RunProject
         public void TheAgentsTaskRunsTheProjectReportsItsStagesExportsAndWritesItsStateBack()
         {
             var home = TestEnvironment.TempDir();
-            var task = TasksFileTests.NewTask(1, SavedProject(), DateTime.Now.AddMinutes(-1));
-            task.Jobs.ReaderConfiguration.FileName = Path.Combine(home, "matched.csv");
-            var tasks = TasksFileTests.Save(task);
+            var project = SavedProject(out var customers);
+            // A source changed since the project was saved: the run reloads it only when the agent adds "/r".
+            File.AppendAllText(customers, "John,Smith,555-0101,Boston\n");
+            var tasks = TasksFileTests.Save(new[] { 1, 2 }.Select(id =>
+            {
+                var task = TasksFileTests.NewTask(id, project, DateTime.Now.AddMinutes(-1));
+                task.Jobs.ReaderConfiguration.FileName = Path.Combine(home, "matched" + id + ".csv");
+                return task;
+            }).ToArray());
 
             var exit = RunProgram(home, out var output, tasks, "1", Path.Combine(home, "data"), Path.Combine(home, "temp"));
 
@@ -158,9 +167,12 @@ namespace gardelio.Tests.gardelio.RunProject
             Assert.Contains(stages, s => s.Stage == StageType.MatchMatching && s.Status == StageStatus.Finished);
             Assert.Equal(StageType.ExportMatchedData, stages.Last().Stage);
             Assert.Equal(StageStatus.Finished, stages.Last().Status);
-            Assert.Equal(7, File.ReadAllLines(Path.Combine(home, "matched_pairs.csv")).Length);
-            Assert.Equal(7, File.ReadAllLines(Path.Combine(home, "matched_groups.csv")).Length);
+            Assert.Equal(7, File.ReadAllLines(Path.Combine(home, "matched1_pairs.csv")).Length);
+            Assert.Equal(7, File.ReadAllLines(Path.Combine(home, "matched1_groups.csv")).Length);
             Assert.Equal(TaskStates.Finished, TasksFileTests.Load(tasks).GetTaskById("1").Jobs.TaskState);
+
+            Assert.Equal(0, RunProgram(home, out output, tasks, "2", Path.Combine(home, "data"), Path.Combine(home, "temp"), "/r"));
+            Assert.Equal(8, File.ReadAllLines(Path.Combine(home, "matched2_groups.csv")).Length);
         }
 
         [Fact]
