@@ -11,9 +11,15 @@ namespace VelviNex.Project.ApplicationSettings
         private const string c_keyName = "HKEY_CURRENT_USER\\Software\\GardeLio\\VelviNexEnterprise";
         private const string c_valueName = "Culture";
 
-        /// <summary>Saves the culture name (for example "de"); an empty name clears the choice.</summary>
+        /// <summary>
+        /// Saves the culture name (for example "de"); an empty name clears the choice, and so does
+        /// the invariant culture's code "iv" (English, the program's own texts), which no culture
+        /// is found by.
+        /// </summary>
         public static void SaveCultureSettings(string culture)
         {
+            if (culture == System.Globalization.CultureInfo.InvariantCulture.TwoLetterISOLanguageName)
+                culture = string.Empty;
             Registry.SetValue(c_keyName, c_valueName, culture ?? string.Empty);
         }
 
