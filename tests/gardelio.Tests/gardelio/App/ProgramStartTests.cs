@@ -42,6 +42,8 @@ namespace gardelio.Tests.gardelio.App
             var beforeProgress = DataEvents.BeforeProgress;
             var onProgress = DataEvents.OnProgress;
             var afterProgress = DataEvents.AfterProgress;
+            // A program starts with nothing running (else closing it asks first whether to stop the work).
+            DataEvents.IsRunning = false;
             try
             {
                 Run(() => typeof(MainForm).Assembly.EntryPoint.Invoke(null, new object[] { new string[0] }),

@@ -131,10 +131,14 @@ namespace gardelio.Tests.gardelio.RunProject
             }
         }
 
-        /// <summary>Runs the program's entry point in this process, its console output dropped.</summary>
+        /// <summary>
+        /// Runs the program's entry point in this process, its console output dropped; the progress
+        /// callbacks and the running flag it sets are given back, as the end of its own process would.
+        /// </summary>
         private static void RunHere(params string[] args)
         {
             var previous = Console.Out;
+            var (before, on, after) = (DataEvents.BeforeProgress, DataEvents.OnProgress, DataEvents.AfterProgress);
             Console.SetOut(new StringWriter());
             try
             {
@@ -143,6 +147,8 @@ namespace gardelio.Tests.gardelio.RunProject
             finally
             {
                 Console.SetOut(previous);
+                (DataEvents.BeforeProgress, DataEvents.OnProgress, DataEvents.AfterProgress) = (before, on, after);
+                DataEvents.IsRunning = false;
             }
         }
 
