@@ -66,6 +66,15 @@ namespace gardelio.Tests.gardelio.App
             }
         }
 
+        /// <summary>Selects a project file in the Start tab's list, as a click on its row does.</summary>
+        internal static void SelectProject(MainForm main, string file)
+        {
+            var list = Field<ProjectListControl>(main, "projectListControl");
+            var view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(list, "projectGridView");
+            for (var row = 0; row < 100 && list.SelectedProjectFullName != file; row++)
+                view.FocusedRowHandle = row;
+        }
+
         private static void Unsubscribe(Type type, object owner, MainForm mainForm)
         {
             for (var t = type; t != null; t = t.BaseType)

@@ -69,6 +69,13 @@ namespace gardelio.Tests.gardelio.MatchingTabs
             if (withLeads)
                 AddSource(project, "leads", LeadsCsv, transform != null);
             transform?.Invoke(project);
+            DefineKnownDuplicatesScenario(project, withLeads);
+            return project;
+        }
+
+        /// <summary>The known duplicates' scenario on a project's sources: pairs of all of them, "First" and "City" mapped by hand when the leads are there, first and last name a crossed group.</summary>
+        internal static void DefineKnownDuplicatesScenario(ProjectInfo project, bool withLeads = true)
+        {
             var builder = project.MatchDefinitionBuilder;
             builder.MatchingDataSourcePairsVisualizator.MakePairs(MatchingDataSourcePairsVisualizator.PairsType.All, true);
             builder.InitOrRefresh();
@@ -87,7 +94,6 @@ namespace gardelio.Tests.gardelio.MatchingTabs
             SetOption(builder, 1, MatchDefinitionVisualizator.StaticFields.References, "1");
             SetOption(builder, 2, MatchDefinitionVisualizator.StaticFields.PermissiveFirstEmpty, true);
             SetOption(builder, 3, MatchDefinitionVisualizator.StaticFields.AlphanumericOnly, true);
-            return project;
         }
 
         /// <summary>Runs the scenario as "Start matching" does.</summary>

@@ -34,10 +34,7 @@ namespace gardelio.Tests.gardelio.Project
                 On<MainForm>(form =>
                 {
                     main = form;
-                    var list = Field<ProjectListControl>(form, "projectListControl");
-                    var view = Field<GridView>(list, "projectGridView");
-                    for (var row = 0; row < 100 && list.SelectedProjectFullName != file; row++)
-                        view.FocusedRowHandle = row;
+                    ProgramStartTests.SelectProject(form, file);
                     ClickItem(form, "Project history");
                 }),
                 On<RestoreProjectFromBackupDialog>(dialog =>

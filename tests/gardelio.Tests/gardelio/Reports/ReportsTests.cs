@@ -43,20 +43,7 @@ namespace gardelio.Tests.gardelio.Reports
             AddSource(project, "customers", CustomersCsv);
             AddSource(project, "leads", LeadsCsv);
             AddSource(project, "partners", PartnersCsv);
-            var builder = project.MatchDefinitionBuilder;
-            builder.MatchingDataSourcePairsVisualizator.MakePairs(MatchingDataSourcePairsVisualizator.PairsType.All, true);
-            builder.InitOrRefresh();
-            var row = builder.AvailableFields.MappedFieldsRowList.IndexOf(builder.AvailableFields.FindRow("customers", "First"));
-            builder.AvailableFields.SetData("FirstName", row, 1);
-            row = builder.AvailableFields.MappedFieldsRowList.IndexOf(builder.AvailableFields.FindRow("customers", "City"));
-            builder.AvailableFields.SetData("Town", row, 1);
-            AddCriteria(builder, "First", "Last", "Phone", "City");
-            SetOption(builder, 0, MatchDefinitionVisualizator.StaticFields.Customers, "1");
-            SetOption(builder, 1, MatchDefinitionVisualizator.StaticFields.Customers, "1");
-            SetOption(builder, 0, MatchDefinitionVisualizator.StaticFields.References, "1");
-            SetOption(builder, 1, MatchDefinitionVisualizator.StaticFields.References, "1");
-            SetOption(builder, 2, MatchDefinitionVisualizator.StaticFields.PermissiveFirstEmpty, true);
-            SetOption(builder, 3, MatchDefinitionVisualizator.StaticFields.AlphanumericOnly, true);
+            DefineKnownDuplicatesScenario(project);
             return project;
         }
 

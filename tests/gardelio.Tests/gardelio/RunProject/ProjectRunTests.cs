@@ -2,13 +2,11 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors;
 using VelviNex.SchedulerNamespace;
 using DmeSchedulerServer.CommandParser;
 using DmeSchedulerServer.Enums;
 using gardelio.Data;
-using gardelio.Matching.Project;
 using gardelio.RunProjectWizard;
 using gardelio.Tests.gardelio.App;
 using gardelio.Tests.gardelio.Data.Connectors;
@@ -69,10 +67,7 @@ namespace gardelio.Tests.gardelio.RunProject
             ProgramStartTests.RunTheProgram(
                 On<MainForm>(main =>
                 {
-                    var list = Field<ProjectListControl>(main, "projectListControl");
-                    var view = Field<GridView>(list, "projectGridView");
-                    for (var row = 0; row < 100 && list.SelectedProjectFullName != file; row++)
-                        view.FocusedRowHandle = row;
+                    ProgramStartTests.SelectProject(main, file);
                     ClickItem(main, "Run project");
                 }),
                 () => Open<RunProjectForm>()?.Visible == true && Field<SimpleButton>(Open<RunProjectForm>(), "_closeButton").Text == "Close",
