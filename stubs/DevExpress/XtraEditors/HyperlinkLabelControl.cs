@@ -17,7 +17,9 @@ namespace DevExpress.XtraEditors
 
         public HyperlinkLabelControl()
         {
-            LinkArea = new LinkArea(0, 0);
+            // An empty text gets its (empty) link too: Mono's link label looks among its links under
+            // the mouse and fails while no link was ever added.
+            Text = "";
         }
 
         public AppearanceObject Appearance { get; } = new AppearanceObject();

@@ -348,6 +348,7 @@ namespace gardelio.DataSourcesGUI
         private void ShowSource(DataSourceDescription source)
         {
             previewGridControl.DataSource = null;
+            previewGridView.Columns.Clear();
             _libraryPreviewTable?.Dispose();
             _libraryPreviewTable = null;
             descriptionView.Description = source;

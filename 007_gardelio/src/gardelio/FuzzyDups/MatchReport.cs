@@ -95,6 +95,10 @@ namespace gardelio.FuzzyDups
             var data2 = ResultAnalyzer.CalculateIntersectionCount();
             // A table cut short by cancellation has no rows to draw a diagram from.
             if (CancellationToken.IsCancellationRequested) return;
+            var betweenSources = (MatchesBetweenSourcesSubreport)MatchesBeetweenSourcesXrSubreport.ReportSource;
+            betweenSources.SourceTable = data2;
+            betweenSources.SetLegendVisibility(ResultAnalyzer.IsNecessaryToShowLegend(data2, 12));
+            betweenSources.UpdateLabelCaptions(data2);
             var vennDiagramCreator = new VennDiagramCreator(data2);
             var bitmap = vennDiagramCreator.CreateDiagram();
             var matchVennDiagram =

@@ -59,6 +59,7 @@ namespace gardelio.Tests.gardelio.App
                     Field<ProjectListControl>(mainForm, "projectListControl").StopWatcher();
                     Unsubscribe(typeof(DMController), null, mainForm);
                     Unsubscribe(DMController.Engine.GetType(), DMController.Engine, mainForm);
+                    Unsubscribe(typeof(global::gardelio.App.Paths), null, mainForm);
                 }
                 DataEvents.BeforeProgress = beforeProgress;
                 DataEvents.OnProgress = onProgress;

@@ -24,7 +24,7 @@ namespace gardelio.Tests.gardelio.DataSources
     /// tab's own buttons, with the windows they open answered as a user would.
     /// </summary>
     [Collection("Data")]
-    public class DataImportTabTests
+    public partial class DataImportTabTests
     {
         static DataImportTabTests()
         {
@@ -145,8 +145,8 @@ namespace gardelio.Tests.gardelio.DataSources
             return project;
         }
 
-        [Fact]
-        public void WorkbookSheetsPickedInTheWizardAreImported()
+        /// <summary>A workbook with the sheets North and South.</summary>
+        private static string Workbook()
         {
             var workbook = Path.Combine(TempDir(), "regions.xlsx");
             var fields = new List<Field> { new Field { Ordinal = 0 }, new Field { Ordinal = 1 } };
@@ -161,7 +161,13 @@ namespace gardelio.Tests.gardelio.DataSources
                 }
                 writer.Disconnect();
             }
+            return workbook;
+        }
 
+        [Fact]
+        public void WorkbookSheetsPickedInTheWizardAreImported()
+        {
+            var workbook = Workbook();
             using (var project = NewProject())
             using (var control = new DataSourcesControl())
             {

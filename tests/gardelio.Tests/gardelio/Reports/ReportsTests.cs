@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraPrinting.Control;
@@ -373,6 +374,39 @@ namespace gardelio.Tests.gardelio.Reports
                     On<ReportsListForm>(form => form.Close()));
                 Assert.Null(Open<ReportsXtraForm>());
             }
+        }
+
+        [Fact]
+        public void TheSavedReportListsTheRecordsOfEachSourceFoundInTheOthers()
+        {
+            using (var project = ThreeSourcesProject())
+            {
+                BuildReport(Run(project), project);
+
+                var csv = File.ReadAllLines(Path.ChangeExtension(ReportCreator.AutoSaveFullFileName, "csv")).ToList();
+                var table = csv.IndexOf("Data Source,Total Records,customers,partners,leads,customers,partners,leads");
+                Assert.Equal(new[] { "customers,6,5,2,2,83 %,33 %,33 %", "partners,3,1,0,1,33 %,0 %,33 %", "leads,2,1,1,0,50 %,50 %,0 %" },
+                    csv.Skip(table + 1).Take(3));
+            }
+        }
+
+        [Fact]
+        public void TheGroupsGridScrolledToTheRightShowsItsRowsAfterTheColumnsAreToggled()
+        {
+            using (var project = KnownDuplicatesProject())
+                OnResultsTab(project, Run(project), control =>
+                {
+                    var grid = Field<XtraComponents.GridViewFilteredExport>(control, "groupsGridView").GridControl.Grid;
+                    var bar = (ScrollBar)typeof(DataGridView).GetProperty("HorizontalScrollBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(grid);
+                    bar.Value = bar.Maximum - bar.LargeChange + 1;
+                    typeof(ScrollBar).GetMethod("OnScroll", BindingFlags.Instance | BindingFlags.NonPublic)
+                        .Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.ThumbPosition, bar.Value) });
+                    Field<RadioButton>(control, "compactRadioButton").Checked = true;
+                    Field<RadioButton>(control, "allRadioButton").Checked = true;
+
+                    using (var picture = new System.Drawing.Bitmap(grid.Width, grid.Height))
+                        grid.DrawToBitmap(picture, new System.Drawing.Rectangle(0, 0, grid.Width, grid.Height));
+                });
         }
     }
 }

@@ -26,7 +26,7 @@ namespace gardelio.Tests.gardelio.Scheduler
     /// would; the tasks file it writes read back as the agent reads it.
     /// </summary>
     [Collection("Data")]
-    public class SchedulerTabTests
+    public partial class SchedulerTabTests
     {
         private static ProjectInfo SavedProject()
         {

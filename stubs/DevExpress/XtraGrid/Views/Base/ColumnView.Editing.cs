@@ -15,6 +15,7 @@ namespace DevExpress.XtraGrid.Views.Base
     {
         private Control _editor;
         private bool _returning;
+        private bool _tellingValueKept;
         private int _modifiedRowHandle = GridControl.InvalidRowHandle;
 
         /// <summary>Raised before a cell's editor opens; a handler may cancel it.</summary>
@@ -231,24 +232,25 @@ namespace DevExpress.XtraGrid.Views.Base
             CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(FocusedRowHandle, FocusedColumn, ((Control)sender).Text));
         }
 
-        /// <summary>A check box cell changes its value with each click; CellValueChanging tells of it.</summary>
-        private void Grid_CurrentCellDirtyStateChanged(object sender, EventArgs e)
-        {
-            var grid = GridControl.Grid;
-            if (!grid.IsCurrentCellDirty || !(grid.CurrentCell is DataGridViewCheckBoxCell cell))
-                return;
-            var value = cell.EditingCellFormattedValue;
-            CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(cell.RowIndex, ViewColumn(cell.OwningColumn),
-                value is CheckState state ? state == CheckState.Checked : value));
-        }
-
+        /// <summary>
+        /// Tells of a kept value; a handler that posts the editor commits the cell again inside
+        /// this commit, and that commit is not told of again.
+        /// </summary>
         private void Grid_CellValueKept(object sender, DataGridViewCellEventArgs e)
         {
-            if (e.RowIndex < 0 || e.ColumnIndex < 0)
+            if (e.RowIndex < 0 || e.ColumnIndex < 0 || _tellingValueKept)
                 return;
             _modifiedRowHandle = e.RowIndex;
             var column = ViewColumn(GridControl.Grid.Columns[e.ColumnIndex]);
-            CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, column, GetRowCellValue(e.RowIndex, column)));
+            _tellingValueKept = true;
+            try
+            {
+                CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, column, GetRowCellValue(e.RowIndex, column)));
+            }
+            finally
+            {
+                _tellingValueKept = false;
+            }
         }
     }
 }

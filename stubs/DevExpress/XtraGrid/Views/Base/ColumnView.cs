@@ -173,8 +173,17 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public DataController DataController { get; }
 
-        /// <summary>The number of data rows shown.</summary>
-        public virtual int RowCount => GridControl?.Grid.Rows.Count ?? 0;
+        /// <summary>The number of data rows shown; rows of items taken from a list that does not tell of it are not counted.</summary>
+        public virtual int RowCount
+        {
+            get
+            {
+                var grid = GridControl?.Grid;
+                if (grid?.DataSource == null || !(grid.BindingContext?[grid.DataSource, grid.DataMember] is CurrencyManager manager))
+                    return grid?.Rows.Count ?? 0;
+                return Math.Min(grid.Rows.Count, manager.Count);
+            }
+        }
 
         /// <summary>The handle of the row with the focus, or GridControl.InvalidRowHandle.</summary>
         public virtual int FocusedRowHandle
@@ -467,9 +476,14 @@ namespace DevExpress.XtraGrid.Views.Base
                 {
                     // Mono's grid leaves its current cell when its columns are cleared, and fails when that
                     // cell's row is gone by then (clearing the columns can drop the rows): the cell is let
-                    // go first, while it is still there.
+                    // go first, while it is still there. It keeps its horizontal scroll too, and fails to
+                    // show fewer columns than it is scrolled by: the cell is moved to the first column
+                    // first, which scrolls the grid back to it.
                     if (grid.CurrentCell != null)
+                    {
+                        grid.CurrentCell = grid[0, grid.CurrentCell.RowIndex];
                         grid.CurrentCell = null;
+                    }
                     grid.Columns.Clear();
                     var scale = FillScale();
                     foreach (var column in ShownColumns())
@@ -569,7 +583,6 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.DataBindingComplete += Grid_DataBindingComplete;
             grid.CurrentCellChanged += Grid_CurrentCellMoved;
             grid.SelectionChanged += Grid_SelectionChanged;
-            grid.CurrentCellDirtyStateChanged += Grid_CurrentCellDirtyStateChanged;
             grid.CellValueChanged += Grid_CellValueKept;
             grid.CellValidating += Grid_CellValidatingEditor;
         }
@@ -592,7 +605,6 @@ namespace DevExpress.XtraGrid.Views.Base
             grid.DataBindingComplete -= Grid_DataBindingComplete;
             grid.CurrentCellChanged -= Grid_CurrentCellMoved;
             grid.SelectionChanged -= Grid_SelectionChanged;
-            grid.CurrentCellDirtyStateChanged -= Grid_CurrentCellDirtyStateChanged;
             grid.CellValueChanged -= Grid_CellValueKept;
             grid.CellValidating -= Grid_CellValidatingEditor;
         }
@@ -662,7 +674,7 @@ namespace DevExpress.XtraGrid.Views.Base
             RaiseShownEditor(e.Control);
         }
 
-        /// <summary>A click that toggles a check box changes the value being edited.</summary>
+        /// <summary>A click that toggles a check box changes the value being edited; CellValueChanging tells of it.</summary>
         private void Grid_CheckContentClick(object sender, DataGridViewCellEventArgs e)
         {
             var grid = GridControl.Grid;
@@ -670,6 +682,8 @@ namespace DevExpress.XtraGrid.Views.Base
                 return;
             if (grid.IsCurrentCellInEditMode && grid.CurrentCellAddress == new Point(e.ColumnIndex, e.RowIndex))
             {
+                var value = ((DataGridViewCheckBoxCell)grid.CurrentCell).EditingCellFormattedValue;
+                CellValueChanging?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, CurrentColumn(), value is CheckState state ? state == CheckState.Checked : value));
                 var item = CurrentColumn()?.ColumnEdit;
                 item?.RaiseEditValueChanged(item);
             }

@@ -211,7 +211,12 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public object GetEditingControlFormattedValue(DataGridViewDataErrorContexts context) => EditingControlFormattedValue;
+        /// <summary>
+        /// Mono's grid keeps this control after its cell's edit has ended and asks it for the value
+        /// of a cell edited later; a cell edited without a control of its own (a check box) gives its own.
+        /// </summary>
+        public object GetEditingControlFormattedValue(DataGridViewDataErrorContexts context) =>
+            EditingControlDataGridView?.CurrentCell is IDataGridViewEditingCell cell ? cell.GetEditingCellFormattedValue(context) : EditingControlFormattedValue;
 
         public void PrepareEditingControlForEdit(bool selectAll)
         {
