@@ -484,7 +484,6 @@ namespace gardelio
                 CloseProject();
                 ProjectInfo = newProjectInfo;
 
-                DisplayProductNameOnTop();
                 Application.DoEvents();
 
                 // load project
@@ -497,6 +496,9 @@ namespace gardelio
                         XtraMessageBox.Show(ProjectInfo.LastError, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                     }
                 }
+
+                // After the load, which gives an opened project its name.
+                DisplayProductNameOnTop();
 
                 SubscribeToProjectEvents();
 

@@ -9,10 +9,12 @@ namespace gardelio.Utils
 {
     public enum ExceptionMonitorStates
     {
-        /// <summary>No error was logged since the state was last cleared.</summary>
+        /// <summary>No error was logged since the state was last cleared (the indicator is paused).</summary>
+        Paused,
+        /// <summary>Errors were logged since the state was last cleared (the indicator records them).</summary>
         Running,
-        /// <summary>Errors were logged since the state was last cleared.</summary>
-        ExceptionsFound
+        /// <summary>The same state as Running, by the name the project's close reads.</summary>
+        ExceptionsFound = Running
     }
 
     public class ExceptionAddedEventArgs : EventArgs
@@ -53,7 +55,7 @@ namespace gardelio.Utils
             }
         }
 
-        public ExceptionMonitorStates State { get; private set; } = ExceptionMonitorStates.Running;
+        public ExceptionMonitorStates State { get; private set; } = ExceptionMonitorStates.Paused;
 
         public event EventHandler MonitorStateChanged;
 
@@ -66,12 +68,12 @@ namespace gardelio.Utils
                 return _events.ToArray();
         }
 
-        /// <summary>Forgets the collected errors and goes back to Running.</summary>
+        /// <summary>Forgets the collected errors and goes back to Paused.</summary>
         public void ClearState()
         {
             lock (_events)
                 _events.Clear();
-            SetState(ExceptionMonitorStates.Running);
+            SetState(ExceptionMonitorStates.Paused);
         }
 
         protected override void Append(LoggingEvent loggingEvent)

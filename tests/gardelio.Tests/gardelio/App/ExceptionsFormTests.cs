@@ -36,7 +36,7 @@ namespace gardelio.Tests.gardelio.App
                 }));
 
             Assert.Empty(ExceptionsMonitor.Current.GetEvents());
-            Assert.Equal(ExceptionMonitorStates.Running, ExceptionsMonitor.Current.State);
+            Assert.Equal(ExceptionMonitorStates.Paused, ExceptionsMonitor.Current.State);
         }
     }
 }
