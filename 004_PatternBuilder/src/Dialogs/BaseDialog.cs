@@ -28,6 +28,34 @@ namespace PatternBuilder.Dialogs
 
         protected DXErrorProvider ErrorProvider { get; private set; }
 
+        private bool resultSetOnOk;
+
+        /// <summary>
+        /// The dialog's result. Under Mono a modal form closes as soon as its result is set, before
+        /// the Click handlers of the button that set it run (on .NET after them, and a handler that
+        /// sets None keeps the form open); so OK sets its result after the dialog's own OK
+        /// handlers, unless one of them set a result.
+        /// </summary>
+        public new DialogResult DialogResult
+        {
+            get => base.DialogResult;
+            set
+            {
+                resultSetOnOk = true;
+                base.DialogResult = value;
+            }
+        }
+
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            OkButton.Click += (sender, args) =>
+            {
+                if (!resultSetOnOk)
+                    base.DialogResult = DialogResult.OK;
+            };
+        }
+
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -47,7 +75,7 @@ namespace PatternBuilder.Dialogs
             ((ISupportInitialize)ErrorProvider).BeginInit();
             SuspendLayout();
             OkButton.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            OkButton.DialogResult = DialogResult.OK;
+            OkButton.Click += (sender, e) => resultSetOnOk = false;
             OkButton.Location = new System.Drawing.Point(216, 128);
             OkButton.Name = "OkButton";
             OkButton.Size = new System.Drawing.Size(75, 23);

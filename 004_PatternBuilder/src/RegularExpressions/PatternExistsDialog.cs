@@ -46,8 +46,8 @@ namespace PatternBuilder.RegularExpressions
 				else
 				{
 					this.messageLabel.Text = string.Format(Native.InitializeString(-1177700332), this.NewName, string.Empty);
-					// The rename button's own DialogResult is OK, so resetting it to None keeps
-					// the dialog open and lets the user try another name.
+					// None keeps the dialog open and lets the user try another name (the rename
+					// button has no result of its own: under Mono it would close the dialog first).
 					base.DialogResult = System.Windows.Forms.DialogResult.None;
 				}
 			}
@@ -92,7 +92,6 @@ namespace PatternBuilder.RegularExpressions
 			this.skipButton.Click += new System.EventHandler(this.SkipButton_Click);
 			componentResourceManager.ApplyResources(this.renameButton, Native.InitializeString(-1177699951));
 			this.renameButton.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.HotFlat;
-			this.renameButton.DialogResult = System.Windows.Forms.DialogResult.OK;
 			((DevExpress.Utils.ImageOptions)this.renameButton.ImageOptions).Image = (System.Drawing.Image)componentResourceManager.GetObject(Native.InitializeString(-1177699908));
 			this.renameButton.Name = Native.InitializeString(-1177699951);
 			this.renameButton.Click += new System.EventHandler(this.RenameButton_Click);

@@ -538,5 +538,39 @@ namespace gardelio.Tests.PatternBuilder
                 Assert.Null(control.To);
             }
         }
+
+        [Fact]
+        public void ARefusedNewPatternKeepsTheDialogOpenWithItsMessageUntilItsNameIsFree()
+        {
+            NewStorage(Pattern("Zip", @"\d{5}", "Codes"));
+            var messages = new List<string>();
+            Func<RegexpCreateDialog, string> nameError = dialog =>
+                Field<DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider>(dialog, "<ErrorProvider>k__BackingField").GetError(Field<Control>(dialog, "nameTextEdit"));
+            using (var form = new Form())
+            {
+                var control = ShowList(form);
+                Run(() => ClickBarItem(control, "Simple pattern..."),
+                    On<RegexpCreateDialog>(dialog =>
+                    {
+                        Type(dialog, "expressionTextEdit", @"\d{4}");
+                        Click(dialog, "OK");
+                    }),
+                    On<RegexpCreateDialog>(dialog =>
+                    {
+                        messages.Add(nameError(dialog));
+                        Type(dialog, "nameTextEdit", "Zip");
+                        Click(dialog, "OK");
+                    }),
+                    On<RegexpCreateDialog>(dialog =>
+                    {
+                        messages.Add(nameError(dialog));
+                        Type(dialog, "nameTextEdit", "Zip4");
+                        Click(dialog, "OK");
+                    }));
+            }
+
+            Assert.Equal(new[] { "Enter a name for the pattern.", "Another pattern is named 'Zip'." }, messages);
+            Assert.Equal(@"\d{4}", Stored("Zip4").Expression);
+        }
     }
 }

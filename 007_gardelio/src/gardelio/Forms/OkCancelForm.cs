@@ -7,8 +7,9 @@ using DevExpress.XtraEditors;
 namespace gardelio.Forms
 {
     /// <summary>
-    /// Enter and Escape press OK and Cancel via AcceptButton and CancelButton; each button's
-    /// DialogResult closes a ShowDialog call with that result.
+    /// Enter and Escape press OK and Cancel via AcceptButton and CancelButton; Cancel's
+    /// DialogResult, and OK after its Click handlers (see DialogResult), close a ShowDialog call
+    /// with that result.
     /// </summary>
     public class OkCancelForm : XtraForm
     {        
@@ -17,6 +18,35 @@ namespace gardelio.Forms
             // Runs before derived constructor bodies, so those can already use the panel and
             // buttons.
             InitializeComponent();
+            ok_SimpleButton.Click += (sender, e) => resultSetOnOk = false;
+        }
+
+        private bool resultSetOnOk;
+
+        /// <summary>
+        /// The dialog's result. Under Mono a modal form closes as soon as its result is set, before
+        /// the Click handlers of the button that set it run (on .NET after them, and a handler that
+        /// sets None keeps the form open); so OK sets its result after the dialog's own OK
+        /// handlers, unless one of them set a result.
+        /// </summary>
+        public new DialogResult DialogResult
+        {
+            get => base.DialogResult;
+            set
+            {
+                resultSetOnOk = true;
+                base.DialogResult = value;
+            }
+        }
+
+        protected override void OnLoad(System.EventArgs e)
+        {
+            base.OnLoad(e);
+            ok_SimpleButton.Click += (sender, args) =>
+            {
+                if (!resultSetOnOk)
+                    base.DialogResult = DialogResult.OK;
+            };
         }
 
         /// <summary>
@@ -71,7 +101,6 @@ namespace gardelio.Forms
             // ok_SimpleButton
             // 
             this.ok_SimpleButton.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.HotFlat;
-            this.ok_SimpleButton.DialogResult = System.Windows.Forms.DialogResult.OK;
             resources.ApplyResources(this.ok_SimpleButton, "ok_SimpleButton");
             this.ok_SimpleButton.ImageOptions.Image = ((System.Drawing.Image)(resources.GetObject("ok_SimpleButton.ImageOptions.Image")));
             this.ok_SimpleButton.Name = "ok_SimpleButton";
