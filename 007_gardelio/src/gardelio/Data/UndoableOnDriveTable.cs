@@ -35,6 +35,9 @@ namespace gardelio.Data
         /// <summary>What the table holds, for those who read it (a match result's ResultTableTags).</summary>
         public object Tag { get; set; }
 
+        /// <summary>Raised when SetData changes a cell.</summary>
+        public event EventHandler Changed;
+
         public int PossibleUndoCount => _undo.Count;
 
         public int PossibleRedoCount => _redo.Count;
@@ -125,6 +128,7 @@ namespace gardelio.Data
             }
             _undo[_undo.Count - 1].Add(new Change { Row = rowIndex, Col = colIndex, OldValue = old, NewValue = obj });
             _redo.Clear();
+            Changed?.Invoke(this, EventArgs.Empty);
         }
 
         public ITable2CoordsMapper GetReadOnlyView() => Table.GetReadOnlyView();

@@ -10,11 +10,12 @@ namespace gardelio.Engine
     {
         /// <summary>
         /// A rule for each data field of the groups table (the columns after its system and score
-        /// columns, which carry a tag), in the table's order, with no operation.
+        /// columns, which carry a tag), in the table's order, with no operation; the project counts
+        /// as unsaved when a rule changes.
         /// </summary>
         public static ResultsOverwritter CreateOverwritter(ProjectInfo projectInfo, ITable2CoordsMapper groupsTable)
         {
-            return new ResultsOverwritter(groupsTable, DataFieldNames(groupsTable));
+            return new ResultsOverwritter(groupsTable, DataFieldNames(groupsTable)) { OnRulesChanged = () => projectInfo.IsSaved = false };
         }
 
         /// <summary>The data fields of a groups table: the columns after the last one with a tag.</summary>

@@ -576,6 +576,7 @@ namespace gardelio.Matching
             }
             groupsTable.Flush();
             UndoableFinalScoresGroupsTable = new UndoableOnDriveTable(groupsTable, groupsTags);
+            UndoableFinalScoresGroupsTable.Changed += (sender, e) => _projectInfo.IsSaved = false;
             MatchingStats.LogEvent("processing results", groups.Count + " groups");
         }
 
@@ -718,6 +719,7 @@ namespace gardelio.Matching
             var pairsTags = new object[8].Concat(scoreColumns.Select(c => (object)c.Item3)).ToArray();
             pairsTags[7] = TotalScoreColumn().Item3;
             UndoableFinalScoresGroupsTable = new UndoableOnDriveTable(new OnDriveTable(_resultsPath, GroupsFileName) { Name = GroupsFileName }, groupsTags);
+            UndoableFinalScoresGroupsTable.Changed += (sender, e) => _projectInfo.IsSaved = false;
             FinalPairsTable = new UndoableOnDriveTable(new OnDriveTable(_resultsPath, PairsFileName) { Name = PairsFileName }, pairsTags);
             PairsScoresTable = new OnDriveTable(_resultsPath, PairsScoresFileName) { Name = PairsScoresFileName };
             return true;

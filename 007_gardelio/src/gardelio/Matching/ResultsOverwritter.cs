@@ -51,6 +51,9 @@ namespace gardelio.Matching
 
         public DataEvents.ProgressDelegate OnProgress { get; set; }
 
+        /// <summary>Called when a rule's setting or place changes.</summary>
+        public Action OnRulesChanged { get; set; }
+
         /// <summary>The rules, in the order they apply.</summary>
         public List<OverwriteFieldRule> OverwriteFieldRulesList
         {
@@ -81,6 +84,7 @@ namespace gardelio.Matching
             var rule = _rules[a];
             _rules[a] = _rules[b];
             _rules[b] = rule;
+            OnRulesChanged?.Invoke();
         }
 
         /// <summary>
@@ -330,6 +334,7 @@ namespace gardelio.Matching
                 case 4: rule.OverwriteOnlyEmptyValues = obj is bool only && only; break;
                 case 5: rule.OverwriteWithEmptyValues = obj is bool with && with; break;
             }
+            OnRulesChanged?.Invoke();
         }
 
         #endregion

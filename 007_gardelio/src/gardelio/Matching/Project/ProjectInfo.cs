@@ -48,6 +48,8 @@ namespace gardelio.Matching.Project
             _dataPath = dataPath;
             _uncompleteDataPath = uncompleteDataPath;
             TempDataPath = tempDataPath;
+            OnProjectChanged = () => IsSaved = false;
+            ProfilerPatternOptions.Items.ListChanged += (sender, e) => IsSaved = false;
         }
 
         public string ProjectName { get; set; }
@@ -90,7 +92,10 @@ namespace gardelio.Matching.Project
         /// <summary>The dictionaries the project's profiles look values up in.</summary>
         public DictionaryItems ProfilerDictionaryOptions { get; } = new DictionaryItems();
 
-        /// <summary>Called whenever the project changes in a way the main window shows.</summary>
+        /// <summary>
+        /// Called whenever the project changes (the tabs call it for the user's changes); the
+        /// project then counts as unsaved, as it does when the profiles' patterns change.
+        /// </summary>
         public Action OnProjectChanged;
 
         public event EventHandler<DataSourceAddedEventArgs> DataSourceAdded;
