@@ -713,7 +713,7 @@ namespace gardelio.ApplicationSettingsGui
 
         /// <summary>
         /// Returns true when the predicate reports an error. A passing check clears any earlier
-        /// error on that editor.
+        /// error on that editor. The red note at the bottom shows while any path is marked.
         /// </summary>
         private bool DisplayPathError(TextEdit textEdit, Func<TextEdit, bool> errorPredicate, string errorText, ErrorType errorType)
         {
@@ -728,6 +728,7 @@ namespace gardelio.ApplicationSettingsGui
                 this.pathErrorProvider.SetError(textEdit, string.Empty, ErrorType.None);
             }
 
+            invalidPathsLabel.Visible = pathErrorProvider.HasErrors;
             return hasError;
         }
 

@@ -1,3 +1,6 @@
+using System.ComponentModel;
+using System.Reflection;
+using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using gardelio.ApplicationSettingsGui;
 using VelviNex.Project.ApplicationSettings;
@@ -39,6 +42,33 @@ namespace gardelio.Tests.gardelio.App
                 ApplicationSettings.Save();
                 ApplicationCultureManager.SaveCultureSettings(culture);
             }
+        }
+
+        [Fact]
+        public void TheNoteOfInvalidPathsShowsOnlyWhileAPathIsMarked()
+        {
+            var shown = new System.Collections.Generic.List<bool>();
+            ProgramStartTests.RunTheProgram(
+                On<MainForm>(main => ClickItem(main, "Settings")),
+                On<ApplicationSettingsForm>(form =>
+                {
+                    var note = Field<Label>(form, "invalidPathsLabel");
+                    var dataPath = Field<TextEdit>(form, "dataPathTextEdit");
+                    var folder = dataPath.Text;
+                    // As leaving the data folder's box checks it.
+                    var check = typeof(ApplicationSettingsForm).GetMethod("pathTextEdit_Validating", BindingFlags.Instance | BindingFlags.NonPublic);
+                    shown.Add(note.Visible);
+                    foreach (var path in new[] { "/proc/no such folder", folder })
+                    {
+                        dataPath.Text = path;
+                        check.Invoke(form, new object[] { dataPath, new CancelEventArgs() });
+                        shown.Add(note.Visible);
+                    }
+                    Click(form, "Cancel");
+                }),
+                () => Open<ApplicationSettingsForm>() == null);
+
+            Assert.Equal(new[] { false, true, false }, shown);
         }
     }
 }

@@ -447,5 +447,39 @@ namespace gardelio.Tests.gardelio.Standardization
                 }
             }
         }
+
+        [Fact]
+        public void ProperCaseAndMergedFieldsAreConfirmedWithAnOkInsideTheirWindow()
+        {
+            Func<Control, bool> inside = button =>
+                button.FindForm().ClientRectangle.Contains(button.FindForm().RectangleToClient(button.RectangleToScreen(button.ClientRectangle)));
+            var okInside = new System.Collections.Generic.List<bool>();
+            using (var project = NewProject())
+            {
+                var source = Import(project, "people", PeopleCsv);
+                using (var control = Tab(project))
+                {
+                    Focus(control, "Name");
+                    Run(() => Handle(control, "properCaseButtonEdit_OnButtonClick"),
+                        On<ProperCaseSettingsForm>(form =>
+                        {
+                            okInside.Add(inside(Field<Control>(form, "ok_SimpleButton")));
+                            All(form).OfType<CheckEdit>().Single(c => c.Text == "Use proper case").Checked = true;
+                            Click(form, "OK");
+                        }));
+                    Run(() => ClickItem(control, "Merge fields"),
+                        On<MergeFieldsEditorForm>(form =>
+                        {
+                            okInside.Add(inside(Field<Control>(form, "okSimpleButton")));
+                            Click(form, "Add merged field");
+                            Click(form, "Ok");
+                        }));
+
+                    Assert.Equal(new[] { true, true }, okInside);
+                    Assert.True(Focus(control, "Name").ProperCase);
+                    Assert.Equal(1, source.MergeBlocksStorage.Count);
+                }
+            }
+        }
     }
 }
