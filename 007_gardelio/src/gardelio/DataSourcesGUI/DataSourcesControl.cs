@@ -492,6 +492,15 @@ namespace gardelio.DataSourcesGUI
                 newName = dialog.DataSourceName;
             }
 
+            // The library keeps a source under its project and name: a name another source of the
+            // project has there is refused, and a project's source is renamed there too.
+            if (_storage.Sources.Any(s => s.ProjectName == source.ProjectName && s.Name != source.Name
+                                          && string.Equals(s.Name, newName, StringComparison.OrdinalIgnoreCase)))
+            {
+                XtraMessageBox.Show("The data library already has a data source named '" + newName + "'.", "Rename",
+                    MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
             if (_projectSources.TryGetValue(source, out var projectSource))
             {
                 if (_projectInfo.Any(s => s != projectSource && string.Equals(DisplayName(s), newName, StringComparison.OrdinalIgnoreCase)))
@@ -503,16 +512,12 @@ namespace gardelio.DataSourcesGUI
                 projectSource.Alias = newName;
                 _projectInfo.IsSaved = false;
                 _projectInfo.OnProjectChanged?.Invoke();
-                RefreshList();
             }
-            else
+            ChangeLibrary(storage =>
             {
-                ChangeLibrary(storage =>
-                {
-                    foreach (var entry in storage.Sources.Where(s => s.ProjectName == source.ProjectName && s.Name == source.Name))
-                        entry.Name = newName;
-                });
-            }
+                foreach (var entry in storage.Sources.Where(s => s.ProjectName == source.ProjectName && s.Name == source.Name))
+                    entry.Name = newName;
+            });
         }
 
         /// <summary>

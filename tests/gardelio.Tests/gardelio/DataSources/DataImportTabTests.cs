@@ -364,5 +364,137 @@ namespace gardelio.Tests.gardelio.DataSources
                 Assert.True(selectTables.ImportIsPossible());
             }
         }
+
+        [Fact]
+        public void RenamedSourceIsListedOnceAndANameTheLibraryHasIsRefused()
+        {
+            using (var control = new DataSourcesControl())
+            using (var project = ProjectWithCsvSource(control, Csv("towns", "Town", "Oslo")))
+            {
+                // Another source of the project is kept in the data library only.
+                var storage = new DataSourcesStorage();
+                storage.LoadSources(DataSourcesStorage.SourcesConfigFile);
+                storage.AddSource(new DataSourceDescription { Name = "rivers", ProjectName = project.ProjectName });
+                storage.SaveSources(DataSourcesStorage.SourcesConfigFile);
+
+                Run(() => Click(control, "Rename..."), On<EditDataSourceDialog>(dialog =>
+                {
+                    dialog.DataSourceName = "Cities";
+                    Click(dialog, "OK");
+                }));
+                var listed = (IEnumerable<DataSourceDescription>)Field<DevExpress.XtraGrid.GridControl>(control, "sourcesGridControl").DataSource;
+                Assert.Equal(new[] { "Cities", "rivers" }, listed.Where(s => s.ProjectName == project.ProjectName).Select(s => s.Name));
+
+                Run(() => Click(control, "Rename..."), On<EditDataSourceDialog>(dialog =>
+                {
+                    dialog.DataSourceName = "Rivers";
+                    Click(dialog, "OK");
+                }), Answer("OK"));
+                Assert.Equal("Cities", project.Single().Alias);
+            }
+        }
+
+        [Fact]
+        public void ProjectWhoseSourceFileAndImportedTableAreGoneIsPointedAtTheMovedFile()
+        {
+            var csv = Csv("invoices", "Invoice,Total", "I1,10", "I2,20");
+            string projectFile;
+            using (var control = new DataSourcesControl())
+            using (var project = ProjectWithCsvSource(control, csv))
+            {
+                projectFile = project.FullProjectFileName;
+                project.Save(projectFile);
+                var table = project.Single().InputTable;
+                project.Single().InputTable = null;
+                table.ToDeleteFilesAfterClosing = true;
+                table.Dispose();
+            }
+            var moved = Path.Combine(TempDir(), "invoices.csv");
+            File.Move(csv, moved);
+
+            // As the main window opens the project: a blank project reads the file's sources and
+            // the dialog is given the file.
+            using (var project = new ProjectInfo(null, null, null))
+            using (var form = new ProjectFilesExistanceForm(project))
+            {
+                project.GetDatasourceRederConfigurations(projectFile);
+                form.SelectedProjectFullName = projectFile;
+                form.Show();
+                var grid = Field<DevExpress.XtraGrid.GridControl>(form, "filesGridControl").Grid;
+                Assert.Equal(1, grid.RowCount);
+                // The user presses the button of the source's file name.
+                var cell = grid.GetCellDisplayRectangle(2, 0, false);
+                Run(() => typeof(DataGridView).GetMethod("OnCellMouseClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                        .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(2, 0, cell.Width - 8, cell.Height / 2, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) }),
+                    On<CsvConnectorForm>(dialog =>
+                    {
+                        dialog.FileName = moved;
+                        Click(dialog, "OK");
+                    }),
+                    On<global::gardelio.Matching.Forms.FieldsChooserRenamerForm>(dialog => Click(dialog, "OK")),
+                    () => Field<ProjectInputConfigurations>(form, "_projectInputConfigurations")[0].Imported);
+            }
+
+            using (var reopened = new ProjectInfo())
+            {
+                Assert.True(reopened.Load(projectFile, false), reopened.LastError);
+                Assert.Equal(moved, reopened.Single().Reader.GetConfiguration().FileName);
+            }
+        }
+
+        [Fact]
+        public void SecondCsvImportRunsWhileTheFirstSourceIsPreviewed()
+        {
+            var header = "FirstName,LastName,Address,City,ZIP,Email";
+            var first = Csv("cust1", new[] { header }.Concat(Enumerable.Range(1, 8).Select(i => "John,Smith,12 Oak Street,Springfield,1234" + i + ",js@x.com")).ToArray());
+            var second = Csv("cust2", header, "Mary,Jonson,45 Pine Rd,Riverton,54321,mj@x.com");
+            using (var form = new Form { ClientSize = new System.Drawing.Size(980, 640) })
+            using (var control = new DataSourcesControl { Dock = DockStyle.Fill })
+            {
+                form.Controls.Add(control);
+                form.Show();
+                // The preview laid out as in the main window: six columns just short of filling
+                // its 971 pixels, eight rows that just fit in its 214.
+                var preview = Field<DevExpress.XtraGrid.GridControl>(control, "previewGridControl");
+                form.ClientSize += new System.Drawing.Size(971 - preview.Width, 0);
+                ((SplitContainer)preview.Parent.Parent).SplitterDistance += preview.Height - 214;
+                using (var project = ProjectWithCsvSource(control, first))
+                {
+                    Run(() => Click(control, "Add data sources..."),
+                        ChooseSource(SourceDb.CSV),
+                        On<CsvConnectorForm>(dialog =>
+                        {
+                            dialog.FileName = second;
+                            Click(dialog, "OK");
+                        }),
+                        On<ImportDataSourcesWizard>(wizard => Click(wizard, "Import")),
+                        FinishWhenImported());
+                    Assert.Equal(2, project.DataSourceCount);
+                }
+            }
+        }
+
+        [Fact]
+        public void FixedWidthAndDatabaseConnectorDialogsShowTheirControlsInTheirWindows()
+        {
+            using (var fixedWidth = new FixedWidthFileConnectorForm())
+            using (var database = new global::gardelio.ConnectorsGUI.CDataConnectors.Common.ConnectorForm(SourceDb.PostgreSql, string.Empty, false))
+            {
+                fixedWidth.Show();
+                database.Show();
+                Application.DoEvents();
+                bool Inside(Control area, string name)
+                {
+                    var control = area.Controls.Find(name, true).Single();
+                    return area.ClientRectangle.Contains(area.RectangleToClient(control.RectangleToScreen(control.ClientRectangle)));
+                }
+
+                Assert.All(new[] { "browseSimpleButton", "fileNameTextEdit", "delimiterRadioGroup", "dataGridControl", "ok_SimpleButton" },
+                    name => Assert.True(Inside(fixedWidth, name), name));
+                var delimiters = (DevExpress.XtraEditors.RadioGroup)fixedWidth.Controls.Find("delimiterRadioGroup", true).Single();
+                Assert.Equal(new[] { "None", "Tab", "Semicolon", "Comma", "Space", "Other" }, delimiters.Properties.Items.Select(i => i.Description));
+                Assert.True(Inside(database.Controls.Find("settingsXtraTabPage", true).Single(), "testSimpleButton"));
+            }
+        }
     }
 }

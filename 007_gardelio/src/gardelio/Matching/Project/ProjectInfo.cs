@@ -256,14 +256,17 @@ namespace gardelio.Matching.Project
             return LoadSimple(fileName, loadResults, reloadSources, null);
         }
 
-        /// <summary>Load without reimporting the sources.</summary>
+        /// <summary>
+        /// Load without reimporting the sources: a source whose imported table is missing is
+        /// loaded without it (its reader and settings only).
+        /// </summary>
         public bool LoadInfoSimple(string fileName, bool loadResults)
         {
-            return LoadSimple(fileName, loadResults, false, null);
+            return LoadSimple(fileName, loadResults, false, null, true);
         }
 
-        /// <summary>As Load, telling each step to status as it goes.</summary>
-        public bool LoadSimple(string fileName, bool loadResults, bool reloadSources, Action<string> status)
+        /// <summary>As Load, telling each step to status as it goes (infoOnly: as LoadInfoSimple).</summary>
+        public bool LoadSimple(string fileName, bool loadResults, bool reloadSources, Action<string> status, bool infoOnly = false)
         {
             ProjectSpec spec;
             try
@@ -296,13 +299,14 @@ namespace gardelio.Matching.Project
                 status?.Invoke("Loading data source '" + sourceSpec.Name + "'...");
                 var configuration = SpecificationHelper.BuildReaderConfiguration(sourceSpec.Configuration, out _);
                 var reader = IReaderHelper.CreateReader(configuration, out var error);
-                if (!OnDriveTableHelper.Exists(sourceSpec.ImportedDataFilesPath, sourceSpec.ImportedDataFileNameBase))
+                var tableExists = OnDriveTableHelper.Exists(sourceSpec.ImportedDataFilesPath, sourceSpec.ImportedDataFileNameBase);
+                if (!tableExists && !infoOnly)
                 {
                     reader?.Dispose();
                     LastError = "The imported table of the data source '" + sourceSpec.Name + "' is missing";
                     return false;
                 }
-                var table = new OnDriveTable(sourceSpec.ImportedDataFilesPath, sourceSpec.ImportedDataFileNameBase) { Name = sourceSpec.Name };
+                var table = tableExists ? new OnDriveTable(sourceSpec.ImportedDataFilesPath, sourceSpec.ImportedDataFileNameBase) { Name = sourceSpec.Name } : null;
                 var source = new DataSourceInfo(reader, table, AddressVerificationSettings)
                 {
                     Alias = sourceSpec.Alias,
@@ -353,10 +357,12 @@ namespace gardelio.Matching.Project
 
         /// <summary>
         /// The sources a project file names, with whether each is imported and whether its file
-        /// is there. Throws when the file is not a project file.
+        /// is there. Throws when the file is not a project file. A blank project takes the file's
+        /// project name, so sources imported again before it is opened go into its data folder.
         /// </summary>
         public ProjectInputConfigurations GetDatasourceRederConfigurations(string fileName)
         {
+            ProjectName = ProjectName ?? Path.GetFileNameWithoutExtension(fileName);
             ProjectSpec spec;
             try
             {

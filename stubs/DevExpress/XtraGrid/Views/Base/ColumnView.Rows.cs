@@ -197,6 +197,10 @@ namespace DevExpress.XtraGrid.Views.Base
             if (grid?.DataSource == null)
                 return;
             var focused = FocusedRowHandle;
+            // An editor left open unchanged is closed without writing its (old) value back, which
+            // Mono's grid would do when it lists the rows again.
+            if (grid.IsCurrentCellInEditMode && !grid.IsCurrentCellDirty)
+                grid.CancelEdit();
             if (grid.BindingContext[grid.DataSource, grid.DataMember] is CurrencyManager manager)
                 manager.Refresh();
             if (focused >= 0 && focused < RowCount && FocusedRowHandle != focused)

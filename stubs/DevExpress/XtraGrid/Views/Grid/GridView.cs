@@ -207,6 +207,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             if (grid.AutoSizeColumnsMode != sizeMode)
             {
                 grid.AutoSizeColumnsMode = sizeMode;
+                // Columns that fill the width need no horizontal scroll bar. Mono rounds their
+                // widths up to a pixel past the grid, shows one, and then shows and hides its two
+                // scroll bars without end when the rows just fit.
+                grid.ScrollBars = sizeMode == DataGridViewAutoSizeColumnsMode.Fill ? ScrollBars.Vertical : ScrollBars.Both;
                 if (sizeMode == DataGridViewAutoSizeColumnsMode.None)
                     ApplyColumnWidths();
             }
