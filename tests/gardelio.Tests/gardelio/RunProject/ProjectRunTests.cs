@@ -126,6 +126,24 @@ namespace gardelio.Tests.gardelio.RunProject
             }
         }
 
+        [Fact]
+        public void CommandLineRunThatReloadsTheSourcesOfAMatchedProjectExportsTheSameFinalTable()
+        {
+            string file;
+            using (var project = MatchingTestData.KnownDuplicatesProject(true, p => p.RunTransformation()))
+            {
+                MatchingTestData.Run(project);
+                file = project.FullProjectFileName;
+                project.Save(file);
+            }
+            var target = Path.Combine(TestEnvironment.TempDir(), "out.csv");
+            RunHere("-p", file, "-o", "csv", "-f", target, "-ef", "-r");
+
+            var rows = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(target), "out_final.csv"));
+            Assert.Equal(new[] { "John Smith", "Mary Jones", "Peter Brown", "Zed Quill" },
+                rows.Skip(1).Select(r => r.Split(',')).Select(r => r[8] + " " + r[9]));
+        }
+
         /// <summary>
         /// Runs the program's entry point in this process, its console output dropped; the progress
         /// callbacks and the running flag it sets are given back, as the end of its own process would.

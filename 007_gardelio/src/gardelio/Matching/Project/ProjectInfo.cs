@@ -323,6 +323,9 @@ namespace gardelio.Matching.Project
                         LastError = "The data source '" + sourceSpec.Name + "' cannot be refreshed: " + error;
                         return false;
                     }
+                    // Transformed here, as the saved transformed table is without reload, so that the
+                    // field mapping and saved results below see the transformed columns.
+                    source.RunTransformation(OperationModes.Normal);
                 }
             }
             LoadMatching(spec, loadResults);
