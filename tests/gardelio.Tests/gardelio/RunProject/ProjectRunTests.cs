@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using VelviNex.SchedulerNamespace;
 using DmeSchedulerServer.CommandParser;
@@ -126,22 +127,55 @@ namespace gardelio.Tests.gardelio.RunProject
             }
         }
 
-        [Fact]
-        public void CommandLineRunThatReloadsTheSourcesOfAMatchedProjectExportsTheSameFinalTable()
+        /// <summary>The known duplicates' project transformed and matched, saved with its results; gives its file.</summary>
+        private static string SavedMatchedProject()
         {
-            string file;
             using (var project = MatchingTestData.KnownDuplicatesProject(true, p => p.RunTransformation()))
             {
                 MatchingTestData.Run(project);
-                file = project.FullProjectFileName;
-                project.Save(file);
+                project.Save(project.FullProjectFileName);
+                return project.FullProjectFileName;
             }
+        }
+
+        /// <summary>Runs a project with "-p" and the options given, and checks the names of its final table's rows.</summary>
+        private static void AssertFinalTableOfARun(string file, params string[] options)
+        {
             var target = Path.Combine(TestEnvironment.TempDir(), "out.csv");
-            RunHere("-p", file, "-o", "csv", "-f", target, "-ef", "-r");
+            RunHere(new[] { "-p", file, "-o", "csv", "-f", target, "-ef" }.Concat(options).ToArray());
 
             var rows = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(target), "out_final.csv"));
             Assert.Equal(new[] { "John Smith", "Mary Jones", "Peter Brown", "Zed Quill" },
                 rows.Skip(1).Select(r => r.Split(',')).Select(r => r[8] + " " + r[9]));
+        }
+
+        [Fact]
+        public void CommandLineRunThatReloadsTheSourcesOfAMatchedProjectExportsTheSameFinalTable()
+        {
+            AssertFinalTableOfARun(SavedMatchedProject(), "-r");
+        }
+
+        [Fact]
+        public void ProjectRenamedInTheMainWindowRunsUnderItsNewName()
+        {
+            var file = SavedMatchedProject();
+            var renamed = Path.Combine(Path.GetDirectoryName(file), "Renamed" + Path.GetFileName(file));
+            string opened = null;
+            ProgramStartTests.RunTheProgram(
+                On<MainForm>(main =>
+                {
+                    ProgramStartTests.SelectProject(main, file);
+                    ClickItem(main, "Open project");
+                    All(main).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownItem>())
+                        .SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).First(i => i.Text == "Rename").PerformClick();
+                    opened = main.ProjectInfo.FullProjectFileName;
+                }),
+                PickFile(renamed),
+                () => opened != null);
+
+            Assert.Equal(renamed, opened);
+
+            AssertFinalTableOfARun(renamed);
         }
 
         /// <summary>

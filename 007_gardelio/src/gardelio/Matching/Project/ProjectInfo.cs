@@ -420,9 +420,19 @@ namespace gardelio.Matching.Project
                                                           Path.GetFullPath(s.InputTable.FilesPath).TrimEnd(Path.DirectorySeparatorChar) == oldFolder))
             {
                 var old = source.InputTable;
+                // The transformed table is copied too; it is closed here, as the screens drop it when
+                // the input table changes, and taken again from the new folder.
+                var transformed = source.IsProcessed() ? source.TransformedValuesTable as OnDriveTable : null;
+                if (transformed != null)
+                {
+                    transformed.ToDeleteFilesAfterClosing = removeSource;
+                    transformed.Dispose();
+                }
                 source.InputTable = new OnDriveTable(newDataPath, old.FileNameBase) { Name = old.Name };
                 old.ToDeleteFilesAfterClosing = removeSource;
                 old.Dispose();
+                if (transformed != null)
+                    source.ReplaceTransformedTable(new OnDriveTable(newDataPath, transformed.FileNameBase) { Name = old.Name }, true);
             }
             if (removeSource)
             {
