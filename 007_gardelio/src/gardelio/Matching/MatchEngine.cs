@@ -763,10 +763,11 @@ namespace gardelio.Matching
             FinalExportTable = null;
         }
 
-        /// <summary>Closes the result tables (their files stay, unless ToDeleteFilesAfterClosing) and the run's log.</summary>
+        /// <summary>Closes the result tables and the final table (their files stay, unless ToDeleteFilesAfterClosing) and the run's log.</summary>
         public void Dispose()
         {
             DisposeResults();
+            DisposeFinalExportTable();
             FinalScoresGroupsTableFilter?.Dispose();
             FinalExportTableFilter?.Dispose();
             MatchingStats.LogTable.Dispose();

@@ -8,6 +8,8 @@ using VelviNex.SchedulerNamespace;
 using DmeSchedulerServer.CommandParser;
 using DmeSchedulerServer.Enums;
 using gardelio.Data;
+using gardelio.Extensions;
+using gardelio.FileHelper;
 using gardelio.RunProjectWizard;
 using gardelio.Tests.gardelio.App;
 using gardelio.Tests.gardelio.Data.Connectors;
@@ -88,6 +90,30 @@ namespace gardelio.Tests.gardelio.RunProject
             var saved = ProjectSpecHelper.Read(file).RunProject;
             Assert.True(saved.UseExport);
             Assert.Equal(target, saved.ExportConfiguration.FileName);
+        }
+
+        [Fact]
+        public void ProjectRunByTheWizardOpensAgainAfterwards()
+        {
+            var file = SavedProject();
+            var inUse = true;
+            ProgramStartTests.RunTheProgram(
+                On<MainForm>(main =>
+                {
+                    ProgramStartTests.SelectProject(main, file);
+                    ClickItem(main, "Run project");
+                }),
+                () => Open<RunProjectForm>()?.Visible == true && Field<SimpleButton>(Open<RunProjectForm>(), "_closeButton").Text == "Close",
+                On<RunProjectForm>(form => Click(form, "Close")),
+                () => Open<RunProjectForm>() == null,
+                () =>
+                {
+                    // What "Open project" asks before it opens a project.
+                    inUse = ProjectFileHelper.GetProjectSupplyDirectory(file).IsInUse();
+                    return true;
+                });
+
+            Assert.False(inUse);
         }
 
         [Fact]
