@@ -165,6 +165,15 @@ namespace VelviNex.SchedulerNamespace
         {
             if (!File.Exists(TasksFileName) || File.GetLastWriteTimeUtc(TasksFileName) == _savedWriteTime)
                 return;
+            // A file still being written is left until its next change, the last of which makes it whole.
+            try
+            {
+                new System.Xml.XmlDocument().Load(TasksFileName);
+            }
+            catch (Exception ex) when (ex is System.Xml.XmlException || ex is IOException)
+            {
+                return;
+            }
             tasksGridView.CloseEditor();
             _scheduler?.Dispose();
             _scheduler = null;
@@ -443,8 +452,10 @@ namespace VelviNex.SchedulerNamespace
             var index = FocusedTaskIndex;
             if (!gardelio.Export.ExportFormHelper.DefineConfiguration(out var configuration))
                 return;
-            tasksGridView.CloseEditor();
             Scheduler[index].Jobs.ReaderConfiguration = configuration;
+            // The cell's value, posted when its editor closes, is the task's table name (DmeScheduler.SetData).
+            ((ButtonEdit)sender).EditValue = configuration.TableName;
+            tasksGridView.CloseEditor();
             DescribeAppointments(index);
             TaskChanged(index);
         }

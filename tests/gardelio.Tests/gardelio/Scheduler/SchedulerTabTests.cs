@@ -286,6 +286,15 @@ namespace gardelio.Tests.gardelio.Scheduler
         }
 
         [Fact]
+        public void AgentIsBuiltBesideTheProgramWhereTheTabStartsItFrom()
+        {
+            // The folder the program is started from: 007's build output, beside this test's own.
+            var programFolder = AppDomain.CurrentDomain.BaseDirectory.Replace(Path.Combine("tests", "gardelio.Tests"), "007_gardelio");
+            using (var tab = new SchedulerControl())
+                Assert.True(File.Exists(Path.Combine(programFolder, Path.GetFileName(tab.AgentExecutableName))), programFolder);
+        }
+
+        [Fact]
         public void ProjectWithUnsavedSourcesIsNotTakenByANewTaskUntilSaved()
         {
             using (var project = SavedProject())
@@ -316,6 +325,42 @@ namespace gardelio.Tests.gardelio.Scheduler
                     Assert.True(jobs.ExportCleanedData);
                     Assert.Equal(VelviNex.SchedulerNamespace.TaskStates.TaskDescriptionChanged, jobs.TaskState);
                 });
+        }
+
+        [Fact]
+        public void ExportTargetPickedInItsCellKeepsItsTableNameWhenTheFocusLeavesTheCell()
+        {
+            using (var project = SavedProject())
+                WithTab(project, tab =>
+                {
+                    Click(tab, "Add task");
+                    ExportTo(tab, 0);
+                    Field<GridView>(tab, "tasksGridView").FocusedColumn = Field<GridColumn>(tab, "exportMatchedDataGridColumn");
+
+                    Assert.Equal("matched", TasksFileTests.Load(tab.TasksFileName)[0].Jobs.ReaderConfiguration.TableName);
+                });
+        }
+
+        [Fact]
+        public void TasksFileRewrittenByATaskRunIsReadOnceItIsWhole()
+        {
+            var whole = File.ReadAllText(TasksFileTests.Save(TasksFileTests.NewTask(7, "run.dmeproj", DateTime.Now)));
+            WithTab(null, tab =>
+            {
+                tab.SubscribeToEvents();
+                // A message box on the way stops the job until the script's time is up.
+                Run(() =>
+                {
+                    File.WriteAllText(tab.TasksFileName, whole.Substring(0, whole.Length / 2));
+                    for (var clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < 1000;)
+                        Application.DoEvents();
+                    File.WriteAllText(tab.TasksFileName, whole);
+                    for (var clock = Stopwatch.StartNew(); clock.ElapsedMilliseconds < 5000 && Tasks(tab).RecordCount == 0;)
+                        Application.DoEvents();
+                });
+
+                Assert.Equal(7, Tasks(tab)[0].Jobs.TaskId);
+            });
         }
 
         [Fact]
