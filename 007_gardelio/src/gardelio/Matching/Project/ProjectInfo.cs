@@ -323,8 +323,8 @@ namespace gardelio.Matching.Project
                         LastError = "The data source '" + sourceSpec.Name + "' cannot be refreshed: " + error;
                         return false;
                     }
-                    // Transformed here, as the saved transformed table is without reload, so that the
-                    // field mapping and saved results below see the transformed columns.
+                    // Transformed now, as its saved transformed table is opened without reload, so that
+                    // the field mapping and the saved results below find the transformed columns.
                     source.RunTransformation(OperationModes.Normal);
                 }
             }
@@ -420,14 +420,10 @@ namespace gardelio.Matching.Project
                                                           Path.GetFullPath(s.InputTable.FilesPath).TrimEnd(Path.DirectorySeparatorChar) == oldFolder))
             {
                 var old = source.InputTable;
-                // The transformed table is copied too; it is closed here, as the screens drop it when
-                // the input table changes, and taken again from the new folder.
+                // The transformed table is copied too: it is closed first (the screens drop it, with its
+                // files, when the input table changes) and taken again from the new folder.
                 var transformed = source.IsProcessed() ? source.TransformedValuesTable as OnDriveTable : null;
-                if (transformed != null)
-                {
-                    transformed.ToDeleteFilesAfterClosing = removeSource;
-                    transformed.Dispose();
-                }
+                transformed?.Dispose();
                 source.InputTable = new OnDriveTable(newDataPath, old.FileNameBase) { Name = old.Name };
                 old.ToDeleteFilesAfterClosing = removeSource;
                 old.Dispose();
