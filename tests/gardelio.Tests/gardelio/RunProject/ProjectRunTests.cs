@@ -2,11 +2,14 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using VelviNex.SchedulerNamespace;
 using DmeSchedulerServer.CommandParser;
 using DmeSchedulerServer.Enums;
 using gardelio.Data;
+using gardelio.Extensions;
+using gardelio.FileHelper;
 using gardelio.RunProjectWizard;
 using gardelio.Tests.gardelio.App;
 using gardelio.Tests.gardelio.Data.Connectors;
@@ -90,6 +93,30 @@ namespace gardelio.Tests.gardelio.RunProject
         }
 
         [Fact]
+        public void ProjectRunByTheWizardOpensAgainAfterwards()
+        {
+            var file = SavedProject();
+            var inUse = true;
+            ProgramStartTests.RunTheProgram(
+                On<MainForm>(main =>
+                {
+                    ProgramStartTests.SelectProject(main, file);
+                    ClickItem(main, "Run project");
+                }),
+                () => Open<RunProjectForm>()?.Visible == true && Field<SimpleButton>(Open<RunProjectForm>(), "_closeButton").Text == "Close",
+                On<RunProjectForm>(form => Click(form, "Close")),
+                () => Open<RunProjectForm>() == null,
+                () =>
+                {
+                    // What "Open project" asks before it opens a project.
+                    inUse = ProjectFileHelper.GetProjectSupplyDirectory(file).IsInUse();
+                    return true;
+                });
+
+            Assert.False(inUse);
+        }
+
+        [Fact]
         public void CommandLineRunExportsTheFinalTableWithOneRowPerGroupAndRecordInNone()
         {
             var file = SavedProject();
@@ -124,6 +151,57 @@ namespace gardelio.Tests.gardelio.RunProject
                 foreach (var t in tables)
                     DbServers.OnPostgreSql("DROP TABLE IF EXISTS \"" + t + "\"");
             }
+        }
+
+        /// <summary>The known duplicates' project transformed and matched, saved with its results; gives its file.</summary>
+        private static string SavedMatchedProject()
+        {
+            using (var project = MatchingTestData.KnownDuplicatesProject(true, p => p.RunTransformation()))
+            {
+                MatchingTestData.Run(project);
+                project.Save(project.FullProjectFileName);
+                return project.FullProjectFileName;
+            }
+        }
+
+        /// <summary>Runs a project with "-p" and the options given, and checks the names of its final table's rows.</summary>
+        private static void AssertFinalTableOfARun(string file, params string[] options)
+        {
+            var target = Path.Combine(TestEnvironment.TempDir(), "out.csv");
+            RunHere(new[] { "-p", file, "-o", "csv", "-f", target, "-ef" }.Concat(options).ToArray());
+
+            var rows = File.ReadAllLines(Path.Combine(Path.GetDirectoryName(target), "out_final.csv"));
+            Assert.Equal(new[] { "John Smith", "Mary Jones", "Peter Brown", "Zed Quill" },
+                rows.Skip(1).Select(r => r.Split(',')).Select(r => r[8] + " " + r[9]));
+        }
+
+        [Fact]
+        public void CommandLineRunThatReloadsTheSourcesOfAMatchedProjectExportsTheSameFinalTable()
+        {
+            AssertFinalTableOfARun(SavedMatchedProject(), "-r");
+        }
+
+        [Fact]
+        public void ProjectRenamedInTheMainWindowRunsUnderItsNewName()
+        {
+            var file = SavedMatchedProject();
+            var renamed = Path.Combine(Path.GetDirectoryName(file), "Renamed" + Path.GetFileName(file));
+            string opened = null;
+            ProgramStartTests.RunTheProgram(
+                On<MainForm>(main =>
+                {
+                    ProgramStartTests.SelectProject(main, file);
+                    ClickItem(main, "Open project");
+                    All(main).OfType<ToolStrip>().SelectMany(s => s.Items.OfType<ToolStripDropDownItem>())
+                        .SelectMany(m => m.DropDownItems.OfType<ToolStripItem>()).First(i => i.Text == "Rename").PerformClick();
+                    opened = main.ProjectInfo.FullProjectFileName;
+                }),
+                PickFile(renamed),
+                () => opened != null);
+
+            Assert.Equal(renamed, opened);
+
+            AssertFinalTableOfARun(renamed);
         }
 
         /// <summary>

@@ -332,6 +332,9 @@ namespace gardelio.Matching.Project
                         LastError = "The data source '" + sourceSpec.Name + "' cannot be refreshed: " + error;
                         return false;
                     }
+                    // Transformed now, as its saved transformed table is opened without reload, so that
+                    // the field mapping and the saved results below find the transformed columns.
+                    source.RunTransformation(OperationModes.Normal);
                 }
             }
             LoadMatching(spec, loadResults);
@@ -428,9 +431,15 @@ namespace gardelio.Matching.Project
                                                           Path.GetFullPath(s.InputTable.FilesPath).TrimEnd(Path.DirectorySeparatorChar) == oldFolder))
             {
                 var old = source.InputTable;
+                // The transformed table is copied too: it is closed first (the screens drop it, with its
+                // files, when the input table changes) and taken again from the new folder.
+                var transformed = source.IsProcessed() ? source.TransformedValuesTable as OnDriveTable : null;
+                transformed?.Dispose();
                 source.InputTable = new OnDriveTable(newDataPath, old.FileNameBase) { Name = old.Name };
                 old.ToDeleteFilesAfterClosing = removeSource;
                 old.Dispose();
+                if (transformed != null)
+                    source.ReplaceTransformedTable(new OnDriveTable(newDataPath, transformed.FileNameBase) { Name = old.Name }, true);
             }
             if (removeSource)
             {
