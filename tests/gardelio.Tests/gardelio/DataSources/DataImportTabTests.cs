@@ -179,8 +179,7 @@ namespace gardelio.Tests.gardelio.DataSources
                     {
                         Assert.Equal(new[] { "North", "South" }, wizard.ViewModel.Tables.Select(t => t.Name));
                         // The user ticks the sheet in the tables grid.
-                        var view = (GridView)Field<DevExpress.XtraGrid.GridControl>(
-                            Field<global::gardelio.ImportSourcesWizard.Controls.SelectDataTablesControl>(wizard, "SelectTablesControl"), "TablesGridControl").MainView;
+                        var view = TablesView(wizard);
                         var south = Enumerable.Range(0, view.DataRowCount).Single(row => ((VelviNex.Data.Import.Descriptors.TableDescriptor)view.GetRow(row)).Name == "South");
                         view.FocusedRowHandle = south;
                         view.SetRowCellValue(south, view.Columns["Selected"], true);
