@@ -60,6 +60,51 @@ namespace gardelio.Tests.gardelio.DataSources
         }
 
         [Fact]
+        public void AnAliasTakenByAnotherTableIsMarkedOnItsOwnRowUntilItIsMended()
+        {
+            var workbook = Workbook();
+            using (var project = NewProject())
+            using (var control = new DataSourcesControl())
+            {
+                control.AssignProject(project);
+                DataGridView grid = null;
+                var alias = -1;
+                // Types the alias of row 1, then clicks row 0.
+                void SetAlias(string text)
+                {
+                    grid.CurrentCell = grid[alias, 1];
+                    grid.BeginEdit(true);
+                    grid.EditingControl.Text = text;
+                    grid.CurrentCell = grid[alias, 0];
+                }
+                Run(() => Click(control, "Add data sources..."),
+                    ChooseSource(SourceDb.XLSX),
+                    PickFile(workbook),
+                    On<ImportDataSourcesWizard>(wizard =>
+                    {
+                        var view = TablesView(wizard);
+                        grid = view.GridControl.Grid;
+                        alias = grid.Columns.Cast<DataGridViewColumn>().Single(c => c.Tag == view.Columns["Alias"]).Index;
+                        ClickCheckBox(view, 0, view.Columns["Selected"]);
+                        ClickCheckBox(view, 1, view.Columns["Selected"]);
+                        SetAlias((string)grid[alias, 0].Value);
+                    }),
+                    () => grid.CurrentCellAddress.Y == 1,
+                    On<ImportDataSourcesWizard>(wizard =>
+                    {
+                        Assert.Equal("", grid[alias, 0].ErrorText);
+                        Assert.NotEqual("", grid[alias, 1].ErrorText);
+                        SetAlias("Southern");
+                        Assert.Equal(new[] { "", "" }, new[] { grid[alias, 0].ErrorText, grid[alias, 1].ErrorText });
+                        Click(wizard, "Import");
+                    }),
+                    FinishWhenImported());
+
+                Assert.Equal(new[] { "North", "Southern" }, project.Select(s => s.Alias).OrderBy(a => a));
+            }
+        }
+
+        [Fact]
         public void ASourceOfOneTableChosenAfterGoingBackFromAWorkbookOfTwoSheetsIsListedAloneAndImported()
         {
             var workbook = Workbook();

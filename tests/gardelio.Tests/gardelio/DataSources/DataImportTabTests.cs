@@ -322,8 +322,13 @@ namespace gardelio.Tests.gardelio.DataSources
                 var configurations = Field<ProjectInputConfigurations>(form, "_projectInputConfigurations");
                 Assert.True(configurations[0].Critical || !configurations[0].FileExists);
 
-                Run(() => typeof(ProjectFilesExistanceForm).GetMethod("pathButtonEdit_OnButtonClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
-                        .Invoke(form, new object[] { null, null }),
+                // The button of the File Name cell's open editor, as the user presses it.
+                form.Show();
+                var files = Field<GridView>(form, "filesGridView");
+                files.FocusedColumn = files.Columns[2];
+                files.ShowEditor();
+                var button = All(form).OfType<DevExpress.XtraEditors.ButtonEdit>().Where(e => e.Visible).SelectMany(e => All(e).OfType<Button>()).First();
+                Run(() => button.PerformClick(),
                     On<CsvConnectorForm>(dialog =>
                     {
                         dialog.FileName = moved;
@@ -331,6 +336,8 @@ namespace gardelio.Tests.gardelio.DataSources
                     }),
                     On<global::gardelio.Matching.Forms.FieldsChooserRenamerForm>(dialog => Click(dialog, "OK")),
                     () => Field<ProjectInputConfigurations>(form, "_projectInputConfigurations")[0].FileExists);
+                Assert.NotEqual(true, files.GridControl.Grid.EditingControl?.Visible);
+                Assert.Equal(moved, files.GetRowCellDisplayText(0, files.Columns[2]));
             }
 
             using (var reopened = new ProjectInfo())

@@ -335,6 +335,8 @@ namespace gardelio.Tests.gardelio.Scheduler
                 {
                     Click(tab, "Add task");
                     ExportTo(tab, 0);
+                    // The cell's editor closed with the pick: the cell shows the target, no editor over it.
+                    Assert.NotEqual(true, Field<GridView>(tab, "tasksGridView").GridControl.Grid.EditingControl?.Visible);
                     Field<GridView>(tab, "tasksGridView").FocusedColumn = Field<GridColumn>(tab, "exportMatchedDataGridColumn");
 
                     Assert.Equal("matched", TasksFileTests.Load(tab.TasksFileName)[0].Jobs.ReaderConfiguration.TableName);

@@ -190,6 +190,8 @@ namespace gardelio.Tests.gardelio.Standardization
                                 Assert.Equal(field, available.GetRowCellDisplayText(available.FocusedRowHandle, available.Columns[0]));
                                 Click(form, "Add field");
                             }
+                            var inGroup = Field<GridView>(form, "fieldsToMergeGridView");
+                            Assert.Equal(new[] { "Street", "City" }, Enumerable.Range(0, inGroup.RowCount).Select(r => inGroup.GetRowCellDisplayText(r, inGroup.Columns[0])));
                             var comma = Field<RadioGroup>(form, "delimiterRadioGroup").Controls.OfType<RadioButton>().Single(b => b.Text == "Comma");
                             comma.Focus();
                             comma.PerformClick();

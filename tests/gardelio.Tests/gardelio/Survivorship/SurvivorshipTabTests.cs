@@ -151,6 +151,51 @@ namespace gardelio.Tests.gardelio.Survivorship
         }
 
         [Fact]
+        public void ARuleStillInItsEditorWhenOverwriteIsPressedIsUsedAndItsEditorClosesWithTheRun()
+        {
+            string file;
+            using (var project = KnownDuplicatesProject())
+            {
+                Run(project);
+                file = project.FullProjectFileName;
+                project.Save(file);
+            }
+            DevExpress.XtraGrid.Views.Grid.GridView view = null;
+            string operation = null;
+            var editorShown = true;
+            App.ProgramStartTests.RunTheProgram(
+                On<MainForm>(main =>
+                {
+                    App.ProgramStartTests.SelectProject(main, file);
+                    ClickItem(main, "Open project");
+                }),
+                () => Field<SurvivorshipControl>(Open<MainForm>(), "survivorshipControl").MatchEngine != null,
+                On<MainForm>(main =>
+                {
+                    Field<DevExpress.XtraTab.XtraTabControl>(main, "mainXtraTabControl").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(main, "survivorXtraTabPage");
+                    var control = Field<SurvivorshipControl>(main, "survivorshipControl");
+                    control.ActiveTab = SurvivorshipControl.ActiveTabPage.Overwrite;
+                    view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(control, "resultsOverwritterGridView");
+                    view.FocusedRowHandle = main.ProjectInfo.ResultsOverwriter.OverwriteFieldRulesList.FindIndex(r => r.FieldName == "Last");
+                    view.FocusedColumn = view.Columns["Operation"];
+                    view.ShowEditor();
+                    ((DevExpress.XtraEditors.ComboBoxEdit)view.ActiveEditor).EditValue = ResultsOverwritter.Longest;
+                    Click(control, "Overwrite");
+                }),
+                Answer("Yes"),
+                On<MainForm>(main =>
+                {
+                    // The run shows the results; back on the rules.
+                    Field<DevExpress.XtraTab.XtraTabControl>(main, "mainXtraTabControl").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(main, "survivorXtraTabPage");
+                    editorShown = view.GridControl.Grid.EditingControl?.Visible == true;
+                    operation = main.ProjectInfo.ResultsOverwriter.OverwriteFieldRulesList.Find(r => r.FieldName == "Last").Operation;
+                }));
+
+            Assert.False(editorShown);
+            Assert.Equal(ResultsOverwritter.Longest, operation);
+        }
+
+        [Fact]
         public void TheRunButtonsFollowTheTabAndTheResults()
         {
             using (var project = KnownDuplicatesProject())

@@ -17,6 +17,10 @@ namespace DevExpress.XtraGrid.Views.Base
         private bool _returning;
         private bool _tellingValueKept;
         private int _modifiedRowHandle = GridControl.InvalidRowHandle;
+        private int _checkedRowHandle = GridControl.InvalidRowHandle;
+
+        /// <summary>The row whose errors are set: the row ValidateRow checks (the focus may have moved on), else the focused row.</summary>
+        private int ErrorRowHandle => _checkedRowHandle >= 0 ? _checkedRowHandle : FocusedRowHandle;
 
         /// <summary>Raised before a cell's editor opens; a handler may cancel it.</summary>
         public event CancelEventHandler ShowingEditor;
@@ -86,7 +90,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void SetColumnError(GridColumn column, string errorText)
         {
             var grid = GridControl?.Grid;
-            var row = FocusedRowHandle;
+            var row = ErrorRowHandle;
             if (grid == null || row < 0)
                 return;
             if (column == null)
@@ -103,7 +107,7 @@ namespace DevExpress.XtraGrid.Views.Base
         public void ClearColumnErrors()
         {
             var grid = GridControl?.Grid;
-            var row = FocusedRowHandle;
+            var row = ErrorRowHandle;
             if (grid == null || row < 0)
                 return;
             grid.Rows[row].ErrorText = "";
@@ -136,7 +140,15 @@ namespace DevExpress.XtraGrid.Views.Base
                 return true;
             }
             var args = new ValidateRowEventArgs(rowHandle, GetRow(rowHandle));
-            ValidateRow(this, args);
+            _checkedRowHandle = rowHandle;
+            try
+            {
+                ValidateRow(this, args);
+            }
+            finally
+            {
+                _checkedRowHandle = GridControl.InvalidRowHandle;
+            }
             if (args.Valid)
             {
                 _modifiedRowHandle = GridControl.InvalidRowHandle;

@@ -201,7 +201,10 @@ namespace DevExpress.XtraGrid.Views.Base
             // Mono's grid would do when it lists the rows again.
             if (grid.IsCurrentCellInEditMode && !grid.IsCurrentCellDirty)
                 grid.CancelEdit();
-            if (grid.BindingContext[grid.DataSource, grid.DataMember] is CurrencyManager manager)
+            // A list of texts is shown through a copy of its texts, which is taken again.
+            if (ListBindingHelper.GetListItemType(DataSource) == typeof(string))
+                grid.DataSource = ListToBind(DataSource);
+            else if (grid.BindingContext[grid.DataSource, grid.DataMember] is CurrencyManager manager)
                 manager.Refresh();
             if (focused >= 0 && focused < RowCount && FocusedRowHandle != focused)
                 FocusedRowHandle = focused;

@@ -225,8 +225,13 @@ namespace DevExpress.XtraGrid.Views.Base
         public void RefreshRow(int rowHandle)
         {
             var grid = GridControl?.Grid;
-            if (grid != null && rowHandle >= 0 && rowHandle < grid.Rows.Count)
-                grid.InvalidateRow(rowHandle);
+            if (grid == null || rowHandle < 0 || rowHandle >= grid.Rows.Count)
+                return;
+            // An editor left open unchanged in the row is closed, so that its cell shows the row's value.
+            if (grid.CurrentCell is TextCell cell && cell.RowIndex == rowHandle && cell.IsInEditMode
+                && grid.EditingControl is EditorHost { EditingControlValueChanged: false })
+                grid.CancelEdit();
+            grid.InvalidateRow(rowHandle);
         }
 
         /// <summary>Writes the value being edited to the data source; the editor stays open.</summary>

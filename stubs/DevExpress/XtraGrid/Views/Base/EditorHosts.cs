@@ -35,6 +35,24 @@ namespace DevExpress.XtraGrid.Views.Base
                 host.Bind(Item, GetValue(rowIndex), column?.View != null && column.View.IsReadOnly(column));
         }
 
+        /// <summary>Mono's grid leaves the editor of an ended edit where it was: it is hidden.</summary>
+        public override void DetachEditingControl()
+        {
+            if (DataGridView?.EditingControl is EditorHost host)
+                host.Visible = false;
+        }
+
+        /// <summary>An editor closed unchanged writes nothing back (Mono's grid writes the text it was opened with).</summary>
+        protected override bool SetValue(int rowIndex, object value)
+        {
+            var host = DataGridView?.CurrentCell == this && IsInEditMode ? DataGridView.EditingControl as EditorHost : null;
+            if (host != null && !host.EditingControlValueChanged)
+                return true;
+            if (host != null)
+                host.EditingControlValueChanged = false;
+            return base.SetValue(rowIndex, value);
+        }
+
         /// <summary>The part of the cell the text is drawn in.</summary>
         protected virtual Rectangle TextBounds(Rectangle cellBounds, int rowIndex, DataGridViewCellStyle cellStyle) => CellPainting.Inner(cellBounds);
 
