@@ -534,6 +534,7 @@ namespace PatternBuilder.RegularExpressions
                     }
                 }
             }
+            NotifyDataChanged(new EventArgs());
         }
 
         //------------------------------------------------------------------------------------------------------------

@@ -19,8 +19,10 @@ namespace gardelio
         /// expression is given. True when a pattern was picked with OK: regexps holds it,
         /// newExpression and selectedRegexName are its expression and name. Otherwise regexps is
         /// empty, newExpression is the given expression and selectedRegexName is null.
+        /// patternsChanged is raised for each pattern created, edited or removed in the list,
+        /// picked or not.
         /// </summary>
-        public static bool EditPattern(string expression, out List<Regexp> regexps, out string newExpression, out string selectedRegexName)
+        public static bool EditPattern(string expression, out List<Regexp> regexps, out string newExpression, out string selectedRegexName, System.EventHandler patternsChanged = null)
         {
             regexps = new List<Regexp>();
             newExpression = expression;
@@ -34,6 +36,7 @@ namespace gardelio
 
             using (var dialog = new PatternListDialog(true))
             {
+                dialog.PatternControl.DataChanged += patternsChanged;
                 dialog.SelectExpression(expression);
                 if (dialog.ShowDialog() != DialogResult.OK)
                 {

@@ -18,6 +18,8 @@ using PatternBuilder.Core.Settings;
 using PatternBuilder.RegExpEditor.RegexpStorage;
 using PatternBuilder.RegularExpressions;
 using PatternBuilder.Storage.MsSqlStorage;
+using gardelio.Tests.gardelio.DataProfile;
+using gardelio.Tests.gardelio.Standardization;
 using Xunit;
 using static gardelio.Tests.TestEnvironment;
 using static gardelio.Tests.UiScript;
@@ -329,6 +331,34 @@ namespace gardelio.Tests.PatternBuilder
                 var loaded = service.GetRegexpByName("Plate");
                 Assert.Equal(plate.Id, loaded.Id);
                 Assert.Equal(new[] { "Letters", "Digits" }, service.GetRegexpRelations(loaded.Id).Select(r => r.RegularExpression.Name));
+            }
+        }
+
+        [Fact]
+        public void APatternCreatedFromTheStandardizationTabLeavesTheProjectUnsavedThoughNoneIsPicked()
+        {
+            NewStorage();
+            using (var project = DataProfileTabTests.NewProject())
+            {
+                DataProfileTabTests.Import(project, "people", StandardizationTabTests.PeopleCsv);
+                using (var tab = StandardizationTabTests.Tab(project))
+                {
+                    StandardizationTabTests.Focus(tab, "City");
+                    project.IsSaved = true;
+                    Run(() => StandardizationTabTests.Handle(tab, "regExButtonEdit_OnButtonClick", new DevExpress.XtraEditors.Controls.ButtonPressedEventArgs(
+                            new DevExpress.XtraEditors.Controls.EditorButton { Caption = "Edit..." })),
+                        On<PatternListDialog>(dialog => ClickBarItem(dialog, "Simple pattern...")),
+                        On<RegexpCreateDialog>(dialog =>
+                        {
+                            Type(dialog, "nameTextEdit", "StateTwo");
+                            Type(dialog, "expressionTextEdit", "^[A-Z]{2}$");
+                            Click(dialog, "OK");
+                        }),
+                        On<PatternListDialog>(dialog => Click(dialog, "Cancel")));
+                }
+
+                Assert.NotNull(Stored("StateTwo"));
+                Assert.False(project.IsSaved);
             }
         }
 

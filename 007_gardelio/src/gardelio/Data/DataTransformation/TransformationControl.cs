@@ -2185,7 +2185,7 @@ namespace gardelio.Data.DataTransformation
                 string newExpression;
                 string selectedRegexName;
                 if (PatternBuilderDialogHelper.EditPattern(transform.RegExSettings.Expression, out regexPatterns,
-                    out newExpression, out selectedRegexName))
+                    out newExpression, out selectedRegexName, (sender, e) => _projectInfo.OnProjectChanged?.Invoke()))
                 {
                     // A different expression clears the output format and turns advanced mode off.
                     // An expression that differs only in letter case keeps both.
