@@ -156,7 +156,8 @@ namespace DevExpress.XtraVerticalGrid
                     .Select(p => (PropertyDescriptor)new RowDescriptor(_grid, p)).ToArray());
             }
 
-            public override object GetPropertyOwner(PropertyDescriptor pd) => _target;
+            // The view owns its rows: Mono's grid puts a row's owner in place of the object it shows, and shows that again on Refresh.
+            public override object GetPropertyOwner(PropertyDescriptor pd) => this;
 
             IContainer ITypeDescriptorContext.Container => null;
             object ITypeDescriptorContext.Instance => _target;
@@ -187,7 +188,7 @@ namespace DevExpress.XtraVerticalGrid
             public override Type PropertyType => _inner.PropertyType;
             public override TypeConverter Converter => _inner.Converter;
 
-            private static object Owner(object component) => component is ICustomTypeDescriptor view ? view.GetPropertyOwner(null) : component;
+            private static object Owner(object component) => component is ITypeDescriptorContext view ? view.Instance : component;
 
             public override bool CanResetValue(object component) => _inner.CanResetValue(Owner(component));
             public override object GetValue(object component) => _inner.GetValue(Owner(component));

@@ -303,6 +303,9 @@ namespace gardelio.DataSourcesGUI
                 foreach (var source in _projectInfo)
                 {
                     var row = DataSourceDescription.FromDataSourceInfo(source, _projectInfo.ProjectName);
+                    var kept = _storage.Sources.FirstOrDefault(s => s.ProjectName == row.ProjectName && string.Equals(s.Name, row.Name, StringComparison.OrdinalIgnoreCase));
+                    row.DateAdded = kept?.DateAdded ?? row.DateAdded;
+                    row.DateUpdated = kept?.DateUpdated ?? row.DateUpdated;
                     row.IsUsed = true;
                     _projectSources[row] = source;
                     rows.Add(row);

@@ -12,6 +12,7 @@ using gardelio.ConnectorsGUI.CDataConnectors.Common;
 using gardelio.Data;
 using gardelio.Data.AdoNetClients;
 using gardelio.Globalization;
+using gardelio.Tests.gardelio.Data.Connectors;
 using ServiceProviders.Common;
 using Xunit;
 using static gardelio.Tests.TestEnvironment;
@@ -164,6 +165,30 @@ namespace gardelio.Tests.gardelio.Connectors
                 // As IReaderHelper2.GetReader builds the reader from the form.
                 using (var reader = ClientFactory.Create(SourceDb.SugarCrm, form.ConnectionStringBuilder))
                     Assert.Equal(new[] { "Contacts" }, reader.GetTables().Rows.Cast<DataRow>().Select(r => (string)r[TableListColumns.Name]));
+            }
+        }
+
+        [Fact]
+        public void DatabaseSettingsKeepTheirShortListAfterAFailedTest()
+        {
+            using (var form = new ConnectorForm(SourceDb.PostgreSql))
+            {
+                List<string> shown = null;
+                var test = Find<SimpleButton>(form, "testSimpleButton");
+                var captions = RunDialog(form,
+                    () =>
+                    {
+                        Type(form, "Host", DbServers.Host);
+                        Type(form, "Database", DbServers.Database);
+                        Type(form, "Username", DbServers.User);
+                        Type(form, "Password", "wrong");
+                    },
+                    test.PerformClick,
+                    () => shown = Rows(form).Select(r => r.Label).ToList(),
+                    () => Type(form, "Password", DbServers.Password),
+                    test.PerformClick);
+                Assert.Equal(new[] { "Database", "Host", "Password", "Port", "Username" }, shown);
+                Assert.Equal(new[] { Localizer.PopUps.UnableEstablishConnection.Caption, Properties.Resources.ConnectorFormTestConnectionCaption }, captions);
             }
         }
 

@@ -400,6 +400,32 @@ namespace gardelio.Tests.gardelio.DataSources
         }
 
         [Fact]
+        public void EachSourceIsListedWithTheDatesTheLibraryKeepsForIt()
+        {
+            using (var control = new DataSourcesControl())
+            using (var project = ProjectWithCsvSource(control, Csv("towns", "Town", "Oslo")))
+            {
+                Run(() => Click(control, "Add data sources..."),
+                    ChooseSource(SourceDb.CSV),
+                    On<CsvConnectorForm>(dialog =>
+                    {
+                        dialog.FileName = Csv("rivers", "River", "Nile");
+                        Click(dialog, "OK");
+                    }),
+                    On<ImportDataSourcesWizard>(wizard => Click(wizard, "Import")),
+                    FinishWhenImported());
+
+                var storage = new DataSourcesStorage();
+                storage.LoadSources(DataSourcesStorage.SourcesConfigFile);
+                var kept = storage.Sources.Where(s => s.ProjectName == project.ProjectName).OrderBy(s => s.Name).ToList();
+                var listed = ((IEnumerable<DataSourceDescription>)Field<DevExpress.XtraGrid.GridControl>(control, "sourcesGridControl").DataSource)
+                    .Where(s => s.ProjectName == project.ProjectName).OrderBy(s => s.Name).ToList();
+                Assert.Equal(new[] { "rivers", "towns" }, listed.Select(s => s.Name));
+                Assert.Equal(kept.Select(s => (s.DateAdded, s.DateUpdated)), listed.Select(s => (s.DateAdded, s.DateUpdated)));
+            }
+        }
+
+        [Fact]
         public void ProjectWhoseSourceFileAndImportedTableAreGoneIsPointedAtTheMovedFile()
         {
             var csv = Csv("invoices", "Invoice,Total", "I1,10", "I2,20");
