@@ -196,6 +196,80 @@ namespace gardelio.Tests.gardelio.Survivorship
         }
 
         [Fact]
+        public void ARuleLeftInItsEditorAndNotSavedIsGoneWhenTheProjectOpensAgainWhereARuleChangedIsAskedAboutAndSaved()
+        {
+            string file;
+            using (var project = KnownDuplicatesProject())
+            {
+                Run(project);
+                file = project.FullProjectFileName;
+                project.Save(file);
+            }
+            var name = Path.GetFileNameWithoutExtension(file);
+            MainForm main = null;
+            DevExpress.XtraGrid.Views.Grid.GridView view;
+            bool editorShown = true, askedToSave = false;
+            Func<bool> opened = () => main != null && !main.IsBusy && main.ProjectInfo?.ProjectName == name && Field<SurvivorshipControl>(main, "survivorshipControl").MatchEngine != null;
+            // A rule of the master record tab picked in its editor, then the next rule's field clicked.
+            Action<string, string> edit = (field, operation) =>
+            {
+                Field<DevExpress.XtraTab.XtraTabControl>(main, "mainXtraTabControl").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(main, "survivorXtraTabPage");
+                view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(Field<SurvivorshipControl>(main, "survivorshipControl"), "masterRecordGridView");
+                // An editor shown over the rules before one is opened (it showed a rule of before the close).
+                editorShown = view.GridControl.Grid.EditingControl?.Visible == true;
+                view.FocusedRowHandle = main.ProjectInfo.MasterRecordDeterminant.OverwriteFieldRulesList.FindIndex(r => r.FieldName == field);
+                view.FocusedColumn = view.Columns["Operation"];
+                view.ShowEditor();
+                ((DevExpress.XtraEditors.ComboBoxEdit)view.ActiveEditor).EditValue = operation;
+                view.GridControl.Grid.CurrentCell = view.GridControl.Grid[0, view.FocusedRowHandle + 1];
+            };
+            App.ProgramStartTests.RunTheProgram(
+                On<MainForm>(form =>
+                {
+                    main = form;
+                    App.ProgramStartTests.SelectProject(form, file);
+                    ClickItem(form, "Open project");
+                }),
+                opened,
+                On<MainForm>(form =>
+                {
+                    edit("Last", ResultsOverwritter.Shortest);
+                    ClickItem(form, "Close project");
+                }),
+                Answer("Yes"),
+                Answer("No"),
+                () => main.ProjectInfo?.ProjectName == null,
+                On<MainForm>(form =>
+                {
+                    App.ProgramStartTests.SelectProject(form, file);
+                    ClickItem(form, "Open project");
+                }),
+                opened,
+                On<MainForm>(form =>
+                {
+                    edit("First", ResultsOverwritter.Longest);
+                    ClickItem(form, "Close project");
+                }),
+                Answer("Yes"),
+                () =>
+                {
+                    // Asked to save, or closed without a question.
+                    var box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Text == "Save project");
+                    if (box != null)
+                        Post(box, () => Click(box, "Yes"));
+                    askedToSave |= box != null;
+                    return box != null || main.ProjectInfo?.ProjectName == null;
+                },
+                () => main.ProjectInfo?.ProjectName == null);
+
+            Assert.False(editorShown);
+            Assert.True(askedToSave);
+            var rules = VelviNex.Project.Helpers.ProjectSpecHelper.Read(file).MasterRecordDeterminant.Rules;
+            Assert.Equal(ResultsOverwritter.Longest, rules.Single(r => r.FieldName == "First").Operation);
+            Assert.Equal("", rules.Single(r => r.FieldName == "Last").Operation);
+        }
+
+        [Fact]
         public void TheRunButtonsFollowTheTabAndTheResults()
         {
             using (var project = KnownDuplicatesProject())
