@@ -150,30 +150,44 @@ namespace gardelio.Tests.gardelio.Survivorship
             }
         }
 
-        [Fact]
-        public void ARuleStillInItsEditorWhenOverwriteIsPressedIsUsedAndItsEditorClosesWithTheRun()
+        /// <summary>The known duplicates' project matched and saved with its results; gives its file.</summary>
+        private static string SavedMatchedProject()
         {
-            string file;
             using (var project = KnownDuplicatesProject())
             {
                 Run(project);
-                file = project.FullProjectFileName;
-                project.Save(file);
+                project.Save(project.FullProjectFileName);
+                return project.FullProjectFileName;
             }
+        }
+
+        /// <summary>A step that opens a project file from the Start tab's list, as the user does.</summary>
+        private static Func<bool> OpenFromStartTab(string file) => On<MainForm>(main =>
+        {
+            App.ProgramStartTests.SelectProject(main, file);
+            ClickItem(main, "Open project");
+        });
+
+        /// <summary>Shows the main window's Survivor tab; gives its control.</summary>
+        private static SurvivorshipControl ShowRules(MainForm main)
+        {
+            Field<DevExpress.XtraTab.XtraTabControl>(main, "mainXtraTabControl").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(main, "survivorXtraTabPage");
+            return Field<SurvivorshipControl>(main, "survivorshipControl");
+        }
+
+        [Fact]
+        public void ARuleStillInItsEditorWhenOverwriteIsPressedIsUsedAndItsEditorClosesWithTheRun()
+        {
+            var file = SavedMatchedProject();
             DevExpress.XtraGrid.Views.Grid.GridView view = null;
             string operation = null;
             var editorShown = true;
             App.ProgramStartTests.RunTheProgram(
-                On<MainForm>(main =>
-                {
-                    App.ProgramStartTests.SelectProject(main, file);
-                    ClickItem(main, "Open project");
-                }),
+                OpenFromStartTab(file),
                 () => Field<SurvivorshipControl>(Open<MainForm>(), "survivorshipControl").MatchEngine != null,
                 On<MainForm>(main =>
                 {
-                    Field<DevExpress.XtraTab.XtraTabControl>(main, "mainXtraTabControl").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(main, "survivorXtraTabPage");
-                    var control = Field<SurvivorshipControl>(main, "survivorshipControl");
+                    var control = ShowRules(main);
                     control.ActiveTab = SurvivorshipControl.ActiveTabPage.Overwrite;
                     view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(control, "resultsOverwritterGridView");
                     view.FocusedRowHandle = main.ProjectInfo.ResultsOverwriter.OverwriteFieldRulesList.FindIndex(r => r.FieldName == "Last");
@@ -186,7 +200,7 @@ namespace gardelio.Tests.gardelio.Survivorship
                 On<MainForm>(main =>
                 {
                     // The run shows the results; back on the rules.
-                    Field<DevExpress.XtraTab.XtraTabControl>(main, "mainXtraTabControl").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(main, "survivorXtraTabPage");
+                    ShowRules(main);
                     editorShown = view.GridControl.Grid.EditingControl?.Visible == true;
                     operation = main.ProjectInfo.ResultsOverwriter.OverwriteFieldRulesList.Find(r => r.FieldName == "Last").Operation;
                 }));
@@ -198,13 +212,7 @@ namespace gardelio.Tests.gardelio.Survivorship
         [Fact]
         public void ARuleLeftInItsEditorAndNotSavedIsGoneWhenTheProjectOpensAgainWhereARuleChangedIsAskedAboutAndSaved()
         {
-            string file;
-            using (var project = KnownDuplicatesProject())
-            {
-                Run(project);
-                file = project.FullProjectFileName;
-                project.Save(file);
-            }
+            var file = SavedMatchedProject();
             var name = Path.GetFileNameWithoutExtension(file);
             MainForm main = null;
             DevExpress.XtraGrid.Views.Grid.GridView view;
@@ -213,8 +221,7 @@ namespace gardelio.Tests.gardelio.Survivorship
             // A rule of the master record tab picked in its editor, then the next rule's field clicked.
             Action<string, string> edit = (field, operation) =>
             {
-                Field<DevExpress.XtraTab.XtraTabControl>(main, "mainXtraTabControl").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(main, "survivorXtraTabPage");
-                view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(Field<SurvivorshipControl>(main, "survivorshipControl"), "masterRecordGridView");
+                view = Field<DevExpress.XtraGrid.Views.Grid.GridView>(ShowRules(main), "masterRecordGridView");
                 // An editor shown over the rules before one is opened (it showed a rule of before the close).
                 editorShown = view.GridControl.Grid.EditingControl?.Visible == true;
                 view.FocusedRowHandle = main.ProjectInfo.MasterRecordDeterminant.OverwriteFieldRulesList.FindIndex(r => r.FieldName == field);
@@ -224,12 +231,8 @@ namespace gardelio.Tests.gardelio.Survivorship
                 view.GridControl.Grid.CurrentCell = view.GridControl.Grid[0, view.FocusedRowHandle + 1];
             };
             App.ProgramStartTests.RunTheProgram(
-                On<MainForm>(form =>
-                {
-                    main = form;
-                    App.ProgramStartTests.SelectProject(form, file);
-                    ClickItem(form, "Open project");
-                }),
+                On<MainForm>(form => main = form),
+                OpenFromStartTab(file),
                 opened,
                 On<MainForm>(form =>
                 {
@@ -239,11 +242,7 @@ namespace gardelio.Tests.gardelio.Survivorship
                 Answer("Yes"),
                 Answer("No"),
                 () => main.ProjectInfo?.ProjectName == null,
-                On<MainForm>(form =>
-                {
-                    App.ProgramStartTests.SelectProject(form, file);
-                    ClickItem(form, "Open project");
-                }),
+                OpenFromStartTab(file),
                 opened,
                 On<MainForm>(form =>
                 {
