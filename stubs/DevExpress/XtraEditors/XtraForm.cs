@@ -3,6 +3,8 @@
 // kept (it draws WinForms' own title bar and border).
 using System;
 using System.Drawing;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
@@ -32,6 +34,17 @@ namespace DevExpress.XtraEditors
         {
             get => Appearance.Options.UseForeColor && !Appearance.ForeColor.IsEmpty ? Appearance.ForeColor : base.ForeColor;
             set => base.ForeColor = value;
+        }
+
+        /// <summary>
+        /// Mono raises Load while it creates the window, before the form notes the thread that owns
+        /// it; until then InvokeRequired is false on every thread, and a worker started in Load would
+        /// change the window from its own thread. The owning thread is noted before Load is raised.
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            typeof(Control).GetField("creator_thread", BindingFlags.NonPublic | BindingFlags.Instance)?.SetValue(this, Thread.CurrentThread);
+            base.OnLoad(e);
         }
 
         /// <summary>

@@ -152,16 +152,19 @@ namespace gardelio.Tests.gardelio.AddressVerification
             using (var form = new AccuZipSearchForm())
             {
                 var log = Field<DevExpress.XtraRichEdit.RichEditControl>(form, "logMemoEdit");
-                Run(() => form.ShowDialog(),
-                    () => form.Visible && log.HtmlText.Contains("Searching on drive"),
-                    // The Stop button's own handler: the search may have ended by itself already (a
-                    // folder of /proc that goes away while it is read ends it), and then the button is hidden.
-                    On<AccuZipSearchForm>(f => Call(f, "stopButton_Click", null, EventArgs.Empty)),
-                    () => !form.IsProcessRunning,
-                    On<AccuZipSearchForm>(f => Click(f, "OK")));
+                // Stop is pressed as the search starts, before it has read a folder, so it ends at
+                // the first file it meets whatever the machine holds; not stopped, it would go on
+                // through every top-level folder of every drive.
+                form.Load += (sender, e) => Call(form, "stopButton_Click", null, EventArgs.Empty);
+                // Shown without a loop of its own: a search that goes on fails the wait, where a
+                // dialog would ask on closing whether to stop it and stay open.
+                form.Show();
+                DataProfile.DataProfileTabTests.WaitFor(() => !form.IsProcessRunning);
+                Click(form, "OK");
 
                 Assert.Equal(DialogResult.OK, form.DialogResult);
                 Assert.Contains("Cancelled!", log.HtmlText);
+                Assert.True(Field<ProgressBarControl>(form, "progressBarControl").Position < 100);
                 Assert.Equal(string.Empty, form.AccuZipPath);
                 Assert.Equal(string.Empty, form.AccuGeoPath);
             }
