@@ -499,6 +499,8 @@ namespace gardelio
 			// A blank ProjectInfo replaces the closed one, so the rest of the form never sees
 			// null.
 			ProjectInfo = new ProjectInfo();
+			// The closed project's patterns go with it; the next project starts with the predefined ones (EditPattern).
+			global::PatternBuilder.Storage.MsSqlStorage.DataContext.ProjectSpecificRegexpStorage = null;
 
 			DisplayProductNameOnTop();
 			mainXtraTabControl.SelectedTabPage = startXtraTabPage;

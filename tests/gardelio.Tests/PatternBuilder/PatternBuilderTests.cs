@@ -18,6 +18,7 @@ using PatternBuilder.Core.Settings;
 using PatternBuilder.RegExpEditor.RegexpStorage;
 using PatternBuilder.RegularExpressions;
 using PatternBuilder.Storage.MsSqlStorage;
+using gardelio.Tests.gardelio.App;
 using gardelio.Tests.gardelio.DataProfile;
 using gardelio.Tests.gardelio.Standardization;
 using Xunit;
@@ -332,6 +333,52 @@ namespace gardelio.Tests.PatternBuilder
                 Assert.Equal(plate.Id, loaded.Id);
                 Assert.Equal(new[] { "Letters", "Digits" }, service.GetRegexpRelations(loaded.Id).Select(r => r.RegularExpression.Name));
             }
+        }
+
+        [Fact]
+        public void ANewProjectMadeAfterAProjectWithItsOwnPatternNeitherListsNorSavesIt()
+        {
+            NewStorage(Pattern("StateTwo", "^[A-Z]{2}$"));
+            string first, firstData, newData = null;
+            using (var project = new global::gardelio.Matching.Project.ProjectInfo(null, null, null) { ProjectName = "P" + Guid.NewGuid().ToString("N").Substring(0, 8) })
+            {
+                first = project.FullProjectFileName;
+                firstData = project.DataPath;
+                project.Save(first);
+            }
+            var name = "P" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Regexp listed = null;
+            MainForm main = null;
+
+            // The project with the pattern opened, a new one made, then closed and saved.
+            ProgramStartTests.RunTheProgram(
+                On<MainForm>(form =>
+                {
+                    main = form;
+                    ProgramStartTests.SelectProject(main, first);
+                    ClickItem(main, "Open project");
+                }),
+                () => main != null && main.ProjectInfo?.FullProjectFileName == first && !main.IsBusy,
+                On<MainForm>(form => ClickItem(form, "New project")),
+                On<ProjectGUI.NewProjectForm>(form =>
+                {
+                    Type(form, "projectNameTextEdit", name);
+                    Click(form, "OK");
+                }),
+                () => main.ProjectInfo?.ProjectName == name && !main.IsBusy,
+                On<MainForm>(form =>
+                {
+                    listed = Stored("StateTwo");
+                    newData = form.ProjectInfo.DataPath;
+                    ClickItem(form, "Close project");
+                }),
+                Answer("Yes"),
+                Answer("Yes"),
+                () => main.ProjectInfo?.ProjectName == null);
+
+            Assert.Null(listed);
+            Assert.DoesNotContain(RegexpStorage.Load(newData).RegexpTable.Items, r => r.Name == "StateTwo");
+            Assert.Contains(RegexpStorage.Load(firstData).RegexpTable.Items, r => r.Name == "StateTwo");
         }
 
         [Fact]
