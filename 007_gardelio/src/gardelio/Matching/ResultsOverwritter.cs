@@ -295,7 +295,7 @@ namespace gardelio.Matching
             {
                 DataEvents.CancellationToken.ThrowIfCancellationRequested();
                 action(groups[order[i]]);
-                OnProgress?.Invoke(100.0 * (i + 1) / order.Count, string.Empty, "groups", string.Empty, order.Count);
+                OnProgress?.Invoke(i + 1, string.Empty, "groups", string.Empty, order.Count);
             }
         }
 

@@ -129,6 +129,33 @@ namespace gardelio.Tests.gardelio.Survivorship
         }
 
         [Fact]
+        public void AnOverwriteRunTellsItsProgressAsTheGroupsDoneOfAllGroups()
+        {
+            var onProgress = DataEvents.OnProgress;
+            var told = new System.Collections.Generic.List<string>();
+            using (var project = KnownDuplicatesProject())
+            using (var engine = Run(project))
+            using (var form = new Form())
+            {
+                var control = ShowTab(form, project, engine);
+                control.ActiveTab = SurvivorshipControl.ActiveTabPage.Overwrite;
+                SetRule(project.ResultsOverwriter, "Phone", 1, ResultsOverwritter.Longest);
+                // The main window's progress panel, as it takes DataEvents.OnProgress.
+                DataEvents.OnProgress = (done, message, unit, perSecond, total) => told.Add(done + " of " + total + " " + unit);
+                try
+                {
+                    Click(control, "Overwrite");
+                }
+                finally
+                {
+                    DataEvents.OnProgress = onProgress;
+                }
+            }
+
+            Assert.Equal(new[] { "1 of 2 groups", "2 of 2 groups" }, told);
+        }
+
+        [Fact]
         public void EachRunIsOneUndoStep()
         {
             using (var project = KnownDuplicatesProject())
