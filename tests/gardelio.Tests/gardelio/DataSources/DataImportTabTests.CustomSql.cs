@@ -25,7 +25,7 @@ namespace gardelio.Tests.gardelio.DataSources
             var pets = DbServers.NewTableName("pets");
             DbServers.OnMariaDb("CREATE TABLE " + pets + " (id INT, name VARCHAR(20)); INSERT INTO " + pets + " VALUES (1, 'Rex'), (2, 'Tom')");
             string issues = null, query = null;
-            bool issuesFillPage = false, previewFillsPage = false;
+            bool issuesFillPage = false, previewFillsPage = false, fieldsFillPage = false;
             // The query of the page, typed and run as the user does.
             Action<CustomImportScriptControl, string> run = (script, sql) =>
             {
@@ -61,6 +61,9 @@ namespace gardelio.Tests.gardelio.DataSources
 
                             run(script, "SELECT id, name FROM " + pets);
                             previewFillsPage = fillsPage(Field<DevExpress.XtraGrid.GridControl>(script, "PreviewGridControl"));
+                            // The fields' grid too, within its margin.
+                            var fields = Field<Control>(script, "FieldsSelectionControl");
+                            fieldsFillPage = fillsPage(fields) && Field<Control>(fields, "gridControl").Bottom + 8 == fields.Height;
                             var view = Field<GridView>(script, "ConnectionsGridView");
                             ClickCheckBox(view, 0, view.Columns["Include"]);
                             query = ((CustomSqlElement)view.GetRow(0)).Name;
@@ -71,6 +74,7 @@ namespace gardelio.Tests.gardelio.DataSources
                     Assert.Contains("Unknown column 'colour'", issues);
                     Assert.True(issuesFillPage);
                     Assert.True(previewFillsPage);
+                    Assert.True(fieldsFillPage);
                     // The query is a source of its own (a database with one table has it ticked too).
                     var source = project.Single(s => s.Name == query);
                     Assert.Equal(new[] { "id", "name" }, source.InputTable.GetColumnNames());
