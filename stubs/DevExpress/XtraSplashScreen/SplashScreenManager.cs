@@ -108,14 +108,32 @@ namespace DevExpress.XtraSplashScreen
                 : Screen.PrimaryScreen.WorkingArea;
             _thread = new Thread(() => Run(owner)) { IsBackground = true, Name = "Wait form" };
             _thread.SetApartmentState(ApartmentState.STA);
+            _created.Reset();
             _thread.Start();
+            // Mono creates windows through one field shared by all threads: the wait form's windows
+            // are made while this thread waits, not later while it may be making its own.
+            _created.WaitOne();
+        }
+
+        private readonly ManualResetEvent _created = new ManualResetEvent(false);
+
+        private static void CreateHandles(Control control)
+        {
+            var handle = control.Handle;
+            foreach (Control child in control.Controls)
+                CreateHandles(child);
         }
 
         private void Run(Rectangle owner)
         {
-            if (_closed.WaitOne(Properties.ClosingDelay))
-                return;
             var form = (WaitForm)Activator.CreateInstance(_waitFormType);
+            CreateHandles(form); // so BeginInvoke can reach it
+            _created.Set();
+            if (_closed.WaitOne(Properties.ClosingDelay))
+            {
+                form.Dispose();
+                return;
+            }
             lock (_sync)
             {
                 if (_closed.WaitOne(0))
@@ -130,7 +148,6 @@ namespace DevExpress.XtraSplashScreen
                 _commands.Clear();
                 form.Location = new Point(owner.Left + (owner.Width - form.Width) / 2, owner.Top + (owner.Height - form.Height) / 2);
                 form.TopMost = true;
-                var handle = form.Handle; // created here, so BeginInvoke can reach it
                 _form = form;
             }
             Application.Run(form);
