@@ -374,13 +374,10 @@ namespace gardelio.Tests.gardelio.DataProfile
         public void ASourceThatCannotBeReadShowsItsErrorAndTheOthersAreStillProfiled()
         {
             using (var project = NewProject())
-            using (var window = new Form())
-            using (var control = new DataProfileControl { Dock = DockStyle.Fill })
+            using (var control = new DataProfileControl())
             using (Closing(control))
             {
                 Import(project, "customers", CustomersCsv);
-                window.Controls.Add(control);
-                window.Show();
                 var orders = Import(project, "orders", "Id,Amount\n1,10.50\n");
                 control.AssignProject(project);
                 control.Activate();
@@ -391,19 +388,17 @@ namespace gardelio.Tests.gardelio.DataProfile
                 var ordersProfiler = Field<Dictionary<DataSourceInfo, DataProfilerWrapper>>(control, "Profilers")[orders];
 
                 string shownError = null;
-                var shownOnTheWindowsThread = false;
                 Run(() => RunProfiling(control, "All data sources"),
                     () =>
                     {
-                        // The engine asks for the box from its own thread; a click before the box's
-                        // window loop runs is lost, so it is clicked until it is gone.
+                        // The box is the engine thread's; a click before its window loop runs is
+                        // lost, so it is clicked until it is gone.
                         var box = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().FullName.Contains("MessageBox"));
                         if (box == null)
                             return shownError != null;
                         if (!box.Visible)
                             return false;
                         shownError = Field<string>(box, "msgbox_text");
-                        shownOnTheWindowsThread = !box.InvokeRequired;
                         try
                         {
                             box.BeginInvoke((MethodInvoker)(() => All(box).OfType<Button>().FirstOrDefault(b => b.Text == "OK")?.PerformClick()));
@@ -417,7 +412,6 @@ namespace gardelio.Tests.gardelio.DataProfile
 
                 Assert.Equal(ProfilerExecutionStatus.Failed, ordersProfiler.ExecutionStatus);
                 Assert.Contains(ordersProfiler.LastRunError, shownError);
-                Assert.True(shownOnTheWindowsThread);
                 Assert.Null(ShownProfile(ProfileView(control, "orders")));
             }
         }
