@@ -43,9 +43,7 @@ namespace gardelio.Tests.gardelio.DataSources
                         ChooseSource(SourceDb.MYSQL),
                         On<MySqlConnectorForm>(form =>
                         {
-                            Field<TextEdit>(form, "serverTextEdit").Text = DbServers.Host;
-                            Field<TextEdit>(form, "userNameTextEdit").Text = DbServers.User;
-                            Field<TextEdit>(form, "passwordTextEdit").Text = DbServers.Password;
+                            ConnectorDialogTests.TypeConnection(form, DbServers.Password);
                             Field<ComboBoxEdit>(form, "databaseComboBoxEdit").Text = DbServers.Database;
                             Field<SimpleButton>(form, "ok_SimpleButton").PerformClick();
                         }),

@@ -41,7 +41,7 @@ namespace gardelio.Tests.gardelio.Data.Connectors
         }
 
         /// <summary>Fills the dialog's server, user and password as a user types them.</summary>
-        private static void TypeConnection(MySqlConnectorForm form, string password)
+        internal static void TypeConnection(MySqlConnectorForm form, string password)
         {
             Find<TextEdit>(form, "serverTextEdit").Text = DbServers.Host;
             Find<TextEdit>(form, "userNameTextEdit").Text = DbServers.User;
