@@ -29,9 +29,13 @@ namespace gardelio.Tests
                 try
                 {
                     if (error == null && clock.Elapsed > TimeSpan.FromSeconds(60))
+                    {
+                        if (queue.Count == 0)
+                            EndLoop();
                         throw new TimeoutException(queue.Count > 0
                             ? "The window script stopped at step " + (steps.Length - queue.Count + 1) + "."
                             : "The job did not end after the window script.");
+                    }
                     if (error == null && queue.Count > 0 && queue.Peek()())
                         queue.Dequeue();
                 }
@@ -55,6 +59,22 @@ namespace gardelio.Tests
             }
             if (error != null)
                 throw new InvalidOperationException("The window script failed", error);
+        }
+
+        /// <summary>
+        /// Ends a job's loop left running after the script with no window open, so that the run fails
+        /// instead of waiting for ever. Mono ends a loop when its main window's handle goes, and that
+        /// window is gone: a new window takes its place in the loop's context and goes.
+        /// </summary>
+        private static void EndLoop()
+        {
+            var thread = typeof(Application).GetNestedType("MWFThread", BindingFlags.NonPublic);
+            var current = thread.GetProperty("Current", BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic).GetValue(null);
+            var context = (ApplicationContext)thread.GetProperty("Context", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(current);
+            var window = new Form();
+            _ = window.Handle;
+            context.MainForm = window;
+            window.Dispose();
         }
 
         private static void Fail(Queue<Func<bool>> queue)

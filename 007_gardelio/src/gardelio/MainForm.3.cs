@@ -444,6 +444,9 @@ namespace gardelio
 				if (result == DialogResult.Yes)
 				{
 					SaveProject();
+					// The save's posted progress wrap-up runs here, while the window is open: run
+					// after it has closed, its DoEvents would take the program's quit message.
+					Application.DoEvents();
 					ProjectInfo.Dispose();
 					schedulerControl.Dispose();
 				}

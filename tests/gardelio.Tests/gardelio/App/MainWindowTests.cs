@@ -1,8 +1,11 @@
 using System;
+using System.IO;
 using System.Reflection;
+using System.Windows.Forms;
 using DevExpress.XtraBars;
 using gardelio.Dialogs;
 using gardelio.Matching.Project;
+using gardelio.ProjectGUI;
 using log4net;
 using Xunit;
 using static gardelio.Tests.UiScript;
@@ -55,6 +58,29 @@ namespace gardelio.Tests.gardelio.App
                 On<MainForm>(main => title = main.Text));
 
             Assert.EndsWith("[" + name + "]", title);
+        }
+
+        [Fact]
+        public void ClosingTheWindowOfANewProjectWithYesToSaveEndsTheProgramAndWritesTheProjectsFile()
+        {
+            var name = "T" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            MainForm main = null;
+
+            // RunTheProgram closes the window last and answers Yes, here to "Save project", and returns once the program has ended.
+            ProgramStartTests.RunTheProgram(
+                On<MainForm>(form =>
+                {
+                    main = form;
+                    ClickItem(form, "New project");
+                }),
+                On<NewProjectForm>(form =>
+                {
+                    Field<Control>(form, "projectNameTextEdit").Text = name;
+                    Click(form, "OK");
+                }),
+                () => main.ProjectInfo?.ProjectName == name && !main.IsBusy);
+
+            Assert.True(File.Exists(Path.Combine(global::gardelio.App.Paths.Projects, name + ".dmeproj")));
         }
     }
 }
