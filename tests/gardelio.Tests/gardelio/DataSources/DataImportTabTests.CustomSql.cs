@@ -59,9 +59,9 @@ namespace gardelio.Tests.gardelio.DataSources
 
                             run(script, "SELECT id, name FROM " + pets);
                             previewFillsPage = fillsPage(Field<DevExpress.XtraGrid.GridControl>(script, "PreviewGridControl"));
-                            // The fields' grid too, within its margin.
+                            // The fields' grid too, down to its selection bar.
                             var fields = Field<Control>(script, "FieldsSelectionControl");
-                            fieldsFillPage = fillsPage(fields) && Field<Control>(fields, "gridControl").Bottom + 8 == fields.Height;
+                            fieldsFillPage = fillsPage(fields) && Field<Control>(fields, "gridControl").Bottom == Field<Control>(fields, "gridSelectionControl").Top;
                             var view = Field<GridView>(script, "ConnectionsGridView");
                             ClickCheckBox(view, 0, view.Columns["Include"]);
                             query = ((CustomSqlElement)view.GetRow(0)).Name;

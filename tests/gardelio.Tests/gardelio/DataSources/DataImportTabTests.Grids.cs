@@ -60,6 +60,43 @@ namespace gardelio.Tests.gardelio.DataSources
         }
 
         [Fact]
+        public void TheColumnsTabShowsTheSelectionBarUnderTheFieldsWhoseActionsTickAndUntickEveryField()
+        {
+            var csv = Csv("contacts", "Name,City,Phone", "Ann,Oslo,11");
+            bool barShown = false;
+            bool[] unselected = null, inverted = null;
+            using (var project = NewProject())
+            using (var control = new DataSourcesControl())
+            {
+                control.AssignProject(project);
+                Run(() => Click(control, "Add data sources..."),
+                    ChooseSource(SourceDb.CSV),
+                    Export.ExportTests.CsvFile(csv),
+                    On<ImportDataSourcesWizard>(wizard =>
+                    {
+                        var tables = Field<SelectDataTablesControl>(wizard, "SelectTablesControl");
+                        Field<DevExpress.XtraTab.XtraTabControl>(tables, "TableDetailsTabControl").SelectedTabPage = Field<DevExpress.XtraTab.XtraTabPage>(tables, "ColumnsTabPage");
+                        var fields = Field<Control>(tables, "FieldsSelectionControl");
+                        var bar = Field<Control>(fields, "gridSelectionControl");
+                        barShown = bar.Visible && fields.ClientRectangle.Contains(bar.Bounds) && !Field<Control>(fields, "gridControl").Bounds.IntersectsWith(bar.Bounds);
+                        var view = Field<GridView>(fields, "gridView");
+                        view.FocusedColumn = view.Columns["Included"];
+                        var table = wizard.ViewModel.Tables.Single();
+                        ClickItem(bar, "Unselect all");
+                        unselected = table.Fields.Select(f => f.Included).ToArray();
+                        ClickItem(bar, "Invert");
+                        inverted = table.Fields.Select(f => f.Included).ToArray();
+                        Click(wizard, "Import");
+                    }),
+                    FinishWhenImported());
+
+                Assert.True(barShown);
+                Assert.Equal(new[] { false, false, false }, unselected);
+                Assert.Equal(new[] { true, true, true }, inverted);
+            }
+        }
+
+        [Fact]
         public void AnAliasTakenByAnotherTableIsMarkedOnItsOwnRowUntilItIsMended()
         {
             var workbook = Workbook();
