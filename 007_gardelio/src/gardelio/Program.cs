@@ -32,6 +32,10 @@ namespace gardelio
         [STAThread]
         static void Main(string[] commandLine)
         {
+            // Mono's X11 driver, read once when it starts: no input method, whose Xlib calls a wait form's own
+            // thread (SplashScreenManager) made while the window thread filtered its events crashed the program
+            // (SIGSEGV in XFilterEvent). Windows ignores the variable.
+            Environment.SetEnvironmentVariable("MONO_WINFORMS_XIM_STYLE", "disabled");
             // The runs read the program's own path first, as the command line gives it.
             var args = new[] { Application.ExecutablePath }.Concat(commandLine).ToArray();
             if (args.Length > 1 && args[1] == "-p")
