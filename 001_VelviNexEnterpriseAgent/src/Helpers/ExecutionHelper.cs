@@ -44,6 +44,9 @@ namespace VelviNexEnterpriseAgent.Helpers
                 process.Dispose();
             };
             process.Start();
+            process.BeginOutputReadLine();
+            process.BeginErrorReadLine();
+            process.StandardInput.Close();
             return tcs.Task;
         }
 
