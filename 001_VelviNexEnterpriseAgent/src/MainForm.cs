@@ -538,12 +538,12 @@ namespace VelviNexEnterpriseAgent
         }
 
         /// <summary>
-        /// While ExitCode is 0, closing the window only hides it to the tray and the app keeps
+        /// While ExitCode is 0, a user close only hides the window to the tray and the app keeps
         /// running. OnExit removes this handler so that Application.Exit can really close the form.
         /// </summary>
         private void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (Environment.ExitCode == 0)
+            if (Environment.ExitCode == 0 && e.CloseReason == CloseReason.UserClosing)
             {
                 Visible = false;
                 e.Cancel = true;
