@@ -288,9 +288,22 @@ namespace VelviNexEnterpriseAgent.SchedulerClasses
                             // drained.
                             proc.BeginOutputReadLine();
 
-                            // Blocks until the child connects; if it never does, the loop never
-                            // goes on.
-                            serverStageInfo.WaitForConnection();
+                            // Waits until the child connects or exits, whichever comes first.
+                            var connectThread = new Thread(() =>
+                            {
+                                try
+                                {
+                                    serverStageInfo.WaitForConnection();
+                                }
+                                catch (Exception)
+                                {
+                                }
+                            });
+                            connectThread.IsBackground = true;
+                            connectThread.Start();
+                            while (!connectThread.Join(100) && !proc.HasExited)
+                            {
+                            }
 
                             // A busy-wait with no sleep, checking on each pass whether the agent
                             // has been stopped; the cancel command is sent at most once.
