@@ -267,10 +267,10 @@ namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
                     if (matches.Count > 0)
                     {
                         match = new RegexpMatchedExpression();
-                        // MatchCollection.ToString returns the type name, not the matched text, so
-                        // Position is usually -1 and IsEqual is false.
-                        match.MatchedResult = matches.ToString();
-                        match.Position = expression.IndexOf(match.MatchedResult, 0, StringComparison.OrdinalIgnoreCase);
+                        // The first match in the phrase is recorded with the index where the
+                        // regex found it.
+                        match.MatchedResult = matches[0].Value;
+                        match.Position = matches[0].Index;
                         match.Expression = re;
                         match.IsEqual = string.Compare(match.MatchedResult, expression, StringComparison.OrdinalIgnoreCase) == 0;
                         if (result.ContainsKey(expression))
@@ -1037,15 +1037,15 @@ namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
                                 }
 
                                 // The longest match at this position wins. Length is compared
-                                // after TrimEnd here, but without trimming in the filters below.
+                                // after TrimEnd here and in the filters below.
                                 int lenOfAllFindedExpression = reMatched.Max(res => res.MatchedResult.TrimEnd().Length);
                                 if (lenOfAllFindedExpression > 0)
                                 {
                                     // Among the longest matches, the lowest Priority value is
                                     // chosen. All matches with that priority become alternatives
                                     // under one IndexX.
-                                    var maxLenExpression = reMatched.Where(rm => rm.MatchedResult.Length == lenOfAllFindedExpression).Min(rmax => rmax.Expression.Priority);
-                                    var listRegexp = reMatched.Where(rm => rm.MatchedResult.Length == lenOfAllFindedExpression && rm.Expression.Priority == maxLenExpression).ToArray();
+                                    var maxLenExpression = reMatched.Where(rm => rm.MatchedResult.TrimEnd().Length == lenOfAllFindedExpression).Min(rmax => rmax.Expression.Priority);
+                                    var listRegexp = reMatched.Where(rm => rm.MatchedResult.TrimEnd().Length == lenOfAllFindedExpression && rm.Expression.Priority == maxLenExpression).ToArray();
 
                                     for (int k = 0; k < listRegexp.Length; k++)
                                     {
