@@ -203,7 +203,7 @@ namespace PatternBuilder.BusinessLayer.Services
                     }
                 );
             }
-            // With updateRoots set, every other pattern whose tree reaches this one as a leaf has
+            // With updateRoots set, every other pattern whose tree reaches this one has
             // its expression rebuilt.
             if (updateRoots)
             {
@@ -213,14 +213,13 @@ namespace PatternBuilder.BusinessLayer.Services
         }
 
         /// <summary>
-        /// True when some leaf under item has the given id. Only leaves are compared, so a match on
-        /// an inner node with children is not found.
+        /// True when item or some node under it has the given id, whether a leaf or an inner node.
         /// </summary>
         private bool HasRegexpToDelete(RegexTreeItem item, Guid id)
         {
             bool res = false;
             // Count() runs over Childs each time it is called; a leaf ends the recursion.
-            if (item.Childs.Count() == 0)
+            if (item.Childs.Count() == 0 || item.Id == id)
             {
                 return item.Id == id;
             }
@@ -263,7 +262,7 @@ namespace PatternBuilder.BusinessLayer.Services
                                     MatchExample = tree.Root.MatchExample,
                                     ShowInUi = tree.Root.ShowInUi,
                                     UseForMatch = tree.Root.UseForMatch,
-                                    ProjectId = Guid.Empty
+                                    ProjectId = context.Regexps.Where(element => element.Id == tree.Root.Id).Select(element => element.ProjectId).FirstOrDefault()
                                 }
                             );
                         }
