@@ -262,6 +262,8 @@ namespace PatternBuilder.Core.DefinitionHierarchy
             {
                 if (value != null)
                 {
+                    if (parent != null)
+                        DetachFromParent();
                     // A clashing name is stored under Name plus a counter. If "Age" and "Age0" are
                     // taken, the key becomes "Age1".
                     var name = Name;
@@ -291,7 +293,8 @@ namespace PatternBuilder.Core.DefinitionHierarchy
                     // Setting null on a node that has no parent does nothing.
                     if (parent != null)
                     {
-                        parent.ChildNodes.Remove(Name);
+                        DetachFromParent();
+                        this.parent = null;
                         UiParentNodeId = 0;
                         DbParentNodeId = null;
                         UpdatePathInTree();
@@ -429,6 +432,21 @@ namespace PatternBuilder.Core.DefinitionHierarchy
                     }
                 }
             }
+        }
+
+        private void DetachFromParent()
+        {
+            string key = null;
+            foreach (var pair in parent.ChildNodes)
+            {
+                if (ReferenceEquals(pair.Value, this))
+                {
+                    key = pair.Key;
+                    break;
+                }
+            }
+            if (key != null)
+                parent.ChildNodes.Remove(key);
         }
 
         private static IHierarchyNode RootNodeInternal(IHierarchyNode node)
