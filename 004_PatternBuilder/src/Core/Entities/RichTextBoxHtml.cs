@@ -156,6 +156,11 @@ namespace PatternBuilder.Core.Entities
         /// </summary>
         public void SelectAll(string text, Color foreColor, Color backColor)
         {
+            if (text == string.Empty)
+            {
+                return;
+            }
+
             int index = 0;
             while (true)
             {
