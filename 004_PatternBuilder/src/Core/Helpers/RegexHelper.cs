@@ -25,7 +25,7 @@ namespace PatternBuilder.Core.Helpers
             bool needToBracket = properties.AddName && !string.IsNullOrEmpty(properties.GroupName);
             // One pair of outer parentheses is dropped only when it encloses the whole pattern, so
             // "(a)(b)" stays as is.
-            var exp = IsPatternEnclosedIntoBrackets(regex) ? regex.Substring(1, regex.Length - 2) : regex;
+            var exp = IsPatternEnclosedIntoBrackets(regex) && regex[1] != '?' ? regex.Substring(1, regex.Length - 2) : regex;
             bool hasModifierCase = properties.CaseSensitivity != CaseSensitivity.None;
 
             if (needToBracket)
@@ -41,10 +41,10 @@ namespace PatternBuilder.Core.Helpers
                 exp = RegexpConstuctor.AddModifierCase(exp, properties.CaseSensitivity == CaseSensitivity.Sensitive, modifierCaseIgnore);
             }
             
-            // With a quantifier set, or with no named group, the expression is wrapped in a
-            // non-capturing group. With a named group and no quantifier it sits inside the named
-            // group unwrapped.
-            if (properties.Quantifier != RegexQuantifiers.None || !needToBracket) 
+            // With a quantifier or a From/To count set, or with no named group, the expression is
+            // wrapped in a non-capturing group. With a named group and no quantifier or count it
+            // sits inside the named group unwrapped.
+            if (properties.Quantifier != RegexQuantifiers.None || properties.From != 0 || properties.To != 0 || !needToBracket) 
             {
                 sb.AppendFormat("(?:{0})", exp);
             }
