@@ -153,13 +153,13 @@ namespace PatternBuilder.Core.SearchOrder
                 // instead of counting as a failed parse.
                 var name = node.Attributes["Name"].InnerText;
                 var order = 0;
-                // After the first failed parse, the && skips every later TryParse, so all
-                // following items load with Order 0 and Weight 0.0.
-                returnValue = returnValue && int.TryParse(node["Order"].InnerText, out order);
+                // Every item is parsed; a failed parse loads that value as 0 and makes the result
+                // false.
+                returnValue = int.TryParse(node["Order"].InnerText, out order) && returnValue;
                 var weight = 0.0;
                 // Parsing uses the current culture, as the "f1" write does, so files move between
                 // machines only if they share a decimal separator.
-                returnValue = returnValue && double.TryParse(node["Weight"].InnerText, out weight);
+                returnValue = double.TryParse(node["Weight"].InnerText, out weight) && returnValue;
                 // Loaded items bypass Add, so duplicate or gapped orders are kept as stored.
                 var newItem = new RawDataPart(order, weight, name);
                 newItem.OrderChanging += ItemOnOrderChanging;
@@ -320,7 +320,11 @@ namespace PatternBuilder.Core.SearchOrder
                     newFreeOrder = items.Count;
                 }
 
+                lastMovedPart.OrderChanged -= ItemOnOrderChanged;
+                lastMovedPart.OrderChanging -= ItemOnOrderChanging;
                 lastMovedPart.Order = newFreeOrder;
+                lastMovedPart.OrderChanged += ItemOnOrderChanged;
+                lastMovedPart.OrderChanging += ItemOnOrderChanging;
                 return;
             }
 
