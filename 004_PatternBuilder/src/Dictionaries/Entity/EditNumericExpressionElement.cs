@@ -184,7 +184,7 @@ namespace PatternBuilder.Dictionaries.Entity
 
             {
 
-                // Reset so the loop's stop condition starts fresh on every call.
+                // Reset so no value from an earlier call carries over.
                 indexOfWord = -1;
 
 
@@ -196,7 +196,7 @@ namespace PatternBuilder.Dictionaries.Entity
                 // startPos accumulates each skipped line's length plus one for its removed '\n'.
                 // For example, with lines "ab" and "cde" and position 4, startPos becomes 3 and
                 // the second line is used.
-                while (positionInText > (startPos + sentences[senIndex].Length) && indexOfWord == -1 && senIndex < sentences.Count())
+                while (senIndex < sentences.Count() - 1 && positionInText > (startPos + sentences[senIndex].Length))
 
                 {
 
