@@ -47,8 +47,8 @@ namespace PatternBuilder.Dictionaries
             string val = this.RawView.GetRowCellDisplayText(e.RowHandle, this.RawValueColumn);
             // Estimates the wrapped line count, five pixels per character across the column width,
             // at twelve pixels per line. With 340 characters in the 850-wide column, 5*340/850 =
-            // 2, so the row is 24 high. An empty value gives 0.
-            int charCount = 12 * (int)Math.Round(5d * val.Length / RawValueColumn.Width, 0);
+            // 2, so the row is 24 high. A short or empty value still gets one line, 12 high.
+            int charCount = 12 * Math.Max(1, (int)Math.Round(5d * val.Length / RawValueColumn.Width, 0));
             // Caps the height at 100 so one long expression cannot push the other rows off screen.
             e.RowHeight = charCount > 100 ? 100 : charCount;
         }
