@@ -116,11 +116,11 @@ namespace PatternBuilder.RegExpEditor.Controls
 				return;
 			}
 
-			// The upper bound is checked first. When TotalPages is 0, any value of 0 or more
-			// leaves the current page at 0, not 1.
+			// The upper bound is checked first. When TotalPages is 0, the current page is
+			// still kept at 1, not 0.
 			if (value >= TotalPages)
 			{
-				currentPage = TotalPages;
+				currentPage = Math.Max(TotalPages, 1);
 			}
 			else if (value < 1)
 			{
