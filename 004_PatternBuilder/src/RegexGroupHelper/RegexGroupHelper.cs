@@ -157,9 +157,9 @@ namespace PatternBuilder.RegexGroupHelper
                 lstRegexGroup.Add(
                     new RegexGroup()
                     {
-                        Expression = matches.Item3,
+                        Expression = "(?<" + matches.Item3 + ">",
                         StartPos = matches.Item1,
-                        GroupName = GetGroupName(matches.Item3)
+                        GroupName = GetGroupName("(?<" + matches.Item3 + ">")
                     });
             }
 
@@ -179,10 +179,10 @@ namespace PatternBuilder.RegexGroupHelper
                 }
                 else
                 {
-                    string temp = string.Format("(?<G{0}>", i);
+                    string temp = string.Format("?<G{0}>", i);
                     // Removes "?<name>" (name length + 3 characters) and inserts the new header.
-                    // Later groups shift by the difference; for name "abc" with i = 1 that is 6 -
-                    // 6 = 0.
+                    // Later groups shift by the difference; for name "abc" with i = 1 that is 5 -
+                    // 6 = -1.
                     int CorrectLength = temp.Length - strGroupName.Length - 3;
                     SetExpression(Expression.Remove(lstRegexGroup[i].StartPos + 1, strGroupName.Length + 3)
                       .Insert(lstRegexGroup[i].StartPos + 1, temp));
@@ -290,7 +290,7 @@ namespace PatternBuilder.RegexGroupHelper
                     {
                         // The group has no name in the text but carries one, so a header is
                         // inserted after its opening character.
-                        var temp = @"(?<" + regexGrpus[i].GroupName + @">";
+                        var temp = @"?<" + regexGrpus[i].GroupName + @">";
                         this.expression = Expression.Insert(regexGrpus[i].StartPos + 1, temp);
                         for (int j = i + 1; j < regexGrpus.Count; j++)
                             regexGrpus[j].StartPos += temp.Length;
@@ -300,7 +300,7 @@ namespace PatternBuilder.RegexGroupHelper
                 {
                     if (!string.IsNullOrWhiteSpace(regexGrpus[i].GroupName))
                     {
-                        string temp = @"(?<" + regexGrpus[i].GroupName + @">";
+                        string temp = @"?<" + regexGrpus[i].GroupName + @">";
                         // Replacing "?<old>" (old length + 3) with the new header shifts later
                         // groups by the length difference.
                         int CorrectLength = temp.Length - sTemp.Length - 3;
@@ -350,7 +350,8 @@ namespace PatternBuilder.RegexGroupHelper
 
             foreach (var matches in groupNames.OrderBy(p => p.Item1))
             {
-                var nml = RegexGroup.GetNamelessExpression(matches.Item2);
+                var groupText = GetGroupText(regexExpression, matches.Item1);
+                var nml = RegexGroup.GetNamelessExpression("(" + groupText.Substring(matches.Item2.Length + 4));
                 // The outer first and last characters are dropped before comparing with stored
                 // pattern values. Text of 2 characters or fewer is compared as it is.
                 if(nml.Length> 2)
@@ -361,9 +362,9 @@ namespace PatternBuilder.RegexGroupHelper
                 temp.Add(
                     new RegexGroup()
                     {
-                        Expression = matches.Item2,
+                        Expression = groupText,
                         StartPos = matches.Item1,
-                        GroupName = GetGroupName(matches.Item2),
+                        GroupName = GetGroupName(groupText),
                         Alias = toRet,
                     });
             }
@@ -375,10 +376,27 @@ namespace PatternBuilder.RegexGroupHelper
         /// </summary>
         private string GetGroupName(string groupExpression)
         {
-            Regex rp = new Regex(@"(?<=\?<)[\w_][\w\d_]*?(?=>)");
-            // Only a match whose index is 2 counts, so the name must follow a leading "?<" in the
+            Regex rp = new Regex(@"\(\?<(\w[\w\d]*)>");
+            // Only a match whose index is 0 counts, so the name must follow a leading "(?<" in the
             // given text.
-            return rp.Matches(groupExpression).Cast<Match>().Where(p => p.Groups[0].Index == 2).Select(p => p.Groups[1].Value.ToString()).FirstOrDefault() ?? string.Empty;
+            return rp.Matches(groupExpression).Cast<Match>().Where(p => p.Groups[0].Index == 0).Select(p => p.Groups[1].Value.ToString()).FirstOrDefault() ?? string.Empty;
+        }
+
+        private static string GetGroupText(string text, int start)
+        {
+            int depth = 0;
+            bool inClass = false;
+            for (int k = start; k < text.Length; k++)
+            {
+                char c = text[k];
+                if (c == '\\') k++;
+                else if (inClass) inClass = c != ']';
+                else if (c == '[') inClass = true;
+                else if (c == '(') depth++;
+                else if (c == ')' && --depth == 0)
+                    return text.Substring(start, k - start + 1);
+            }
+            return text.Substring(start);
         }
 
         private bool IsRegexExpressionChanged(string regexExpr, string dataGridExpr)
