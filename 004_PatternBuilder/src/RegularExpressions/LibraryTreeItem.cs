@@ -63,7 +63,7 @@ namespace PatternBuilder.RegularExpressions
                         foreach (var s in path)
                         {
 
-                            grp = groups.Find(x => x.PathName == idx + '#' + s);
+                            grp = groups.Find(x => x.PathName == (idx.Length == 0 ? s : idx + '#' + s));
                             if (grp == null)
                             {
                                 // An empty idx matches no parent, so the first level becomes a
@@ -75,7 +75,7 @@ namespace PatternBuilder.RegularExpressions
                                 // count; nested groups copy their parent's number.
                                 grp = new LibraryTreeItem
                                 {
-                                    Category    = ex.CategoryName,
+                                    Category    = (item == null) ? s : item.Category + '.' + s,
                                     DisplayName = s,
                                     Alias       = s,
                                     ParentID    = (item == null) ? Guid.Empty : item.ID,
