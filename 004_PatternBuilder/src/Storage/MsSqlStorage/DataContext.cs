@@ -281,9 +281,16 @@ namespace PatternBuilder.Storage.MsSqlStorage
                 // DTD processing is prohibited, so a document that declares a DTD throws instead
                 // of being expanded.
                 file.DtdProcessing = DtdProcessing.Prohibit;
-                if (xs.CanDeserialize(file))
+                try
                 {
-                    Regexps = (List<Regexp>)xs.Deserialize(file);
+                    if (xs.CanDeserialize(file))
+                    {
+                        Regexps = (List<Regexp>)xs.Deserialize(file);
+                    }
+                }
+                finally
+                {
+                    file.Close();
                 }
             }
             return Regexps;
@@ -301,9 +308,16 @@ namespace PatternBuilder.Storage.MsSqlStorage
                 XmlSerializer xs = new XmlSerializer(typeof(List<RegexpRelation>));
                 XmlTextReader file = new XmlTextReader("RegexpRelationData.xml");
                 file.DtdProcessing = DtdProcessing.Prohibit;
-                if (xs.CanDeserialize(file))
+                try
                 {
-                    RegexpRelations = (List<RegexpRelation>)xs.Deserialize(file);
+                    if (xs.CanDeserialize(file))
+                    {
+                        RegexpRelations = (List<RegexpRelation>)xs.Deserialize(file);
+                    }
+                }
+                finally
+                {
+                    file.Close();
                 }
             }
             return RegexpRelations;
