@@ -607,6 +607,11 @@ namespace PatternBuilder.Utils
 
             OperandValue rightOperand = binaryOperator.RightOperand as OperandValue;
 
+            if (rightOperand == null)
+            {
+                return null;
+            }
+
             // Integer columns are limited to the same set of conditions as in the function path.
             // Plain Like always comes back as StartsWith, which is reset here to EqualTo.
             if (fields.ContainsKey(FieldType.Int32) && fields[FieldType.Int32].Contains(leftOperator.PropertyName) && rightOperand.Value != null
@@ -617,8 +622,7 @@ namespace PatternBuilder.Utils
 
             object objValue;
             FieldType fieldType;
-            // rightOperand is null when the right side is not an OperandValue, and the Int32 check
-            // above dereferences it before this call.
+            // A right side that is not an OperandValue has already returned null above.
             objValue = ParseFilters(leftOperator, rightOperand, fields, out fieldType);
 
             // Null values and values that fail to parse produce no filter.
