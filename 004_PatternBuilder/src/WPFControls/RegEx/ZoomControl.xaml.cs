@@ -75,6 +75,7 @@ namespace PatternBuilder.WPFControls.RegEx
                 // Zoom goes through LayoutTransform, so the scaled panel is re-measured and scroll
                 // extents grow with it; the translate transform is not in this group.
                 _routedElement.LayoutTransform = new TransformGroup() { Children = { _scaleTrans } };
+                _routedElement.RenderTransform = _translateTrans;
                 _routedElement.PreviewMouseMove += RoutedElement_MouseMove;
                 _routedElement.PreviewMouseRightButtonDown += RoutedElement_MouseRightButtonDown;
                 _routedElement.PreviewMouseRightButtonUp += RoutedElement_MouseLeftButtonUp;
