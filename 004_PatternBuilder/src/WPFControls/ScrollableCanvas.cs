@@ -38,13 +38,12 @@ namespace PatternBuilder.WPFControls
                 {
 
                     child.Measure(constraint);
-                    bottom = Math.Max(bottom, (top > 0 ? top : GetTop(child)) + child.DesiredSize.Height);
-                    right = Math.Max(right, (left > 0 ? left : GetLeft(child)) + child.DesiredSize.Width);
+                    bottom = Math.Max(bottom, (top > 0 ? top : (double.IsNaN(GetTop(child)) ? 0 : GetTop(child))) + child.DesiredSize.Height);
+                    right = Math.Max(right, (left > 0 ? left : (double.IsNaN(GetLeft(child)) ? 0 : GetLeft(child))) + child.DesiredSize.Width);
                 }
             }
 
-            // Children with no Canvas.Left or Top give NaN, which would otherwise leak into the
-            // returned size.
+            // A non-finite extent would otherwise leak into the returned size.
             if (double.IsNaN(bottom) || double.IsInfinity(bottom))
                 bottom = 0;
             if (double.IsNaN(right) || double.IsInfinity(right))
