@@ -131,6 +131,8 @@ namespace DmeSchedulerServer
 
         private readonly object _sync = new object();
 
+        private readonly object _readSync = new object();
+
         public DmeAgentClient()
         {
             // Impersonation level lets the server act under this client's security context.
@@ -165,8 +167,8 @@ namespace DmeSchedulerServer
 
         public void ExecuteCommandError(string error)
         {
-            // The shared lock stops writes and reads from different threads from interleaving on
-            // the one pipe.
+            // The shared lock stops writes from different threads from interleaving on the one
+            // pipe.
             lock (_sync)
             {
                 _stream.WriteString(AgentCommands.CommandError + error);
@@ -207,10 +209,10 @@ namespace DmeSchedulerServer
 
         public string ReceiveCommand()
         {
-            lock (_sync)
+            lock (_readSync)
             {
                 // Before Connect succeeds this returns an empty string instead of reading. The
-                // read holds the lock, so writers wait until a message arrives.
+                // read holds its own lock, so writers are not blocked while it waits.
                 return this.connected ? this._stream.ReadString() : string.Empty;
             }
         }
