@@ -139,6 +139,10 @@ namespace DmeSchedulerServer
         /// </summary>
         public bool IsMessageComplete()
         {
+            if (_pipeServer.ReadMode != PipeTransmissionMode.Message)
+            {
+                return true;
+            }
             return _pipeServer.IsMessageComplete;
         }
 
