@@ -36,11 +36,20 @@ namespace DmeSchedulerServer
             {
                 return string.Empty;
             }
-            // A single Read call may return fewer than len bytes on a pipe; its result is not
-            // checked, so a partial frame decodes with trailing zero bytes.
+            // A single Read call may return fewer than len bytes on a pipe, so reading repeats
+            // until the whole frame has arrived or the stream ends.
             len += _ioStream.ReadByte();
             byte[] inBuffer = new byte[len];
-            _ioStream.Read(inBuffer, 0, len);
+            int offset = 0;
+            while (offset < len)
+            {
+                int read = _ioStream.Read(inBuffer, offset, len - offset);
+                if (read <= 0)
+                {
+                    break;
+                }
+                offset += read;
+            }
 
             return _streamEncoding.GetString(inBuffer);
         }
