@@ -107,6 +107,11 @@ namespace QuaneVan
             int width = 25,
                 two = 30,
                 six = 15;
+            if (dataCircles.Count == 0)
+            {
+                return;
+            }
+
             // Each legend row is 30 px tall; for example, 3 circles give a 600 by 90 strip.
             Image pictureBox = new Bitmap(600, dataCircles.Count * two);
 
