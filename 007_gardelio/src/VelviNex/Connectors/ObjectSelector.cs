@@ -91,7 +91,7 @@ namespace VelviNex.Connectors
         /// </summary>
         public string SelectCmd
         {
-            get => sqlMemoEdit.EditValue.ToString();
+            get => sqlMemoEdit.EditValue?.ToString();
             set => sqlMemoEdit.EditValue = value;
         }
 
