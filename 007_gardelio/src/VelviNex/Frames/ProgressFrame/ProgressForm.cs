@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
@@ -118,7 +119,7 @@ namespace VelviNex.Frames.ProgressFrame
         /// </summary>
         private void SetProgressControls(IEnumerable<TaskDescriptor> descriptors)
         {
-            int location = 0;
+            int location = ProgressControls.Sum(c => c.Height);
             foreach (var descriptor in descriptors)
             {
                 var find = ProgressControls.Find(c => c.Handler == descriptor.Handler);
