@@ -368,7 +368,9 @@ namespace VelviNex.RegexOutput.WpfControls
             switch (e.Key)
             {
                 case Key.Escape:
+                    _leftMuseButtonDown = false;
                     DragBroken();
+                    Mouse.Capture(null);
                     break;
                 case Key.Delete:
                     // Delete is ignored during a drag and returns before the outlines are hidden.
@@ -604,6 +606,7 @@ namespace VelviNex.RegexOutput.WpfControls
             _dragInProgress = false;
 
             _views.ForEach(v=>v.RestoreIndexes());
+            OnRegExChanged(EventArgs.Empty);
             ReLocateItems();
             ApplayAdorners();
         }
