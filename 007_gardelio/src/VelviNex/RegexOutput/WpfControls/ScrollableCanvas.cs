@@ -31,13 +31,13 @@ namespace VelviNex.RegexOutput.WpfControls {
                     childControl.Measure(constraint);
                     // A WorkspaceRegExItem's positive Location wins over Canvas.Top/Left. A zero
                     // or negative Location falls back to the attached properties.
-                    desiredHeight = System.Math.Max(desiredHeight, (locationY > 0.0 ? locationY : GetTop(childControl)) + childControl.DesiredSize.Height);
-                    desiredWidth = System.Math.Max(desiredWidth, (location > 0.0 ? location : GetLeft(childControl)) + childControl.DesiredSize.Width);
+                    desiredHeight = System.Math.Max(desiredHeight, (locationY > 0.0 ? locationY : (double.IsNaN(GetTop(childControl)) ? 0.0 : GetTop(childControl))) + childControl.DesiredSize.Height);
+                    desiredWidth = System.Math.Max(desiredWidth, (location > 0.0 ? location : (double.IsNaN(GetLeft(childControl)) ? 0.0 : GetLeft(childControl))) + childControl.DesiredSize.Width);
                 }
             }
 
-            // GetTop/GetLeft return NaN for an unplaced child, and Math.Max passes NaN on. One
-            // such child would make the whole size NaN.
+            // GetTop/GetLeft return NaN for an unplaced child, which is counted at 0 above. Any
+            // size that is still NaN or infinite falls back to 0.
             if (double.IsNaN(desiredHeight) || double.IsInfinity(desiredHeight)) {
                 desiredHeight = 0;
             }
