@@ -79,6 +79,8 @@ namespace VelviNex.RegexOutput.WpfControls {
                 _routedElement.LayoutTransform = new TransformGroup {
                     Children = { _scaleTransform }
                 };
+                // Layout ignores offsets, so the panning translation is applied at render time.
+                _routedElement.RenderTransform = _translateTransform;
 
                 _routedElement.PreviewMouseMove += RoutedElementPreviewMouseMove;
                 _routedElement.PreviewMouseRightButtonDown += RoutedElementPreviewMouseRightButtonDown;
