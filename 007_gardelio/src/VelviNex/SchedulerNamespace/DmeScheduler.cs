@@ -29,7 +29,7 @@ namespace VelviNex.SchedulerNamespace
 
         /// <summary>
         /// Writes each task as one row of the storage table and replaces the file. Exceptions are
-        /// logged and not rethrown, so the caller gets no signal that saving failed.
+        /// logged and rethrown, so the caller learns that saving failed.
         /// </summary>
         public override void Save(string fileName)
         {
@@ -78,15 +78,20 @@ namespace VelviNex.SchedulerNamespace
                 }
                 // FileMode.Create truncates an existing file, so the saved schedule replaces the
                 // old one instead of merging with it.
-                using (var fs = new FileStream(fileName, FileMode.Create))
+                using (var ms = new MemoryStream())
                 {
-                    table.WriteXml(fs);
-                    fs.Close();
+                    table.WriteXml(ms);
+                    using (var fs = new FileStream(fileName, FileMode.Create))
+                    {
+                        ms.WriteTo(fs);
+                        fs.Close();
+                    }
                 }
             }
             catch (Exception ex)
             {
                 log.Error(ex);
+                throw;
             }
         }
 
