@@ -48,10 +48,9 @@ namespace gardelio.ApplicationSettings
             {
                 try
                 {
-                    // Directory.GetDirectories with AllDirectories throws on the first subfolder
-                    // it cannot open, so one locked folder drops every Geocoder match on that
-                    // drive, not just that branch.
-                    geocoderFolderPaths.AddRange(Directory.GetDirectories(drive.RootDirectory.FullName, "Geocoder", SearchOption.AllDirectories));
+                    // Each folder is walked on its own, so a subfolder that cannot be opened only
+                    // drops its own branch, not every Geocoder match on that drive.
+                    CollectPaths(drive.RootDirectory.FullName, "Geocoder", false, geocoderFolderPaths);
 
                     DirectoryInfo folder = new DirectoryInfo(drive.RootDirectory.FullName);
 
@@ -63,7 +62,7 @@ namespace gardelio.ApplicationSettings
                 // the same drive.
                 try
                 {
-                    accugeoFilePaths.AddRange(Directory.GetFiles(drive.RootDirectory.FullName, AccugeoFileName, SearchOption.AllDirectories));
+                    CollectPaths(drive.RootDirectory.FullName, AccugeoFileName, true, accugeoFilePaths);
 
                 }
                 catch (Exception) { continue; }
@@ -73,6 +72,20 @@ namespace gardelio.ApplicationSettings
             List<string> geocoderPaths = new List<string>(geocoderFolderPaths);
             geocoderPaths.AddRange(accugeoFilePaths);
             return geocoderPaths;
+        }
+
+        private static void CollectPaths(string folder, string pattern, bool files, List<string> results)
+        {
+            try
+            {
+                results.AddRange(files ? Directory.GetFiles(folder, pattern) : Directory.GetDirectories(folder, pattern));
+                foreach (var subfolder in Directory.GetDirectories(folder))
+                {
+                    CollectPaths(subfolder, pattern, files, results);
+                }
+            }
+            catch (UnauthorizedAccessException) { }
+            catch (IOException) { }
         }
     }
 }
