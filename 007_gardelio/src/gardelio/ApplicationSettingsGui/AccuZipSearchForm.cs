@@ -168,6 +168,14 @@ namespace gardelio.ApplicationSettingsGui
                 {
                     LogError("UnAuthSubDir: {0}", uae.Message);
                 }
+                catch (DirectoryNotFoundException dnfio)
+                {
+                    LogError("{0}", dnfio.Message);
+                }
+                catch (PathTooLongException ptfe)
+                {
+                    LogError("{0}", ptfe.Message);
+                }
                 
                 // Integer percent of directories done. For example, the 3rd of 8 gives 300 / 8 =
                 // 37, and the last one gives 100.
