@@ -88,7 +88,7 @@ namespace gardelio.AutoUpdate
                 CompilerResults results = cp.CompileAssemblyFromSource(compilerParams, sourceCodes);
 
                 // Check the compile result
-                if (results.Errors.Count > 0)
+                if (results.Errors.HasErrors)
                 {
                     Log.Warn("Error building auto update application.");
                     foreach (CompilerError err in results.Errors)
