@@ -566,7 +566,7 @@ namespace gardelio.AutoUpdate
 
         private void webClient_DownloadFileCompleted(object sender, AsyncCompletedEventArgs e)
         {
-            if ((!e.Cancelled) && (FilesToDownloadStack.Count > 0))
+            if ((!e.Cancelled) && (e.Error == null) && (FilesToDownloadStack.Count > 0))
             {
                 UpdateProgress(0);
                 _downloadingFileIndex++;
@@ -583,6 +583,14 @@ namespace gardelio.AutoUpdate
             if (e.Cancelled)
             {
                 MessageBoxOnMainForm("Cancelled!", "Operation cancelled.", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                RemoveTemporaryFiles();
+                OnDownloadCompleted();
+                return;
+            }
+
+            if (e.Error != null)
+            {
+                MessageBoxOnMainForm(e.Error.Message, "Download failed.", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 RemoveTemporaryFiles();
                 OnDownloadCompleted();
                 return;
