@@ -15,6 +15,8 @@ namespace gardelio.ConnectorsGUI.Salesforce
         /// </summary>
         private readonly SfProfileManager _profileManager = new SfProfileManager();
 
+        private string _savedProfileName;
+
         private bool _isSaved;
         /// <summary>
         /// The setter also refreshes the save-state label, so the label always matches this flag.
@@ -101,6 +103,7 @@ namespace gardelio.ConnectorsGUI.Salesforce
             };
 
             _profileManager.SaveProfile(newProfile);
+            _savedProfileName = profileName;
         }
 
         private void SmartClose()
@@ -193,7 +196,7 @@ namespace gardelio.ConnectorsGUI.Salesforce
 
             // Cancelling keeps the value rejected, and the editor then raises InvalidValue to show
             // the error text.
-            if (!_profileManager.Validate(SfCredentialType.ProfileName, profileName))
+            if (profileName != _savedProfileName && !_profileManager.Validate(SfCredentialType.ProfileName, profileName))
                 e.Cancel = true;
         }
 
