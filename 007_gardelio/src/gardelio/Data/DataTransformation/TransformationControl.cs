@@ -393,18 +393,24 @@ namespace gardelio.Data.DataTransformation
             var cursor = Cursor.Current;
             Cursor.Current = Cursors.WaitCursor;
             SplashScreenManager.ShowForm(ParentForm, typeof(TransformationWaitForm), true, true, false);
-            if (_projectInfo != null)
+            try
             {
-                for (int i = 0; i < _projectInfo.DataSourceCount; i++)
+                if (_projectInfo != null)
                 {
-                    if (_projectInfo[i].IsAddressVerificationUsed())
+                    for (int i = 0; i < _projectInfo.DataSourceCount; i++)
                     {
-                        OnDiagramChanged(false, i);
+                        if (_projectInfo[i].IsAddressVerificationUsed())
+                        {
+                            OnDiagramChanged(false, i);
+                        }
                     }
                 }
             }
-            SplashScreenManager.CloseForm();
-            Cursor.Current = cursor;
+            finally
+            {
+                SplashScreenManager.CloseForm();
+                Cursor.Current = cursor;
+            }
         }
 
         /// <summary>
@@ -750,6 +756,11 @@ namespace gardelio.Data.DataTransformation
                 notesFieldCol.Width = 200;
             }
 
+            columnsGridView.CellValueChanging -= activeColumnsGridView_CellValueChanging;
+            columnsGridView.CellValueChanged -= activeColumnsGridView_CellValueChanged;
+            columnsGridView.CustomDrawCell -= activeColumnsGridView_CustomDrawCell;
+            columnsGridView.ShownEditor -= activeColumnsGridView_ShownEditor;
+            columnsGridView.ShowingEditor -= ColumnsGridView_ShowingEditor;
             columnsGridView.CellValueChanging += activeColumnsGridView_CellValueChanging;
             columnsGridView.CellValueChanged += activeColumnsGridView_CellValueChanged;
             columnsGridView.CustomDrawCell += activeColumnsGridView_CustomDrawCell;
@@ -1923,8 +1934,12 @@ namespace gardelio.Data.DataTransformation
                     throw;
                 }
             }
+            finally
+            {
+                SplashScreenManager.CloseForm();
+                EnableDmeControls();
+            }
 
-            EnableDmeControls();
             columnsGridView.RefreshRow(dataSourceRowIndex);
         }
 
@@ -2285,7 +2300,17 @@ namespace gardelio.Data.DataTransformation
                 {
                     return;
                 }
-                if (!await RunTransformationForDataSource(dataSourceInfo))
+                bool transformed;
+                try
+                {
+                    transformed = await RunTransformationForDataSource(dataSourceInfo);
+                }
+                catch (Exception exc)
+                {
+                    Log.Error("Transformation before export did not complete", exc);
+                    return;
+                }
+                if (!transformed)
                 {
                     return;
                 }
