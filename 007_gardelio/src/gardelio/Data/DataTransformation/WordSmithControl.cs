@@ -163,6 +163,7 @@ namespace gardelio.Data.DataTransformation
                     else
                     {
                         XtraMessageBox.Show("Please, select valid Wordsmith file", "Error!");
+                        return;
                     }
                 }
                 catch (Exception ex)
@@ -185,9 +186,9 @@ namespace gardelio.Data.DataTransformation
                 {
                     progressUserControl.AfterProgress();
                     System.Windows.Forms.Application.DoEvents();
+                    EnableDisableControls(true);
                 }
 
-                EnableDisableControls(true);
                 // The grid now matches the file on disk. IsWordSmithChanged is still raised so
                 // that consumers reapply the loaded settings.
                 _saved = true;
@@ -339,13 +340,19 @@ namespace gardelio.Data.DataTransformation
             EnableDisableControls(false);
             gridControl.DataSource = null;
             progressUserControl.BeforeProgress(DataEvents.ProgressTypes.Determinate, 4);
-            await Task.Run(() => refresh(), DataEvents.CancellationToken);
-            progressUserControl.AfterProgress();
-            EnableDisableControls(true);
+            try
+            {
+                await Task.Run(() => refresh(), DataEvents.CancellationToken);
+            }
+            finally
+            {
+                progressUserControl.AfterProgress();
+                EnableDisableControls(true);
+                IsProcessRunning = false;
+            }
             assignDataSourceToGridControl();
             _saved = false;
             IsWordSmithChanged = true;
-            IsProcessRunning = false;
             Log.Info("'Refresh' was finished");
         }
 
