@@ -784,8 +784,13 @@ namespace gardelio.Data.FixedWidth
 			// start another analysis.
 			if (delimiterTextEdit.Focused)
 			{
-				this.columnsDelimiter = delimiterTextEdit.Text;
-                showAndAnalyzeFile();
+				// The editor text is updated only after this event, so the analysis runs once the
+				// new value is in place.
+				BeginInvoke(new MethodInvoker(() =>
+				{
+					this.columnsDelimiter = delimiterTextEdit.Text;
+					showAndAnalyzeFile();
+				}));
 			}
 		}
 
