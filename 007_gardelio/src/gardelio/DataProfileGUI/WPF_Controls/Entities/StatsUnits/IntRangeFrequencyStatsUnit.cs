@@ -30,11 +30,12 @@ namespace gardelio.DataProfileGUI.WPF_Controls.Entities.StatsUnits
         }
 
         /// <summary>
-        /// This overload passes the range struct itself as the value and leaves ValueRange at its
-        /// default of 0 - 0.
+        /// This overload passes the range struct itself as the value and also stores it in
+        /// ValueRange.
         /// </summary>
         public IntRangeFrequencyStatsUnit(IntValueRange valueRange, int count, double frequency) : base(valueRange, count, frequency)
         {
+            ValueRange = valueRange;
            
         }
     }
