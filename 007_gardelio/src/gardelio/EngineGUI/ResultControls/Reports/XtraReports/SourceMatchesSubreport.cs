@@ -125,7 +125,7 @@ namespace gardelio.EngineGUI.ResultControls.Reports.XtraReports
                         columnTypeIndex++)
                     {
                         // To resolve 1st col duplication
-                        var initialTablePosition = subtableIndex == 0 ? 0 : -2;
+                        var initialTablePosition = -2 * subtableIndex;
                         newRow[columnTypeIndex] = initialTable.Rows[tableIndex][columnTypeIndex + subtableIndex * (subtableSize + 2) + initialTablePosition];
                         // For relative stats
                         newRowRelative[columnTypeIndex] = initialTable.Rows[tableIndex][columnCount + 1 + columnTypeIndex + subtableIndex*subtableSize - 2];
