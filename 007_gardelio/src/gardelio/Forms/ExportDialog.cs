@@ -85,6 +85,7 @@ namespace gardelio.Forms
         {
             SourceDb sourceType = DataSourceTypeSelectorControl.SelectedSource;
             TableNameTextEdit.Enabled = true;
+            TableNameTextEdit.ReadOnly = false;
             OpenAfterExportingCheckEdit.Enabled = sourceType.IsOpenable() && !_selectSourceOnly;
             // Switching the source type resets the user's choices for open, bulk copy and schema
             // override.
