@@ -516,7 +516,7 @@ namespace gardelio.ImportSourcesWizard.Controls
 
             for (int i = 0; i < ConnectionsGridView.DataRowCount; ++i)
             {
-                string currName = ConnectionsGridView.GetRowCellValue(i, "Name").ToString();
+                string currName = ConnectionsGridView.GetRowCellValue(i, "Name")?.ToString() ?? string.Empty;
                 var currAlias = ConnectionsGridView.GetRowCellValue(i, "Alias")?.ToString() ?? string.Empty;
                 // A non-empty alias takes precedence over the name when checking uniqueness.
                 cellValue = string.IsNullOrEmpty(currAlias) ? currName : currAlias;
