@@ -217,7 +217,7 @@ namespace gardelio.ImportSourcesWizard.Controls
             var sf = (StringFormat) appearance.GetStringFormat().Clone();
             sf.LineAlignment = StringAlignment.Center;
             sf.Alignment = StringAlignment.Center;
-            sf.FormatFlags = StringFormatFlags.DirectionVertical |  StringFormatFlags.NoWrap;
+            sf.FormatFlags = StringFormatFlags.NoWrap;
             sf.Trimming = StringTrimming.None;
             return sf;
         }
