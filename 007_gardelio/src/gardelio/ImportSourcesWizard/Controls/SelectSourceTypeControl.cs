@@ -279,6 +279,11 @@ namespace gardelio.ImportSourcesWizard.Controls {
         }
 
         protected override void OnHandleDestroyed(EventArgs e) {
+            if (_viewModel != null && !RecreatingHandle) {
+                RemoveEventHandlers();
+            }
+
+            base.OnHandleDestroyed(e);
         }
 
         protected void OnSourceTypeSelected(DmeSourceChangedEventArgs e) {
