@@ -794,10 +794,19 @@ namespace gardelio
                 DataEvents.BeforeProgress?.Invoke(DataEvents.ProgressTypes.Standardization, 1);
                 // The transformation runs off the UI thread; the token is passed to Task.Run, so a
                 // token already cancelled means the work does not start.
-                await Task.Run(() => RunTransformation(), DataEvents.CancellationToken);
-                DataEvents.AfterProgress?.Invoke();
-                DoOnAfterProgress();
-                result = ProcessExecutionResult.Executed;
+                try
+                {
+                    await Task.Run(() => RunTransformation(), DataEvents.CancellationToken);
+                    result = ProcessExecutionResult.Executed;
+                }
+                catch (OperationCanceledException) when (DataEvents.CancellationToken.IsCancellationRequested)
+                {
+                }
+                finally
+                {
+                    DataEvents.AfterProgress?.Invoke();
+                    DoOnAfterProgress();
+                }
             }
 
             // Checked even when nothing ran, so a pending cancellation always returns Cancelled
