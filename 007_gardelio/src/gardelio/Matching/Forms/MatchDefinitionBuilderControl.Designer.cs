@@ -15,6 +15,7 @@ namespace gardelio.Matching.Forms
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(MatchDefinitionBuilderControl));
             DevExpress.XtraGrid.GridLevelNode gridLevelNode1 = new DevExpress.XtraGrid.GridLevelNode();
             this.splitContainerControl = new DevExpress.XtraEditors.SplitContainerControl();
@@ -24,7 +25,7 @@ namespace gardelio.Matching.Forms
             this.flowLayoutPanel1 = new System.Windows.Forms.FlowLayoutPanel();
             this.dropDownButton1 = new DevExpress.XtraEditors.DropDownButton();
             this.splitSimpleButton = new DevExpress.XtraEditors.SimpleButton();
-            this.splitImageCollection = new DevExpress.Utils.ImageCollection();
+            this.splitImageCollection = new DevExpress.Utils.ImageCollection(this.components);
             this.startMatchingBtn = new DevExpress.XtraEditors.SimpleButton();
             this.infoLabel1 = new DevExpress.XtraEditors.LabelControl();
             this.definitionsTabControl = new DevExpress.XtraTab.XtraTabControl();
@@ -40,8 +41,8 @@ namespace gardelio.Matching.Forms
             this.removeDefinitionSimpleButton = new DevExpress.XtraEditors.SimpleButton();
             this.addDefinitionSimpleButton = new DevExpress.XtraEditors.SimpleButton();
             this.infoLabel2 = new DevExpress.XtraEditors.LabelControl();
-            this.barManager1 = new DevExpress.XtraBars.BarManager();
-            this.popupMenu1 = new DevExpress.XtraBars.PopupMenu();
+            this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
+            this.popupMenu1 = new DevExpress.XtraBars.PopupMenu(this.components);
             this.barButtonItem1 = new DevExpress.XtraBars.BarButtonItem();
             this.barButtonItem2 = new DevExpress.XtraBars.BarButtonItem();
             this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
