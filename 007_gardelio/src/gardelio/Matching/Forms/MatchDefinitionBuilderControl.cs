@@ -308,7 +308,7 @@ namespace gardelio.Matching.Forms
                 SetGridEditors(activeMatchDefinitionGridViewInLoop);
                 activeMatchDefinitionGridViewInLoop.BestFitColumns();
             }
-            availableFieldsGridView.EndUpdate();
+            availableFieldsGridView.EndDataUpdate();
             activeMatchDefinitionGridView.EndDataUpdate();
 
             populateAvailableFieldsGridViewCombos();
@@ -473,9 +473,9 @@ namespace gardelio.Matching.Forms
         private void AddMatchDefinitionControls(MatchDefinitionVisualizator activeMatchDefinitionVisualizator)
         {
             XtraTabPage newTab = new XtraTabPage();
-            definitionsTabControl.SelectedTabPage = newTab;
             newTab.SuspendLayout();
             definitionsTabControl.TabPages.Add(newTab);
+            definitionsTabControl.SelectedTabPage = newTab;
 
             // Each tab gets its own grid control and view. activeMatchDefinitionGridControl and
             // activeMatchDefinitionGridView point at them afterwards, so callers configure the new
