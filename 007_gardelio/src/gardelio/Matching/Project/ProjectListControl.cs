@@ -354,6 +354,9 @@ namespace gardelio.Matching.Project {
             if (disposing && components != null) {
                 components.Dispose();
             }
+            if (disposing) {
+                StopWatcher();
+            }
             base.Dispose(disposing);
         }
 
