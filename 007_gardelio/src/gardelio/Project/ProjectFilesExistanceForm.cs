@@ -392,7 +392,7 @@ namespace gardelio.Project
         /// </summary>
         private void ProjectFilesExistanceForm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            int numOfDifferentColumns = _dsInfo.Count(ds => !ds.AreColumnsSame);
+            int numOfDifferentColumns = _dsInfo?.Count(ds => !ds.AreColumnsSame) ?? 0;
             if (numOfDifferentColumns > 0)
             {
                 string msgs = "One or more data sources have different columns from project file." +
