@@ -208,6 +208,7 @@ namespace gardelio.ProjectGUI
             }
 
             BackupListGridView.EndInit();
+            BackupListGridView.EndInit();
             BackupListGridControl.EndInit();
 
             BackupListGridControl.ResumeLayout();
