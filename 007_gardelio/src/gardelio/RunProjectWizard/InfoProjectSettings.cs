@@ -201,9 +201,9 @@ namespace gardelio.RunProjectWizard
                     foreach (KeyValuePair<string, string> kvp in cr.TableFieldDictionary)
                         s = s + "[" + kvp.Key + " : " + kvp.Value + "] ";
 
-                    // Each criterion overwrites the same cell, so a definition's row shows only
-                    // its last criterion.
-                    dr["Match Criteria"] = string.Format(" MatchCriteria {0}: {1}", cnt++, s);
+                    // Each criterion is appended to the same cell, so a definition's row shows
+                    // all of its criteria.
+                    dr["Match Criteria"] = dr["Match Criteria"] + string.Format(" MatchCriteria {0}: {1}", cnt++, s);
                 }
                 tbl.Rows.Add(dr);
             }
