@@ -141,9 +141,8 @@ namespace gardelio.RunProjectWizard
             }
 
             string errors;
-            // The result of the match-definition check is not combined into the returned result,
-            // so its problems only add text to the messages.
-            InspectMatchDefinitions(dict, out errors);
+            // The result of the match-definition check is combined into the returned result.
+            res = RunProjectContoller.FindStricter(res, InspectMatchDefinitions(dict, out errors));
 
             errorMsgs += errors;
 
