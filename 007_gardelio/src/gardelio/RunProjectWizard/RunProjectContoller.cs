@@ -558,6 +558,10 @@ namespace gardelio.RunProjectWizard
                     reader.SetConfiguration(readerConfiguration);
                     NonGuiExportHelper.Export(mapper, readerConfiguration);
                 }
+                else
+                {
+                    throw new InvalidOperationException(message);
+                }
             }
             catch (UnauthorizedAccessException)
             {
