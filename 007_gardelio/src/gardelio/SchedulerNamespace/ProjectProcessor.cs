@@ -117,11 +117,13 @@ namespace gardelio.SchedulerNamespace
             {
                 Console.WriteLine("Loading application settings...");
                 Matching.ApplicationSettings.Load();
-                Matching.ApplicationSettings.DataPath = DataPath;
-                Matching.ApplicationSettings.TempDataPath = TempDataPath;
+                if (!string.IsNullOrEmpty(DataPath))
+                    Matching.ApplicationSettings.DataPath = DataPath;
+                if (!string.IsNullOrEmpty(TempDataPath))
+                    Matching.ApplicationSettings.TempDataPath = TempDataPath;
                 // The temp path also serves as the shared directory for on-drive tables, so it
                 // must be set before any tables are created.
-                OnDriveTable.CommonPath = TempDataPath;
+                OnDriveTable.CommonPath = Matching.ApplicationSettings.TempDataPath;
                 if (!Directory.Exists(Matching.ApplicationSettings.TempDataPath))
                 {
                     Directory.CreateDirectory(Matching.ApplicationSettings.TempDataPath);
@@ -238,6 +240,7 @@ namespace gardelio.SchedulerNamespace
             _task = task;
             bool err = false;
             bool finishedWithWarnings = false;
+            bool exportFailed = false;
             if (task == null)
             {
                 LogError("Couldn't load task data for the task #" + TaskId);
@@ -307,10 +310,11 @@ namespace gardelio.SchedulerNamespace
                         return false;
                     }
                     NotifyProcessStatus(StageType.LoadProjectData, StageStatus.Finished);
-                    // This check does not include the profile or summary report flags, so a task
-                    // that only selects those stops here.
+                    // This check includes every export kind, so only a task that selects none
+                    // stops here.
                     if (!task.Jobs.ExportMatchedData && !task.Jobs.ExportFormattedData &&
-                        !task.Jobs.ExportCleanedData)
+                        !task.Jobs.ExportCleanedData && !task.Jobs.ExportDataProfile &&
+                        !task.Jobs.ExportSummaryReport)
                     {
                         LogErrorAndSetFailedStatus(task, "Nothing to export!\nPlease select Export Cleaned Data, Export Matched Data, Final Export or their combination!");
                         return false;
@@ -334,8 +338,9 @@ namespace gardelio.SchedulerNamespace
                         {
                             // Export failures after loading are recorded as a failed task state,
                             // but execution carries on to the next stage. The final save at the
-                            // end then overwrites that state with Finished.
+                            // end keeps that state.
                             LogErrorAndSetFailedStatus(task, "Error exporting data profile\nError: " + ex.Message);
+                            exportFailed = true;
                             NotifyProcessStatus(StageType.DataProfiling, StageStatus.Failed);
                         }
                     }
@@ -366,6 +371,7 @@ namespace gardelio.SchedulerNamespace
                         catch (Exception ex)
                         {
                             LogErrorAndSetFailedStatus(task, "Error exporting cleaned data\nError: " + ex.Message);
+                            exportFailed = true;
                             NotifyProcessStatus(StageType.ExportCleanedData, StageStatus.Failed);
                         }
                     }
@@ -485,6 +491,7 @@ namespace gardelio.SchedulerNamespace
                                         catch (Exception ex)
                                         {
                                             LogErrorAndSetFailedStatus(task, "Error exporting matched data\nError: " + ex.Message);
+                                            exportFailed = true;
                                             NotifyProcessStatus(StageType.ExportMatchedData, StageStatus.Failed);
                                         }
                                     }
@@ -502,6 +509,7 @@ namespace gardelio.SchedulerNamespace
                                         catch (Exception ex)
                                         {
                                             LogErrorAndSetFailedStatus(task, "Error exporting formatted data\nError: " + ex.Message);
+                                            exportFailed = true;
                                             NotifyProcessStatus(StageType.ExportFormattedData, StageStatus.Failed);
                                         }
                                     }
@@ -560,19 +568,22 @@ namespace gardelio.SchedulerNamespace
                     task.Jobs.ReaderConfiguration.TableName = tableName;
                     task.Jobs.ReaderConfiguration.FileName = fileName;
                     task.Jobs.LastRun = DateTime.Now;
-                    task.Jobs.TaskState = finishedWithWarnings ? TaskStates.FinishedWithWarnings : TaskStates.Finished;
-                    // Warnings are appended one per line after the header, with a line break
-                    // inserted only when the list is non-empty.
-                    task.Jobs.ExecutionReport = finishedWithWarnings
-                        ? "Finished with warnings"
-                          + (WarningList.Count > 0 ? Environment.NewLine : string.Empty)
-                          + string.Join(Environment.NewLine, WarningList)
-                        : "Executed successfully!";
+                    if (!exportFailed)
+                    {
+                        task.Jobs.TaskState = finishedWithWarnings ? TaskStates.FinishedWithWarnings : TaskStates.Finished;
+                        // Warnings are appended one per line after the header, with a line break
+                        // inserted only when the list is non-empty.
+                        task.Jobs.ExecutionReport = finishedWithWarnings
+                            ? "Finished with warnings"
+                              + (WarningList.Count > 0 ? Environment.NewLine : string.Empty)
+                              + string.Join(Environment.NewLine, WarningList)
+                            : "Executed successfully!";
+                    }
                     Scheduler.Save(SettingsFileName);
                     //save result data to task
                 }
             }
-            return true;
+            return !exportFailed;
         }
 
         private void ReloadDataSources(ProjectInfo projectInfo)
@@ -594,8 +605,8 @@ namespace gardelio.SchedulerNamespace
             try
             {
                 string errorMessage;
-                // A reader creation error is logged, and the method returns without throwing, so
-                // the caller reports the export as successful.
+                // A reader creation error is logged and thrown, so the caller reports the export
+                // as failed.
                 IReader reader = IReaderHelperGUI.CreateReader(task.Jobs.ReaderConfiguration, out errorMessage);
                 if (string.IsNullOrEmpty(errorMessage))
                 {
@@ -613,6 +624,7 @@ namespace gardelio.SchedulerNamespace
                 else
                 {
                     log.ErrorFormat(@"Error exporting {0}. Problem: {1}", tableName, errorMessage);
+                    throw new Exception("Error exporting " + tableName + ". Problem: " + errorMessage);
                 }
             }
             catch (UnauthorizedAccessException ex)
@@ -785,9 +797,9 @@ namespace gardelio.SchedulerNamespace
                         transformedSet[baseName]++;
                     }
 
-                    // The name passed here is dsi.Name, not the suffixed dsiName, so duplicate
-                    // source names map to the same profile table and file names.
-                    ExportDataProfile(projectInfo.ProjectName, dsi.InputTable, dsi.Name, task, memTableName, fileName);
+                    // The name passed here is the suffixed dsiName, so duplicate source names map
+                    // to distinct profile table and file names.
+                    ExportDataProfile(projectInfo.ProjectName, dsi.InputTable, dsiName, task, memTableName, fileName);
                 }
             }
         }
