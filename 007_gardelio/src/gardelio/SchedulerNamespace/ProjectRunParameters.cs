@@ -225,7 +225,7 @@ namespace gardelio.SchedulerNamespace
                 // When no -f is given, the file name comes from the table name, so "Sales" with
                 // the CSV extension gives "Sales.csv". The result has no directory, so it is
                 // relative to the working directory.
-                _fileName = Path.ChangeExtension(TableName, ext);
+                _fileName = Path.ChangeExtension(TableName + ".", ext);
             }
 
             // A database export has no fallback, so a connection string is required.
