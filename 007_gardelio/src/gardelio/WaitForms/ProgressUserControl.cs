@@ -385,7 +385,7 @@ namespace gardelio.WaitForms
                 // TotalHours is used so that runs longer than a day keep counting, e.g. 26 h 5 min
                 // 3 s shows as "26:05:03".
                 string formattedTime = String.Format("{0:f0}:{1:d2}:{2:d2}",
-                      ts.TotalHours, ts.Minutes, ts.Seconds);
+                      Math.Floor(ts.TotalHours), ts.Minutes, ts.Seconds);
 
                 TimeElapsedLabelControl.Text = 
                   String.Format("{0}: \t {1}", Localizer.ProgressUserControl.ElapsedTimeText, formattedTime);
@@ -543,6 +543,12 @@ namespace gardelio.WaitForms
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (_timeElapsedTimer != null))
+            {
+                _timeElapsedTimer.Elapsed -= _timeElapsedTimer_Elapsed;
+                _timeElapsedTimer.Stop();
+                _timeElapsedTimer.Dispose();
             }
             base.Dispose(disposing);
         }
