@@ -21,6 +21,10 @@ namespace gardelio.Wizard
             {
                 this.components.Dispose();
             }
+            if (disposing)
+            {
+                allCreatedStepControls.Remove(this);
+            }
             base.Dispose(disposing);
         }
 
