@@ -160,10 +160,21 @@ namespace gardelio.XtraGridHelper
             GridView.UpdateCurrentRow();
 
 
-            // The loop index is passed as the row handle to both the read and the write.
+            // Each visible index is turned into its row handle; group rows (negative handles) are
+            // skipped.
+            List<int> rowHandles = new List<int>();
             for (int i = 0; i < GridView.RowCount; i++)
             {
-                object cellValue = GridView.GetRowCellValue(i, SelectedGridColumn);
+                int rowHandle = GridView.GetVisibleRowHandle(i);
+                if (rowHandle >= 0)
+                {
+                    rowHandles.Add(rowHandle);
+                }
+            }
+
+            foreach (int rowHandle in rowHandles)
+            {
+                object cellValue = GridView.GetRowCellValue(rowHandle, SelectedGridColumn);
 
                 // Cells that do not hold a bool, such as null, are left unchanged on every row.
                 if (cellValue is bool)
@@ -187,7 +198,7 @@ namespace gardelio.XtraGridHelper
                     }
 
                     
-                    GridView.SetRowCellValue(i, SelectedGridColumn, value);
+                    GridView.SetRowCellValue(rowHandle, SelectedGridColumn, value);
 
                 }
             }
