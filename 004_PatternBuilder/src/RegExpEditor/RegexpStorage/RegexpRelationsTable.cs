@@ -110,13 +110,15 @@ namespace PatternBuilder.RegExpEditor.RegexpStorage
 			if (File.Exists(filePath))
 			{
 				XmlSerializer serializer = new XmlSerializer(typeof(List<RegexpRelation>));
-				XmlTextReader reader = new XmlTextReader(filePath);
-				// With no resolver, the reader does not fetch external DTDs or entities named in
-				// the file.
-				reader.XmlResolver = null;
-				if (serializer.CanDeserialize(reader))
+				using (XmlTextReader reader = new XmlTextReader(filePath))
 				{
-					predefinedRelations = (List<RegexpRelation>)serializer.Deserialize(reader);
+					// With no resolver, the reader does not fetch external DTDs or entities named in
+					// the file.
+					reader.XmlResolver = null;
+					if (serializer.CanDeserialize(reader))
+					{
+						predefinedRelations = (List<RegexpRelation>)serializer.Deserialize(reader);
+					}
 				}
 			}
 

@@ -124,11 +124,13 @@ namespace PatternBuilder.RegExpEditor.RegexpStorage
 			if (File.Exists(filePath))
 			{
 				XmlSerializer serializer = new XmlSerializer(typeof(List<Regexp>));
-				XmlTextReader reader = new XmlTextReader(filePath);
-				reader.XmlResolver = null;
-				if (serializer.CanDeserialize(reader))
+				using (XmlTextReader reader = new XmlTextReader(filePath))
 				{
-					predefinedRegexps = (List<Regexp>)serializer.Deserialize(reader);
+					reader.XmlResolver = null;
+					if (serializer.CanDeserialize(reader))
+					{
+						predefinedRegexps = (List<Regexp>)serializer.Deserialize(reader);
+					}
 				}
 			}
 			// The flag is set before the patterns join Items, so every appended built-in pattern
