@@ -57,6 +57,7 @@ namespace gardelio.ApplicationSettingsGui {
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ApplicationSettingsForm));
             this.skinsComboBoxEdit = new DevExpress.XtraEditors.ComboBoxEdit();
             this.skinLabelControl = new DevExpress.XtraEditors.LabelControl();
@@ -73,14 +74,14 @@ namespace gardelio.ApplicationSettingsGui {
             this.emailTextEdit = new DevExpress.XtraEditors.TextEdit();
             this.emailLabelControl = new DevExpress.XtraEditors.LabelControl();
             this.languageImageComboBoxEdit = new DevExpress.XtraEditors.ImageComboBoxEdit();
-            this.flagsImageCollection = new DevExpress.Utils.ImageCollection();
-            this.languageAlertControl = new DevExpress.XtraBars.Alerter.AlertControl();
-            this.languageToolTipController = new DevExpress.Utils.ToolTipController();
+            this.flagsImageCollection = new DevExpress.Utils.ImageCollection(this.components);
+            this.languageAlertControl = new DevExpress.XtraBars.Alerter.AlertControl(this.components);
+            this.languageToolTipController = new DevExpress.Utils.ToolTipController(this.components);
             this.minHdSpaceUserControl = new gardelio.ApplicationSettingsGui.MinHdSpaceUserControl();
             this.langLabelControl = new DevExpress.XtraEditors.LabelControl();
             this.spaceLabelControl = new DevExpress.XtraEditors.LabelControl();
             this.closeAppButton = new DevExpress.XtraEditors.SimpleButton();
-            this.pathErrorProvider = new DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider();
+            this.pathErrorProvider = new DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider(this.components);
             this.dataPathTextEdit = new DevExpress.XtraEditors.ButtonEdit();
             this.tempDataPathTextEdit = new DevExpress.XtraEditors.ButtonEdit();
             this.autoUpdateLabel = new DevExpress.XtraEditors.LabelControl();

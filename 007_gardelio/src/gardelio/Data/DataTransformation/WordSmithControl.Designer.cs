@@ -17,8 +17,9 @@ namespace gardelio.Data.DataTransformation
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WordSmithControl));
-            this.barManager1 = new DevExpress.XtraBars.BarManager();
+            this.barManager1 = new DevExpress.XtraBars.BarManager(this.components);
             this.topBar = new DevExpress.XtraBars.Bar();
             this.loadBarButtonItem = new DevExpress.XtraBars.BarButtonItem();
             this.saveBarButtonItem = new DevExpress.XtraBars.BarButtonItem();

@@ -327,6 +327,7 @@ namespace gardelio.ConnectorsGUI.CDataConnectors.Common
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ConnectorForm));
             this.splashScreenManager = new DevExpress.XtraSplashScreen.SplashScreenManager(this, typeof(global::gardelio.ConnectorsGUI.CDataConnectors.Common.TestConnectionWaitForm), true, true);
             this.panelControl = new DevExpress.XtraEditors.PanelControl();
@@ -344,12 +345,12 @@ namespace gardelio.ConnectorsGUI.CDataConnectors.Common
             this.advancedSettingsPropertyGridControl = new DevExpress.XtraVerticalGrid.PropertyGridControl();
             this.repositoryItemCheckEdit = new DevExpress.XtraEditors.Repository.RepositoryItemCheckEdit();
             this.showHideButton = new DevExpress.XtraEditors.SimpleButton();
-            this.barManager = new DevExpress.XtraBars.BarManager();
+            this.barManager = new DevExpress.XtraBars.BarManager(this.components);
             this.barDockControlTop = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlBottom = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlLeft = new DevExpress.XtraBars.BarDockControl();
             this.barDockControlRight = new DevExpress.XtraBars.BarDockControl();
-            this.errorProvider = new DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider();
+            this.errorProvider = new DevExpress.XtraEditors.DXErrorProvider.DXErrorProvider(this.components);
             ((System.ComponentModel.ISupportInitialize)(this.okCancelPanelControl)).BeginInit();
             this.okCancelPanelControl.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.panelControl)).BeginInit();
