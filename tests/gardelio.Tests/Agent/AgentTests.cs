@@ -153,6 +153,8 @@ static class Child
 {
     static int Main(string[] args)
     {
+        if (args[1] == ""3"")
+            return 1;
         using (var pipe = new NamedPipeClientStream(""."", AgentStringConstants.PipelineName, PipeDirection.InOut))
         {
             pipe.Connect(10000);
@@ -229,6 +231,18 @@ static class Child
                 Find<Button>(form, "buttonStop").PerformClick();
                 PumpUntil(() => status.Text == "User cancelled!");
                 Assert.Contains("ERROR: stopped by cancel", log.Text);
+            }
+        }
+
+        [Fact]
+        public void TaskThatEndsBeforeConnectingIsReportedAsFailed()
+        {
+            using (var form = AgentFor(3))
+            {
+                var status = Find<Label>(form, "labelStatus");
+                Find<Button>(form, "buttonStart").PerformClick();
+                PumpUntil(() => status.Text == "Task 3 executed with error (exit code 1)");
+                Find<Button>(form, "buttonStop").PerformClick();
             }
         }
     }

@@ -109,8 +109,13 @@ namespace gardelio.Tests.PatternBuilder
                 Assert.Equal(10, view.RowCount);
 
                 categories.FocusedRowHandle = categories.LocateByValue(0, Field<DevExpress.XtraGrid.Columns.GridColumn>(control, "GridColCategory"), "Email");
+                Assert.Equal(1, control.GetCurrentPage());
                 view.ActiveFilterString = "";
                 Assert.Equal(new[] { "Mail" }, Enumerable.Range(0, view.RowCount).Select(i => ((PatternListItem)view.GetRow(i)).Name));
+
+                // A comparison of two columns is no filter the list can query: it shows every row.
+                view.ActiveFilterString = "[Name] = [Alias]";
+                Assert.Equal(1, view.RowCount);
             }
         }
 
@@ -274,6 +279,12 @@ namespace gardelio.Tests.PatternBuilder
             Assert.Contains(generated.Keys, expression => Regex.IsMatch("Main Street", "^" + expression + "$"));
             Assert.Contains(generated.Keys, expression => Regex.IsMatch("Oak Road", "^" + expression + "$"));
             Assert.All(generated.Values, item => Assert.Equal(global::PatternBuilder.Common.UserMessateDictionary.RegexpCategory, item.CategoryName));
+
+            // A delimiter found with the spaces around it, as " - " in "ab - cd".
+            NewStorage(Pattern("Dash", @"\s*-\s*", "Delimeters"));
+            using (var service = ServiceFactory.CreateRegexpService())
+                trees = service.GetRegexpTrees();
+            Assert.Single(new RegexpGenerationHelper(trees, new GenerateSettings()).GetGeneratedPatterns(new List<string> { "ab - cd" }, true));
         }
 
         [Fact]
@@ -540,7 +551,9 @@ namespace gardelio.Tests.PatternBuilder
             var dash = Pattern("Dash", "-");
             var tail = Pattern("Tail digit", @"[0-9]");
             var code = Pattern("Code", string.Empty);
-            NewStorage(digit, dash, tail, code);
+            var title = Pattern("Title", "(?:Mr|Ms)");
+            var greeting = Pattern("Greeting", string.Empty);
+            NewStorage(digit, dash, tail, code, title, greeting);
             using (var service = ServiceFactory.CreateRegexpService())
             {
                 service.UpdateRegexpWithRelations(code, new List<RegexpRelationItem>
@@ -555,6 +568,9 @@ namespace gardelio.Tests.PatternBuilder
                 Assert.Matches("^" + expression + "$", "12345");
                 Assert.DoesNotMatch("^" + expression + "$", "12-345");
                 Assert.Equal("45", Regex.Match("123-45", expression).Groups["tail"].Value);
+
+                service.UpdateRegexpWithRelations(greeting, new List<RegexpRelationItem> { Part(title, 0), Part(dash, 1) });
+                Assert.Matches("^" + service.GetRegexpTreeForParentRegexp(greeting.Id).Root.BaseExpression + "$", "Ms-");
             }
         }
 

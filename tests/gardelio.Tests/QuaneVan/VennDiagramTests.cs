@@ -63,6 +63,14 @@ namespace gardelio.Tests.QuaneVan
         }
 
         [Fact]
+        public void SourcesWithoutRecordsRenderThePlotWithoutALegend()
+        {
+            var renderer = new VennDiagramRenderer(new VennDiagramBuilder("Matches", "A", "B", "", 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0));
+            renderer.Render();
+            Assert.Equal(new Size(600, 600), renderer.Plot.Size);
+        }
+
+        [Fact]
         public void TableWithoutRequiredColumnsIsRefused()
         {
             var table = new DataTable();

@@ -391,6 +391,28 @@ namespace gardelio.Tests.gardelio.Reports
         }
 
         [Fact]
+        public void TheMatchesOfThirteenSourcesArePrintedUnderTheirSourcesInThreeParts()
+        {
+            var table = new DataTable();
+            table.Columns.Add("Data Source");
+            table.Columns.Add("Total Records", typeof(int));
+            for (var i = 0; i < 26; i++)
+                table.Columns.Add("Column " + i, typeof(int));
+            for (var row = 0; row < 13; row++)
+                table.Rows.Add(new object[] { "Source " + row, 100 }.Concat(Enumerable.Range(0, 26).Select(i => (object)(i < 13 ? row * 100 + i : -1))).ToArray());
+
+            using (var report = new EngineGUI.ResultControls.Reports.XtraReports.SourceMatchesSubreport())
+            {
+                report.SetDataSources(table);
+
+                var third = report.Bands.OfType<DetailReportBand>().Select(b => (DataTable)((XRSubreport)b.Bands[0].Controls[0]).ReportSource.DataSource)
+                    .Single(t => t.TableName == "Absolute Stats (Part 3)");
+                Assert.Equal("Source 12", third.Columns[2].ColumnName);
+                Assert.Equal("112", third.Rows[1][2].ToString());
+            }
+        }
+
+        [Fact]
         public void TheGroupsGridScrolledToTheRightShowsItsRowsAfterTheColumnsAreToggled()
         {
             using (var project = KnownDuplicatesProject())

@@ -260,11 +260,17 @@ namespace gardelio.Tests.gardelio.RunProject
             var file = SavedProject();
             var home = TestEnvironment.TempDir();
             var missing = TasksFileTests.NewTask(2, Path.Combine(home, "gone.dmeproj"), DateTime.Now.AddMinutes(-1));
-            var tasks = TasksFileTests.Save(TasksFileTests.NewTask(1, file, DateTime.Now.AddMinutes(-1)), missing);
+            // The file the pairs are exported to is taken by a folder.
+            var exportFails = TasksFileTests.NewTask(3, file, DateTime.Now.AddMinutes(-1));
+            exportFails.Jobs.ReaderConfiguration.FileName = Path.Combine(home, "matched.csv");
+            Directory.CreateDirectory(Path.Combine(home, "matched_pairs.csv"));
+            var tasks = TasksFileTests.Save(TasksFileTests.NewTask(1, file, DateTime.Now.AddMinutes(-1)), missing, exportFails);
             var target = Path.Combine(home, "out.csv");
 
             Assert.Equal(1, RunProgram(home, out var output, tasks, "2", Path.Combine(home, "data"), Path.Combine(home, "temp")));
             Assert.Equal(TaskStates.FinishedWithError, TasksFileTests.Load(tasks).GetTaskById("2").Jobs.TaskState);
+            Assert.Equal(1, RunProgram(home, out output, tasks, "3", Path.Combine(home, "data"), Path.Combine(home, "temp")));
+            Assert.Equal(TaskStates.FinishedWithError, TasksFileTests.Load(tasks).GetTaskById("3").Jobs.TaskState);
 
             var registration = Path.Combine(home, "config", "GardeLio", "VelviNexEnterprise", "registration.dat");
             File.WriteAllLines(registration, new[] { "TrialStart=" + DateTime.UtcNow.AddDays(-31).ToString("o"), "LastSeen=" + DateTime.UtcNow.AddHours(-1).ToString("o") });
