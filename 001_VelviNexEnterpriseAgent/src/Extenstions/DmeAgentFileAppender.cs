@@ -10,7 +10,7 @@ namespace VelviNexEnterpriseAgent.Extenstions
         /// Log file names from the log4net configuration are placed under a Logs folder in this
         /// directory.
         /// </summary>
-        private static string logPath = Paths.SchgardeliodTasks;
+        private static string logPath = Paths.ScheduledTasks;
 
         public override string File
         {

@@ -49,7 +49,7 @@ namespace VelviNex.SchedulerNamespace
         public SchedulerControl()
         {
             InitializeComponent();
-            TasksFileName = Path.Combine(Paths.SchgardeliodTasks, SchedulerConstants.TasksFileName);
+            TasksFileName = Path.Combine(Paths.ScheduledTasks, SchedulerConstants.TasksFileName);
             AgentExecutableName = Path.Combine(Application.StartupPath, SchedulerConstants.AgentExecutableName);
         }
 

@@ -15,7 +15,7 @@ namespace gardelio.App
         public static string Root { get; } = Folder(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "GardeLio", "VelviNexEnterprise");
 
         /// <summary>The scheduled tasks and the agent's logs.</summary>
-        public static string SchgardeliodTasks { get; } = Folder(Root, "Scheduled Tasks");
+        public static string ScheduledTasks { get; } = Folder(Root, "Scheduled Tasks");
 
         /// <summary>The project files (*.dmeproj): the folder set in the settings.</summary>
         public static string Projects => WithSeparator(Matching.ApplicationSettings.ProjectsPath);
@@ -89,7 +89,7 @@ namespace gardelio.App
         /// </summary>
         public static void CreateAppDirsIfNotExist()
         {
-            foreach (var folder in new[] { Root, SchgardeliodTasks, Projects, DataPath, Backup, Temp, TempDb, ErrorLog, Logs,
+            foreach (var folder in new[] { Root, ScheduledTasks, Projects, DataPath, Backup, Temp, TempDb, ErrorLog, Logs,
                          CommonDataPath, Dictionaries, Internal, Syntax, ProperCaseStorage, Predictions, EmailCleaner, Scripts,
                          ExcelScripts, MySqlScripts, SqlServerScripts, Export, LastVisitedPaths, Regex, SavedReports })
                 IOHelper.CreateDirectoryIfNotExist(folder);

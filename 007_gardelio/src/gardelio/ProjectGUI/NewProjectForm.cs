@@ -184,7 +184,7 @@ namespace gardelio.ProjectGUI
         private bool IsReservedName(string projectName)
         {
             var registryDirectories = new[] { Paths.EmailCleaner, Paths.ErrorLog, Paths.ExcelScripts, Paths.Export, Paths.LastVisitedPaths,
-                Paths.MySqlScripts, Paths.Projects, Paths.Regex, Paths.SavedReports, Paths.SchgardeliodTasks, Paths.Scripts, Paths.SqlServerScripts,
+                Paths.MySqlScripts, Paths.Projects, Paths.Regex, Paths.SavedReports, Paths.ScheduledTasks, Paths.Scripts, Paths.SqlServerScripts,
                 Paths.Temp, Paths.TempDb, Paths.Backup, Paths.ProperCaseStorage, Paths.Predictions };
 
             // The trailing separator is added so this string has the same form as the folder paths

@@ -91,7 +91,7 @@ namespace gardelio.Tests.gardelio.App
             foreach (var folder in new[] { Paths.Projects, Paths.DataPath, Paths.Backup, Paths.Temp, Paths.TempDb, Paths.ErrorLog, Paths.Logs,
                          Paths.CommonDataPath, Paths.Dictionaries, Paths.Internal, Paths.Syntax, Paths.ProperCaseStorage, Paths.Predictions,
                          Paths.EmailCleaner, Paths.ExcelScripts, Paths.MySqlScripts, Paths.SqlServerScripts, Paths.Export, Paths.LastVisitedPaths,
-                         Paths.Regex, Paths.SavedReports, Paths.SchgardeliodTasks })
+                         Paths.Regex, Paths.SavedReports, Paths.ScheduledTasks })
             {
                 Assert.StartsWith(Paths.Root, folder);
                 Assert.EndsWith(Separator.ToString(), folder);
