@@ -104,18 +104,18 @@ namespace QuaneVan
         private void AddCircleDescriptions(List<DataCircle> dataCircles)
         {
             int x = 10, y = 10;
-            int width = 25,
-                two = 30,
-                six = 15;
+            int textOffset = 25,
+                rowHeight = 30,
+                swatchSize = 15;
             if (dataCircles.Count == 0)
             {
                 return;
             }
 
             // Each legend row is 30 px tall; for example, 3 circles give a 600 by 90 strip.
-            Image pictureBox = new Bitmap(600, dataCircles.Count * two);
+            Image legend = new Bitmap(600, dataCircles.Count * rowHeight);
 
-            using (Graphics grafo = Graphics.FromImage(pictureBox))
+            using (Graphics grafo = Graphics.FromImage(legend))
             {
                 using (Font font = new Font(this.fontFamily, this.fontSize, FontStyle.Regular))
                 {
@@ -124,34 +124,34 @@ namespace QuaneVan
                         grafo.TextRenderingHint = TextRenderingHint.AntiAliasGridFit;
                         grafo.SmoothingMode = SmoothingMode.AntiAlias;
                         
-                        foreach (DataCircle r in dataCircles)
+                        foreach (DataCircle circle in dataCircles)
                         {
-                            string text = this.GenerateName(r.DataSourceName, grafo, font, x + width);
+                            string text = this.GenerateName(circle.DataSourceName, grafo, font, x + textOffset);
 
-                            using (var brush = new SolidBrush(r.Color))
+                            using (var brush = new SolidBrush(circle.Color))
                             {
-                                grafo.FillRectangle(brush, x, y, six, six);
+                                grafo.FillRectangle(brush, x, y, swatchSize, swatchSize);
                             }
 
                             using (var brush = new SolidBrush(this.farbe))
                             {
-                                grafo.DrawString(text, font, brush, x + width, y);
+                                grafo.DrawString(text, font, brush, x + textOffset, y);
                             }
 
-                            y += two;
+                            y += rowHeight;
                         }
                     }
                 }
             }
 
             // The plot sits on top and the legend below; with 3 circles the result is 600 by 690.
-            Image finalImage = new Bitmap(pictureBox.Width, pictureBox.Height + this.Plot.Height, PixelFormat.Format32bppArgb);
+            Image finalImage = new Bitmap(legend.Width, legend.Height + this.Plot.Height, PixelFormat.Format32bppArgb);
 
             using (Graphics gFinal = Graphics.FromImage(finalImage))
             {
                 gFinal.CompositingMode = CompositingMode.SourceOver;
                 gFinal.DrawImage(this.Plot, 0, 0);
-                gFinal.DrawImage(pictureBox, 0, this.Plot.Height);
+                gFinal.DrawImage(legend, 0, this.Plot.Height);
             }
 
             this.Plot = finalImage;
