@@ -736,7 +736,7 @@ namespace gardelio.Data.DataTransformation
 
             MiscRoutines.MakeSingleColumnReadOnly(columnsGridView, (int)ColumnIndices.Input);
             // Column 0 is the Input column and column 21 is Notes, matching ColumnIndices.
-            var nameFieldColName = dataSourceInfo.ColumnTransformationList.GetColumnName(0);
+            var nameFieldColName = dataSourceInfo.ColumnTransformationList.GetColumnName((int)ColumnIndices.Input);
             var nameFieldCol = columnsGridView.Columns.FirstOrDefault(c => c.FieldName.Equals(nameFieldColName));
             if (nameFieldCol != null)
             {
@@ -749,7 +749,7 @@ namespace gardelio.Data.DataTransformation
                 nameFieldCol.Width = 200;
             }
 
-            var notesFieldColName = dataSourceInfo.ColumnTransformationList.GetColumnName(21);
+            var notesFieldColName = dataSourceInfo.ColumnTransformationList.GetColumnName((int)ColumnIndices.Notes);
             var notesFieldCol = columnsGridView.Columns.FirstOrDefault(c => c.FieldName.Equals(notesFieldColName));
             if (notesFieldCol != null)
             {
@@ -840,7 +840,7 @@ namespace gardelio.Data.DataTransformation
             if (columnsGridView != null)
             {
                 MiscRoutines.MakeSingleColumnReadOnly(columnsGridView, (int)ColumnIndices.Input);
-                var nameFieldName = dataSourceInfo.ColumnTransformationList.GetColumnName(0);
+                var nameFieldName = dataSourceInfo.ColumnTransformationList.GetColumnName((int)ColumnIndices.Input);
                 var nameFieldCol = columnsGridView.Columns.FirstOrDefault(c => c.FieldName.Equals(nameFieldName));
                 if (nameFieldCol != null)
                 {
@@ -854,7 +854,7 @@ namespace gardelio.Data.DataTransformation
                     nameFieldCol.Width = 200;
                 }
 
-                var nameNotes = dataSourceInfo.ColumnTransformationList.GetColumnName(21);
+                var nameNotes = dataSourceInfo.ColumnTransformationList.GetColumnName((int)ColumnIndices.Notes);
                 var notesFieldCol = columnsGridView.Columns.FirstOrDefault(c => c.FieldName.Equals(nameNotes));
                 if (notesFieldCol != null)
                 {
@@ -1467,8 +1467,8 @@ namespace gardelio.Data.DataTransformation
             columnsGridControl.RepositoryItems.Add(typeColumnNameRepositoryItemComboBox);
 
             var columnsGridView = columnsGridControl.Views[0] as GridView;
-            columnsGridView.Columns[1].ColumnEdit = typeColumnNameRepositoryItemComboBox;
-            columnsGridView.Columns[1].ShowButtonMode = ShowButtonModeEnum.ShowAlways;
+            columnsGridView.Columns[(int)ColumnIndices.TransformationType].ColumnEdit = typeColumnNameRepositoryItemComboBox;
+            columnsGridView.Columns[(int)ColumnIndices.TransformationType].ShowButtonMode = ShowButtonModeEnum.ShowAlways;
             foreach (TransformationTypes trType in Enum.GetValues(typeof(TransformationTypes)))
             {
                 string displayString = Localizer.GetLocalValue(trType.ToString(), TransformationTypeHelper.TransformationTypeDict);
@@ -1812,7 +1812,7 @@ namespace gardelio.Data.DataTransformation
 
             // When the Input editor opens, its button gets the same type glyph as the painted
             // cell.
-            string nameFieldName = columnTransformationList.GetColumnName(0);
+            string nameFieldName = columnTransformationList.GetColumnName((int)ColumnIndices.Input);
             if (view.FocusedColumn.FieldName.Equals(nameFieldName))
             {
                 var buttonEdit = (ButtonEdit)view.ActiveEditor;
@@ -1953,9 +1953,8 @@ namespace gardelio.Data.DataTransformation
             // For column 19 no value is written here; the row is refreshed and the preview
             // rebuilt. Columns 8, 9 and 12 are written here under a splash screen, and finally
             // restores the UI even if the write fails.
-            const int Cassmatchkeycolumnindex = 19;
-            const int CASSDIRECTORYcolumnindex = 12;
-            if (e.Column.AbsoluteIndex == Cassmatchkeycolumnindex)
+            const int ReplacementForEmptyValuesColumnIndex = 12;
+            if (e.Column.AbsoluteIndex == (int)ColumnIndices.RegexExpression)
             {
                 var columnsGridView = GetActiveColumnGridView();
                 int dataSourceRowIndex = columnsGridView.GetDataSourceRowIndex(e.RowHandle);
@@ -1965,7 +1964,7 @@ namespace gardelio.Data.DataTransformation
             }
             else if (e.Column.AbsoluteIndex == 8
                 || e.Column.AbsoluteIndex == 9
-                || e.Column.AbsoluteIndex == CASSDIRECTORYcolumnindex)
+                || e.Column.AbsoluteIndex == ReplacementForEmptyValuesColumnIndex)
             {
                 var columnsGridView = GetActiveColumnGridView();
                 int dataSourceRowIndex = columnsGridView.GetDataSourceRowIndex(e.RowHandle);
@@ -2488,7 +2487,7 @@ namespace gardelio.Data.DataTransformation
                             ColumnTransformationList transformationList = (ColumnTransformationList)view.Tag;
                             if (0 <= rowHandle && rowHandle < transformationList.Count)
                             {
-                                String colName = transformationList.GetColumnName(0);
+                                String colName = transformationList.GetColumnName((int)ColumnIndices.Input);
                                 if (hit.Column.Caption.Equals(colName))
                                 {
                                     
@@ -2496,8 +2495,8 @@ namespace gardelio.Data.DataTransformation
                                     // 65 pixels of the first column, where the type button sits.
                                     // For example, with a width of 200 that is x from 136 to 199.
                                     int mousePos = e.ControlMousePosition.X;
-                                    int re = view.Columns[0].Width;
-                                    if (mousePos > (re-65) &&  mousePos < re)
+                                    int inputColumnWidth = view.Columns[(int)ColumnIndices.Input].Width;
+                                    if (mousePos > (inputColumnWidth-65) &&  mousePos < inputColumnWidth)
                                     {
                                         var cname = transformationList[rowHandle].ProfiledType.Description;
                                         e.Info = new ToolTipControlInfo(hit.RowHandle | hit.Column.AbsoluteIndex, cname);
