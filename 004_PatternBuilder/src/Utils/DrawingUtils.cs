@@ -59,7 +59,7 @@ namespace PatternBuilder.Utils
         /// </summary>
         /// <param name="index"></param>
         /// <returns></returns>
-        public static System.Windows.Media.Color GetNiceLookingColor2(int index)
+        public static System.Windows.Media.Color GetNiceLookingMediaColor(int index)
         {
             Color c = GetNiceLookingColor(index);
             // Copies the ARGB channels unchanged into a WPF colour.

@@ -88,7 +88,7 @@ namespace PatternBuilder.WPFControls
                     Height = TileHeight,
                     Tag = part
                 };
-                tile.SetBackgroupnd(DrawingUtils.GetNiceLookingColor2(part.IndexX));
+                tile.SetBackgroupnd(DrawingUtils.GetNiceLookingMediaColor(part.IndexX));
                 var location = new Point(Gap + part.IndexX * (TileWidth + Gap), Gap + part.IndexY * (TileHeight + Gap));
                 tile.Location = location;
                 Canvas.SetLeft(tile, location.X);

@@ -524,7 +524,7 @@ namespace gardelio.FuzzyDups
         /// Generalised fill for dsCount slots; the matrix size comes from sourceIds.Count, which
         /// must equal the ds array dimension.
         /// </summary>
-        private void FillIntersectionTable1(DataTable intersectionTable, 
+        private void FillIntersectionTableCommon(DataTable intersectionTable, 
             Dictionary<int, int> sourceIds, 
             Dictionary<int, HashSet<int>>[,] ds, int realIntersectionCount = 0)
         {
@@ -791,7 +791,7 @@ namespace gardelio.FuzzyDups
             }
             DoReportProgress(actionName, 100);
 
-            FillIntersectionTable1(returnTable, sourceIds, pairsGroups, 0);
+            FillIntersectionTableCommon(returnTable, sourceIds, pairsGroups, 0);
 
             return returnTable;
         }

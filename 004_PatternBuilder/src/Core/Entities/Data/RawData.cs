@@ -463,12 +463,12 @@ namespace PatternBuilder.Core.Entities.Data
             set { _descrPosition = value; }
         }
 
-        private decimal _mimatrixBestScore;
+        private decimal _marketInsightBestScore;
 
         public decimal MarketInsightBestScore
         {
-            get { return _mimatrixBestScore; }
-            set { _mimatrixBestScore = value; }
+            get { return _marketInsightBestScore; }
+            set { _marketInsightBestScore = value; }
         }
 
         private Dictionary<ImportField, string> _importedDataColumns;

@@ -68,7 +68,7 @@ namespace VelviNex.RegexOutput.Dialogs
             if (output == null)
                 return;
 
-            e.Item.SetBackgroupnd(output.Group.GetNiceLookingColor2());
+            e.Item.SetBackgroupnd(output.Group.GetNiceLookingMediaColor());
         }
 
         private void InitializeWpfComponent()

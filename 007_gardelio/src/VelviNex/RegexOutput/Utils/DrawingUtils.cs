@@ -36,7 +36,7 @@ namespace VelviNex.RegexOutput.Utils
         /// <summary>
         /// Same colour converted from System.Drawing to the WPF colour type, keeping alpha.
         /// </summary>
-        public static System.Windows.Media.Color GetNiceLookingColor2(this int index)
+        public static System.Windows.Media.Color GetNiceLookingMediaColor(this int index)
         {
             var color = GetNiceLookingColor(index);
             return System.Windows.Media.Color.FromArgb(color.A, color.R, color.G, color.B);
