@@ -1044,8 +1044,8 @@ namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
                                     // Among the longest matches, the lowest Priority value is
                                     // chosen. All matches with that priority become alternatives
                                     // under one IndexX.
-                                    var maxLenExpression = reMatched.Where(rm => rm.MatchedResult.TrimEnd().Length == lenOfAllFindedExpression).Min(rmax => rmax.Expression.Priority);
-                                    var listRegexp = reMatched.Where(rm => rm.MatchedResult.TrimEnd().Length == lenOfAllFindedExpression && rm.Expression.Priority == maxLenExpression).ToArray();
+                                    var bestPriority = reMatched.Where(rm => rm.MatchedResult.TrimEnd().Length == lenOfAllFindedExpression).Min(rm => rm.Expression.Priority);
+                                    var listRegexp = reMatched.Where(rm => rm.MatchedResult.TrimEnd().Length == lenOfAllFindedExpression && rm.Expression.Priority == bestPriority).ToArray();
 
                                     for (int k = 0; k < listRegexp.Length; k++)
                                     {
