@@ -171,9 +171,6 @@ namespace QuaneVan
                         // needs a point inside the bitmap.
                         if (marcos.X > 0 && marcos.Y > 0)
                         {
-                            PointF pontoAltura = new PointF();
-                            pontoAltura.X = marcos.X;
-                            pontoAltura.Y = marcos.Y;
                             // Each label takes the colour already under its centre at alpha 150,
                             // so it is tinted like its region.
                             marcos.Color = Color.FromArgb(150, ((Bitmap)this.Plot).GetPixel((int)marcos.X, (int)marcos.Y));
@@ -235,7 +232,7 @@ namespace QuaneVan
              
             // The height of a sample string serves as one line height for the closeness test.
             string aux = "PI";
-            var auxSize = (float)graphics.MeasureString(aux, font).Height;
+            var auxSize = graphics.MeasureString(aux, font).Height;
 
             // Any two marks closer than one line height are each moved half a line apart and get a
             // Greek tag line appended. A mark close to several others moves and grows once per
@@ -247,10 +244,10 @@ namespace QuaneVan
                     var distance = Math.Sqrt(Math.Pow(reportFields[i].X - reportFields[y].X, 2) + Math.Pow(reportFields[i].Y - reportFields[y].Y, 2));
                     if (distance <= auxSize)
                     {
-                        reportFields[i].Y -= (float)auxSize / 2;
+                        reportFields[i].Y -= auxSize / 2;
                         reportFields[i].Text += "\n" + this.circleNames[i] + " = ";
 
-                        reportFields[y].Y += (float)auxSize / 2;
+                        reportFields[y].Y += auxSize / 2;
                         reportFields[y].Text += "\n" + this.circleNames[y] + " = ";
                     }
                 }

@@ -27,11 +27,9 @@ namespace DmeSchedulerServer
         /// </summary>
         public string ReadString()
         {
-            int len = 0;
-            
             // ReadByte returns -1 at end of stream, which makes len negative and is reported as an
             // empty string.
-            len = _ioStream.ReadByte() * 256;
+            int len = _ioStream.ReadByte() * 256;
             if(len < 0)
             {
                 return string.Empty;
@@ -66,7 +64,7 @@ namespace DmeSchedulerServer
             if(len > UInt16.MaxValue)
             {
                 // Cutting at an odd byte count, 65535, can split a UTF-16 character at the end.
-                len = (int) UInt16.MaxValue;
+                len = UInt16.MaxValue;
             }
 
             _ioStream.WriteByte((byte)(len / 256));

@@ -31,8 +31,7 @@ namespace PatternBuilder.BusinessLayer.Services
         public RegexpService(bool dontSaveChanges = true) : base(dontSaveChanges) { }
         public List<RegexpItem> GetRegexpItemsByProject(Guid projectId, Guid categoryId)
         {
-            List<RegexpItem> regexps = new List<RegexpItem>();
-            return regexps;
+            return new List<RegexpItem>();
         }
 
         public Regexp Get(string name)
@@ -430,8 +429,7 @@ namespace PatternBuilder.BusinessLayer.Services
 
         private string BuildRegexByTree(List<RegexpRelationItem> childs)
         {
-            string res = new StringBuilder().ToString();
-            return res;
+            return string.Empty;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace gardelio.ProcessingEngine.Tasks
 		{
 			base.Data.Stage = "Exporting data..";
 			int num = 100;
-			base.InitProgress((double)num);
+			base.InitProgress(num);
 			for (int i = 0; i < num; i++)
 			{
 				base.DoProgressStep();

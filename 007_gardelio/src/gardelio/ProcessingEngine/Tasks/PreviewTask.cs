@@ -92,8 +92,7 @@ namespace gardelio.ProcessingEngine.Tasks
 
 		private void FinalExport_GroupsProcessing(object sender, FinalExportProcessingGroupsEventArgs e)
 		{
-		    string stageName = e.StageName;
-		    Data.Stage = stageName;
+		    Data.Stage = e.StageName;
 		    InitProgress(e.StepCount);
         }
 	}
