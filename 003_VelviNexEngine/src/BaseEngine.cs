@@ -47,8 +47,9 @@ namespace VelviNex.Engine
         private static readonly ProcessingItemQueue ProcessingQueue = new ProcessingItemQueue();
         private Dictionary<string, List<MethodInfo>> _callbacks;
         private EngineState _state;
-        private readonly object _lock = new object();
-        private long _idSeed;
+        private static readonly object _lock = new object();
+        /// <summary>Static like the queue, so no two engines hand out the same handler.</summary>
+        private static long _idSeed;
         private ProcessingItem _currentItem;
         private EventHandler<TaskStateChangedEventArgs> _currentTaskStateChanged;
         private EventHandler _engineStateChanged;
@@ -207,9 +208,11 @@ namespace VelviNex.Engine
         /// </summary>
         public void CancelTask(long handler)
         {
-            if (CurrentItem != null && CurrentItem.Handler == handler)
+            // Read once: the worker may clear the current item between the check and the cancel.
+            var currentItem = CurrentItem;
+            if (currentItem != null && currentItem.Handler == handler)
             {
-                CurrentItem.Task.Cancel();
+                currentItem.Task.Cancel();
                 return;
             }
 
@@ -229,9 +232,10 @@ namespace VelviNex.Engine
         /// </summary>
         public void CancelTask(string taskName)
         {
-            if (CurrentItem != null && CurrentItem.Name == taskName)
+            var currentItem = CurrentItem;
+            if (currentItem != null && currentItem.Name == taskName)
             {
-                CancelTask(CurrentItem.Handler);
+                CancelTask(currentItem.Handler);
             }
 
             lock (ProcessingQueue)
@@ -361,7 +365,7 @@ namespace VelviNex.Engine
         }
 
         /// <summary>
-        /// Handlers count up from 0 per engine instance, e.g. 0, 1, 2.
+        /// Handlers count up from 0 across all engine instances, e.g. 0, 1, 2.
         /// </summary>
         private long GetNextHandler()
         {
@@ -431,7 +435,10 @@ namespace VelviNex.Engine
                         // Items cancelled while queued are skipped without running; the meter
                         // still logs their short lifetime.
                         if (CurrentItem.Task.CancelationPending)
+                        {
+                            SetCurrentItem(null);
                             continue;
+                        }
 
                         // Subscribed only while this item runs, so forwarded events carry this
                         // item's name and handler.
@@ -604,7 +611,9 @@ namespace VelviNex.Engine
 
                 foreach (var assemblyName in GetAssemblyNames())
                 {
-                    var assembly = Assembly.LoadFile(assemblyName);
+                    // LoadFrom, as AddTasks uses, gives the assembly already loaded, so a callback
+                    // declared on this engine's own type can take this engine as its target.
+                    var assembly = Assembly.LoadFrom(assemblyName);
 
                     foreach (var type in LoadableTypes(assembly))
                     {

@@ -118,6 +118,12 @@ namespace gardelio.Tests.VelviNexEngine
 
             Assert.Equal(TaskState.Canceled, WaitForResult().TaskState);
             Assert.False(TestEngine.Results.Any(500), "the cancelled queued task ran");
+            // The skipped task is not reported as running once the queue is empty.
+            Assert.Empty(engine.GetTaskDescriptors());
+            // Another engine shares the queue, so it hands out none of this engine's handlers.
+            var other = new TestEngine();
+            using (other.TaskGroupInitiator<TaskGroup>("Test group"))
+                Assert.NotEqual(running, other.BeginTask(new CountingData()));
         }
 
         [Fact]
