@@ -195,6 +195,18 @@ namespace gardelio.Tests.gardelio.Standardization
                             var comma = Field<RadioGroup>(form, "delimiterRadioGroup").Controls.OfType<RadioButton>().Single(b => b.Text == "Comma");
                             comma.Focus();
                             comma.PerformClick();
+                            // A count that a block of fewer fields could not hold stays when its block is focused again.
+                            var count = Field<SpinEdit>(form, "onlyFirstNotEmptyValuesSpinEdit");
+                            count.Value = 2;
+                            Click(form, "Add merged field");
+                            available.FocusedRowHandle = Field<System.Collections.Generic.List<string>>(form, "tmpAvailableFieldNames").IndexOf("Name");
+                            Click(form, "Add field");
+                            var blocks = Field<GridView>(form, "mergedFieldsGridView");
+                            blocks.FocusedRowHandle = 0;
+                            Assert.Equal(2, count.Value);
+                            blocks.FocusedRowHandle = 1;
+                            Assert.Equal(0, count.Value);
+                            Click(form, "Remove merged fields");
                             Click(form, "Ok");
                         }));
 

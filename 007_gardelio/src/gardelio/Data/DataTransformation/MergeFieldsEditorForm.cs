@@ -185,10 +185,12 @@ namespace gardelio.Data.DataTransformation {
 
 				refreshAvailableFields(mergedFieldBlock);
 
-				// Setting Value raises EditValueChanged, which writes the same count back to the
-				// newly focused block.
-				onlyFirstNotEmptyValuesSpinEdit.Value = (Decimal)mergedFieldBlock.OnlyFirstNotEmptyCount;
+				// The count is read and the maximum set first, so the count is not clamped to the
+				// previous block's maximum. Setting Value raises EditValueChanged, which writes the
+				// same count back to the newly focused block.
+				var onlyFirstNotEmptyCount = mergedFieldBlock.OnlyFirstNotEmptyCount;
 				onlyFirstNotEmptyValuesSpinEdit.Properties.MaxValue = (Decimal)mergedFieldBlock.MergedFieldNames.Count;
+				onlyFirstNotEmptyValuesSpinEdit.Value = (Decimal)onlyFirstNotEmptyCount;
 
 				// This raises SelectedIndexChanged, but that handler acts only while the radio
 				// group has focus, so loading a block never overwrites its delimiter.
