@@ -52,15 +52,7 @@ namespace gardelio.ProjectGUI
             // 
             resources.ApplyResources(this.RestoreProjectControl, "RestoreProjectControl");
             this.RestoreProjectControl.Name = "RestoreProjectControl";
-            this.RestoreProjectControl.SelectedItem = new VelviNex.Api.Backups.BackupItem() {
-                            FileName = "C:\\Users\\jane.sample\\Documents\\VelviNex Enterprise\\projects\\testDemoExtension.dmepr" +
-                "oj",
-                            Id = new System.Guid("4a8c6688-52ac-4304-bd51-2f9621e9fc78"),
-                            Name = "testDemoExtension",
-                            RecoverType = VelviNex.Api.Backups.RecoverReason.EveryTime,
-                            StageName = "Transformation",
-                            TimeStamp = new System.DateTime(2018, 11, 14, 17, 9, 39, 3)
-                        };
+            this.RestoreProjectControl.SelectedItem = VelviNex.Api.Backups.BackupItem.Empty;
             // 
             // RestoreProjectFromBackupDialog
             // 

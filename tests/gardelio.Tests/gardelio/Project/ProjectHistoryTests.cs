@@ -29,6 +29,9 @@ namespace gardelio.Tests.gardelio.Project
             }
             var backup = BackupManager.Current.BackupItems.Where(i => i.FileName == file).OrderByDescending(i => i.TimeStamp).First();
             MainForm main = null;
+            // Until a backup is focused, the dialog offers none to restore.
+            using (var unfocused = new RestoreProjectFromBackupDialog())
+                Assert.True(unfocused.SelectedItem == BackupItem.Empty);
 
             ProgramStartTests.RunTheProgram(
                 On<MainForm>(form =>
