@@ -11,6 +11,7 @@ using gardelio.FileHelper;
 using gardelio.Globalization;
 using gardelio.GlobalizationGUI;
 using gardelio.IO;
+using gardelio.XtraGridHelper;
 using Xunit;
 using Settings = global::gardelio.Matching.ApplicationSettings;
 using static gardelio.Tests.TestEnvironment;
@@ -279,6 +280,23 @@ namespace gardelio.Tests.gardelio.App
             LocalizerGui.LocalizeGridViewColumn(view, 1, new Dictionary<string, string> { { "Alias", "New name" }, { "Other", "Not this one" } });
 
             Assert.Equal(new[] { "Field", "New name", "Kept" }, view.Columns.Select(c => c.Caption));
+        }
+
+        [Fact]
+        public void TheRowCountGoesUnderTheFirstShownColumnAndAHiddenOneStaysHidden()
+        {
+            var view = new GridView();
+            view.Columns.AddRange(new[]
+            {
+                new GridColumn { FieldName = "Id", VisibleIndex = -1 },
+                new GridColumn { FieldName = "Name", VisibleIndex = 0 },
+                new GridColumn { FieldName = "City", VisibleIndex = 1 }
+            });
+
+            MiscRoutines.DisplayRowsCountInFooter(view);
+
+            Assert.False(view.Columns["Id"].Visible);
+            Assert.Equal(DevExpress.Data.SummaryItemType.Count, view.Columns["Name"].SummaryItem.SummaryType);
         }
     }
 }
