@@ -37,6 +37,8 @@ namespace PatternBuilder.Utils
 
         public const string REGULAR_EXPRESSION_QUANTIFIERS_ZERO_OR_ONE = "Zero or one time";
 
+        public const string REGULAR_EXPRESSION_GENERATION_OPTIONS_ADD_INITIAL_STRING = "Add the initial string";
+
         public const string REGULAR_EXPRESSION_GENERATION_OPTIONS_ACRONYM = "Acronym";
 
         public const string REGULAR_EXPRESSION_GENERATION_OPTIONS_REMOVE_VOWELS = "Remove vowels";

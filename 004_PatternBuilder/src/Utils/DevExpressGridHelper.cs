@@ -293,9 +293,9 @@ namespace PatternBuilder.Utils
             // This operators are calling only for datetime fields
             FieldType fieldType = FieldType.DateTime;
 
-            // All relative ranges are computed from the UTC calendar date, not the local date.
+            // All relative ranges are computed from the local calendar date, as the grid shows it.
             // Each range has an inclusive start and an exclusive end.
-            DateTime utcNow = DateTime.UtcNow;
+            DateTime utcNow = DateTime.Now;
             DateTime today = utcNow.Date;
 
             switch (functionOperator.OperatorType)

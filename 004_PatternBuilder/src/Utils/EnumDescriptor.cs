@@ -37,8 +37,7 @@ namespace PatternBuilder.Utils
             SetDescription(RegexQuantifiers.OneOrMore, Constants.REGULAR_EXPRESSION_QUANTIFIERS_ONE_OR_MORE);
             SetDescription(RegexQuantifiers.ZeroOrMore, Constants.REGULAR_EXPRESSION_QUANTIFIERS_ZERO_OR_MORE);
             SetDescription(RegexQuantifiers.ZeroOrOne, Constants.REGULAR_EXPRESSION_QUANTIFIERS_ZERO_OR_ONE);
-            // This reuses the at-least-N quantifier text as the label for AddInitialStr.
-            SetDescription(GenerationOptions.AddInitialStr, Constants.REGULAR_EXPRESSION_QUANTIFIERS_AT_LEAST_N);
+            SetDescription(GenerationOptions.AddInitialStr, Constants.REGULAR_EXPRESSION_GENERATION_OPTIONS_ADD_INITIAL_STRING);
             SetDescription(GenerationOptions.Acronym, Constants.REGULAR_EXPRESSION_GENERATION_OPTIONS_ACRONYM);
             SetDescription(GenerationOptions.RemoveVowels, Constants.REGULAR_EXPRESSION_GENERATION_OPTIONS_REMOVE_VOWELS);
             SetDescription(GenerationOptions.Abridgment, Constants.REGULAR_EXPRESSION_GENERATION_OPTIONS_ABRIDGEMENT);

@@ -285,6 +285,31 @@ namespace gardelio.Tests.PatternBuilder
             using (var service = ServiceFactory.CreateRegexpService())
                 trees = service.GetRegexpTrees();
             Assert.Single(new RegexpGenerationHelper(trees, new GenerateSettings()).GetGeneratedPatterns(new List<string> { "ab - cd" }, true));
+
+            // The system count counts the values that a system pattern matches, not a pattern used for matching.
+            var word = Pattern("Word", "[a-z]+");
+            word.ProjectId = null;
+            word.UseForMatch = false;
+            NewStorage(Pattern("Digits", @"\d+"), word);
+            using (var service = ServiceFactory.CreateRegexpService())
+                trees = service.GetRegexpTrees();
+            var samples = new List<string> { "123", "456", "abc" };
+            var counter = new RegexpGenerationHelper(trees, new GenerateSettings());
+            Assert.Equal(2, counter.GetCountMatchedExpressionForCurrentPattern(samples));
+            Assert.Equal(1, counter.GetCountMatchedExpressionForSystemPattern(samples));
+            // The option that adds the value itself has a name of its own.
+            Assert.Equal("Add the initial string", global::PatternBuilder.Utils.EnumDescriptor.GetDescription(global::PatternBuilder.Core.Extensions.GenerationOptions.AddInitialStr));
+        }
+
+        [Fact]
+        public void AWordsContextIsTakenAroundItsOccurrenceAtTheGivenPosition()
+        {
+            var element = new global::PatternBuilder.Dictionaries.Entity.EditNumericExpressionElement(new global::PatternBuilder.Dictionaries.Entity.ElementOfDictionary { Word = "kg" });
+
+            element.UpdateWordContext(3, 3, new global::PatternBuilder.Core.Entities.Data.RawData { Data = "1 kg or 20 kg net" }, 11);
+
+            Assert.Equal("20 ", element.BeforeText);
+            Assert.Equal(" ne", element.AfterText);
         }
 
         [Fact]
@@ -497,6 +522,9 @@ namespace gardelio.Tests.PatternBuilder
         {
             DataContext.ProjectSpecificRegexpStorage = null;
             List<Regexp> regexps = null;
+            // Without a store there is nothing to delete.
+            using (var service = ServiceFactory.CreateRegexpService())
+                service.RemoveRegexp(Guid.NewGuid());
 
             Run(() => PatternBuilderDialogHelper.EditPattern(string.Empty, out regexps, out _, out _),
                 On<PatternListDialog>(dialog => Click(dialog, "Cancel")));

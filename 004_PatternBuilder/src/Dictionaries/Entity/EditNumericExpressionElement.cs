@@ -259,6 +259,11 @@ namespace PatternBuilder.Dictionaries.Entity
 
                     {
 
+                        // The occurrence at or after the position is used when the line has one.
+                        var atPosition = sentences[senIndex].IndexOf(EditElementWord, Math.Max(0, Math.Min(positionInText - startPos, sentences[senIndex].Length)), StringComparison.OrdinalIgnoreCase);
+                        if (atPosition >= 0)
+                            indexOfWord = atPosition;
+
                         BeforeText = sentences[senIndex].Substring(before < 0 || indexOfWord - before < 0 ? 0 : indexOfWord - before, before < 0 || indexOfWord - before < 0 ? indexOfWord : before);
 
                         AfterText = sentences[senIndex].Substring(indexOfWord + EditElementWord.Length, after < 0 || sentences[senIndex].Length - indexOfWord - EditElementWord.Length - after < 0 ? sentences[senIndex].Length - indexOfWord - EditElementWord.Length : after);

@@ -44,7 +44,7 @@ namespace PatternBuilder.Storage.MsSqlStorage
 
         /// <summary>
         /// With a project store, this context reads and writes the store's lists directly. Without
-        /// one, it starts with empty lists, and the add, update and relation-delete methods do
+        /// one, it starts with empty lists, and the add, update and delete methods do
         /// nothing.
         /// </summary>
         public DataContext()
@@ -78,7 +78,7 @@ namespace PatternBuilder.Storage.MsSqlStorage
 
         public void DeleteRegexp(Regexp regexp)
         {
-            if(ProjectSpecificRegexpStorage.RegexpTable.Contains(regexp))
+            if(ProjectSpecificRegexpStorage != null && ProjectSpecificRegexpStorage.RegexpTable.Contains(regexp))
                 ProjectSpecificRegexpStorage.RegexpTable.Items.Remove(regexp);
         }
 

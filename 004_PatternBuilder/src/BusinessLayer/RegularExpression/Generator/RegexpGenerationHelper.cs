@@ -293,15 +293,9 @@ namespace PatternBuilder.BusinessLayer.RegularExpression.Generator
         /// </summary>
         public int GetCountMatchedExpressionForSystemPattern(List<string> sourceExpressions)
         {
-            // This calls the current-pattern search, so it returns the same count as
-            // GetCountMatchedExpressionForCurrentPattern.
-            var matchedDict = this.GetMatchedExpressionForCurrentPattern(sourceExpressions);
-            if (matchedDict != null)
-            {
-                return matchedDict.Count;
-            }
-
-            return 0;
+            // Counts the distinct expressions that at least one system pattern matches.
+            var systemRegexps = this.GetSystemAvaliableRegexpCollection().Select(t => new Regex(t.Root.Regexp)).ToList();
+            return sourceExpressions.Distinct().Count(expression => systemRegexps.Any(r => r.IsMatch(expression)));
         }
 
         /// <summary>
