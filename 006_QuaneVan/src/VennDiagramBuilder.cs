@@ -349,6 +349,18 @@ namespace QuaneVan
                 // SourceNames.
                 this.SourceNames[i] = this.DataSource.Rows[i][SummaryReportFields1.DataSourceName.ToString()].ToString();
             }
+            // The labels show the counts that the script reads, from the same positions.
+            var rows = this.DataSource.Rows;
+            this.countA = Convert.ToInt32(rows[0][1]);
+            this.countB = Convert.ToInt32(rows[1][1]);
+            this.countAB = Convert.ToInt32(rows[0][3]);
+            if (this.Count == 3)
+            {
+                this.countC = Convert.ToInt32(rows[2][1]);
+                this.countAC = Convert.ToInt32(rows[0][4]);
+                this.countBC = Convert.ToInt32(rows[1][4]);
+                this.recordsABC = Convert.ToInt32(rows[0][5]);
+            }
             var reportBuilt = this.BuildScript(this.DataSource);
 
             this.Build(reportBuilt);

@@ -81,5 +81,19 @@ namespace gardelio.Tests.QuaneVan
 
             Assert.Throws<ArgumentException>(() => new VennDiagramBuilder(table));
         }
+
+        [Fact]
+        public void ATableOfTwoSourcesGivesLabelsOfItsCounts()
+        {
+            var table = new DataTable();
+            foreach (var column in new[] { "DataSourceName", "TotalRecords", "RecordsA", "RecordsB" })
+                table.Columns.Add(column);
+            table.Rows.Add("A", 100, 80, 20);
+            table.Rows.Add("B", 50, 20, 30);
+
+            var builder = new VennDiagramBuilder(table);
+            builder.Build();
+            Assert.Equal(new[] { "100", "50", "20" }, builder.Marks.ConvertAll(m => m.Text));
+        }
     }
 }
