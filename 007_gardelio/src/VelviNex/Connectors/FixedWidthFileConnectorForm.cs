@@ -37,7 +37,7 @@ namespace VelviNex.Connectors
             {
                 fileName += ".prn";
             }
-            Path.Combine(Paths.Export, fileName);
+            schemaDefinitionControl.FixedWidthFile = new FixedWidthFile(Path.Combine(Paths.Export, fileName));
         }
 
         /// <summary>

@@ -533,6 +533,9 @@ namespace gardelio.Tests.gardelio.DataSources
                 Assert.Equal(new[] { "None", "Tab", "Semicolon", "Comma", "Space", "Other" }, delimiters.Properties.Items.Select(i => i.Description));
                 Assert.True(Inside(database.Controls.Find("settingsXtraTabPage", true).Single(), "testSimpleButton"));
             }
+            // Made for a file to export, the form holds that file in the export folder.
+            using (var export = new FixedWidthFileConnectorForm("list"))
+                Assert.Equal(Path.Combine(global::gardelio.App.Paths.Export, "list.prn"), export.FixedWidthFile.FileName);
         }
     }
 }
