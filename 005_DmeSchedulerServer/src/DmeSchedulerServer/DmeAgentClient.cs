@@ -219,6 +219,11 @@ namespace DmeSchedulerServer
 
         public bool IsMessageComplete()
         {
+            // The server sends a stream of bytes, where every read is complete.
+            if (_pipe.ReadMode != PipeTransmissionMode.Message)
+            {
+                return true;
+            }
             return _pipe.IsMessageComplete;
         }
 
