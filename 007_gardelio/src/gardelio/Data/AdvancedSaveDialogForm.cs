@@ -498,7 +498,15 @@ namespace gardelio.Data
                 {
                     try
                     {
-                        isCreated = this.iReader.CreateTable(this.schemaName, this.readerConfiguration.TableName, actualFields, this.withOverwriteDialog, true);
+                        // Truncate and Delete From both empty the existing table and keep it; the
+                        // readers' TruncateTable deletes every row.
+                        if (TableExists && (toTruncate || toDelete))
+                        {
+                            this.iReader.TruncateTable(this.schemaName, this.readerConfiguration.TableName);
+                            isCreated = true;
+                        }
+                        else
+                            isCreated = this.iReader.CreateTable(this.schemaName, this.readerConfiguration.TableName, actualFields, this.withOverwriteDialog, true);
 
                         if (isCreated == false)
                             return;
