@@ -200,14 +200,14 @@ namespace QuaneVan
                 reportFields.AppendLine(string.Format("sets[\"{1}\"] = {2};", i, this.SourceNames[i], reportDataTable.Rows[i][1]));
             }
 
-            // Overlap counts also come by position from columns 3 to 5, so the table's column
-            // order matters, not only its column names.
+            // Pair overlap counts also come by position from columns 3 and 4, so the table's
+            // column order matters, not only its column names; the triple overlap is CountABC.
             reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]), reportDataTable.Rows[0][3]));
             if (this.Count == 3)
             {
                 reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[2]), reportDataTable.Rows[0][4]));
                 reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[1] + "&" + this.SourceNames[2]), reportDataTable.Rows[1][4]));
-                reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]) + "&" + (this.SourceNames[2]), reportDataTable.Rows[0][5]));
+                reportFields.AppendLine(string.Format("sets[\"{0}\"] = {1};", (this.SourceNames[0] + "&" + this.SourceNames[1]) + "&" + (this.SourceNames[2]), reportDataTable.Rows[0][SummaryReportFields1.CountABC.ToString()]));
             }
 
             reportFields.AppendLine("VennDiagram().width(600).height(600).fontSize(\"20px\")(sets);");
@@ -359,7 +359,7 @@ namespace QuaneVan
                 this.countC = Convert.ToInt32(rows[2][1]);
                 this.countAC = Convert.ToInt32(rows[0][4]);
                 this.countBC = Convert.ToInt32(rows[1][4]);
-                this.recordsABC = Convert.ToInt32(rows[0][5]);
+                this.recordsABC = Convert.ToInt32(rows[0][SummaryReportFields1.CountABC.ToString()]);
             }
             var reportBuilt = this.BuildScript(this.DataSource);
 

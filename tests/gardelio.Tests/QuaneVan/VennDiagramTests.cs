@@ -83,17 +83,23 @@ namespace gardelio.Tests.QuaneVan
         }
 
         [Fact]
-        public void ATableOfTwoSourcesGivesLabelsOfItsCounts()
+        public void ATableOfSourcesGivesLabelsOfItsCounts()
         {
             var table = new DataTable();
-            foreach (var column in new[] { "DataSourceName", "TotalRecords", "RecordsA", "RecordsB" })
+            foreach (var column in Enum.GetNames(typeof(SummaryReportFields1)))
                 table.Columns.Add(column);
-            table.Rows.Add("A", 100, 80, 20);
-            table.Rows.Add("B", 50, 20, 30);
+            table.Rows.Add("A", 100, 80, 20, 15, 50, 20, 15, 5);
+            table.Rows.Add("B", 80, 20, 60, 10, 20, 60, 10, 5);
 
             var builder = new VennDiagramBuilder(table);
             builder.Build();
-            Assert.Equal(new[] { "100", "50", "20" }, builder.Marks.ConvertAll(m => m.Text));
+            Assert.Equal(new[] { "100", "80", "20" }, builder.Marks.ConvertAll(m => m.Text));
+
+            // With a third source the triple overlap is its count, not a percentage.
+            table.Rows.Add("C", 60, 15, 10, 35, 15, 10, 35, 5);
+            builder = new VennDiagramBuilder(table);
+            builder.Build();
+            Assert.Equal(new[] { "100", "80", "60", "20", "15", "10", "5" }, builder.Marks.ConvertAll(m => m.Text));
         }
     }
 }
