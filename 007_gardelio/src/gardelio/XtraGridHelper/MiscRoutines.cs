@@ -180,10 +180,10 @@ namespace gardelio.XtraGridHelper
         {
             GridColumn firstVisible = null;
             int minIndex = int.MaxValue;
-            // Columns before countRowIndex are never chosen, nor hidden ones (VisibleIndex -1).
+            // Columns before countRowIndex are never chosen, nor hidden ones.
             for (int i = countRowIndex; i < view.Columns.Count; i++)
             {
-                if (view.Columns[i].VisibleIndex >= 0 && view.Columns[i].VisibleIndex < minIndex)
+                if (view.Columns[i].Visible && view.Columns[i].VisibleIndex < minIndex)
                 {
                     firstVisible = view.Columns[i];
                     minIndex = view.Columns[i].VisibleIndex;
